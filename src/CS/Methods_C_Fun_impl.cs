@@ -1,0 +1,367 @@
+using System;
+using AL4;
+
+namespace AL4_project
+{
+	public partial class Methods_C_Fun : Methods_AL4_object
+	{
+		public virtual void M_waiting_int()
+		{
+			string Temp = "";
+			((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Skip_sp();
+			if ("-+0123456789".Contains(((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Next_char()))
+			{
+				((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Integer();
+			}
+			else
+			{
+				if (((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol("{"))
+				{
+					Temp = "{"+((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Ident()+"}";
+					((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait(AL4_system.char_str('}'));
+					((C_Type)THIS.Do.M_Class().Obj).Do.M_Find_type(Temp);
+					((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait(".");
+				}
+				((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Ident();
+			}
+		}
+
+
+		public virtual void M_Compile()
+		{
+			int I = 0;
+			Ref_obj Ccomp = C_Compiler.NoneObj_C_Compiler.hard_link;
+			Ref_obj TC1 = C_Type.NoneObj_C_Type.hard_link;
+			string Fn = "";
+			string Tn = "";
+			Ref_obj T = C_Type.NoneObj_C_Type.hard_link;
+			string Fun = "";
+			Ref_obj F = C_Fun.NoneObj_C_Fun.hard_link;
+			int Xc = 0;
+			Ref_obj Y = C_Type.NoneObj_C_Type.hard_link;
+			Ref_obj Uf = C_Fun.NoneObj_C_Fun.hard_link;
+			int Uline = 0;
+			string Uset = "";
+
+			THIS.hard_link.Count += 2;
+			try
+			{
+				if (((C_Fun)THIS.hard_link.Obj).F_Overloaded_.Count > 0) return;
+				((C_Fun)THIS.hard_link.Obj).F_Block.Clear();
+				((C_Fun)THIS.hard_link.Obj).F_all_id.Clear();
+				AL4_object.Object_assign_hard(ref ((C_Fun)THIS.hard_link.Obj.write).F_Last_expr, C_Expr.NoneObj_C_Expr.hard_link.Obj);
+				AL4_object.Object_assign_weak(ref ((C_Fun)THIS.hard_link.Obj.write).F_Last_fun_, C_Fun.NoneObj_C_Fun.hard_link.Obj);
+				for (I = ((C_Fun)THIS.hard_link.Obj).F_Local_var.Count - 1; I > -1; I--)
+				{
+					if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
+					if (!((C_Var)((C_Fun)THIS.hard_link.Obj).F_Local_var.get_obj(I).Obj).F_Is_param)
+					{
+						if (((C_Var)((C_Fun)THIS.hard_link.Obj).F_Local_var.get_obj(I).Obj).F_Line==-1)
+						{
+							((C_Fun)THIS.hard_link.Obj).F_Local_var.Delete(I);
+						}
+					}
+				}
+				AL4_object.Object_assign_hard(ref Ccomp, C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).F_Parse).Obj);
+				Ref_obj Wording = C_Type.NoneObj_C_Type.hard_link;
+				AL4_object.Object_assign_hard(ref Wording, ((C_Compiler)Ccomp.Obj).F_Current_class.Obj);
+				try
+				{
+					AL4_object.Object_assign_hard(ref ((C_Compiler)Ccomp.Obj.write).F_Current_class, THIS.Do.M_Class().Obj);
+					int L = 0;
+					L = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Line;
+					try
+					{
+						((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Line = ((C_Fun)THIS.hard_link.Obj).F_Line_start;
+						AL4_object.Object_assign_hard(ref TC1, ((C_Compiler)C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).F_Parse).Obj).F_Current_class.Obj);
+						if (((C_Compiler)Ccomp.Obj).F_Verbose2)
+						{
+							AL4_system.Write(AL4_system.Localize_str[77+C_Fun.First_localize_item]+": "+((C_Type)TC1.Obj).F_Names.get_str(0)+"."+THIS.Do.M_Whole_name()+", Line_start = "+AL4_system.Str(((C_Fun)THIS.hard_link.Obj).F_Line_start)+", Line_end = "+AL4_system.Str(((C_Fun)THIS.hard_link.Obj).F_Line_end)+", Total_fn = "+AL4_system.Str(((C_Fun)THIS.hard_link.Obj).F_Total_fn)+AL4_system.char_str('\r')+AL4_system.char_str('\n'));
+						}
+						for (int Total = ((C_Fun)THIS.hard_link.Obj).F_Wait_names_f.Count, K = 0; K < Total; K++)
+						{
+							Fun = ((C_Fun)THIS.hard_link.Obj).F_Wait_names_f.get_str(K);
+							if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
+							((C_Type)THIS.Do.M_Class().Obj).Do.M_Find_fun(Fun, true);
+						}
+						for (int Total = ((C_Fun)THIS.hard_link.Obj).F_Depends.Count, K = 0; K < Total; K++)
+						{
+							Tn = ((C_Fun)THIS.hard_link.Obj).F_Depends.get_str(K);
+							if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
+							if (Tn.Contains("."))
+							{
+								Fn = AL4_system.Substring(Tn, 0, AL4_system.Find_str(Tn, ".")-1);
+								AL4_object.Object_assign_hard(ref T, ((C_Type)THIS.Do.M_Class().Obj).Do.M_Find_type(Fn).Obj);
+								Fun = AL4_system.Substring(Tn, AL4_system.Find_str(Tn, ".")+1, Tn.Length - 1);
+								AL4_object.Object_assign_hard(ref F, ((C_Type)T.Obj).Do.M_Find_fun(Fun, true).Obj);
+								if (((C_Fun)F.Obj).Do.M_Class().Obj!=T.Obj)
+								{
+									((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(AL4_system.Localize_str[78+C_Fun.First_localize_item]+": "+((C_Type)((C_Fun)F.Obj).Do.M_Class().Obj).F_Names.get_str(0)+"."+((C_Fun)F.Obj).Do.M_Whole_name());
+								}
+							}
+						}
+						Xc = ((C_Type)TC1.Obj).F_Import_.Count;
+						if (((C_Fun)THIS.hard_link.Obj).F_Modifiers.get_bool(20))
+						{
+							for (int Total = ((C_Type)TC1.Obj).F_Debug_import_.Count, K = 0; K < Total; K++)
+							{
+								AL4_object.Object_assign_hard(ref Y, ((C_Type)TC1.Obj).F_Debug_import_.get_obj(K).Obj);
+								if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
+								((C_Type)TC1.Obj.write).F_Import_.Add(Y);
+							}
+						}
+						THIS.Do.M_compile_function();
+						for (I = ((C_Type)TC1.Obj).F_Import_.Count - 1; I > Xc - 1; I--)
+						{
+							if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
+							((C_Type)TC1.Obj).F_Import_.Delete(I);
+						}
+						for (int Total = ((C_Fun)THIS.hard_link.Obj).F_Waiting_.Count, K = 0; K < Total; K++)
+						{
+							AL4_object.Object_assign_hard(ref Uf, ((C_Fun)THIS.hard_link.Obj).F_Waiting_.get_obj(K).Obj);
+							if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
+							if (AL4_system.Is_none(Uf) && !AL4_system.Is_none(((C_Fun)THIS.hard_link.Obj).F_Waiting_.get_obj(K+1)))
+							{
+								Uline = ((C_Fun)THIS.hard_link.Obj).F_Lines_waiting.get_int(K);
+								Uset = "";
+								for (I = K + 1; I < ((C_Fun)THIS.hard_link.Obj).F_Waiting_.Count; I++)
+								{
+									if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
+									if (AL4_system.Is_none(((C_Fun)THIS.hard_link.Obj).F_Waiting_.get_obj(I)))
+									{
+										break;
+									}
+									Uset = Uset+((C_Fun)((C_Fun)THIS.hard_link.Obj).F_Waiting_.get_obj(I).Obj).Do.M_Whole_name()+", ";
+								}
+								Uset = AL4_system.Substring(Uset, 0, Uset.Length - 1-2);
+								if (Uset.Contains(","))
+								{
+									((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(AL4_system.Localize_str[79+C_Fun.First_localize_item]+": "+Uset+" "+AL4_system.Localize_str[80+C_Fun.First_localize_item]+" "+THIS.Do.M_Whole_name()+" ("+AL4_system.Localize_str[81+C_Fun.First_localize_item]+" "+AL4_system.Str(Uline)+")");
+								}
+								else
+								{
+									((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(AL4_system.Localize_str[82+C_Fun.First_localize_item]+" "+Uset+" "+AL4_system.Localize_str[83+C_Fun.First_localize_item]+" "+THIS.Do.M_Whole_name()+" ("+AL4_system.Localize_str[84+C_Fun.First_localize_item]+" "+AL4_system.Str(Uline)+")");
+								}
+							}
+						}
+						((C_Fun)THIS.hard_link.Obj).F_Waiting_.Clear();
+						((C_Fun)THIS.hard_link.Obj).F_Lines_waiting.Clear();
+						if (!AL4_system.Is_none(((C_Fun)THIS.hard_link.Obj).F_Ancestor_) && THIS.Do.M_calls_base_method(((C_Fun)THIS.hard_link.Obj).F_Block))
+						{
+							if (((C_Statement)((C_Fun)THIS.hard_link.Obj).F_Block.get_obj(0).Obj).F_Work != 0 || ((C_Expr)((C_Assign)AL4_system.As_obj(((C_Fun)THIS.hard_link.Obj).F_Block.get_obj(0), C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Operation != 2 || ((C_Expr)((C_Assign)AL4_system.As_obj(((C_Fun)THIS.hard_link.Obj).F_Block.get_obj(0), C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Fun_.Obj!=((C_Fun)THIS.hard_link.Obj).F_Ancestor_.Obj)
+							{
+								if (C_Fun.M_return_statements_present(((C_Fun)THIS.hard_link.Obj).F_Block))
+								{
+									((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(AL4_system.Localize_str[85+C_Fun.First_localize_item]);
+								}
+							}
+						}
+						if (!((C_Fun)THIS.hard_link.Obj).F_Modifiers.get_bool(2))
+						{
+							THIS.Do.M_check_ambiguous_ret(false, ((C_Fun)THIS.hard_link.Obj).F_Block, true);
+						}
+						if (((C_Compiler)Ccomp.Obj).F_Verbose2)
+						{
+							AL4_system.Write(AL4_system.Localize_str[86+C_Fun.First_localize_item]+": "+((C_Type)TC1.Obj).F_Names.get_str(0)+"."+THIS.Do.M_Whole_name()+AL4_system.char_str('\r')+AL4_system.char_str('\n'));
+						}
+					}
+					finally
+					{
+						((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Line = L;
+					}
+				}
+				finally
+				{
+					AL4_object.Object_assign_hard(ref ((C_Compiler)Ccomp.Obj.write).F_Current_class, Wording.Obj);
+				}
+			}
+			catch (System.OutOfMemoryException a)
+			{
+				AL4_system.Any_exception(a);
+				if (AL4_system.Recursion_counter>1) throw;
+			}
+			finally
+			{
+				THIS.hard_link.Ref_dec_hard();
+				Ccomp.Ref_dec_hard();
+				TC1.Ref_dec_hard();
+				T.Ref_dec_hard();
+				F.Ref_dec_hard();
+				Y.Ref_dec_hard();
+				Uf.Ref_dec_hard();
+			}
+		}
+
+
+		public virtual void M_check_ambiguous_ret(bool X_Is_case, ArrayObjHard X_B, bool X_Ending)
+		{
+			if (AL4_system.Recursion_counter>AL4_system.Max_recursion_deep) throw new AL4.TooDeepRecursionException();
+			AL4_system.Recursion_counter++;
+			Ref_obj S = C_Statement.NoneObj_C_Statement.hard_link;
+			try
+			{
+				if (!X_Ending || X_B.Count==0)
+				{
+					return;
+				}
+				if (X_Is_case)
+				{
+					for (int Total = X_B.Count, K = 0; K < Total; K++)
+					{
+						AL4_object.Object_assign_hard(ref S, X_B.get_obj(K).Obj);
+						if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
+						if (!AL4_system.ArrayContains(new byte[] {9, 14}, ((C_Statement)S.Obj).F_Work) || ((C_Statement)S.Obj).F_Block_.Count<=0)
+						{
+							THIS.Do.M_check_ambiguous_ret(false, ((C_Statement)S.Obj).F_Block_, true);
+						}
+					}
+				}
+				else
+				{
+					for (int Total = X_B.Count, K = 0; K < Total; K++)
+					{
+						AL4_object.Object_assign_hard(ref S, X_B.get_obj(K).Obj);
+						if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
+						if (((C_Statement)S.Obj).F_Work == 6)
+						{
+							if (X_Ending)
+							{
+								int quoted_line = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Line;
+								try
+								{
+									((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Line = ((C_Statement)S.Obj).F_Line;
+									((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err("Ambiguous ==> statement");
+								}
+								finally
+								{
+									((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Line = quoted_line;
+								}
+							}
+						}
+					}
+					if (AL4_system.ArrayContains(new byte[] {9, 14}, ((C_Statement)X_B.get_obj(X_B.Count-1).Obj).F_Work))
+					{
+						return;
+					}
+					THIS.Do.M_check_ambiguous_ret(((C_Statement)X_B.get_obj(X_B.Count-1).Obj).F_Work == 7, ((C_Statement)X_B.get_obj(X_B.Count-1).Obj).F_Block_, true);
+				}
+			}
+			catch (AL4.TooDeepRecursionException a)
+			{
+				AL4_system.Any_exception(a);
+				if (AL4_system.Recursion_counter>1) throw;
+			}
+			finally
+			{
+				AL4_system.Recursion_counter--;
+				S.Ref_dec_hard();
+			}
+		}
+
+
+		public virtual bool M_calls_base_method(ArrayObjHard X_St)
+		{
+			if (AL4_system.Recursion_counter>AL4_system.Max_recursion_deep) throw new AL4.TooDeepRecursionException();
+			AL4_system.Recursion_counter++;
+			bool Result = false;
+			Ref_obj L = C_Statement.NoneObj_C_Statement.hard_link;
+			try
+			{
+				for (int Total = X_St.Count, K = 0; K < Total; K++)
+				{
+					AL4_object.Object_assign_hard(ref L, X_St.get_obj(K).Obj);
+					if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
+					if (((C_Statement)L.Obj).F_Work == 0 && ((C_Expr)((C_Assign)AL4_system.As_obj(L, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Operation == 2 && ((C_Expr)((C_Assign)AL4_system.As_obj(L, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Fun_.Obj==((C_Fun)THIS.hard_link.Obj).F_Ancestor_.Obj)
+					{
+						Result = true;
+						return Result;
+					}
+					if (((C_Statement)L.Obj).F_Block_.Count>0)
+					{
+						Result = THIS.Do.M_calls_base_method(((C_Statement)L.Obj).F_Block_);
+						if (Result)
+						{
+							return Result;
+						}
+					}
+				}
+				return Result;
+			}
+			catch (AL4.TooDeepRecursionException a)
+			{
+				AL4_system.Any_exception(a);
+				if (AL4_system.Recursion_counter>1) throw;
+				return false;
+			}
+			finally
+			{
+				AL4_system.Recursion_counter--;
+				L.Ref_dec_hard();
+			}
+		}
+
+
+		public virtual void M_compile_native_function()
+		{
+			((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Line = ((C_Fun)THIS.hard_link.Obj).F_Line_start;
+			((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Pos = ((C_Fun)THIS.hard_link.Obj).F_Pos_start;
+			((C_Fun)THIS.hard_link.Obj.write).F_Line_native = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Line;
+			if ("".Equals(((C_Fun)THIS.hard_link.Obj).F_Native_code))
+			{
+				((C_Fun)THIS.hard_link.Obj.write).F_Native_code = THIS.Do.M_Scan_string_const(12);
+			}
+			THIS.Do.M_Interprete_native_code(C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).F_Parse));
+			if (((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_End_of_line())
+			{
+				((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Fin();
+			}
+			((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait(".");
+			((C_Fun)THIS.hard_link.Obj.write).F_Line_end = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Line;
+		}
+
+
+		public virtual void M_Interprete_native_code(Ref_obj X_Ccomp)
+		{
+			DynAStr Ln = new DynAStr();
+			string Code = "";
+			int Files_count = 0;
+			Ref_obj Cl = C_Type.NoneObj_C_Type.hard_link;
+			int I = 0;
+
+			try
+			{
+				Ln.Delete_range(0, int.MaxValue);
+				C_String_functions.M_Split(Ln, ((C_Fun)THIS.hard_link.Obj).F_Native_code, AL4_system.char_str('\r') + AL4_system.char_str('\n'));
+				for (int Total = Ln.Count, K = 0; K < Total; K++) {
+					Code = Ln.get_str(K);
+					if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
+					if (C_String_functions.M_Starting(C_String_functions.M_Lower(Code), "///copy") && !C_String_functions.M_Starting(C_String_functions.M_Lower(Code), "///copy-")) {
+						Code = C_String_functions.M_Trim(AL4_system.Substring(Code, "///copy ".Length, Code.Length - 1));
+						Files_count = ((C_Compiler)X_Ccomp.Obj).F_Copy_files.Count;
+						AL4_object.Object_assign_hard(ref Cl, C_Type.NoneObj_C_Type.hard_link.Obj);
+						for (I = ((C_Compiler)X_Ccomp.Obj).F_Copy_for_class.Count; I < Files_count; I++) {
+							if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
+							((C_Compiler)X_Ccomp.Obj.write).F_Copy_for_class.Add(Cl);
+						}
+						C_Fun.M_file_to_copy(Code, X_Ccomp, false);
+						C_Fun.M_file_to_copy(Code, X_Ccomp, true);
+						for (I = ((C_Compiler)X_Ccomp.Obj).F_Copy_for_class.Count; I < ((C_Compiler)X_Ccomp.Obj).F_Copy_files.Count; I++) {
+							if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
+							((C_Compiler)X_Ccomp.Obj.write).F_Copy_for_class.Add(THIS.Do.M_Class());
+						}
+					}
+				}
+			}
+			catch (System.OutOfMemoryException a)
+			{
+				AL4_system.Any_exception(a);
+				if (AL4_system.Recursion_counter>1) throw;
+			}
+			finally
+			{
+				Ln.Clear();
+				Cl.Ref_dec_hard();
+			}
+		}
+	}
+}

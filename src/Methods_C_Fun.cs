@@ -1,0 +1,616 @@
+namespace AL4_project
+{
+using System;
+using AL4;
+
+using static AL4.AL4_system;
+using static AL4.AL4_constant;
+
+public partial class Methods_C_Fun: Methods_AL4_object
+{
+ public virtual bool M_check_single_restriction(ArrayObjHard X_E)
+ {
+	 bool Result = false;
+	 string Name = "";
+	 Ref_obj P = C_Var.NoneObj_C_Var.hard_link  ;
+	 int P_indx = 0  ;
+	 Ref_obj Cur_P = C_Var.NoneObj_C_Var.hard_link  ;
+	 bool Lt_or_gt = false;
+	 int J = 0  ;
+	 string Sym = "";
+	 bool Flags = false;
+	 int Angle_pos = 0  ;
+	  try
+	  {
+		 Name = THIS.F_Parse.Obj.Do.M_Ident();
+		 {int stop__ = THIS.F_Param.Count;
+		 for (int param_ = 0; param_ < stop__; param_++)
+		 {
+			 Object_assign_hard(     ref P     , THIS.F_Param.get_obj(param_ ).Obj );
+			 if ((AL4.AL4_system.global_activity_counter--) < 0) AL4.AL4_system.check_long_operation();
+			if ( ((C_Var)P.Obj).F_Names.Contains(Name) )
+			 {
+				 P_indx = param_;
+				 Object_assign_hard(     ref Cur_P     , P.Obj );
+				 break;
+			 }
+		 }/*for*/
+		 }
+
+		if ( Is_none(Cur_P) )
+		 {
+			 THIS.F_Parse.Obj.Do.M_Err(Name + " " + AL4.AL4_system.Localize_str[ 61 + C_Fun.First_localize_item ]);
+		 }
+		if ( THIS.F_Parse.Obj.Do.M_Symbol("IS") )
+		 {
+			if ( ! THIS.F_Parse.Obj.Do.M_Symbol("CONSTANT") )
+			 {
+				 THIS.F_Parse.Obj.Do.M_Wait("CONST");
+			 }
+			if ( ((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation == C_Expr.E_operation.E_CONST )
+			 {
+				 Result = true;
+				 return Result;
+			 }
+			if ( THIS.F_actually_restrict )
+			 {
+				 int tmp_line = THIS.F_Parse.Obj.F_Line;
+				  try
+				  {
+					 THIS.F_Parse.Obj.write.F_Line = THIS.F_line_restr;
+					 THIS.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[ 62 + C_Fun.First_localize_item ] + " " + Name + " " + AL4.AL4_system.Localize_str[ 63 + C_Fun.First_localize_item ] + " (" + C_Expr.Names_E_operation[ (int)(((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation) ] + ")");
+					 return Result;
+				 }
+				 finally
+				 {
+					 THIS.F_Parse.Obj.write.F_Line  = tmp_line;
+				 }
+			 }
+			 return Result;
+		 }
+		 Lt_or_gt = false;
+		 J = THIS.F_Parse.Obj.F_Pos;
+		 int last_ = THIS.F_Parse.Obj.Do.M_Last();
+		 last_++;
+		{int stop__ = last_;
+		for (int symbol_counter = J; symbol_counter < stop__; symbol_counter++)
+		 {
+			 if ((AL4.AL4_system.global_activity_counter--) < 0) AL4.AL4_system.check_long_operation();
+			 Sym = "";
+			 if ( THIS.F_Parse.Obj.Do.M_Symbol("<=") )
+			 {
+				 Sym = "<=";
+			 }
+			 else
+			 if ( THIS.F_Parse.Obj.Do.M_Symbol(">=") )
+			 {
+				 Sym = ">=";
+			 }
+			 else
+			 if ( THIS.F_Parse.Obj.Do.M_Symbol("<") )
+			 {
+				 Sym = "<";
+			 }
+			 else
+			 if ( THIS.F_Parse.Obj.Do.M_Symbol(">") )
+			 {
+				 Sym = ">";
+			 }
+			 else
+			 if ( THIS.F_Parse.Obj.Do.M_Symbol("!=") )
+			 {
+				 Sym = "!=";
+			 }
+			 else
+			 if ( THIS.F_Parse.Obj.Do.M_Symbol("==") )
+			 {
+				 Sym = "==";
+			 }
+			if ( ! ("".Equals(Sym)) )
+			 {
+				if ( THIS.F_actually_restrict && ((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation != C_Expr.E_operation.E_CONST )
+				 {
+					 THIS.Do.M_error_param_not_const(Name, C_Expr.Names_E_operation[ (int)(((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation) ], THIS.F_line_restr);
+				 }
+				 Result = ( Lt_or_gt ) || ( THIS.Do.M_check_relation(Cur_P, X_E.get_obj(P_indx ), Sym) );
+			 }
+			 else
+			 {
+				 THIS.F_Parse.Obj.Do.M_Wait("IN");
+				if ( THIS.F_Parse.Obj.Do.M_Symbol("FLAGS") )
+				 {
+					 Flags = true;
+				 }
+				if ( ! Flags )
+				 {
+					 if ( THIS.F_actually_restrict && ((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation != C_Expr.E_operation.E_CONST )
+					 {
+						 THIS.Do.M_error_param_not_const(Name, C_Expr.Names_E_operation[ (int)(((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation) ], THIS.F_line_restr);
+					 }
+				 }
+				 Result = ( Lt_or_gt ) || ( THIS.Do.M_check_single_IN_list(Cur_P, X_E.get_obj(P_indx ), Flags) );
+			 }
+			 THIS.F_Parse.Obj.Do.M_Skip_sp();
+			if ( ! ",".Equals((THIS.F_Parse.Obj.Do).M_Next_char()) )
+			 {
+				 return Result;
+			 }
+			 Angle_pos = THIS.F_Parse.Obj.F_Pos;
+			if ( THIS.F_Parse.Obj.Do.M_Symbol(",") && THIS.F_Parse.Obj.Do.M_Symbol("OR") )
+			 {
+				 Lt_or_gt = Result;
+			 }
+			 else
+			 {
+				 THIS.F_Parse.Obj.write.F_Pos = Angle_pos;
+				 return Result;
+			 }
+		 }}
+		 return Result;
+	 }
+	 finally
+	 {
+		 P.Ref_dec_hard( );
+		 Cur_P.Ref_dec_hard( );
+	 }
+ }
+ public virtual void M_error_param_not_const(string X_N, string X_OName, int X_Line_restr)
+ {
+	 int tmp_line = THIS.F_Parse.Obj.F_Line;
+	  try
+	  {
+		 THIS.F_Parse.Obj.write.F_Line = X_Line_restr;
+		 THIS.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[ 64 + C_Fun.First_localize_item ] + " " + X_N + " " + AL4.AL4_system.Localize_str[ 65 + C_Fun.First_localize_item ] + " (" + X_OName + ")");
+	 }
+	 finally
+	 {
+		 THIS.F_Parse.Obj.write.F_Line  = tmp_line;
+	 }
+ }
+ public virtual bool M_check_relation(Ref_obj X_P, Ref_obj X_E, string X_Rel)
+ {
+	 bool Result = false;
+	 double Num1 = 0  ;
+	 double Num2 = 0  ;
+	 int Int1 = 0  ;
+	 int Int2 = 0  ;
+	if ( ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.E_real_type )
+	 {
+		 Num1 = ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Real_c;
+		 Num2 = THIS.Do.M_real_value();
+		 int tmp_1345;
+		switch (X_Rel)
+		 {
+			case "<" : tmp_1345 = 0; break;
+			case "<=": tmp_1345 = 1; break;
+			case ">" : tmp_1345 = 2; break;
+			case ">=": tmp_1345 = 3; break;
+			case "==": tmp_1345 = 4; break;
+			case "!=": tmp_1345 = 4; break;
+			default: tmp_1345 = -1; break;
+		}
+		switch (tmp_1345)
+		 {
+			 case 0 : 
+				 Result = Num1 < Num2;
+				 break;
+			 case 1 : 
+				 Result = Num1 <= Num2;
+				 break;
+			 case 2 : 
+				 Result = Num1 > Num2;
+				 break;
+			 case 3 : 
+				 Result = Num1 >= Num2;
+				 break;
+			 case 4 : 
+				 THIS.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[ 66 + C_Fun.First_localize_item ]);
+				 break;
+		 }
+		 return Result;
+	 }
+	if ( AL4.AL4_system.ArrayContains(( new byte[] {(byte)1, (byte)6 }), ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind ) )
+	 {
+		 Int1 = ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Int_c;
+		 Int2 = THIS.F_Parse.Obj.Do.M_Integer();
+		 int tmp_1542;
+		switch (X_Rel)
+		 {
+			case "<" : tmp_1542 = 0; break;
+			case "<=": tmp_1542 = 1; break;
+			case ">" : tmp_1542 = 2; break;
+			case ">=": tmp_1542 = 3; break;
+			case "==": tmp_1542 = 4; break;
+			case "!=": tmp_1542 = 5; break;
+			default: tmp_1542 = -1; break;
+		}
+		switch (tmp_1542)
+		 {
+			 case 0 : 
+				 Result = Int1 < Int2;
+				 break;
+			 case 1 : 
+				 Result = Int1 <= Int2;
+				 break;
+			 case 2 : 
+				 Result = Int1 > Int2;
+				 break;
+			 case 3 : 
+				 Result = Int1 >= Int2;
+				 break;
+			 case 4 : 
+				 Result = Int1 == Int2;
+				 break;
+			 case 5 : 
+				 Result = Int1 != Int2;
+				 break;
+			 default: break;
+		 }
+		 return Result;
+	 }
+	 THIS.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[ 67 + C_Fun.First_localize_item ] + " " + C_Type.Names_E_kind_type[ (int)(((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind) ] + " " + AL4.AL4_system.Localize_str[ 68 + C_Fun.First_localize_item ] + ": '" + X_Rel + "'");
+	 return Result;
+ }
+ public virtual bool M_check_single_IN_list(Ref_obj X_P, Ref_obj X_E, bool X_Any)
+ {
+	 bool Result = false;
+	 DynAStr Set = new DynAStr();
+	 Ref_obj T = C_Type.NoneObj_C_Type.hard_link  ;
+	 DynAObjHard Sets = new DynAObjHard(C_Type.NoneObj_C_Type.hard_link);
+	 string Set_name = "";
+	 double Num1 = 0  ;
+	 double Num2 = 0  ;
+	 double Num_ = 0  ;
+	 int I = 0;
+	 int last_ = 0  ;
+	 bool Flag = false;
+	 int Int_one = 0  ;
+	 Ref_obj Const = C_Var.NoneObj_C_Var.hard_link  ;
+	 string Name_of_const = "";
+	 Ref_obj EnumItem = C_Var.NoneObj_C_Var.hard_link  ;
+	 string Str = "";
+	  try
+	  {
+		if ( AL4.AL4_system.ArrayContains((new byte[]{(byte)1,(byte)6,(byte)3}), ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind ) && THIS.F_Parse.Obj.Do.M_Symbol("{") )
+		 {
+			 Set.Delete_range(0,int.MaxValue);
+			 THIS.Do.M_collect_set_names(Set);
+			 THIS.F_Parse.Obj.Do.M_Wait("}");
+			 Object_assign_hard(     ref T     , THIS.Do.M_Class().Obj );
+			if ( Set.Count == 1 && THIS.F_Parse.Obj.Do.M_Symbol(".") )
+			 {
+				 Object_assign_hard(     ref T     , ((C_Type)THIS.Do.M_Class().Obj).Do.M_Find_type(Set.get_str(0)).Obj );
+				 Set.Clear();
+				 THIS.F_Parse.Obj.Do.M_Wait("{");
+				 THIS.Do.M_collect_set_names(Set);
+				 THIS.F_Parse.Obj.Do.M_Wait("}");
+			 }
+			 Sets.Delete_range(0,int.MaxValue);
+			 int stop__ = Set.Count;
+			 for (int sets_ = 0; sets_ < stop__; sets_++)
+			 {
+				 Set_name = Set.get_str(sets_ );
+				 if ((AL4.AL4_system.global_activity_counter--) < 0) AL4.AL4_system.check_long_operation();
+				 Sets.Add(((C_Type)T.Obj).Do.M_Find_set_of_constants(Set_name ) );
+			 }
+
+			 Result = C_Fun.M_check_const_in_sets(X_E, Sets, X_Any);
+			 return Result;
+		 }
+		 THIS.F_Parse.Obj.Do.M_Wait("[");
+		if ( ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.E_real_type )
+		 {
+			 Num1 = THIS.Do.M_real_value();
+			 THIS.F_Parse.Obj.Do.M_Wait("TO");
+			 Num2 = THIS.Do.M_real_value();
+			if ( ((C_Type)((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.E_real_type )
+			 {
+				 Num_ = ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Real_c;
+			 }
+			 else
+			 {
+				 Num_ = ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Int_c;
+			 }
+			 Result = Num_ >= Num1 && Num_ <= Num2;
+			 THIS.F_Parse.Obj.Do.M_Wait("]");
+			 return Result;
+		 }
+		 I = 0;
+		 int J = THIS.F_Parse.Obj.F_Pos;
+		 last_ = THIS.F_Parse.Obj.Do.M_Last();
+		 last_++;
+		{int stop__ = last_;
+		for (int symbol_counter = J; symbol_counter < stop__; symbol_counter++)
+		 {
+			 if ((AL4.AL4_system.global_activity_counter--) < 0) AL4.AL4_system.check_long_operation();
+			 I++;
+			byte tmp_2628 = ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind;
+			switch (tmp_2628)
+			 {
+				 case 0: 
+					if ( THIS.F_Parse.Obj.Do.M_Symbol("TRUE") )
+					 {
+						 Flag = true;
+					 }
+					else
+					 {
+						 THIS.F_Parse.Obj.Do.M_Wait("FALSE");
+						 Flag = false;
+					 }
+					if ( ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Bool_c == Flag )
+					 {
+						 Result = true;
+					 }
+					 break;
+				 
+				 case 1: case 6: 
+					 THIS.F_Parse.Obj.Do.M_Skip_sp();
+					if ( "-+0123456789".Contains(THIS.F_Parse.Obj.Do.M_Next_char()) )
+					 {
+						 Int_one = THIS.F_Parse.Obj.Do.M_Integer();
+					 }
+					 else
+					 {
+						 Object_assign_hard(     ref Const     , THIS.Do.M_find_int_const().Obj );
+						 Int_one = ((C_Var)Const.Obj).F_Int_c;
+					 }
+					if ( THIS.F_Parse.Obj.Do.M_Symbol("TO") )
+					 {
+						 Result = ( Result ) || ( THIS.Do.M_check_int_range(Int_one, ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Int_c) );
+						 THIS.F_Parse.Obj.Do.M_Wait("]");
+						 return Result;
+					 }
+					else
+					 {
+						if ( ! X_Any && Int_one == ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Int_c )
+						 {
+							 Result = true;
+						 }
+						if ( X_Any && C_Fun.M_number_present_in_flags(Int_one, X_E) )
+						 {
+							 Result = true;
+						 }
+					 }
+					 break;
+				 
+				 case 4: 
+					 THIS.F_Parse.Obj.Do.M_Wait("'");
+					 Name_of_const = "'" + THIS.F_Parse.Obj.Do.M_Ident() + "'";
+					 THIS.F_Parse.Obj.Do.M_Wait("'");
+					 Object_assign_hard(     ref EnumItem     , ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).Do.M_Find_enum_item(Name_of_const).Obj );
+					if ( ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Int_c == ((C_Var)EnumItem.Obj).F_Int_c )
+					 {
+						 Result = true;
+					 }
+					 break;
+				 
+				 case 3: 
+					 Str = THIS.Do.M_Scan_string_const(10);
+					if ( ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Str_c.Equals(Str) )
+					 {
+						 Result = true;
+					 }
+					 break;
+				 
+				 case 2: case 5: case 7: 
+					 THIS.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[ 69 + C_Fun.First_localize_item ] + " " + C_Type.Names_E_kind_type[ (int)(((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind) ] + " " + AL4.AL4_system.Localize_str[ 70 + C_Fun.First_localize_item ]);
+					 break;
+			 }
+			if ( ! THIS.F_Parse.Obj.Do.M_Symbol(",") )
+			 {
+				 break;
+			 }
+		 }}
+		 THIS.F_Parse.Obj.Do.M_Wait("]");
+		 return Result;
+	 }
+	 catch(System.OutOfMemoryException ex)
+	 {
+	 Any_exception(ex);
+	if ( Recursion_counter > 1 )
+	 {
+		 throw;
+	 }
+	return false;
+	 }
+	 finally
+	 {
+		 Set.Clear();
+		 T.Ref_dec_hard( );
+		 Sets.Clear();
+		 Const.Ref_dec_hard( );
+		 EnumItem.Ref_dec_hard( );
+	 }
+ }
+ public virtual double M_real_value()
+ {
+	 double Result = 0  ;
+	if ( ((C_Parser)THIS.F_Parse.Obj).Do.M_Next_symbol("0x") )
+	 {
+		 Result = ((C_Parser)THIS.F_Parse.Obj).Do.M_Integer();
+		 return Result;
+	 }
+	 Result = ((C_Parser)THIS.F_Parse.Obj).Do.M_Real_number();
+	 return Result;
+ }
+ public virtual void M_collect_set_names(ArrayStr X_Set_names)
+ {
+	 try
+	 {
+		 int J = THIS.F_Parse.Obj.F_Pos;
+		 int last_ = THIS.F_Parse.Obj.Do.M_Last();
+		 last_++;
+		{int stop__ = last_;
+		for (int symbol_counter = J; symbol_counter < stop__; symbol_counter++)
+		 {
+			 if ((AL4.AL4_system.global_activity_counter--) < 0) AL4.AL4_system.check_long_operation();
+			 X_Set_names.Add("{" + THIS.F_Parse.Obj.Do.M_Ident() + "}");
+			if ( ! THIS.F_Parse.Obj.Do.M_Symbol(",") )
+			 {
+				break;
+			 }
+		 }}
+	 }
+	 catch(System.OutOfMemoryException ex)
+	 {
+	 Any_exception(ex);
+	if ( Recursion_counter > 1 )
+	 {
+		 throw;
+	 }
+	 }
+
+ }
+ public virtual bool M_check_int_range(int X_N1, int X_C)
+ {
+	 bool Result = false;
+	 int Int1 = 0  ;
+	 Ref_obj Const = C_Var.NoneObj_C_Var.hard_link  ;
+	  try
+	  {
+		if ( "-+0123456789".Contains(THIS.F_Parse.Obj.Do.M_Next_char()) )
+		 {
+			 Int1 = THIS.F_Parse.Obj.Do.M_Integer();
+		 }
+		 else
+		 {
+			 Object_assign_hard(     ref Const     , THIS.Do.M_find_int_const().Obj );
+			 Int1 = ((C_Var)Const.Obj).F_Int_c;
+		 }
+		 Result = X_C >= X_N1 && X_C <= Int1;
+		 return Result;
+	 }
+	 finally
+	 {
+		 Const.Ref_dec_hard( );
+	 }
+ }
+ public virtual Ref_obj M_find_int_const()
+ {
+	 Ref_obj Result = C_Var.NoneObj_C_Var.hard_link  ;
+	 string Type_name = "";
+	 Ref_obj T = C_Type.NoneObj_C_Type.hard_link  ;
+	 string Name_of_const = "";
+	  try
+	  {
+		if ( THIS.F_Parse.Obj.Do.M_Symbol("{") )
+		 {
+			 Type_name = "{" + THIS.F_Parse.Obj.Do.M_Ident() + "}";
+			 THIS.F_Parse.Obj.Do.M_Wait("}");
+			 Object_assign_hard(     ref T     , ((C_Type)THIS.Do.M_Class().Obj).Do.M_Find_type(Type_name).Obj );
+			 THIS.F_Parse.Obj.Do.M_Wait(".");
+			 Name_of_const = THIS.F_Parse.Obj.Do.M_Ident();
+			 Object_assign_hard(     ref Result     , ((C_Type)T.Obj).Do.M_Search_const(Name_of_const, false).Obj );
+		 }
+		 else
+		 {
+			 Name_of_const = THIS.F_Parse.Obj.Do.M_Ident();
+			 Object_assign_hard(     ref Result     , ((C_Type)THIS.Do.M_Class().Obj).Do.M_Search_const(Name_of_const, true).Obj );
+		 }
+		if ( Is_none(Result) )
+		 {
+			 int tmp_line = THIS.F_Parse.Obj.F_Line;
+			  try
+			  {
+				 THIS.F_Parse.Obj.write.F_Line = THIS.F_line_restr;
+				if ( ! ("".Equals(Type_name)) )
+				 {
+					 THIS.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[ 71 + C_Fun.First_localize_item ] + " " + Type_name + "." + Name_of_const + " " + AL4.AL4_system.Localize_str[ 72 + C_Fun.First_localize_item ]);
+				 }
+				 else
+				 {
+					 THIS.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[ 73 + C_Fun.First_localize_item ] + " " + Name_of_const + " " + AL4.AL4_system.Localize_str[ 74 + C_Fun.First_localize_item ]);
+				 }
+			 }
+			 finally
+			 {
+				 THIS.F_Parse.Obj.write.F_Line  = tmp_line;
+			 }
+		 }
+		 Ref_obj tmp_result_mem = Result;
+		 return tmp_result_mem;
+	 }
+	 finally
+	 {
+		 T.Ref_dec_hard( );
+	 }
+ }
+ public virtual void M_list_of_values(string X_T, bool X_Flags)
+ {
+	 int I = 0  ;
+	 I = 0;
+	 int J = THIS.F_Parse.Obj.F_Pos;
+	 int last_ = THIS.F_Parse.Obj.Do.M_Last();
+	 last_++;
+	{int stop__ = last_;
+	for (int symbol_counter = J; symbol_counter < stop__; symbol_counter++)
+	 {
+		 if ((AL4.AL4_system.global_activity_counter--) < 0) AL4.AL4_system.check_long_operation();
+		 I++;
+		int tmp_3459;
+		switch (X_T)
+		 {
+			case "BOOL" : tmp_3459 = 0; break;
+			case "BOOLEAN" : tmp_3459 = 0; break;
+			case "BYTE" : tmp_3459 = 1; break;
+			case "INT" : tmp_3459 = 2; break;
+			case "INTEGER" : tmp_3459 = 2; break;
+			case "STR" : tmp_3459 = 3; break;
+			case "STRING" : tmp_3459 = 3; break;
+			default: tmp_3459 = -1; break;
+		}
+		switch (tmp_3459)
+		 {
+			 case 0 : 
+				if ( ! THIS.F_Parse.Obj.Do.M_Symbol("TRUE") )
+				 {
+					 THIS.F_Parse.Obj.Do.M_Wait("FALSE");
+				 }
+				 break;
+			 
+			 case 1 : 
+				 THIS.Do.M_waiting_byte();
+				if ( I == 1 && THIS.F_Parse.Obj.Do.M_Symbol("TO") )
+				 {
+					 THIS.Do.M_waiting_byte();
+					 return;
+				 }
+				 break;
+			 
+			 case 2 : 
+				 THIS.Do.M_waiting_int();
+				if ( I == 1 && THIS.F_Parse.Obj.Do.M_Symbol("TO") )
+				 {
+					 THIS.Do.M_waiting_int();
+					 return;
+				 }
+				 break;
+			 
+			 case 3 : 
+				 THIS.Do.M_Scan_string_const(11);
+				 break;
+			 default: 
+				 THIS.F_Parse.Obj.Do.M_Wait("'");
+				 THIS.F_Parse.Obj.Do.M_Ident();
+				 THIS.F_Parse.Obj.Do.M_Wait("'");
+				 break;
+		 }
+		if ( ! THIS.F_Parse.Obj.Do.M_Symbol(",") )
+		 {
+			 return;
+		 }
+	 }}
+ }
+
+ public virtual void M_waiting_byte()
+ {
+	 int Int_one = 0  ;
+	 Int_one = THIS.F_Parse.Obj.Do.M_Number();
+	if ( Int_one < 0 || Int_one > 255 )
+	 {
+		 THIS.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[ 75 + C_Fun.First_localize_item ] + " " + Str(Int_one) + " " + AL4.AL4_system.Localize_str[ 76 + C_Fun.First_localize_item ]);
+	 }
+ }
+
+}//Class
+}// namespace
