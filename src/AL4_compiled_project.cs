@@ -1,7 +1,7 @@
 using System;
 
 namespace AL4_project {
-    public class Methods_C_CCC_load : AL4.Methods_AL4_object {
+    public partial class Methods_C_CCC_load : AL4.Methods_AL4_object {
         public virtual void M_load_fun() {
             AL4.Ref_obj fun = C_Fun.NoneObj_C_Fun.hard_link;
             int param_pos = 0;

@@ -1,7 +1,6 @@
 #pragma warning disable 162, 219, 109
 using AL4;
 using static AL4.AL4_system;
-using static AL4_project.Namespaces;
 namespace AL4_project
 {
     public class C_Console : AL4.AL4_object

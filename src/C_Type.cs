@@ -153,7 +153,7 @@ namespace AL4_project
 			Result.F_Names = new AL4.DynAStr();
 			Result.F_Names_low = new AL4.DynAStr();
 			Result.F_whole_name = "";
-			Result.F_Kind = (byte)(E_kind_type.BOOL);
+			Result.F_Kind = (byte)(0 /*BOOL*/);
 			Result.F_Final_name = "";
 			Result.F_Compiled = false;
 			Result.F_Is_precompiled = false;
@@ -296,7 +296,7 @@ namespace AL4_project
 			  F_t = (C_Type)(((C_Compiler)(X_C.Obj)).F_TYPE_BOOL.Obj.write);
 			  F_t.F_Names.Add("BOOL");
 			  F_t.F_Names.Add("BOOLEAN");
-			  F_t.F_Kind = (byte)(E_kind_type.BOOL);
+			  F_t.F_Kind = (byte)(0 /*BOOL*/);
 			  F_t.F_Final_name = "bool";
 			  F_t.F_Type_total_index = 1;
 			  F_t.F_Original_type_index = 1;
@@ -304,7 +304,7 @@ namespace AL4_project
 			  AL4.AL4_object.Object_assign_hard(ref ((C_Compiler)(X_C.Obj.write)).F_TYPE_BYTE, New().Obj);
 			  F_t = (C_Type)(((C_Compiler)(X_C.Obj)).F_TYPE_BYTE.Obj.write);
 			  F_t.F_Names.Add("BYTE");
-			  F_t.F_Kind = (byte)(E_kind_type.BYTE);
+			  F_t.F_Kind = (byte)(6 /*BYTE*/);
 			  F_t.F_Final_name = "byte";
 			  F_t.F_Type_total_index = 2;
 			  F_t.F_Original_type_index = 2;
@@ -313,7 +313,7 @@ namespace AL4_project
 			  F_t = (C_Type)(((C_Compiler)(X_C.Obj)).F_TYPE_INT.Obj.write);
 			  F_t.F_Names.Add("INT");
 			  F_t.F_Names.Add("INTEGER");
-			  F_t.F_Kind = (byte)(E_kind_type.INT);
+			  F_t.F_Kind = (byte)(1 /*INT*/);
 			  F_t.F_Final_name = "int";
 			  F_t.F_Type_total_index = 3;
 			  F_t.F_Original_type_index = 3;
@@ -321,7 +321,7 @@ namespace AL4_project
 			  AL4.AL4_object.Object_assign_hard(ref ((C_Compiler)(X_C.Obj.write)).F_TYPE_REAL, New().Obj);
 			  F_t = (C_Type)(((C_Compiler)(X_C.Obj)).F_TYPE_REAL.Obj.write);
 			  F_t.F_Names.Add("REAL");
-			  F_t.F_Kind = (byte)(E_kind_type.REAL);
+			  F_t.F_Kind = (byte)(2 /*REAL*/);
 			  F_t.F_Final_name = "double";
 			  F_t.F_Type_total_index = 4;
 			  F_t.F_Original_type_index = 4;
@@ -330,7 +330,7 @@ namespace AL4_project
 			  F_t = (C_Type)(((C_Compiler)(X_C.Obj)).F_TYPE_STR.Obj.write);
 			  F_t.F_Names.Add("STR");
 			  F_t.F_Names.Add("STRING");
-			  F_t.F_Kind = (byte)(E_kind_type.STR);
+			  F_t.F_Kind = (byte)(3 /*STR*/);
 			  F_t.F_Final_name = "string";
 			  F_t.F_Type_total_index = 5;
 			  F_t.F_Original_type_index = 5;
@@ -339,15 +339,15 @@ namespace AL4_project
 			  F_t = (C_Type)(((C_Compiler)(X_C.Obj)).F_TYPE_OBJ.Obj.write);
 			  F_t.F_Names.Add("{}");
 			  F_t.F_Names.Add("{Object}");
-			  F_t.F_Kind = (byte)(E_kind_type.CLASS);
-			  F_t.F_Modifiers.set_bool((int)(E_class_mod.ABSTRACT), true);
+			  F_t.F_Kind = (byte)(5 /*CLASS*/);
+			  F_t.F_Modifiers.set_bool(0 /*ABSTRACT*/, true);
 			  F_t.F_Final_name = "AL4_object";
 			  F_t.F_Original_type_index = 0;
 			  ((C_Type)(((C_Compiler)(X_C.Obj)).F_TYPE_OBJ.Obj)).Do.CONSTRUCT();
 			  AL4.AL4_object.Object_assign_hard(ref ((C_Compiler)(X_C.Obj.write)).F_TYPE_ENUM, New().Obj);
 			  F_t = (C_Type)(((C_Compiler)(X_C.Obj)).F_TYPE_ENUM.Obj.write);
 			  F_t.F_Names.Add("{}");
-			  F_t.F_Kind = (byte)(E_kind_type.ENUM);
+			  F_t.F_Kind = (byte)(4 /*ENUM*/);
 			  F_t.F_Original_type_index = -1;
 			  ((C_Type)(((C_Compiler)(X_C.Obj)).F_TYPE_ENUM.Obj)).Do.CONSTRUCT();
 			}
@@ -449,7 +449,7 @@ namespace AL4_project
 		}
 		public static void M_modifier_obj_INIT(Ref_obj X_Field)
 		{
-			((C_Var)(X_Field.Obj.write)).F_Modifier.set_bool((int)(E_field_mod.INIT), true);
+			((C_Var)(X_Field.Obj.write)).F_Modifier.set_bool(1 /*INIT*/, true);
 		}
 		public static void M_handle_array_param(Ref_obj X_P, Ref_obj X_Parse)
 		{
@@ -596,10 +596,10 @@ namespace AL4_project
 			byte Result = 0;
 			if (X_Tested>=X_Total)
 			 {
-			  Result = (byte)(E_color.Green);
+			  Result = (byte)(2 /*GREEN*/);
 			  return Result;
 			 }
-			Result = (byte)(E_color.Red);
+			Result = (byte)(12 /*RED*/);
 			return Result;
 		}
 		public static AL4.Ref_obj M_result_of_type(Ref_obj X_T, Ref_obj X_F)

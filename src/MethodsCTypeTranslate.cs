@@ -11,23 +11,23 @@ namespace AL4_project {
             AL4.Ref_obj new_fun = C_Fun.NoneObj_C_Fun.hard_link;
             try {
                 {
-                    THIS.F_Parse.Obj.Do.M_Wait(":");
-                    if (THIS.F_Parse.Obj.Do.M_End_of_line()) {
-                        THIS.F_Parse.Obj.Do.M_Fin();
+                    ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait(":");
+                    if (((C_Parser)THIS.F_Parse.Obj).Do.M_End_of_line()) {
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Fin();
                     }
-                    ln = THIS.F_Parse.Obj.F_Line + 1;
-                    int for_1_index_ = THIS.F_Parse.Obj.F_Source.Count + 1;
-                    for (count = THIS.F_Parse.Obj.F_Line; count < for_1_index_; count ++) {
+                    ln = ((C_Parser)THIS.F_Parse.Obj).F_Line + 1;
+                    int for_1_index_ = ((C_Parser)THIS.F_Parse.Obj).F_Source.Count + 1;
+                    for (count = ((C_Parser)THIS.F_Parse.Obj).F_Line; count < for_1_index_; count ++) {
                         if ((-- AL4.AL4_system.global_activity_counter) < 0) { AL4.AL4_system.check_long_operation(); }
-                        if (THIS.F_Parse.Obj.Do.M_Symbol(".")) {
+                        if (((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol(".")) {
                             return ;
                         }
-                        if (THIS.F_Parse.Obj.Do.M_End_of_source()) {
-                            THIS.F_Parse.Obj.Do.M_Err(X_Section + " " + AL4.AL4_system.Localize_str[ 34  + C_Type.First_localize_item] + " " + AL4.AL4_system.Str(ln) + ")");
+                        if (((C_Parser)THIS.F_Parse.Obj).Do.M_End_of_source()) {
+                            ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(X_Section + " " + AL4.AL4_system.Localize_str[ 34  + C_Type.First_localize_item] + " " + AL4.AL4_system.Str(ln) + ")");
                             break;
                         }
-                        name = THIS.F_Parse.Obj.Do.M_Ident();
-                        THIS.F_Parse.Obj.Do.M_Wait("=");
+                        name = ((C_Parser)THIS.F_Parse.Obj).Do.M_Ident();
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("=");
                         AL4.AL4_object.Object_assign_hard(ref fun, ((C_Type)THIS.F_Base_.Obj).Do.M_Find_fun(name, false).Obj);
                         switch (X_Section) {
                             case "METHODS":
@@ -39,9 +39,9 @@ namespace AL4_project {
                         }
                         if (!ok) {
                             if ("METHODS".Equals(X_Section)) {
-                                THIS.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[ 35  + C_Type.First_localize_item]);
+                                ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[ 35  + C_Type.First_localize_item]);
                             } else {
-                                THIS.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[ 36  + C_Type.First_localize_item]);
+                                ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[ 36  + C_Type.First_localize_item]);
                             }
                         }
                         AL4.AL4_object.Object_assign_hard(ref new_fun, C_Fun.New().Obj);
@@ -55,8 +55,8 @@ namespace AL4_project {
                             ((C_Fun)new_fun.Obj.write).F_Modifiers.set_bool(3, true);
                         }
                         THIS.Do.M_translate_fun(new_fun, fun);
-                        if (!THIS.F_Parse.Obj.Do.M_Next_symbol(".")) {
-                            THIS.F_Parse.Obj.Do.M_Fin();
+                        if (!((C_Parser)THIS.F_Parse.Obj).Do.M_Next_symbol(".")) {
+                            ((C_Parser)THIS.F_Parse.Obj).Do.M_Fin();
                         }
                     }
                 }
@@ -77,12 +77,12 @@ namespace AL4_project {
             AL4.Ref_obj new_par = C_Var.NoneObj_C_Var.hard_link;
             try {
                 {
-                    THIS.F_Parse.Obj.Do.M_Scan_names(((C_Fun)X_fun.Obj).F_Names, "");
-                    THIS.F_Parse.Obj.Do.M_Check_reserved(((C_Fun)X_fun.Obj).F_Names);
-                    THIS.F_Parse.Obj.Do.M_Check_names(((C_Fun)X_fun.Obj).F_Names);
+                    ((C_Parser)THIS.F_Parse.Obj).Do.M_Scan_names(((C_Fun)X_fun.Obj).F_Names, "");
+                    ((C_Parser)THIS.F_Parse.Obj).Do.M_Check_reserved(((C_Fun)X_fun.Obj).F_Names);
+                    ((C_Parser)THIS.F_Parse.Obj).Do.M_Check_names(((C_Fun)X_fun.Obj).F_Names);
                     THIS.Do.M_check_names_uniq(((C_Fun)X_fun.Obj).F_Names, THIS.F_all_field_fun, true);
                     THIS.Do.M_check_names_uniq(((C_Fun)X_fun.Obj).F_Names, ((C_Type)THIS.F_Base_.Obj).F_all_field_fun, false);
-                    if (((C_Fun)X_to.Obj).F_Param.Count == 0 || (!THIS.F_Parse.Obj.Do.M_Symbol("("))) {
+                    if (((C_Fun)X_to.Obj).F_Param.Count == 0 || (!((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("("))) {
                         return ;
                     }
                     tmp.Delete_range(0, int.MaxValue);
@@ -91,25 +91,25 @@ namespace AL4_project {
                         AL4.AL4_object.Object_assign_hard(ref par, ((C_Fun)X_to.Obj).F_Param.get_obj(for_1_loop_).Obj);
                         if ((-- AL4.AL4_system.global_activity_counter) < 0) { AL4.AL4_system.check_long_operation(); }
                         AL4.AL4_object.Object_assign_hard(ref new_par, C_Var.New().Obj);
-                        ((C_Var)new_par.Obj.write).F_Line = THIS.F_Parse.Obj.F_Line;
+                        ((C_Var)new_par.Obj.write).F_Line = ((C_Parser)THIS.F_Parse.Obj).F_Line;
                         ((C_Var)new_par.Obj.write).F_Is_array = ((C_Var)par.Obj).F_Is_array;
                         ((C_Var)new_par.Obj.write).F_Is_fixed = ((C_Var)par.Obj).F_Is_fixed;
                         AL4.AL4_object.Object_assign_weak(ref ((C_Var)new_par.Obj.write).F_Redirect_, par.Obj);
                         ((C_Var)new_par.Obj).Do.CONSTRUCT();
                         ((C_Fun)X_fun.Obj).F_Param.Add(new_par);
-                        THIS.F_Parse.Obj.Do.M_Scan_names(((C_Var)new_par.Obj).F_Names, "");
-                        THIS.F_Parse.Obj.Do.M_Check_reserved(((C_Var)new_par.Obj).F_Names);
-                        THIS.F_Parse.Obj.Do.M_Check_names(((C_Var)new_par.Obj).F_Names);
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Scan_names(((C_Var)new_par.Obj).F_Names, "");
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Check_reserved(((C_Var)new_par.Obj).F_Names);
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Check_names(((C_Var)new_par.Obj).F_Names);
                         THIS.Do.M_check_names_uniq(((C_Var)new_par.Obj).F_Names, tmp, true);
                         if (((C_Var)par.Obj).F_Is_array) {
-                            THIS.F_Parse.Obj.Do.M_Wait("[");
-                            THIS.F_Parse.Obj.Do.M_Wait("]");
+                            ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("[");
+                            ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("]");
                         }
-                        if (!THIS.F_Parse.Obj.Do.M_Symbol(",")) {
+                        if (!((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol(",")) {
                             break;
                         }
                     }
-                    THIS.F_Parse.Obj.Do.M_Wait(")");
+                    ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait(")");
                 }
             } catch (System.OutOfMemoryException error) {
                 AL4.AL4_system.Any_exception(error);
@@ -130,25 +130,25 @@ namespace AL4_project {
             AL4.Ref_obj type = C_Type.NoneObj_C_Type.hard_link;
             bool ok = false;
             try {
-                THIS.F_Parse.Obj.Do.M_Wait(":");
-                if (THIS.F_Parse.Obj.Do.M_End_of_line()) {
-                    THIS.F_Parse.Obj.Do.M_Fin();
+                ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait(":");
+                if (((C_Parser)THIS.F_Parse.Obj).Do.M_End_of_line()) {
+                    ((C_Parser)THIS.F_Parse.Obj).Do.M_Fin();
                 }
-                ln = THIS.F_Parse.Obj.F_Line + 1;
-                int for_1_index_ = THIS.F_Parse.Obj.F_Source.Count + 1;
-                for (count = THIS.F_Parse.Obj.F_Line; count < for_1_index_; count ++) {
+                ln = ((C_Parser)THIS.F_Parse.Obj).F_Line + 1;
+                int for_1_index_ = ((C_Parser)THIS.F_Parse.Obj).F_Source.Count + 1;
+                for (count = ((C_Parser)THIS.F_Parse.Obj).F_Line; count < for_1_index_; count ++) {
                     if ((-- AL4.AL4_system.global_activity_counter) < 0) { AL4.AL4_system.check_long_operation(); }
-                    if (THIS.F_Parse.Obj.Do.M_Symbol(".")) {
+                    if (((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol(".")) {
                         return ;
                     }
-                    if (THIS.F_Parse.Obj.Do.M_End_of_source()) {
-                        THIS.F_Parse.Obj.Do.M_Err(X_Section + " " + AL4.AL4_system.Localize_str[ 37  + C_Type.First_localize_item] + " " + AL4.AL4_system.Str(ln) + ")");
+                    if (((C_Parser)THIS.F_Parse.Obj).Do.M_End_of_source()) {
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(X_Section + " " + AL4.AL4_system.Localize_str[ 37  + C_Type.First_localize_item] + " " + AL4.AL4_system.Str(ln) + ")");
                         break;
                     }
-                    THIS.F_Parse.Obj.Do.M_Wait("{");
-                    name = "{" + THIS.F_Parse.Obj.Do.M_Ident() + "}";
-                    THIS.F_Parse.Obj.Do.M_Wait("}");
-                    THIS.F_Parse.Obj.Do.M_Wait("=");
+                    ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("{");
+                    name = "{" + ((C_Parser)THIS.F_Parse.Obj).Do.M_Ident() + "}";
+                    ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("}");
+                    ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("=");
                     AL4.AL4_object.Object_assign_hard(ref type, ((C_Type)THIS.F_Base_.Obj).Do.M_find_enum_or_struct(name,  "STRUCTURES".Equals(X_Section), true).Obj);
                     switch (X_Section) {
                         case "ENUMERATIONS":
@@ -161,10 +161,10 @@ namespace AL4_project {
                     if (!ok) {
                         switch (X_Section) {
                             case "ENUMERATIONS":
-                                THIS.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[ 38  + C_Type.First_localize_item] + ": " + name);
+                                ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[ 38  + C_Type.First_localize_item] + ": " + name);
                                 break;
                             case "STRUCTURES":
-                                THIS.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[ 39  + C_Type.First_localize_item] + ": " + name);
+                                ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[ 39  + C_Type.First_localize_item] + ": " + name);
                                 break;
                         }
                     }
@@ -176,9 +176,9 @@ namespace AL4_project {
                             THIS.Do.M_translate_structure1(type);
                             break;
                     }
-                    THIS.F_Parse.Obj.Do.M_Wait(";");
-                    if (!THIS.F_Parse.Obj.Do.M_Next_symbol(".")) {
-                        THIS.F_Parse.Obj.Do.M_Fin();
+                    ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait(";");
+                    if (!((C_Parser)THIS.F_Parse.Obj).Do.M_Next_symbol(".")) {
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Fin();
                     }
                 }
             } finally {
@@ -198,17 +198,17 @@ namespace AL4_project {
             AL4.Ref_obj cur_item = C_Var.NoneObj_C_Var.hard_link;
             try {
                 {
-                    first_line = THIS.F_Parse.Obj.F_Line + 1;
-                    AL4.AL4_object.Object_assign_hard(ref enu, C_Type.New().Owned_by(hard_link).Obj);
+                    first_line = ((C_Parser)THIS.F_Parse.Obj).F_Line + 1;
+                    AL4.AL4_object.Object_assign_hard(ref enu, C_Type.New().Owned_by(THIS.hard_link).Obj);
                     ((C_Type)enu.Obj.write).F_Kind = 4;
                     ((C_Type)enu.Obj.write).F_Is_translation = true;
                     AL4.AL4_object.Object_assign_weak(ref ((C_Type)enu.Obj.write).F_Base_, X_To.Obj);
                     ((C_Type)enu.Obj.write).F_Original_type_index = ((C_Type)X_To.Obj).F_Original_type_index;
                     ((C_Type)enu.Obj).Do.CONSTRUCT();
-                    ((C_Type)hard_link.Obj.write).F_Enums_.Add(enu);
-                    THIS.F_Parse.Obj.Do.M_Wait("{");
-                    THIS.F_Parse.Obj.Do.M_Scan_names(((C_Type)enu.Obj).F_Names, "");
-                    THIS.F_Parse.Obj.Do.M_Wait("}");
+                    ((C_Type)THIS.hard_link.Obj.write).F_Enums_.Add(enu);
+                    ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("{");
+                    ((C_Parser)THIS.F_Parse.Obj).Do.M_Scan_names(((C_Type)enu.Obj).F_Names, "");
+                    ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("}");
                     int index_1 = ((C_Type)enu.Obj).F_Names.Count;
                     for (count = 0; count < index_1; count ++) {
                         name = ((C_Type)enu.Obj).F_Names.get_str(count);
@@ -217,46 +217,46 @@ namespace AL4_project {
                     }
                     THIS.Do.M_check_names_uniq(((C_Type)enu.Obj).F_Names, THIS.F_all_enum_structures, true);
                     THIS.Do.M_check_names_uniq(((C_Type)enu.Obj).F_Names, ((C_Type)THIS.F_Base_.Obj).F_all_enum_structures, false);
-                    THIS.F_Parse.Obj.Do.M_Check_names(((C_Type)enu.Obj).F_Names);
-                    THIS.F_Parse.Obj.Do.M_Wait(":");
-                    int for_1_index_ = THIS.F_Parse.Obj.F_Source.Count + 1;
-                    for (count = THIS.F_Parse.Obj.F_Line; count < for_1_index_; count ++) {
+                    ((C_Parser)THIS.F_Parse.Obj).Do.M_Check_names(((C_Type)enu.Obj).F_Names);
+                    ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait(":");
+                    int for_1_index_ = ((C_Parser)THIS.F_Parse.Obj).F_Source.Count + 1;
+                    for (count = ((C_Parser)THIS.F_Parse.Obj).F_Line; count < for_1_index_; count ++) {
                         if ((-- AL4.AL4_system.global_activity_counter) < 0) { AL4.AL4_system.check_long_operation(); }
-                        if (THIS.F_Parse.Obj.Do.M_End_of_line()) {
-                            THIS.F_Parse.Obj.Do.M_Fin();
+                        if (((C_Parser)THIS.F_Parse.Obj).Do.M_End_of_line()) {
+                            ((C_Parser)THIS.F_Parse.Obj).Do.M_Fin();
                         }
-                        if (THIS.F_Parse.Obj.Do.M_Next_symbol(";")) {
+                        if (((C_Parser)THIS.F_Parse.Obj).Do.M_Next_symbol(";")) {
                             break;
                         }
-                        if (THIS.F_Parse.Obj.Do.M_End_of_source()) {
-                            THIS.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[ 40  + C_Type.First_localize_item] + AL4.AL4_system.Str(first_line) + ")");
+                        if (((C_Parser)THIS.F_Parse.Obj).Do.M_End_of_source()) {
+                            ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[ 40  + C_Type.First_localize_item] + AL4.AL4_system.Str(first_line) + ")");
                             break;
                         }
-                        THIS.F_Parse.Obj.Do.M_Wait("'");
-                        name_item = "'" + THIS.F_Parse.Obj.Do.M_Ident() + "'";
-                        THIS.F_Parse.Obj.Do.M_Wait("'");
-                        THIS.F_Parse.Obj.Do.M_Wait("=");
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("'");
+                        name_item = "'" + ((C_Parser)THIS.F_Parse.Obj).Do.M_Ident() + "'";
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("'");
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("=");
                         AL4.AL4_object.Object_assign_hard(ref item, ((C_Type)X_To.Obj).Do.M_Find_enum_item(name_item).Obj);
                         AL4.AL4_object.Object_assign_hard(ref new_item, C_Var.New().Obj);
-                        ((C_Var)new_item.Obj.write).F_Line = THIS.F_Parse.Obj.F_Line;
+                        ((C_Var)new_item.Obj.write).F_Line = ((C_Parser)THIS.F_Parse.Obj).F_Line;
                         AL4.AL4_object.Object_assign_weak(ref ((C_Var)new_item.Obj.write).F_Type_, enu.Obj);
                         ((C_Var)new_item.Obj.write).F_Is_const = true;
                         AL4.AL4_object.Object_assign_weak(ref ((C_Var)new_item.Obj.write).F_Redirect_, item.Obj);
                         ((C_Var)new_item.Obj).Do.CONSTRUCT();
                         ((C_Type)enu.Obj).F_Items.Add(new_item);
-                        THIS.F_Parse.Obj.Do.M_Wait("'");
-                        THIS.F_Parse.Obj.Do.M_Scan_names(((C_Var)new_item.Obj).F_Names, "");
-                        THIS.F_Parse.Obj.Do.M_Wait("'");
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("'");
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Scan_names(((C_Var)new_item.Obj).F_Names, "");
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("'");
                         int index_2 = ((C_Var)new_item.Obj).F_Names.Count;
                         for (int count2 = 0; count2 < index_2; count2 ++) {
                             name = ((C_Var)new_item.Obj).F_Names.get_str(count2);
                             if ((-- AL4.AL4_system.global_activity_counter) < 0) { AL4.AL4_system.check_long_operation(); }
                             ((C_Var)new_item.Obj.write).F_Names.set_str(count2, "'" + name + "'");
                         }
-                        THIS.F_Parse.Obj.Do.M_Check_names(((C_Var)new_item.Obj).F_Names);
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Check_names(((C_Var)new_item.Obj).F_Names);
                         THIS.Do.M_check_names_uniq(((C_Var)new_item.Obj).F_Names, THIS.F_all_field_fun, true);
                         THIS.Do.M_check_names_uniq(((C_Var)new_item.Obj).F_Names, ((C_Type)THIS.F_Base_.Obj).F_all_field_fun, false);
-                        if (!THIS.F_Parse.Obj.Do.M_Symbol(",")) {
+                        if (!((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol(",")) {
                             break;
                         }
                     }
@@ -270,10 +270,10 @@ namespace AL4_project {
                                 buf = buf + ", " + ((C_Var)cur_item.Obj).Do.M_Whole_name();
                             }
                         }
-                        THIS.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[ 41  + C_Type.First_localize_item] + ": " + AL4.AL4_system.Substring(buf, 2, buf.Length-(1)));
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[ 41  + C_Type.First_localize_item] + ": " + AL4.AL4_system.Substring(buf, 2, buf.Length-(1)));
                     }
-                    if (!THIS.F_Parse.Obj.Do.M_Next_symbol(";")) {
-                        THIS.F_Parse.Obj.Do.M_Fin();
+                    if (!((C_Parser)THIS.F_Parse.Obj).Do.M_Next_symbol(";")) {
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Fin();
                     }
                 }
             } catch (System.OutOfMemoryException error) {
@@ -287,6 +287,9 @@ namespace AL4_project {
                 new_item.Ref_dec_hard();
                 cur_item.Ref_dec_hard();
             }
+        }
+
+        public virtual void M_translate_structure1(AL4.Ref_obj X_To) {
         }
 
     }

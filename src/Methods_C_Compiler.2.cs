@@ -4,16 +4,15 @@ using AL4;
 using AL4_project;
 
 namespace AL4_project{
-public class Methods_C_Compiler: AL4.Methods_AL4_object{
-public C_Compiler THIS { get { return (C_Compiler) hard_link.Obj; } }
+public partial class Methods_C_Compiler: AL4.Methods_AL4_object{
 
 public virtual void M_Parse_command_line(){
-Ref_obj V_Parser = new Ref_obj(); AL4.AL4_object.Object_assign_hard(ref V_Parser, C_Parser.NoneObj_C_Parser.hard_link);
+Ref_obj V_Parser = C_Parser.NoneObj_C_Parser.hard_link;
 string V_Param = ""; int V_I = 0; int V_Pos = 0; string V_S = ""; string V_Mode = "";
-int V_Val = 0;bool V_US = false; Ref_obj V_Text_file = new Ref_obj(); AL4.AL4_object.Object_assign_hard(ref V_Text_file, C_Text_file.NoneObj_C_Text_file.hard_link);
+int V_Val = 0;bool V_US = false; Ref_obj V_Text_file = C_Text_file.NoneObj_C_Text_file.hard_link;
 DynAStr V_Lines = new DynAStr();
 string V_Line = ""; string V_Bin = ""; string V_Saved = "";
-this.THIS.Ref_inc_hard();try{{
+THIS.hard_link.Count += 2;try{{
 
 AL4.AL4_object.Object_assign_hard( ref V_Parser, C_Parser.New().Obj);AL4.AL4_object.Object_assign_weak( ref ((C_Parser)V_Parser.Obj.write). F_Compiler_, THIS.hard_link.Obj);
 AL4.AL4_object.Object_assign_weak( ref ((C_Parser)V_Parser.Obj.write). F_Class_, C_Type.NoneObj_C_Type.hard_link.Obj);
@@ -297,12 +296,12 @@ THIS.Do.M_Error(AL4.AL4_system.Localize_str[28*1 + C_Compiler.First_localize_ite
 if ( ((C_Compiler)this.THIS).F_Final && ((C_Compiler)this.THIS).F_Debugging){
 THIS.Do.M_Error(AL4.AL4_system.Localize_str[29*1 + C_Compiler.First_localize_item]);}
 }} catch (System.OutOfMemoryException V_Exc){AL4.AL4_system.Any_exception(V_Exc); if(AL4.AL4_system.Recursion_counter > 1) throw; return;}
-finally{this.THIS.Ref_dec_hard();V_Parser.Ref_dec_hard();V_Text_file.Ref_dec_hard();V_Lines.Clear();};
+finally{THIS.hard_link.Ref_dec_hard();V_Parser.Ref_dec_hard();V_Text_file.Ref_dec_hard();V_Lines.Clear();};
 return;}
 
 public virtual void M_only_one_section( ArrayStr X_Lines){
 int V_First = 0; string V_Line = ""; int V_I = 0;
-this.THIS.Ref_inc_hard();try{{
+THIS.hard_link.Count += 2;try{{
 
 if ( "".Equals(THIS.F_section)){
 V_First = 0;
@@ -333,7 +332,7 @@ THIS.Do.M_Console_colors(12, 14);
 AL4.AL4_system.Write("Section [" + THIS.F_section + "] was not found");
 THIS.Do.M_Console_colors(7, 0);
 AL4.AL4_system.Write(Environment.NewLine);}
-}} finally{this.THIS.Ref_dec_hard();};
+}} finally{THIS.hard_link.Ref_dec_hard();};
 return;}
 
 public virtual void M_check_optimizations_flags(){

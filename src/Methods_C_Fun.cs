@@ -4,7 +4,7 @@ using System;
 using AL4;
 
 using static AL4.AL4_system;
-using static AL4.AL4_constant;
+using static AL4.AL4_object;
 
 public partial class Methods_C_Fun: Methods_AL4_object
 {

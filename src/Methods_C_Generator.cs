@@ -3,8 +3,7 @@ using System;
 using System.Linq;
 using AL4;
 namespace AL4_project {
-public class Methods_C_Generator : Methods_AL4_object {
-  public C_Generator THIS { get { return (C_Generator) hard_link.Obj; } }
+public partial class Methods_C_Generator : Methods_AL4_object {
   public virtual void M_gen_case(AL4.Ref_obj X_Sw) {
     string v_cnt = "";
     string v_loop_target = "";

@@ -23,7 +23,7 @@ namespace AL4_project
 
                 try
                 {
-                    THIS.write.F_indent = THIS.F_indent + "    ";
+                    ((C_Parser)THIS.write).F_indent = THIS.F_indent + "    ";
                     Hidden_condition = 0;
 
                     int Start = THIS.F_Line;
@@ -56,15 +56,15 @@ namespace AL4_project
 
                         if (Hidden_condition == 2)
                         {
-                            THIS.write.F_r.set_str(THIS.F_Line, THIS.F_Source.get_str(THIS.F_Line));
-                            THIS.write.F_Pos = THIS.Do.M_Last() + 1;
+                            ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_Source.get_str(THIS.F_Line));
+                            ((C_Parser)THIS.write).F_Pos = THIS.Do.M_Last() + 1;
                         }
                         else if (THIS.Do.M_Next_symbol("(*$"))
                         {
                         }
                         else if (Hidden_condition < 0)
                         {
-                            THIS.write.F_Pos = THIS.Do.M_Last() + 1;
+                            ((C_Parser)THIS.write).F_Pos = THIS.Do.M_Last() + 1;
                         }
                         else
                         {
@@ -100,7 +100,7 @@ namespace AL4_project
                 }
                 finally
                 {
-                    THIS.write.F_indent = Old_prefix;
+                    ((C_Parser)THIS.write).F_indent = Old_prefix;
                 }
             }
             catch (TooDeepRecursionException e)
@@ -136,7 +136,7 @@ namespace AL4_project
 
                 try
                 {
-                    THIS.write.F_indent = THIS.F_indent + "    ";
+                    ((C_Parser)THIS.write).F_indent = THIS.F_indent + "    ";
                     Hidden_condition = 0;
 
                     int Start = THIS.F_Line;
@@ -165,15 +165,15 @@ namespace AL4_project
 
                         if (Hidden_condition == 2)
                         {
-                            THIS.write.F_r.set_str(THIS.F_Line, THIS.F_Source.get_str(THIS.F_Line));
-                            THIS.write.F_Pos = THIS.Do.M_Last() + 1;
+                            ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_Source.get_str(THIS.F_Line));
+                            ((C_Parser)THIS.write).F_Pos = THIS.Do.M_Last() + 1;
                         }
                         else if (THIS.Do.M_Next_symbol("(*$"))
                         {
                         }
                         else if (Hidden_condition < 0)
                         {
-                            THIS.write.F_Pos = THIS.Do.M_Last() + 1;
+                            ((C_Parser)THIS.write).F_Pos = THIS.Do.M_Last() + 1;
                         }
                         else
                         {
@@ -210,7 +210,7 @@ namespace AL4_project
                 }
                 finally
                 {
-                    THIS.write.F_indent = Old_prefix;
+                    ((C_Parser)THIS.write).F_indent = Old_prefix;
                 }
 
                 return Result;
@@ -270,7 +270,7 @@ namespace AL4_project
                         THIS.Do.M_Wait("'");
                         s = THIS.Do.M_Skip_to("'");
                         THIS.Do.M_Wait("'");
-                        THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + "-- '" + s + "'");
+                        ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + "-- '" + s + "'");
                         THIS.Do.M_Wait("}");
                     }
                     else
@@ -320,17 +320,17 @@ namespace AL4_project
                     {
                         if (THIS.Do.M_token("exit"))
                         {
-                            THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + "==>");
+                            ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + "==>");
                             return;
                         }
                         else if (THIS.Do.M_token("break"))
                         {
-                            THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + "BREAK " + THIS.F_for_nesting.get_str(THIS.F_for_nesting.Count - 1));
+                            ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + "BREAK " + THIS.F_for_nesting.get_str(THIS.F_for_nesting.Count - 1));
                             return;
                         }
                         else if (THIS.Do.M_token("continue"))
                         {
-                            THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + "CONTINUE " + THIS.F_for_nesting.get_str(THIS.F_for_nesting.Count - 1));
+                            ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + "CONTINUE " + THIS.F_for_nesting.get_str(THIS.F_for_nesting.Count - 1));
                             return;
                         }
                         else
@@ -339,12 +339,12 @@ namespace AL4_project
 
                             try
                             {
-                                THIS.write.F_in_left_side = true;
+                                ((C_Parser)THIS.write).F_in_left_side = true;
                                 LLeft_value = THIS.Do.M_scan_expression();
                             }
                             finally
                             {
-                                THIS.write.F_in_left_side = old3;
+                                ((C_Parser)THIS.write).F_in_left_side = old3;
                             }
                         }
                     }
@@ -359,7 +359,7 @@ namespace AL4_project
                         if ("inherited".Equals(LLeft_value))
                         {
                             if (!THIS.F_in_construct && !THIS.F_in_destruct)
-                                THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + "BASE");
+                                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + "BASE");
                         }
                         else if (C_String_functions.M_Starting(LLeft_value, "inc("))
                         {
@@ -369,11 +369,11 @@ namespace AL4_project
 
                             if ("".Equals(Params.get_str(1)))
                             {
-                                THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + Params_str2 + " += 1");
+                                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + Params_str2 + " += 1");
                             }
                             else
                             {
-                                THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + Params.get_str(0) + " += " + Params.get_str(1));
+                                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + Params.get_str(0) + " += " + Params.get_str(1));
                             }
                         }
                         else if (C_String_functions.M_Starting(LLeft_value, "dec("))
@@ -383,11 +383,11 @@ namespace AL4_project
 
                             if ("".Equals(Params.get_str(1)))
                             {
-                                THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + Params_str2 + " -= 1");
+                                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + Params_str2 + " -= 1");
                             }
                             else
                             {
-                                THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + Params.get_str(0) + " -= " + Params.get_str(1));
+                                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + Params.get_str(0) + " -= " + Params.get_str(1));
                             }
                         }
                         else if (C_String_functions.M_Starting(LLeft_value, "freeandnil(") || C_String_functions.M_Starting(LLeft_value, "free_and_nil("))
@@ -396,11 +396,11 @@ namespace AL4_project
 
                             if (THIS.Do.M_Symbol("{@clear}"))
                             {
-                                THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + Params_str2 + ".Clear();");
+                                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + Params_str2 + ".Clear();");
                             }
                             else
                             {
-                                THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + Params_str2 + " = NONE");
+                                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + Params_str2 + " = NONE");
                             }
                         }
                         else if (C_String_functions.M_Ending(LLeft_value, ".free"))
@@ -409,11 +409,11 @@ namespace AL4_project
 
                             if (THIS.Do.M_Symbol("{@clear}"))
                             {
-                                THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + Params_str2 + ".Clear();");
+                                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + Params_str2 + ".Clear();");
                             }
                             else
                             {
-                                THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + Params_str2 + " = NONE");
+                                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + Params_str2 + " = NONE");
                             }
                         }
                         else if (THIS.F_delphi2al4 && C_String_functions.M_Starting(LLeft_value, "push("))
@@ -426,12 +426,12 @@ namespace AL4_project
                                 t2 = Substring(LLeft_value, Find_str(LLeft_value, ",") + 1, LLeft_value.Length - 1 - 1);
                             }
 
-                            THIS.write.F_r.set_str(THIS.F_Line, THIS.F_indent + "PUSH " + Params_str2);
+                            ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_indent + "PUSH " + Params_str2);
 
                             if (!"".Equals(t2))
-                                THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + " = " + t2);
+                                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + " = " + t2);
 
-                            THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + " :");
+                            ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + " :");
                             THIS.Do.M_Wait(";");
                             THIS.Do.M_Fin();
                             THIS.Do.M_Wait("try");
@@ -441,16 +441,16 @@ namespace AL4_project
                             THIS.Do.M_Wait(Params_str2);
                             THIS.Do.M_Wait(")");
                             THIS.Do.M_Wait(";");
-                            THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + ";");
+                            ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + ";");
                             THIS.Do.M_Wait("end");
                         }
                         else
                         {
-                            THIS.write.F_r.set_str(THIS.F_Line, THIS.F_indent + LLeft_value);
+                            ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_indent + LLeft_value);
                         }
                     }
                     else if (THIS.Do.M_End_of_line())
-                        THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + LLeft_value);
+                        ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + LLeft_value);
                     else
                     {
                         THIS.Do.M_Wait(":=");
@@ -461,27 +461,27 @@ namespace AL4_project
                         Right_value = THIS.Do.M_scan_expression();
 
                         if (THIS.F_from_kol && "newlist".Equals(Right_value))
-                            THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + LLeft_value + ".Clear");
+                            ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + LLeft_value + ".Clear");
                         else if (THIS.F_from_kol && "newstrlist".Equals(Right_value))
-                            THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + LLeft_value + ".Clear");
+                            ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + LLeft_value + ".Clear");
                         else if (".Clear".Equals(Right_value))
-                            THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + LLeft_value + Right_value);
+                            ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + LLeft_value + Right_value);
                         else if (C_String_functions.M_Ending(Right_value, ".create"))
                         {
                             Right_value = C_String_functions.M_Remove_ending(Right_value, ".create");
 
                             if ("tlist".Equals(Right_value))
-                                THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + LLeft_value + "[].Clear");
+                                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + LLeft_value + "[].Clear");
                             else if ("tstringlist".Equals(Right_value))
-                                THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + LLeft_value + "[].Clear");
+                                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + LLeft_value + "[].Clear");
                             else
                             {
                                 Right_value = THIS.Do.M_type_convert(Right_value);
-                                THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + LLeft_value + " = " + Right_value);
+                                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + LLeft_value + " = " + Right_value);
                             }
                         }
                         else
-                            THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + LLeft_value + " = " + Right_value);
+                            ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + LLeft_value + " = " + Right_value);
                     }
                 }
                 catch (System.OutOfMemoryException e)
@@ -497,6 +497,50 @@ namespace AL4_project
                 THIS.hard_link.Ref_dec_hard();
                 Params.Clear();
             }
+        }
+            public virtual void M_Convert_from_pascal()
+        {
+        }
+
+        public virtual string M_uppercase_first_letter(string X_S)
+        {
+            return X_S;
+        }
+
+        public virtual void M_import_class(int X_y, string X_Class)
+        {
+        }
+
+        public virtual void M_append_import(string X_List)
+        {
+        }
+
+        public virtual void M_pascal_type_definitions()
+        {
+        }
+
+        public virtual void M_enumeration(ArrayStr X_Names)
+        {
+        }
+
+        public virtual void M_class_or_structure_declaration(string X_Original, ArrayStr X_Names, bool X_Can_be_class)
+        {
+        }
+
+        public virtual void M_pascal_function_procedure(string X_Keyw, bool X_Is_method, bool X_Is_public)
+        {
+        }
+
+        public virtual void M_pascal_property()
+        {
+        }
+
+        public virtual void M_go_to_line_containing(string X_S)
+        {
+        }
+
+        public virtual void M_declare_field(bool X_Is_class_unit, bool X_Is_public)
+        {
         }
     }
 }

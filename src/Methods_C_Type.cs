@@ -1,5 +1,4 @@
 using System;
-using a4c_System_macro;
 
 namespace AL4_project {
 public partial class Methods_C_Type: AL4.Methods_AL4_object {

@@ -3,15 +3,8 @@ using AL4;
 
 namespace AL4_project
 {
-    public class Methods_C_Parser : Methods_C_Text_parser
+    public partial class Methods_C_Parser : Methods_C_Text_parser
     {
-        public C_Parser THIS
-        {
-            get
-            {
-                return ((C_Parser)TObj);
-            }
-        }
 
 
         // Parser methods
@@ -39,19 +32,19 @@ namespace AL4_project
                 included = (Int32)(THIS.F_Line);
                 expr = THIS.Do.M_scan_expression();
                 expr2 = expr;
-                THIS.F_write.F_r.set_str(included, THIS.F_r.get_str(included) + THIS.F_indent + "CASE ? [" + expr + "] ? ");
+                ((C_Parser)THIS.write).F_r.set_str(included, THIS.F_r.get_str(included) + THIS.F_indent + "CASE ? [" + expr + "] ? ");
                 THIS.Do.M_Wait("then");
                 if ((Boolean)(THIS.Do.M_End_of_line()))
                     THIS.Do.M_Fin();
                 s = THIS.F_indent;
                 try
                 {
-                        THIS.F_write.F_indent = THIS.F_indent + "    ";
+                        ((C_Parser)THIS.write).F_indent = THIS.F_indent + "    ";
                     THIS.Do.M_pascal_statement();
                 }
                 finally
                 {
-                    THIS.F_write.F_indent = s;
+                    ((C_Parser)THIS.write).F_indent = s;
                 }
                 elsecount = 0;
                 s = "";
@@ -67,33 +60,33 @@ namespace AL4_project
                         break;
                     elsecount++;
                     if(C_String_functions.M_Trim(THIS.F_r.get_str(THIS.F_Line)).Equals("") == false)
-                        THIS.F_write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + "\r\n");
-                    THIS.F_write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + "ELSE ");
+                        ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + "\r\n");
+                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + "ELSE ");
                     if ((Boolean)(THIS.Do.M_End_of_line()))
                         THIS.Do.M_Fin();
                     stend = THIS.F_indent;
                     try
                     {
-                            THIS.F_write.F_indent = THIS.F_indent + "    ";
+                            ((C_Parser)THIS.write).F_indent = THIS.F_indent + "    ";
                         THIS.Do.M_pascal_statement();
                     }
                     finally
                     {
-                        THIS.F_write.F_indent = stend;
+                        ((C_Parser)THIS.write).F_indent = stend;
                     }
                 }
                 if(THIS.F_r.get_str(THIS.F_Line).Equals(""))
-                    THIS.F_write.F_r.set_str(THIS.F_Line, THIS.F_indent + ";");
+                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_indent + ";");
                 else if(C_String_functions.M_Ending(
                             C_String_functions.M_TrimR(THIS.F_r.get_str(THIS.F_Line)), ";"))
-                    THIS.F_write.F_r.set_str(THIS.F_Line, 
+                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, 
                         THIS.F_r.get_str(THIS.F_Line) + "\r\n" + THIS.F_indent + ";");
                 else
-                    THIS.F_write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + " ;");
+                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + " ;");
                 if (elsecount <= 1)
                 {
                     stend = AL4_system.Substring(THIS.F_r.get_str((Int32)(included)), AL4_system.Find_str(THIS.F_r.get_str((Int32)(included)), "] ?") + 3, THIS.F_r.get_str((Int32)(included)).Length - 1);
-                    THIS.F_write.F_r.set_str(included, THIS.F_indent + "CASE " + expr2 + " ? " + stend);                
+                    ((C_Parser)THIS.write).F_r.set_str(included, THIS.F_indent + "CASE " + expr2 + " ? " + stend);                
                 }
             }
             catch(OutOfMemoryException xxxx)
@@ -136,7 +129,7 @@ namespace AL4_project
             {
                 label = THIS.Do.M_scan_expression();
                 THIS.Do.M_Wait("of");
-                THIS.F_write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + "CASE " + label + " ?");
+                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + "CASE " + label + " ?");
                 THIS.Do.M_Fin();
                 counter = (Int32)(THIS.F_Line);
                 Int32 FOR_END_11 = (Int32)(THIS.F_Source.Count - 1);
@@ -151,18 +144,18 @@ namespace AL4_project
                     }
                     else if (THIS.Do.M_token("else"))
                     {
-                        THIS.F_write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + "ELSE");
+                        ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + "ELSE");
                         if ((Boolean)(THIS.Do.M_End_of_line()))
                             THIS.Do.M_Fin();
                         _compound = THIS.F_indent;
                         try
                         {
-                                THIS.F_write.F_indent = THIS.F_indent + "    ";
+                                ((C_Parser)THIS.write).F_indent = THIS.F_indent + "    ";
                             THIS.Do.M_pascal_block_code("end");
                         }
                         finally
                         {
-                            THIS.F_write.F_indent = _compound;
+                            ((C_Parser)THIS.write).F_indent = _compound;
                         }
                         break;
                     }
@@ -182,16 +175,16 @@ namespace AL4_project
                     THIS.Do.M_Wait(":");
                     if (THIS.Do.M_End_of_line())
                         THIS.Do.M_Fin();
-                    THIS.F_write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + "[" + label + "]:");
+                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + "[" + label + "]:");
                     _compound = THIS.F_indent;
                     try
                     {
-                            THIS.F_write.F_indent = THIS.F_indent + "    ";
+                            ((C_Parser)THIS.write).F_indent = THIS.F_indent + "    ";
                         THIS.Do.M_pascal_statement();
                     }
                     finally
                     {
-                        THIS.F_write.F_indent = _compound;
+                        ((C_Parser)THIS.write).F_indent = _compound;
                     }
                     if (THIS.Do.M_End_of_line())
                         THIS.Do.M_Fin();
@@ -202,13 +195,13 @@ namespace AL4_project
                     }
                 }
                 if(THIS.F_r.get_str(THIS.F_Line).Equals(""))
-                    THIS.F_write.F_r.set_str(THIS.F_Line, THIS.F_indent + ";");
+                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_indent + ";");
                 else if(C_String_functions.M_Ending(
                             C_String_functions.M_TrimR(THIS.F_r.get_str(THIS.F_Line)), ";"))
-                    THIS.F_write.F_r.set_str(THIS.F_Line, 
+                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, 
                         THIS.F_r.get_str(THIS.F_Line) + "\r\n" + THIS.F_indent + ";");
                 else
-                    THIS.F_write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + " ;");
+                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + " ;");
             }
             catch(OutOfMemoryException xxxx)
             {
@@ -260,30 +253,30 @@ namespace AL4_project
                 }
                 ex2 = THIS.Do.M_scan_expression();
                 THIS.Do.M_Wait("do");
-                THIS.F_write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + 
+                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + 
                     "FOR " + Loc1 + " IN [" + ex1 + ch + ex2 + "] : " + s + " = " + Loc1);
                 if ((Boolean)(THIS.Do.M_End_of_line()))
                     THIS.Do.M_Fin();
-                THIS.F_write.F_for_nesting.Add((String)Loc1);
+                ((C_Parser)THIS.write).F_for_nesting.Add((String)Loc1);
                 s = THIS.F_indent;
                 try
                 {
-                        THIS.F_write.F_indent = THIS.F_indent + "    ";
+                        ((C_Parser)THIS.write).F_indent = THIS.F_indent + "    ";
                     THIS.Do.M_pascal_statement();
                 }
                 finally
                 {
-                    THIS.F_write.F_indent = s;
+                    ((C_Parser)THIS.write).F_indent = s;
                 }
                 THIS.F_for_nesting.Delete(THIS.F_for_nesting.Count - 1);
                 if(THIS.F_r.get_str(THIS.F_Line).Equals(""))
-                    THIS.F_write.F_r.set_str(THIS.F_Line, THIS.F_indent + ";");
+                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_indent + ";");
                 else if(C_String_functions.M_Ending(
                             C_String_functions.M_TrimR(THIS.F_r.get_str(THIS.F_Line)), ";"))
-                    THIS.F_write.F_r.set_str(THIS.F_Line, 
+                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, 
                         THIS.F_r.get_str(THIS.F_Line) + "\r\n" + THIS.F_indent + ";");
                 else
-                    THIS.F_write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + " ;");
+                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + " ;");
             }
             catch(OutOfMemoryException xxxx)
             {
@@ -324,18 +317,18 @@ namespace AL4_project
                 _compound = "__while_" + AL4_system.Str(THIS.F_Line + 1);
                 String loopName = _compound;
                 if("true".Equals(ex1))
-                    THIS.F_write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + 
+                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + 
                     "FOR, INFINITE :");
                 else
-                    THIS.F_write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent +
+                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent +
                         "FOR " + _compound + " IN [1 TO MAX_INT-1] :");
-                THIS.F_write.F_for_nesting.Add((String)_compound);
+                ((C_Parser)THIS.write).F_for_nesting.Add((String)_compound);
                 THIS.Do.M_Fin();
                 _compound = THIS.F_indent;
                 try
                 {
-                        THIS.F_write.F_indent = THIS.F_indent + "    ";
-                    THIS.F_write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + 
+                        ((C_Parser)THIS.write).F_indent = THIS.F_indent + "    ";
+                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + 
                         "CASE !(" + ex1 + ") ? BREAK " + loopName + ";");
                     THIS.Do.M_Wait("begin");
                     THIS.Do.M_Fin();
@@ -343,17 +336,17 @@ namespace AL4_project
                 }
                 finally
                 {
-                    THIS.F_write.F_indent = _compound;
+                    ((C_Parser)THIS.write).F_indent = _compound;
                 }
                 THIS.F_for_nesting.Delete(THIS.F_for_nesting.Count - 1);
                 if(THIS.F_r.get_str(THIS.F_Line).Equals(""))
-                    THIS.F_write.F_r.set_str(THIS.F_Line, THIS.F_indent + ";");
+                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_indent + ";");
                 else if(C_String_functions.M_Ending(
                             C_String_functions.M_TrimR(THIS.F_r.get_str(THIS.F_Line)), ";"))
-                    THIS.F_write.F_r.set_str(THIS.F_Line, 
+                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, 
                         THIS.F_r.get_str(THIS.F_Line) + "\r\n" + THIS.F_indent + ";");
                 else
-                    THIS.F_write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + " ;");
+                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + " ;");
             }
             catch(OutOfMemoryException xxxx)
             {
@@ -398,30 +391,30 @@ namespace AL4_project
             try
             {
                 loc1 = "_repeat_" + AL4_system.Str(THIS.F_Line + 1);
-                THIS.F_write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent +
+                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent +
                         "FOR " + loc1 + " IN [1 TO MAX_INT-1] :");
-                THIS.F_write.F_for_nesting.Add((String)loc1);
+                ((C_Parser)THIS.write).F_for_nesting.Add((String)loc1);
                 _compound = THIS.F_indent;
                 try
                 {
-                        THIS.F_write.F_indent = THIS.F_indent + "   ";
+                        ((C_Parser)THIS.write).F_indent = THIS.F_indent + "   ";
                     THIS.Do.M_pascal_block_code("until");
                     ex1 = THIS.Do.M_scan_expression();
-                        THIS.F_write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent +
+                        ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent +
                             "CASE " + ex1 + " ? BREAK var ;");
                 }
                 finally
                 {
-                    THIS.F_write.F_indent = _compound;
+                    ((C_Parser)THIS.write).F_indent = _compound;
                 }
                 if(THIS.F_r.get_str(THIS.F_Line).Equals(""))
-                    THIS.F_write.F_r.set_str(THIS.F_Line, THIS.F_indent + ";");
+                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_indent + ";");
                 else if(C_String_functions.M_Ending(
                             C_String_functions.M_TrimR(THIS.F_r.get_str(THIS.F_Line)), ";"))
-                    THIS.F_write.F_r.set_str(THIS.F_Line, 
+                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, 
                         THIS.F_r.get_str(THIS.F_Line) + "\r\n" + THIS.F_indent + ";");
                 else
-                    THIS.F_write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + " ;");
+                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + " ;");
                 THIS.F_for_nesting.Delete(THIS.F_for_nesting.Count - 1);
             }
             catch(OutOfMemoryException xxxx)
@@ -451,7 +444,7 @@ namespace AL4_project
                 if(THIS.F_try_warned == false)
                 {
                     THIS.Do.M_Warn(AL4_system.Localize_str[C_Parser.First_localize_item +54]);
-                    THIS.F_write.F_try_warned = true;
+                    ((C_Parser)THIS.write).F_try_warned = true;
                 }
                 if ((Boolean)(THIS.Do.M_End_of_line()))
                     THIS.Do.M_Fin();
@@ -470,8 +463,8 @@ namespace AL4_project
                         AL4_system.global_activity_counter--;
                         if(AL4_system.global_activity_counter < 0)
                             AL4_system.check_long_operation();
-                        THIS.F_write.F_Line = i;
-                        THIS.F_write.F_Pos = 0;
+                        ((C_Parser)THIS.write).F_Line = i;
+                        ((C_Parser)THIS.write).F_Pos = 0;
                         if (THIS.Do.M_token("end"))
                             break;
                     }

@@ -4,9 +4,8 @@ using AL4;
 
 namespace AL4_project
 {
-    public class Methods_C_Parser : Methods_C_Text_parser
+    public partial class Methods_C_Parser : Methods_C_Text_parser
     {
-        public C_Parser THIS { get { return (C_Parser)hard_link; } }
 
         // Рекурсивная функция, реализующая приоритет операций при разборе выражений
         // Параметры:
@@ -68,25 +67,25 @@ namespace AL4_project
                         AL4_object.Object_assign_hard(ref Op1, X_Operands.get_obj(I).Obj);
                         AL4_object.Object_assign_hard(ref Op, 
                             C_Expr.New().Owned_by(THIS.hard_link).Obj);
-                        Op.Obj.write.cast(C_Expr.class_item).F_Operation = 1;
-                        AL4_object.Object_assign_weak(ref Op.Obj.write.cast(C_Expr.class_item).F_Arg1_, Op1.Obj);
-                        AL4_object.Object_assign_weak(ref Op.Obj.write.cast(C_Expr.class_item).F_Arg2_, 
+                        ((C_Expr)Op.Obj.write).F_Operation = 1;
+                        AL4_object.Object_assign_weak(ref ((C_Expr)Op.Obj.write).F_Arg1_, Op1.Obj);
+                        AL4_object.Object_assign_weak(ref ((C_Expr)Op.Obj.write).F_Arg2_, 
                                        X_Operands.get_obj(I + 1).Obj);
-                        Op.Obj.write.cast(C_Expr.class_item).F_Sign = X_Signs.get_byte(I);
-                        Op.Obj.write.cast(C_Expr.class_item).F_At_line = Op1.Obj.cast(C_Expr.class_item).F_At_line;
-                        Op.Obj.write.cast(C_Expr.class_item).F_At_pos = Op1.Obj.cast(C_Expr.class_item).F_At_pos;
+                        ((C_Expr)Op.Obj.write).F_Sign = X_Signs.get_byte(I);
+                        ((C_Expr)Op.Obj.write).F_At_line = ((C_Expr)Op1.Obj).F_At_line;
+                        ((C_Expr)Op.Obj.write).F_At_pos = ((C_Expr)Op1.Obj).F_At_pos;
                         THIS.Do.M_check_operation(Op);
                         AL4_object.Object_assign_hard(ref Op1b, 
-                                                          Op.Obj.cast(C_Expr.class_item).F_Arg1_.Obj);
+                                                          ((C_Expr)Op.Obj).F_Arg1_.Obj);
                         AL4_object.Object_assign_hard(ref Op2b, 
-                                                          Op.Obj.cast(C_Expr.class_item).F_Arg2_.Obj);
+                                                          ((C_Expr)Op.Obj).F_Arg2_.Obj);
                         Done = false;
-                        if ("<".Equals(X_Set) && Op1b.Obj.cast(C_Expr.class_item).F_Operation == 6)
+                        if ("<".Equals(X_Set) && ((C_Expr)Op1b.Obj).F_Operation == 6)
                         {
                             //left arg is string item
-                            Ok2 = Op1b.Obj.cast(C_Expr.class_item).Do.M_Type_expr().Obj.cast(C_Type.class_item).F_Kind == 3;
-                            Ok2 = Ok2 && !Op1b.Obj.cast(C_Expr.class_item).Do.M_Is_array();
-                            Ok2 = Ok2 && !AL4_system.Is_none(Op1b.Obj.cast(C_Expr.class_item).F_Arg3_);
+                            Ok2 = ((C_Type)((C_Expr)Op1b.Obj).Do.M_Type_expr().Obj).F_Kind == 3;
+                            Ok2 = Ok2 && !((C_Expr)Op1b.Obj).Do.M_Is_array();
+                            Ok2 = Ok2 && !AL4_system.Is_none(((C_Expr)Op1b.Obj).F_Arg3_);
                             if (Ok2)
                             {
                                 THIS.Do.M_optimize_comparing_substring(Op);
@@ -96,10 +95,10 @@ namespace AL4_project
                         if (!Done && "<".Equals(X_Set))
                         {
                             //right arg is string item
-                            Ok2 = !Op2b.Obj.cast(C_Expr.class_item).Do.M_Is_array();
-                            Ok2 = Ok2 && Op2b.Obj.cast(C_Expr.class_item).F_Operation == 6;
-                            Ok2 = Ok2 && Op2b.Obj.cast(C_Expr.class_item).Do.M_Type_expr().Obj.cast(C_Type.class_item).F_Kind == 3;
-                            Ok2 = Ok2 && !AL4_system.Is_none(Op2b.Obj.cast(C_Expr.class_item).F_Arg3_);
+                            Ok2 = !((C_Expr)Op2b.Obj).Do.M_Is_array();
+                            Ok2 = Ok2 && ((C_Expr)Op2b.Obj).F_Operation == 6;
+                            Ok2 = Ok2 && ((C_Type)((C_Expr)Op2b.Obj).Do.M_Type_expr().Obj).F_Kind == 3;
+                            Ok2 = Ok2 && !AL4_system.Is_none(((C_Expr)Op2b.Obj).F_Arg3_);
                             if (Ok2)
                                 THIS.Do.M_optimize_comparing_substring(Op);
                         }  //if
@@ -107,15 +106,15 @@ namespace AL4_project
                         X_Operands.Delete(I + 1);
                         X_Signs.Delete(I);
                         Result = true;
-                        switch (Op.Obj.cast(C_Expr.class_item).F_Sign)
+                        switch (((C_Expr)Op.Obj).F_Sign)
                         {
                             case 20:
                                 {
-                                    Op.Obj.write.cast(C_Expr.class_item).F_Items_.Add(Op.Obj.cast(C_Expr.class_item).F_Arg1_);
-                                    Op.Obj.write.cast(C_Expr.class_item).F_Items_.Add(Op.Obj.cast(C_Expr.class_item).F_Arg2_);
-                                    AL4_object.Object_assign_weak(ref Op.Obj.write.cast(C_Expr.class_item).F_Arg1_, 
+                                    ((C_Expr)Op.Obj.write).F_Items_.Add(((C_Expr)Op.Obj).F_Arg1_);
+                                    ((C_Expr)Op.Obj.write).F_Items_.Add(((C_Expr)Op.Obj).F_Arg2_);
+                                    AL4_object.Object_assign_weak(ref ((C_Expr)Op.Obj.write).F_Arg1_, 
                                               C_Expr.NoneObj_C_Expr.hard_link.Obj);
-                                    AL4_object.Object_assign_weak(ref Op.Obj.write.cast(C_Expr.class_item).F_Arg2_, 
+                                    AL4_object.Object_assign_weak(ref ((C_Expr)Op.Obj.write).F_Arg2_, 
                                              C_Expr.NoneObj_C_Expr.hard_link.Obj);
                                     for (int iter_3 = I + 1, iter_4 = X_Operands.Count - 1 + 1, 
                                               iter_5 = iter_3; iter_5 < iter_4; iter_5++)
@@ -126,24 +125,24 @@ namespace AL4_project
                                         if (X_Signs.get_byte(I) == 20)
                                         {
                                             //пересчитать последнюю сумму
-                                            DoneVar = X_Operands.get_obj(I + 1).Obj.cast(C_Expr.class_item).Do.M_Type_expr().Obj.cast(C_Type.class_item).F_Kind == 3;
-                                            DoneVar = DoneVar && !X_Operands.get_obj(I + 1).Obj.cast(C_Expr.class_item).Do.M_Is_array();
-                                            if (!DoneVar && !THIS.hard_link.Obj.cast(C_Parser.class_item).F_Ignore_errors)
+                                            DoneVar = ((C_Type)((C_Expr)X_Operands.get_obj(I + 1).Obj).Do.M_Type_expr().Obj).F_Kind == 3;
+                                            DoneVar = DoneVar && !((C_Expr)X_Operands.get_obj(I + 1).Obj).Do.M_Is_array();
+                                            if (!DoneVar && !((C_Parser)THIS.hard_link.Obj).F_Ignore_errors)
                                             {
-                                                K = THIS.hard_link.Obj.cast(C_Parser.class_item).F_Pos;
+                                                K = ((C_Parser)THIS.hard_link.Obj).F_Pos;
                                                 try
                                                 {
-                                                    THIS.hard_link.Obj.write.cast(C_Parser.class_item).F_Pos = 
-                                                             X_Operands.get_obj(I + 1).Obj.cast(C_Expr.class_item).F_At_pos;
+                                                    ((C_Parser)THIS.hard_link.Obj.write).F_Pos = 
+                                                             ((C_Expr)X_Operands.get_obj(I + 1).Obj).F_At_pos;
                                                     THIS.Do.M_Err(AL4_system.Localize_str[8 + C_Parser.First_localize_item] +
                                                                   ": " + THIS.Do.M_Next20());
                                                 }  //try
                                                 finally
                                                 {
-                                                    THIS.hard_link.Obj.write.cast(C_Parser.class_item).F_Pos = K;
+                                                    ((C_Parser)THIS.hard_link.Obj.write).F_Pos = K;
                                                 }  //finally
                                             }  //if
-                                            Op.Obj.write.cast(C_Expr.class_item).F_Items_.Add(X_Operands.get_obj(I + 1));
+                                            ((C_Expr)Op.Obj.write).F_Items_.Add(X_Operands.get_obj(I + 1));
                                             X_Operands.Delete(I + 1);
                                             X_Signs.Delete(I);
                                         }  //if
@@ -185,91 +184,91 @@ namespace AL4_project
             try
             {
                 AL4_object.Object_assign_hard(ref Left_arg, 
-                                          X_C.Obj.cast(C_Expr.class_item).F_Arg1_.Obj);
+                                          ((C_Expr)X_C.Obj).F_Arg1_.Obj);
                 AL4_object.Object_assign_hard(ref Right_arg, 
-                                          X_C.Obj.cast(C_Expr.class_item).F_Arg2_.Obj);
-                if (Left_arg.Obj.cast(C_Expr.class_item).F_Operation == 6 && 
-                                           Right_arg.Obj.cast(C_Expr.class_item).F_Operation == 6)
+                                          ((C_Expr)X_C.Obj).F_Arg2_.Obj);
+                if (((C_Expr)Left_arg.Obj).F_Operation == 6 && 
+                                           ((C_Expr)Right_arg.Obj).F_Operation == 6)
                 {
                     //is COMPARE_SUBSTRINGS
                     AL4_object.Object_assign_hard(ref Sub8, 
                                     C_Expr.New().Owned_by(X_C).Obj);
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_Operation = 4;
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_At_line = Left_arg.Obj.cast(C_Expr.class_item).F_At_line;
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_At_pos = Left_arg.Obj.cast(C_Expr.class_item).F_At_pos;
-                    AL4_object.Object_assign_weak(ref Sub8.Obj.write.cast(C_Expr.class_item).F_Fun_, 
-                                                  AL4_system.As_obj(THIS.hard_link.Obj.cast(C_Parser.class_item).F_Compiler_,
-                                                      C_Compiler.NoneObj_C_Compiler.hard_link).Obj.cast(C_Compiler.class_item).F_SYSFUN_Compare_substrings.Obj);
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_Items_.Add(Left_arg.Obj.cast(C_Expr.class_item).F_Arg1_);
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_Items_.Add(Right_arg.Obj.cast(C_Expr.class_item).F_Arg1_);
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_Items_.Add(Left_arg.Obj.cast(C_Expr.class_item).F_Arg2_);
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_Items_.Add(C_Parser.M_ensure_2nd(
-                                     Left_arg.Obj.cast(C_Expr.class_item).F_Arg3_, 
-                                     Left_arg.Obj.cast(C_Expr.class_item).F_Arg2_));
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_Items_.Add(Right_arg.Obj.cast(C_Expr.class_item).F_Arg2_);
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_Items_.Add(C_Parser.M_ensure_2nd(
-                                     Right_arg.Obj.cast(C_Expr.class_item).F_Arg3_, 
-                                     Right_arg.Obj.cast(C_Expr.class_item).F_Arg2_));
-                    AL4_object.Object_assign_weak(ref X_C.Obj.write.cast(C_Expr.class_item).F_Arg1_, Sub8.Obj);
-                    AL4_object.Object_assign_weak(ref X_C.Obj.write.cast(C_Expr.class_item).F_Arg2_, 
+                    ((C_Expr)Sub8.Obj.write).F_Operation = 4;
+                    ((C_Expr)Sub8.Obj.write).F_At_line = ((C_Expr)Left_arg.Obj).F_At_line;
+                    ((C_Expr)Sub8.Obj.write).F_At_pos = ((C_Expr)Left_arg.Obj).F_At_pos;
+                    AL4_object.Object_assign_weak(ref ((C_Expr)Sub8.Obj.write).F_Fun_, 
+                                                  ((C_Compiler)AL4_system.As_obj(((C_Parser)THIS.hard_link.Obj).F_Compiler_,
+                                                      C_Compiler.NoneObj_C_Compiler.hard_link).Obj).F_SYSFUN_Compare_substrings.Obj);
+                    ((C_Expr)Sub8.Obj.write).F_Items_.Add(((C_Expr)Left_arg.Obj).F_Arg1_);
+                    ((C_Expr)Sub8.Obj.write).F_Items_.Add(((C_Expr)Right_arg.Obj).F_Arg1_);
+                    ((C_Expr)Sub8.Obj.write).F_Items_.Add(((C_Expr)Left_arg.Obj).F_Arg2_);
+                    ((C_Expr)Sub8.Obj.write).F_Items_.Add(C_Parser.M_ensure_2nd(
+                                     ((C_Expr)Left_arg.Obj).F_Arg3_, 
+                                     ((C_Expr)Left_arg.Obj).F_Arg2_));
+                    ((C_Expr)Sub8.Obj.write).F_Items_.Add(((C_Expr)Right_arg.Obj).F_Arg2_);
+                    ((C_Expr)Sub8.Obj.write).F_Items_.Add(C_Parser.M_ensure_2nd(
+                                     ((C_Expr)Right_arg.Obj).F_Arg3_, 
+                                     ((C_Expr)Right_arg.Obj).F_Arg2_));
+                    AL4_object.Object_assign_weak(ref ((C_Expr)X_C.Obj.write).F_Arg1_, Sub8.Obj);
+                    AL4_object.Object_assign_weak(ref ((C_Expr)X_C.Obj.write).F_Arg2_, 
                                        C_Expr.New().Owned_by(X_C).Obj);
-                    X_C.Obj.cast(C_Expr.class_item).F_Arg2_.Obj.write.cast(C_Expr.class_item).F_Operation = 11;
-                    AL4_object.Object_assign_hard(ref X_C.Obj.cast(C_Expr.class_item).F_Arg2_.Obj.write.cast(C_Expr.class_item).F_Var_arg, 
-                                  AL4_system.As_obj(THIS.hard_link.Obj.cast(C_Parser.class_item).F_Compiler_, 
-                                                      C_Compiler.NoneObj_C_Compiler.hard_link).Obj.cast(C_Compiler.class_item).F_N0_c.Obj);
+                    ((C_Expr)((C_Expr)X_C.Obj).F_Arg2_.Obj.write).F_Operation = 11;
+                    AL4_object.Object_assign_hard(ref ((C_Expr)((C_Expr)X_C.Obj).F_Arg2_.Obj.write).F_Var_arg, 
+                                  ((C_Compiler)AL4_system.As_obj(((C_Parser)THIS.hard_link.Obj).F_Compiler_, 
+                                                      C_Compiler.NoneObj_C_Compiler.hard_link).Obj).F_N0_c.Obj);
                 }  //if
-                else if (Left_arg.Obj.cast(C_Expr.class_item).F_Operation == 6)
+                else if (((C_Expr)Left_arg.Obj).F_Operation == 6)
                 {
                     //is COMPARE_SUBSTR1
                     AL4_object.Object_assign_hard(ref Sub8, 
                                     C_Expr.New().Owned_by(X_C).Obj);
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_Operation = 4;
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_At_line = Left_arg.Obj.cast(C_Expr.class_item).F_At_line;
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_At_pos = Left_arg.Obj.cast(C_Expr.class_item).F_At_pos;
-                    AL4_object.Object_assign_weak(ref Sub8.Obj.write.cast(C_Expr.class_item).F_Fun_, 
-                                                  AL4_system.As_obj(THIS.hard_link.Obj.cast(C_Parser.class_item).F_Compiler_,
-                                                      C_Compiler.NoneObj_C_Compiler.hard_link).Obj.cast(C_Compiler.class_item).F_SYSFUN_Compare_substr1.Obj);
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_Items_.Add(Left_arg.Obj.cast(C_Expr.class_item).F_Arg1_);
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_Items_.Add(Left_arg.Obj.cast(C_Expr.class_item).F_Arg2_);
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_Items_.Add(Left_arg.Obj.cast(C_Expr.class_item).F_Arg3_);
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_Items_.Add(Right_arg);
-                    AL4_object.Object_assign_weak(ref X_C.Obj.write.cast(C_Expr.class_item).F_Arg1_, Sub8.Obj);
-                    AL4_object.Object_assign_weak(ref X_C.Obj.write.cast(C_Expr.class_item).F_Arg2_, 
+                    ((C_Expr)Sub8.Obj.write).F_Operation = 4;
+                    ((C_Expr)Sub8.Obj.write).F_At_line = ((C_Expr)Left_arg.Obj).F_At_line;
+                    ((C_Expr)Sub8.Obj.write).F_At_pos = ((C_Expr)Left_arg.Obj).F_At_pos;
+                    AL4_object.Object_assign_weak(ref ((C_Expr)Sub8.Obj.write).F_Fun_, 
+                                                  ((C_Compiler)AL4_system.As_obj(((C_Parser)THIS.hard_link.Obj).F_Compiler_,
+                                                      C_Compiler.NoneObj_C_Compiler.hard_link).Obj).F_SYSFUN_Compare_substr1.Obj);
+                    ((C_Expr)Sub8.Obj.write).F_Items_.Add(((C_Expr)Left_arg.Obj).F_Arg1_);
+                    ((C_Expr)Sub8.Obj.write).F_Items_.Add(((C_Expr)Left_arg.Obj).F_Arg2_);
+                    ((C_Expr)Sub8.Obj.write).F_Items_.Add(((C_Expr)Left_arg.Obj).F_Arg3_);
+                    ((C_Expr)Sub8.Obj.write).F_Items_.Add(Right_arg);
+                    AL4_object.Object_assign_weak(ref ((C_Expr)X_C.Obj.write).F_Arg1_, Sub8.Obj);
+                    AL4_object.Object_assign_weak(ref ((C_Expr)X_C.Obj.write).F_Arg2_, 
                                        C_Expr.New().Owned_by(X_C).Obj);
-                    X_C.Obj.cast(C_Expr.class_item).F_Arg2_.Obj.write.cast(C_Expr.class_item).F_Operation = 11;
-                    AL4_object.Object_assign_hard(ref X_C.Obj.cast(C_Expr.class_item).F_Arg2_.Obj.write.cast(C_Expr.class_item).F_Var_arg, 
-                                  AL4_system.As_obj(THIS.hard_link.Obj.cast(C_Parser.class_item).F_Compiler_, 
-                                                      C_Compiler.NoneObj_C_Compiler.hard_link).Obj.cast(C_Compiler.class_item).F_N0_c.Obj);
+                    ((C_Expr)((C_Expr)X_C.Obj).F_Arg2_.Obj.write).F_Operation = 11;
+                    AL4_object.Object_assign_hard(ref ((C_Expr)((C_Expr)X_C.Obj).F_Arg2_.Obj.write).F_Var_arg, 
+                                  ((C_Compiler)AL4_system.As_obj(((C_Parser)THIS.hard_link.Obj).F_Compiler_, 
+                                                      C_Compiler.NoneObj_C_Compiler.hard_link).Obj).F_N0_c.Obj);
                 }  //else if
                 else
                 {
                     //is LEFT_ARG<RIGHT_ARG for substring comparing
                     AL4_object.Object_assign_hard(ref Sub8, 
                                     C_Expr.New().Owned_by(X_C).Obj);
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_Operation = 4;
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_At_line = Left_arg.Obj.cast(C_Expr.class_item).F_At_line;
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_At_pos = Left_arg.Obj.cast(C_Expr.class_item).F_At_pos;
-                    AL4_object.Object_assign_weak(ref Sub8.Obj.write.cast(C_Expr.class_item).F_Fun_, 
-                                                  AL4_system.As_obj(THIS.hard_link.Obj.cast(C_Parser.class_item).F_Compiler_,
-                                                      C_Compiler.NoneObj_C_Compiler.hard_link).Obj.cast(C_Compiler.class_item).F_SYSFUN_Compare_substr1.Obj);
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_Items_.Add(Right_arg.Obj.cast(C_Expr.class_item).F_Arg1_);
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_Items_.Add(Right_arg.Obj.cast(C_Expr.class_item).F_Arg2_);
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_Items_.Add(Right_arg.Obj.cast(C_Expr.class_item).F_Arg3_);
-                    Sub8.Obj.write.cast(C_Expr.class_item).F_Items_.Add(Left_arg);
-                    switch (C_Expr.Names_E_bin[X_C.Obj.cast(C_Expr.class_item).F_Sign])
+                    ((C_Expr)Sub8.Obj.write).F_Operation = 4;
+                    ((C_Expr)Sub8.Obj.write).F_At_line = ((C_Expr)Left_arg.Obj).F_At_line;
+                    ((C_Expr)Sub8.Obj.write).F_At_pos = ((C_Expr)Left_arg.Obj).F_At_pos;
+                    AL4_object.Object_assign_weak(ref ((C_Expr)Sub8.Obj.write).F_Fun_, 
+                                                  ((C_Compiler)AL4_system.As_obj(((C_Parser)THIS.hard_link.Obj).F_Compiler_,
+                                                      C_Compiler.NoneObj_C_Compiler.hard_link).Obj).F_SYSFUN_Compare_substr1.Obj);
+                    ((C_Expr)Sub8.Obj.write).F_Items_.Add(((C_Expr)Right_arg.Obj).F_Arg1_);
+                    ((C_Expr)Sub8.Obj.write).F_Items_.Add(((C_Expr)Right_arg.Obj).F_Arg2_);
+                    ((C_Expr)Sub8.Obj.write).F_Items_.Add(((C_Expr)Right_arg.Obj).F_Arg3_);
+                    ((C_Expr)Sub8.Obj.write).F_Items_.Add(Left_arg);
+                    switch (C_Expr.Names_E_bin[((C_Expr)X_C.Obj).F_Sign])
                     {
-                        case "'LESS'": X_C.Obj.write.cast(C_Expr.class_item).F_Sign = 12; break;
-                        case "'GREATER'": X_C.Obj.write.cast(C_Expr.class_item).F_Sign = 11; break;
-                        case "'LESS_OR_EQ'": X_C.Obj.write.cast(C_Expr.class_item).F_Sign = 15; break;
-                        case "'GREATER_OR_EQ'": X_C.Obj.write.cast(C_Expr.class_item).F_Sign = 14; break;
+                        case "'LESS'": ((C_Expr)X_C.Obj.write).F_Sign = 12; break;
+                        case "'GREATER'": ((C_Expr)X_C.Obj.write).F_Sign = 11; break;
+                        case "'LESS_OR_EQ'": ((C_Expr)X_C.Obj.write).F_Sign = 15; break;
+                        case "'GREATER_OR_EQ'": ((C_Expr)X_C.Obj.write).F_Sign = 14; break;
                     }  //switch
-                    AL4_object.Object_assign_weak(ref X_C.Obj.write.cast(C_Expr.class_item).F_Arg1_, Sub8.Obj);
-                    AL4_object.Object_assign_weak(ref X_C.Obj.write.cast(C_Expr.class_item).F_Arg2_, 
+                    AL4_object.Object_assign_weak(ref ((C_Expr)X_C.Obj.write).F_Arg1_, Sub8.Obj);
+                    AL4_object.Object_assign_weak(ref ((C_Expr)X_C.Obj.write).F_Arg2_, 
                                  C_Expr.New().Owned_by(X_C).Obj);
-                    X_C.Obj.cast(C_Expr.class_item).F_Arg2_.Obj.write.cast(C_Expr.class_item).F_Operation = 11;
-                    AL4_object.Object_assign_hard(ref X_C.Obj.cast(C_Expr.class_item).F_Arg2_.Obj.write.cast(C_Expr.class_item).F_Var_arg, 
-                                  AL4_system.As_obj(THIS.hard_link.Obj.cast(C_Parser.class_item).F_Compiler_, 
-                                                      C_Compiler.NoneObj_C_Compiler.hard_link).Obj.cast(C_Compiler.class_item).F_N0_c.Obj);
+                    ((C_Expr)((C_Expr)X_C.Obj).F_Arg2_.Obj.write).F_Operation = 11;
+                    AL4_object.Object_assign_hard(ref ((C_Expr)((C_Expr)X_C.Obj).F_Arg2_.Obj.write).F_Var_arg, 
+                                  ((C_Compiler)AL4_system.As_obj(((C_Parser)THIS.hard_link.Obj).F_Compiler_, 
+                                                      C_Compiler.NoneObj_C_Compiler.hard_link).Obj).F_N0_c.Obj);
                 }  //else
             }  //try
             catch (OutOfMemoryException E)
@@ -293,7 +292,7 @@ namespace AL4_project
             bool Result_adr = false;
             try
             {
-                Result_adr = THIS.hard_link.Obj.cast(C_Parser.class_item).F_Case_insensitive;
+                Result_adr = ((C_Parser)THIS.hard_link.Obj).F_Case_insensitive;
                 return Result_adr;
             }  //try
             catch (TooDeepRecursionException E1)
@@ -316,13 +315,13 @@ namespace AL4_project
             int Pos1 = 0;
             THIS.Do.M_Skip_sp();
             if (!THIS.Do.M_Next_symbol(X_Token)) return Result;
-            Pos1 = THIS.hard_link.Obj.cast(C_Parser.class_item).F_Pos;
+            Pos1 = ((C_Parser)THIS.hard_link.Obj).F_Pos;
             if (X_Token.Equals(THIS.Do.M_Ident()))
             {
                 Result = true;
                 return Result;
             }  //if
-            THIS.hard_link.Obj.write.cast(C_Text_parser.class_item).F_Pos = Pos1;
+            ((C_Text_parser)THIS.hard_link.Obj.write).F_Pos = Pos1;
             return Result;
         }
 
@@ -332,14 +331,14 @@ namespace AL4_project
         {
             bool Result = false;
             THIS.Do.M_Skip_sp();
-            int Old_Pos = THIS.hard_link.Obj.cast(C_Parser.class_item).F_Pos;
+            int Old_Pos = ((C_Parser)THIS.hard_link.Obj).F_Pos;
             try
             {
                 Result = THIS.Do.M_token(X_Token);
             }  //try
             finally
             {
-                THIS.hard_link.Obj.write.cast(C_Parser.class_item).F_Pos = Old_Pos;
+                ((C_Parser)THIS.hard_link.Obj.write).F_Pos = Old_Pos;
             }  //finally
             return Result;
         }

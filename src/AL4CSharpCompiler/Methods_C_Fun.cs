@@ -2,9 +2,8 @@ using AL4;
 using System;
 namespace AL4_project
 {
-    public class Methods_C_Fun : Methods_AL4_object
+    public partial class Methods_C_Fun : Methods_AL4_object
     {
-        public C_Fun THIS { get { return (C_Fun)hard_link.Obj; } }
         public virtual string M_get_signature(Ref_obj X_OF)
         {
             string Result = "";

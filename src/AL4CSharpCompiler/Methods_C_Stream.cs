@@ -563,7 +563,7 @@ namespace AL4_project
                     return result;
                 }
                 if (!THIS.Do.M_ended_wo_line_buf())
-                    if ("".Equals(((C_Stream)THIS.hard_link.Obj).F_line_buf) || !C_String_functions.M_Contains(((C_Stream)THIS.hard_link.Obj).F_line_buf, AL4.AL4_system.Single_symbol_str((char)10)))
+                    if ("".Equals(((C_Stream)THIS.hard_link.Obj).F_line_buf) || AL4.AL4_system.Find_str(((C_Stream)THIS.hard_link.Obj).F_line_buf, AL4.AL4_system.Single_symbol_str((char)10)) < 0)
                         ((C_Stream)((C_Stream)THIS.hard_link.Obj).write).F_line_buf = ((C_Stream)THIS.hard_link.Obj).F_line_buf + THIS.Do.M_get_string_LOCAL(((C_Stream)THIS.hard_link.Obj).F_size_line_buf);
                 {
                     int _ = 0;

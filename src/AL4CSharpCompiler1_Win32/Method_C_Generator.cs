@@ -3,7 +3,6 @@ using AL4;
 
 namespace AL4_project {
     public partial class Methods_C_Generator : Methods_AL4_object {
-        public new C_Generator THIS { get { return (C_Generator)base.THIS; } }
 
         public virtual void M_generate_structure_decl (Ref_obj X_Obj) {
             Ref_obj V_Field__0 = C_Var.NoneObj_C_Var.hard_link;

@@ -109,7 +109,7 @@ namespace AL4_project
                             ((C_Parser) (((C_Type) (THIS.hard_link.Obj)).F_Parse.Obj)).Do.M_Wait("{");
                             AL4_object.Object_assign_weak(ref ((C_Table) (X_Table.Obj.write)).F_Base_, THIS.Do.M_Find_type("{" + ((C_Parser) (((C_Type) (THIS.hard_link.Obj)).F_Parse.Obj)).Do.M_Ident() + "}").Obj);
                             ((C_Parser) (((C_Type) (THIS.hard_link.Obj)).F_Parse.Obj)).Do.M_Wait("}");
-                            if (((C_Type) (((C_Table) (X_Table.Obj)).F_Base_.Obj)).F_Kind != C_Type.E_kind_type.STRUCTURE)
+                            if (((C_Type) (((C_Table) (X_Table.Obj)).F_Base_.Obj)).F_Kind != 7 /*STRUCTURE*/)
                                 ((C_Parser) (((C_Type) (THIS.hard_link.Obj)).F_Parse.Obj)).Do.M_Err(AL4_system.Localize_str[174 + C_Type.First_localize_item] + " " + C_Type.Names_E_kind_type[(int) ((C_Type) (((C_Table) (X_Table.Obj)).F_Base_.Obj)).F_Kind]);
                             for (int
                              v_7 = ((C_Type) (((C_Table) (X_Table.Obj)).F_Base_.Obj)).F_Field.Count, v_8 = 0; v_8 < v_7; v_8++)
@@ -434,7 +434,7 @@ namespace AL4_project
                             AL4_object.Object_assign_hard(ref v_5, v_2.get_obj(v_10).Obj);
                             if ((--AL4_system.global_activity_counter) < 0)
                                 AL4_system.check_long_operation();
-                            if (((C_Type) (v_5.Obj)).F_Kind == C_Type.E_kind_type.STRUCTURE)
+                            if (((C_Type) (v_5.Obj)).F_Kind == 7 /*STRUCTURE*/)
                                 C_Type.M_add_types_of_struc(v_5, v_2);
                         }
                         if (v_2.Contains(X_St))

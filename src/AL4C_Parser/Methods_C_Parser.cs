@@ -91,10 +91,10 @@ namespace AL4_project
                     {
                         break;
                     }
-                    THIS.write.F_Source.set_str(THIS.F_Line, THIS.write.F_Source.get_str(THIS.F_Line) + " " + C_String_functions.M_Trim(THIS.F_Source.get_str(ind)));
+                    ((C_Parser)THIS.write).F_Source.set_str(THIS.F_Line, ((C_Parser)THIS.write).F_Source.get_str(THIS.F_Line) + " " + C_String_functions.M_Trim(THIS.F_Source.get_str(ind)));
                     s = s + " " + C_String_functions.M_Trim(THIS.F_Source.get_str(ind));
                     THIS.Do.M_Reset_cache_last_pos();
-                    THIS.write.F_Source.set_str(ind, "");
+                    ((C_Parser)THIS.write).F_Source.set_str(ind, "");
                 }
             }
             
@@ -150,23 +150,23 @@ namespace AL4_project
             /* main tag DECL for telling function body */
             if ("constructor".Equals(X_Keyw))
             {
-                THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + "CONSTRUCT");
+                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + "CONSTRUCT");
             }
             else if ("destructor".Equals(X_Keyw))
             {
-                THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + "DESTRUCT");
+                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + "DESTRUCT");
             }
             else if (is_method)
             {
-                THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + "METHOD");
+                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + "METHOD");
             }
             else
             {
-                THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + "FUNCTION");
+                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + "FUNCTION");
             }
             if (!AL4.AL4_system.ArrayContains(new string[]{"constructor", "destructor"}, X_Keyw))
             {
-                THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + " " + C_Text_parser.M_Whole_name_of(f_names));
+                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + " " + C_Text_parser.M_Whole_name_of(f_names));
             }
             /* parameters */
             if (THIS.Do.M_Symbol("("))
@@ -174,7 +174,7 @@ namespace AL4_project
                 bool saved_in_param = THIS.F_in_param;
                 try
                 {
-                    THIS.write.F_in_param = true;
+                    ((C_Parser)THIS.write).F_in_param = true;
                     bool saved_is_event_handler = THIS.F_is_event_handler;
                     try
                     {
@@ -191,7 +191,7 @@ namespace AL4_project
                         
                         if (!is_constructor)
                         {
-                            THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + "(");
+                            ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + "(");
                         }
                         need_comma = false;
                         blind_const = false;
@@ -246,18 +246,18 @@ namespace AL4_project
                         }
                         if (!is_constructor)
                         {
-                            THIS.write.F_r.set_str(THIS.F_Line, C_String_functions.M_Remove_ending(C_String_functions.M_TrimR(THIS.F_r.get_str(THIS.F_Line)), ",") + ")");
+                            ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, C_String_functions.M_Remove_ending(C_String_functions.M_TrimR(THIS.F_r.get_str(THIS.F_Line)), ",") + ")");
                         }
                         THIS.Do.M_Wait(")");
                     }
                     finally
                     {
-                        THIS.write.F_is_event_handler = saved_is_event_handler;
+                        ((C_Parser)THIS.write).F_is_event_handler = saved_is_event_handler;
                     }
                 }
                 finally
                 {
-                    THIS.write.F_in_param = saved_in_param;
+                    ((C_Parser)THIS.write).F_in_param = saved_in_param;
                 }
             }
             
@@ -271,17 +271,17 @@ namespace AL4_project
                     THIS.Do.M_Err(AL4.AL4_system.Localize_str[44 + C_Parser.First_localize_item]);
                 }
                 pt = " ==> " + THIS.Do.M_type_convert(t);
-                THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + pt);
-                THIS.write.F_result_needed = true;
+                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + pt);
+                ((C_Parser)THIS.write).F_result_needed = true;
             }
             else
             {
-                THIS.write.F_result_needed = false;
+                ((C_Parser)THIS.write).F_result_needed = false;
             }
             nr = THIS.F_Line;
             if (AL4.AL4_system.ArrayContains(new string[]{"procedure", "function"}, X_Keyw))
             {
-                THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + ", PUBLIC");
+                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + ", PUBLIC");
             }
             THIS.Do.M_Wait(";");
             /* implementation body directive for static linking */
@@ -317,7 +317,7 @@ namespace AL4_project
                     {
                         THIS.Do.M_Err(AL4.AL4_system.Localize_str[45 + C_Parser.First_localize_item] + ": " + s);
                     }
-                    THIS.write.F_r.set_str(nr, THIS.F_r.get_str(nr) + ", " + C_String_functions.M_Upper(s));
+                    ((C_Parser)THIS.write).F_r.set_str(nr, THIS.F_r.get_str(nr) + ", " + C_String_functions.M_Upper(s));
                     if (!THIS.Do.M_Symbol(","))
                     {
                         break;
@@ -327,11 +327,11 @@ namespace AL4_project
                 /* has cr?: continue on next line */
                 THIS.Do.M_Fin();
             }
-            THIS.write.F_r.set_str(nr, THIS.F_r.get_str(nr) + " :");
+            ((C_Parser)THIS.write).F_r.set_str(nr, THIS.F_r.get_str(nr) + " :");
             bool saved_declaring_local_var = THIS.F_declaring_local_var;
             try
             {
-                THIS.write.F_declaring_local_var = true;
+                ((C_Parser)THIS.write).F_declaring_local_var = true;
                 /* read locals */
                 il = THIS.F_Line;
                 p1 = THIS.F_Source.Count - 1;
@@ -374,7 +374,7 @@ namespace AL4_project
             }
             finally
             {
-                THIS.write.F_declaring_local_var = saved_declaring_local_var;
+                ((C_Parser)THIS.write).F_declaring_local_var = saved_declaring_local_var;
             }
             /* continue on next line */
             if (THIS.Do.M_End_of_line())
@@ -382,9 +382,9 @@ namespace AL4_project
                 THIS.Do.M_Fin();
             }
             THIS.Do.M_Wait("begin");
-            THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + "--------- 'BEGIN (" + C_Text_parser.M_Whole_name_of(f_names) + ")'");
+            ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + "--------- 'BEGIN (" + C_Text_parser.M_Whole_name_of(f_names) + ")'");
             THIS.Do.M_pascal_block_code("end");
-            THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + " .");
+            ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + " .");
             THIS.Do.M_Wait(";");
             /* has cr?: continue on next line */
             THIS.Do.M_Fin();
@@ -459,7 +459,7 @@ namespace AL4_project
                     {
                         THIS.Do.M_Wait("=");
                         s = THIS.Do.M_scan_const();
-                        THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + " = " + s);
+                        ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + " = " + s);
                     }
                     if (!THIS.Do.M_Symbol(","))
                     {
@@ -527,7 +527,7 @@ namespace AL4_project
                         if ("Sender".Equals(f_pnames.get_str(0)))
                         {
                             f_pnames.Add("Sender_object");
-                            THIS.write.F_is_event_handler = true;
+                            ((C_Parser)THIS.write).F_is_event_handler = true;
                         }
                         else if (THIS.F_is_event_handler && "Shift".Equals(f_pnames.get_str(0)))
                         {
@@ -617,17 +617,17 @@ namespace AL4_project
                 /* different types in a procedure */
                 if (!"".Equals(THIS.F_r.get_str(THIS.F_Line)) && !THIS.F_in_param)
                 {
-                    THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + "\r\n");
+                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + "\r\n");
                 }
-                THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + type + " " + C_Text_parser.M_Whole_name_of(f_pnames) + arr_def);
+                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + type + " " + C_Text_parser.M_Whole_name_of(f_pnames) + arr_def);
                 if (THIS.F_in_param)
                 {
-                    THIS.write.F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + ", ");
+                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + ", ");
                 }
                 if (p1 > 0)
                 {
-                    THIS.write.F_Pos = p1;
-                    THIS.write.F_Line = p2;
+                    ((C_Parser)THIS.write).F_Pos = p1;
+                    ((C_Parser)THIS.write).F_Line = p2;
                 }
             }
             catch (System.OutOfMemoryException f)

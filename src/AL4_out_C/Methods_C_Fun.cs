@@ -7,7 +7,7 @@ using AL4;
 
 namespace AL4_project
 {
-public class Methods_C_Fun : AL4.Methods_AL4_object
+public partial class Methods_C_Fun : AL4.Methods_AL4_object
 {
 public virtual void M_Optimize_now(AL4.ArrayObjHard X_B, int X_Level_op)
 {

@@ -1,7 +1,7 @@
 using System;
 using AL4;
 using static AL4.AL4_system;
-using static AL4.AL4_static;
+using static AL4.AL4_object;
 using static AL4_project.C_String_functions;
 using static AL4_project.C_Compiler;
 
@@ -29,73 +29,73 @@ public partial class Methods_C_Fun : Methods_AL4_object
 
   try {
    // code:
-   VI_line = THIS.F_Parse.O.F_Line;
+   VI_line = ((C_Parser)THIS.F_Parse.Obj).F_Line;
 
-   if (THIS.F_Parse.O.Do.M_Symbol(",")) {
-         THIS.F_Parse.O.Do.M_Wait("INFINITE");
+   if (((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol(",")) {
+         ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("INFINITE");
          THIS.Do.M_compile_for_infinite(X_Block);
 
          return;
    } // if
 
-   VS_varname = THIS.F_Parse.O.Do.M_Ident();
+   VS_varname = ((C_Parser)THIS.F_Parse.Obj).Do.M_Ident();
    VS_name2 = VS_varname;
 
-   Object_assign_hard(ref VO_expr_type1, C_Fun.M_comp(THIS.F_Parse).O.F_Current_class.O);
+   Object_assign_hard(ref VO_expr_type1, ((C_Compiler)C_Fun.M_comp(THIS.F_Parse).Obj).F_Current_class.Obj);
 
-   if (THIS.F_Parse.O.Do.M_Symbol("|")) {
-          VS_name2 = VS_varname + THIS.F_Parse.O.Do.M_Ident();
+   if (((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("|")) {
+          VS_name2 = VS_varname + ((C_Parser)THIS.F_Parse.Obj).Do.M_Ident();
          } // if
 
-   Object_assign_hard(ref VO_var, THIS.Do.M_Search_var(VS_varname, true).O);
+   Object_assign_hard(ref VO_var, THIS.Do.M_Search_var(VS_varname, true).Obj);
 
    if (Is_none(VO_var)) {
-         Object_assign_hard(ref VO_var, C_Var.New().O);
+         Object_assign_hard(ref VO_var, C_Var.New().Obj);
 
-         Object_assign_weak(ref VO_var.O.write.F_In_fun_, THIS.hard_link.O);
+         Object_assign_weak(ref ((C_Var)VO_var.Obj.write).F_In_fun_, THIS.hard_link.Obj);
 
-         VO_var.O.write.F_Is_loop = true;
-         VO_var.O.write.F_Line = THIS.F_Parse.O.F_Line;
+         ((C_Var)VO_var.Obj.write).F_Is_loop = true;
+         ((C_Var)VO_var.Obj.write).F_Line = ((C_Parser)THIS.F_Parse.Obj).F_Line;
 
-         VO_var.O.Do.CONSTRUCT();
+         ((C_Var)VO_var.Obj).Do.CONSTRUCT();
 
          THIS.F_Local_var.Add(VO_var);
 
-         VO_var.O.write.F_Names.Add(VS_varname);
-         THIS.hard_link.O.write.F_all_id.Add(VS_varname);
+         ((C_Var)VO_var.Obj.write).F_Names.Add(VS_varname);
+         ((C_Fun)THIS.hard_link.Obj.write).F_all_id.Add(VS_varname);
 
-         if (VS_varname.Equals(VS_name2).F0()) {
+         if (!VS_varname.Equals(VS_name2)) {
                if (THIS.F_all_id.Contains(VS_name2)) {
-                     THIS.F_Parse.O.Do.M_Err(Localize_str[121 + C_Fun.First_localize_item] + ": " + VS_name2);
+                     ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(Localize_str[121 + C_Fun.First_localize_item] + ": " + VS_name2);
                     } // if
 
-               THIS.hard_link.O.write.F_all_id.Add(VS_name2);
+               ((C_Fun)THIS.hard_link.Obj.write).F_all_id.Add(VS_name2);
 
-               VO_var.O.write.F_Names.Add(VS_name2);
+               ((C_Var)VO_var.Obj.write).F_Names.Add(VS_name2);
               } // if
 
-         THIS.F_Parse.O.Do.M_Check_reserved(VO_var.O.F_Names);
+         ((C_Parser)THIS.F_Parse.Obj).Do.M_Check_reserved(((C_Var)VO_var.Obj).F_Names);
 
         } // if
 
-   if (VO_var.O.F_Is_loop.F0()) {
+   if (!((C_Var)VO_var.Obj).F_Is_loop) {
          THIS.Do.M_err(Localize_str[122 + C_Fun.First_localize_item] + " " + VS_varname + " " + Localize_str[123 + C_Fun.First_localize_item]);
         } // if
 
-   if (VO_var.O.F_Names.Contains(VS_varname).F0() || VO_var.O.F_Names.Contains(VS_name2).F0()) {
+   if (!((C_Var)VO_var.Obj).F_Names.Contains(VS_varname) || !((C_Var)VO_var.Obj).F_Names.Contains(VS_name2)) {
          THIS.Do.M_err(Localize_str[124 + C_Fun.First_localize_item] + " " + VS_name2);
         } // if
 
    {
    int igap = THIS.F_Nesting.Count;
    for (int VM_sys_counter = 0 ; VM_sys_counter < igap ; VM_sys_counter++) {
-       Object_assign_hard(ref VO_next, THIS.F_Nesting.get_obj(VM_sys_counter).O);
+       Object_assign_hard(ref VO_next, THIS.F_Nesting.get_obj(VM_sys_counter).Obj);
        if ((AL4_system.global_activity_counter = AL4_system.global_activity_counter - 1) < 0)
            AL4_system.check_long_operation();
        {
 
-   if (VO_var.O == As_obj(VO_next, C_For.NoneObj_C_For.hard_link).O.F_Var.O) {
-         THIS.Do.M_err(Localize_str[125 + C_Fun.First_localize_item] + " " + VO_var.O.F_Names.get_str(VO_var.O.F_Names.Count - 1) + " " + Localize_str[126 + C_Fun.First_localize_item]);
+   if (VO_var.Obj == ((C_For)As_obj(VO_next, C_For.NoneObj_C_For.hard_link).Obj).F_Var.Obj) {
+         THIS.Do.M_err(Localize_str[125 + C_Fun.First_localize_item] + " " + ((C_Var)VO_var.Obj).F_Names.get_str(((C_Var)VO_var.Obj).F_Names.Count - 1) + " " + Localize_str[126 + C_Fun.First_localize_item]);
         } // if
 
 
@@ -103,76 +103,76 @@ public partial class Methods_C_Fun : Methods_AL4_object
    } // for VM_sys_counter
    }
 
-   THIS.F_Parse.O.Do.M_Wait("IN");
+   ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("IN");
 
-   Object_assign_hard(ref VO_for, C_For.New().O);
+   Object_assign_hard(ref VO_for, C_For.New().Obj);
 
-   Object_assign_hard(ref VO_for.O.write.F_Var, VO_var.O);
+   Object_assign_hard(ref ((C_For)VO_for.Obj.write).F_Var, VO_var.Obj);
 
-   VO_for.O.write.F_Line = THIS.F_Parse.O.F_Line;
-   Object_assign_weak(ref VO_for.O.write.F_Function_, THIS.hard_link.O);
-   VO_for.O.write.F_Level = THIS.F_Current_level;
+   ((C_For)VO_for.Obj.write).F_Line = ((C_Parser)THIS.F_Parse.Obj).F_Line;
+   Object_assign_weak(ref ((C_For)VO_for.Obj.write).F_Function_, THIS.hard_link.Obj);
+   ((C_For)VO_for.Obj.write).F_Level = THIS.F_Current_level;
 
-   VO_for.O.Do.CONSTRUCT();
+   ((C_For)VO_for.Obj).Do.CONSTRUCT();
 
-   Object_assign_weak(ref VO_var.O.write.F_For_, VO_for.O);
+   Object_assign_weak(ref ((C_Var)VO_var.Obj.write).F_For_, VO_for.Obj);
 
-   THIS.F_Parse.O.Do.M_Skip_sp();
+   ((C_Parser)THIS.F_Parse.Obj).Do.M_Skip_sp();
 
-   if ("{".Equals(THIS.F_Parse.O.Do.M_Next_char())) {
-         VS_type_name = THIS.F_Parse.O.Do.M_Scan_type();
+   if ("{".Equals(((C_Parser)THIS.F_Parse.Obj).Do.M_Next_char())) {
+         VS_type_name = ((C_Parser)THIS.F_Parse.Obj).Do.M_Scan_type();
 
-         Object_assign_hard(ref VO_type, VO_expr_type1.O.Do.M_Find_type(VS_type_name).O);
+         Object_assign_hard(ref VO_type, ((C_Type)VO_expr_type1.Obj).Do.M_Find_type(VS_type_name).Obj);
 
-         if (VO_type.O.F_Kind == 5) {
-               THIS.F_Parse.O.Do.M_Wait(".");
-               VS_type_name = THIS.F_Parse.O.Do.M_Scan_type();
-               Object_assign_hard(ref VO_type, VO_type.O.Do.M_Find_type(VS_type_name).O);
+         if (((C_Type)VO_type.Obj).F_Kind == 5) {
+               ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait(".");
+               VS_type_name = ((C_Parser)THIS.F_Parse.Obj).Do.M_Scan_type();
+               Object_assign_hard(ref VO_type, ((C_Type)VO_type.Obj).Do.M_Find_type(VS_type_name).Obj);
               } // if
 
-         if (VO_type.O.F_Kind != 4) {
-               THIS.F_Parse.O.Do.M_Err(Localize_str[127 + C_Fun.First_localize_item]);
+         if (((C_Type)VO_type.Obj).F_Kind != 4) {
+               ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(Localize_str[127 + C_Fun.First_localize_item]);
               } // if
 
-         Object_assign_weak(ref VO_var.O.write.F_Type_, VO_type.O);
+         Object_assign_weak(ref ((C_Var)VO_var.Obj.write).F_Type_, VO_type.Obj);
 
-         Object_assign_hard(ref VO_for.O.write.F_Range1, C_Expr.New().O);
+         Object_assign_hard(ref ((C_For)VO_for.Obj.write).F_Range1, C_Expr.New().Obj);
 
-         VO_for.O.F_Range1.O.write.F_Operation = 11;
+         ((C_Expr)((C_For)VO_for.Obj).F_Range1.Obj.write).F_Operation = 11;
 
-         Object_assign_hard(ref VO_for.O.F_Range1.O.write.F_Var_arg, C_Fun.M_comp(THIS.F_Parse).O.F_N0_c.O);
+         Object_assign_hard(ref ((C_Expr)((C_For)VO_for.Obj).F_Range1.Obj.write).F_Var_arg, ((C_Compiler)C_Fun.M_comp(THIS.F_Parse).Obj).F_N0_c.Obj);
 
-         THIS.hard_link.O.F_All_expr.Add(VO_for.O.F_Range1);
+         ((C_Fun)THIS.hard_link.Obj).F_All_expr.Add(((C_For)VO_for.Obj).F_Range1);
 
-         Object_assign_hard(ref VO_for.O.write.F_Range2, C_Expr.New().O);
+         Object_assign_hard(ref ((C_For)VO_for.Obj.write).F_Range2, C_Expr.New().Obj);
 
-         VO_for.O.F_Range2.O.write.F_Operation = 11;
+         ((C_Expr)((C_For)VO_for.Obj).F_Range2.Obj.write).F_Operation = 11;
 
-         Object_assign_hard(ref VO_for.O.F_Range2.O.write.F_Var_arg, C_Var.New().O);
+         Object_assign_hard(ref ((C_Expr)((C_For)VO_for.Obj).F_Range2.Obj.write).F_Var_arg, C_Var.New().Obj);
 
-         VO_for.O.F_Range2.O.F_Var_arg.O.write.F_Int_c = VO_type.O.F_Items.Count - 1;
-         VO_for.O.F_Range2.O.F_Var_arg.O.write.F_Is_const = true;
+         ((C_Var)((C_Expr)((C_For)VO_for.Obj).F_Range2.Obj).F_Var_arg.Obj.write).F_Int_c = ((C_Type)VO_type.Obj).F_Items.Count - 1;
+         ((C_Var)((C_Expr)((C_For)VO_for.Obj).F_Range2.Obj).F_Var_arg.Obj.write).F_Is_const = true;
 
-         Object_assign_weak(ref VO_for.O.F_Range2.O.F_Var_arg.O.write.F_Type_, C_Fun.M_comp(THIS.F_Parse).O.F_TYPE_INT.O);
+         Object_assign_weak(ref ((C_Var)((C_Expr)((C_For)VO_for.Obj).F_Range2.Obj).F_Var_arg.Obj.write).F_Type_, ((C_Compiler)C_Fun.M_comp(THIS.F_Parse).Obj).F_TYPE_INT.Obj);
 
-         VO_for.O.F_Range2.O.F_Var_arg.O.write.F_Line = -1;
+         ((C_Var)((C_Expr)((C_For)VO_for.Obj).F_Range2.Obj).F_Var_arg.Obj.write).F_Line = -1;
 
-         VO_for.O.F_Range2.O.F_Var_arg.O.Do.CONSTRUCT();
+         ((C_Var)((C_Expr)((C_For)VO_for.Obj).F_Range2.Obj).F_Var_arg.Obj).Do.CONSTRUCT();
         } else {
-         if ("[".Equals(THIS.F_Parse.O.Do.M_Next_char())) {
-               THIS.F_Parse.O.Do.M_Skip_char();
+         if ("[".Equals(((C_Parser)THIS.F_Parse.Obj).Do.M_Next_char())) {
+               ((C_Parser)THIS.F_Parse.Obj).Do.M_Skip_char();
 
-               Object_assign_weak(ref VO_var.O.write.F_Type_, C_Fun.M_comp(THIS.F_Parse).O.F_TYPE_INT.O);
+               Object_assign_weak(ref ((C_Var)VO_var.Obj.write).F_Type_, ((C_Compiler)C_Fun.M_comp(THIS.F_Parse).Obj).F_TYPE_INT.Obj);
 
-               Object_assign_hard_noincref(ref VO_for.O.write.F_Range1, C_Expr.M_Recognize_typed(THIS.F_Parse, 1).O);
+               Object_assign_hard_noincref(ref ((C_For)VO_for.Obj.write).F_Range1, C_Expr.M_Recognize_typed(THIS.F_Parse, 1).Obj);
 
-               THIS.hard_link.O.F_All_expr.Add(VO_for.O.F_Range1);
+               ((C_Fun)THIS.hard_link.Obj).F_All_expr.Add(((C_For)VO_for.Obj).F_Range1);
 
-               THIS.Do.M_extract_new_operations(VO_for.O.F_Range1, X_Block, 0);
+               THIS.Do.M_extract_new_operations(((C_For)VO_for.Obj).F_Range1, X_Block, 0);
 
                VS_message = "";
 
-               String dba = THIS.F_Parse.O.Do.M_Ident();
+               String dba = ((C_Parser)THIS.F_Parse.Obj).Do.M_Ident();
 
                switch ((dba + "\0")[0])
            	         {
@@ -186,94 +186,94 @@ public partial class Methods_C_Fun : Methods_AL4_object
 
                switch (VS_message)
            	            {
-           	             case "1" : { VO_for.O.write.F_Downto = true; 
+           	             case "1" : { ((C_For)VO_for.Obj.write).F_Downto = true; 
                                         break; }
 
            	             case "0" : { 
                                         break; }
 
-           	             default : { THIS.Do.M_err(Localize_str[128 + C_Fun.First_localize_item] + ": " + THIS.F_Parse.O.Do.M_Next20());
+           	             default : { THIS.Do.M_err(Localize_str[128 + C_Fun.First_localize_item] + ": " + ((C_Parser)THIS.F_Parse.Obj).Do.M_Next20());
                            break; }
 
            	            }
 
-               Object_assign_hard_noincref(ref VO_for.O.write.F_Range2, C_Expr.M_Recognize_typed(THIS.F_Parse, 1).O);
+               Object_assign_hard_noincref(ref ((C_For)VO_for.Obj.write).F_Range2, C_Expr.M_Recognize_typed(THIS.F_Parse, 1).Obj);
 
-               THIS.hard_link.O.F_All_expr.Add(VO_for.O.F_Range2);
+               ((C_Fun)THIS.hard_link.Obj).F_All_expr.Add(((C_For)VO_for.Obj).F_Range2);
 
-               THIS.Do.M_extract_new_operations(VO_for.O.F_Range2, X_Block, 0);
+               THIS.Do.M_extract_new_operations(((C_For)VO_for.Obj).F_Range2, X_Block, 0);
 
-               if (VO_for.O.F_Range2.O.F_Operation == 11) {
-                     if ((VO_for.O.F_Downto
-                             && (VO_for.O.F_Range2.O.F_Var_arg.O.F_Int_c == -1879048193))
-                             || (!VO_for.O.F_Downto
-                                  && (VO_for.O.F_Range2.O.F_Var_arg.O.F_Int_c == int.MaxValue))) {
-                           THIS.Do.M_err(Localize_str[129 + C_Fun.First_localize_item] + ": " + Str(VO_for.O.F_Range2.O.F_Var_arg.O.F_Int_c));
+               if (((C_Expr)((C_For)VO_for.Obj).F_Range2.Obj).F_Operation == 11) {
+                     if ((((C_For)VO_for.Obj).F_Downto
+                             && (((C_Var)((C_Expr)((C_For)VO_for.Obj).F_Range2.Obj).F_Var_arg.Obj).F_Int_c == -1879048193))
+                             || (!((C_For)VO_for.Obj).F_Downto
+                                  && (((C_Var)((C_Expr)((C_For)VO_for.Obj).F_Range2.Obj).F_Var_arg.Obj).F_Int_c == int.MaxValue))) {
+                           THIS.Do.M_err(Localize_str[129 + C_Fun.First_localize_item] + ": " + Str(((C_Var)((C_Expr)((C_For)VO_for.Obj).F_Range2.Obj).F_Var_arg.Obj).F_Int_c));
                           } // if
                     } // if
 
-               if (!Is_none(VO_var.O.F_Type_) && VO_var.O.F_Type_.O.F_Kind != 1) {
+               if (!Is_none(((C_Var)VO_var.Obj).F_Type_) && ((C_Type)((C_Var)VO_var.Obj).F_Type_.Obj).F_Kind != 1) {
                      THIS.Do.M_err(Localize_str[130 + C_Fun.First_localize_item]);
                     } // if
 
-               if (Is_none(VO_var.O.F_Type_)) {
-                     Object_assign_weak(ref VO_var.O.write.F_Type_, C_Fun.M_comp(THIS.F_Parse).O.F_TYPE_INT.O);
+               if (Is_none(((C_Var)VO_var.Obj).F_Type_)) {
+                     Object_assign_weak(ref ((C_Var)VO_var.Obj.write).F_Type_, ((C_Compiler)C_Fun.M_comp(THIS.F_Parse).Obj).F_TYPE_INT.Obj);
                     } // if
 
-               if (VO_var.O.F_Type_.O.F_Kind != 1) {
+               if (((C_Type)((C_Var)VO_var.Obj).F_Type_.Obj).F_Kind != 1) {
                      VB_change_var_type = true;
                     } // if
 
-               THIS.F_Parse.O.Do.M_Wait("]");
+               ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("]");
               } else {
                String VS_source_line;
 
-               VS_source_line = THIS.F_Parse.O.F_Source.get_str(THIS.F_Parse.O.F_Line);
+               VS_source_line = ((C_Parser)THIS.F_Parse.Obj).F_Source.get_str(((C_Parser)THIS.F_Parse.Obj).F_Line);
                try {
                      VB_step_one = THIS.Do.M_make_empty_last_square_brackets();
 
-                     Object_assign_hard_noincref(ref VO_for.O.write.F_Array, C_Expr.M_Recognize(THIS.F_Parse).O);
+                     Object_assign_hard_noincref(ref ((C_For)VO_for.Obj.write).F_Array, C_Expr.M_Recognize(THIS.F_Parse).Obj);
 
-                     THIS.hard_link.O.F_All_expr.Add(VO_for.O.F_Array);
+                     ((C_Fun)THIS.hard_link.Obj).F_All_expr.Add(((C_For)VO_for.Obj).F_Array);
 
-                     THIS.Do.M_extract_new_operations(VO_for.O.F_Array, X_Block, 0);
-                    } finally {THIS.F_Parse.O.write.F_Source.set_str(THIS.F_Parse.O.F_Line, VS_source_line);}
+                     THIS.Do.M_extract_new_operations(((C_For)VO_for.Obj).F_Array, X_Block, 0);
+                    } finally {((C_Parser)THIS.F_Parse.Obj.write).F_Source.set_str(((C_Parser)THIS.F_Parse.Obj).F_Line, VS_source_line);}
 
-               if (VO_for.O.F_Array.O.Do.M_Is_array().Dnot()) {
+               if (!((C_Expr)((C_For)VO_for.Obj).F_Array.Obj).Do.M_Is_array()) {
                      THIS.Do.M_err(Localize_str[131 + C_Fun.First_localize_item]);
                     } else {
-                     if (VO_for.O.F_Array.O.Do.M_Type_expr().O.F_Kind == 7) {
+                     if (((C_Type)((C_Expr)((C_For)VO_for.Obj).F_Array.Obj).Do.M_Type_expr().Obj).F_Kind == 7) {
                            THIS.Do.M_err(Localize_str[132 + C_Fun.First_localize_item]);
                           } // if
                     } // if
 
-               if (Is_none(VO_var.O.F_Type_)) {
-                     Object_assign_weak(ref VO_var.O.write.F_Type_, VO_for.O.F_Array.O.Do.M_Type_expr().O);
+               if (Is_none(((C_Var)VO_var.Obj).F_Type_)) {
+                     Object_assign_weak(ref ((C_Var)VO_var.Obj.write).F_Type_, ((C_Expr)((C_For)VO_for.Obj).F_Array.Obj).Do.M_Type_expr().Obj);
                     } // if
 
-               if (VO_var.O.F_Type_.O != VO_for.O.F_Array.O.Do.M_Type_expr().O) {
+               if (((C_Var)VO_var.Obj).F_Type_.Obj != ((C_Expr)((C_For)VO_for.Obj).F_Array.Obj).Do.M_Type_expr().Obj) {
                      VB_change_var_type = true;
                     } // if
 
                if (VB_step_one) {
-                     THIS.F_Parse.O.write.F_Pos = THIS.F_Parse.O.F_Pos - 1;
+                     ((C_Parser)THIS.F_Parse.Obj.write).F_Pos = ((C_Parser)THIS.F_Parse.Obj).F_Pos - 1;
               Ref_obj VO_save_array;
               VO_save_array = C_Expr.NoneObj_C_Expr.hard_link;
-              Object_assign_hard(ref VO_save_array, C_Fun.M_comp(THIS.F_Parse).O.F_Current_array.O);
+              Object_assign_hard(ref VO_save_array, ((C_Compiler)C_Fun.M_comp(THIS.F_Parse).Obj).F_Current_array.Obj);
               try {
 
-	              Object_assign_hard(ref C_Fun.M_comp(THIS.F_Parse).O.write.F_Current_array, VO_for.O.F_Array.O);
+	              Object_assign_hard(ref ((C_Compiler)C_Fun.M_comp(THIS.F_Parse).Obj.write).F_Current_array, ((C_For)VO_for.Obj).F_Array.Obj);
 
 
-                     Object_assign_hard_noincref(ref VO_for.O.write.F_Range1, C_Expr.M_Recognize_typed(THIS.F_Parse, 1).O);
+                     Object_assign_hard_noincref(ref ((C_For)VO_for.Obj.write).F_Range1, C_Expr.M_Recognize_typed(THIS.F_Parse, 1).Obj);
 
-                     THIS.hard_link.O.F_All_expr.Add(VO_for.O.F_Range1);
+                     ((C_Fun)THIS.hard_link.Obj).F_All_expr.Add(((C_For)VO_for.Obj).F_Range1);
 
-                     THIS.Do.M_extract_new_operations(VO_for.O.F_Range1, X_Block, 0);
+                     THIS.Do.M_extract_new_operations(((C_For)VO_for.Obj).F_Range1, X_Block, 0);
 
                      VS_message = "";
 
-                     String dbb = THIS.F_Parse.O.Do.M_Ident();
+                     String dbb = ((C_Parser)THIS.F_Parse.Obj).Do.M_Ident();
 
                      switch ((dbb + "\0")[0])
            	                 {
@@ -287,80 +287,80 @@ public partial class Methods_C_Fun : Methods_AL4_object
 
                      switch (VS_message)
            	            {
-           	             case "1" : { VO_for.O.write.F_Downto = true; 
+           	             case "1" : { ((C_For)VO_for.Obj.write).F_Downto = true; 
                                         break; }
 
            	             case "0" : { 
                                         break; }
 
-           	             default : { THIS.Do.M_err(Localize_str[133 + C_Fun.First_localize_item] + ": " + THIS.F_Parse.O.Do.M_Next20());
+           	             default : { THIS.Do.M_err(Localize_str[133 + C_Fun.First_localize_item] + ": " + ((C_Parser)THIS.F_Parse.Obj).Do.M_Next20());
                            break; }
 
            	            }
 
-                    Object_assign_hard_noincref(ref VO_for.O.write.F_Range2, C_Expr.M_Recognize_typed(THIS.F_Parse, 1).O);
+                    Object_assign_hard_noincref(ref ((C_For)VO_for.Obj.write).F_Range2, C_Expr.M_Recognize_typed(THIS.F_Parse, 1).Obj);
 
-                    THIS.hard_link.O.F_All_expr.Add(VO_for.O.F_Range2);
+                    ((C_Fun)THIS.hard_link.Obj).F_All_expr.Add(((C_For)VO_for.Obj).F_Range2);
 
-                    THIS.Do.M_extract_new_operations(VO_for.O.F_Range2, X_Block, 0);
+                    THIS.Do.M_extract_new_operations(((C_For)VO_for.Obj).F_Range2, X_Block, 0);
 
-                     } finally {Object_assign_hard(ref C_Fun.M_comp(THIS.F_Parse).O.write.F_Current_array, VO_save_array.O);}
+                     } finally {Object_assign_hard(ref ((C_Compiler)C_Fun.M_comp(THIS.F_Parse).Obj.write).F_Current_array, VO_save_array.Obj);}
                      
 
 
-                     THIS.F_Parse.O.Do.M_Wait("]");
+                     ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("]");
                     } // if
               } // if
         } // if
 
-   if (!Is_none(VO_for.O.F_Range1)) {
-       VB_range = VO_for.O.F_Range1.O.Do.M_Type_expr().O.F_Kind == 1;
+   if (!Is_none(((C_For)VO_for.Obj).F_Range1)) {
+       VB_range = ((C_Type)((C_Expr)((C_For)VO_for.Obj).F_Range1.Obj).Do.M_Type_expr().Obj).F_Kind == 1;
 
-       VB_range = VB_range && VO_for.O.F_Range2.O.Do.M_Type_expr().O.F_Kind == 1;
+       VB_range = VB_range && ((C_Type)((C_Expr)((C_For)VO_for.Obj).F_Range2.Obj).Do.M_Type_expr().Obj).F_Kind == 1;
 
-       if (VB_range.Dnot()) {
+       if (!VB_range) {
               THIS.Do.M_err(Localize_str[134 + C_Fun.First_localize_item]);
              } // if
        } // if
 
    if (VB_change_var_type) {
          VS_message = Localize_str[135 + C_Fun.First_localize_item];
-         VS_message = VS_message + " (" + VO_var.O.F_Type_.O.Do.M_Whole_name() + ") ";
+         VS_message = VS_message + " (" + ((C_Type)((C_Var)VO_var.Obj).F_Type_.Obj).Do.M_Whole_name() + ") ";
          VS_message = VS_message + Localize_str[136 + C_Fun.First_localize_item];
 
-         VS_message = VS_message + " (" + (VO_for.O.F_Array.O.Do.M_Type_expr().O).Do.M_Whole_name() + ")";
-         THIS.F_Parse.O.Do.M_Err(VS_message);
+         VS_message = VS_message + " (" + ((C_Type)((C_Expr)((C_For)VO_for.Obj).F_Array.Obj).Do.M_Type_expr().Obj).Do.M_Whole_name() + ")";
+         ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(VS_message);
         } // if
 
-   if (ArrayContains(new Byte[] { (byte) 5, (byte) 7 }, VO_var.O.F_Type_.O.F_Kind)) {
-         THIS.Do.M_check_type_imported(VO_var.O.F_Type_, "FOR");
+   if (ArrayContains(new Byte[] { (byte) 5, (byte) 7 }, ((C_Type)((C_Var)VO_var.Obj).F_Type_.Obj).F_Kind)) {
+         THIS.Do.M_check_type_imported(((C_Var)VO_var.Obj).F_Type_, "FOR");
         } // if
 
-   if (THIS.F_Parse.O.Do.M_Symbol(",")) {
-         THIS.F_Parse.O.Do.M_Wait("UNROLL");
-         VO_for.O.write.F_Unroll = true;
+   if (((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol(",")) {
+         ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("UNROLL");
+         ((C_For)VO_for.Obj.write).F_Unroll = true;
 
-         if (THIS.F_Parse.O.Do.M_Symbol("(")) {
-               VO_for.O.write.F_Unroll_factor = THIS.F_Parse.O.Do.M_Number();
+         if (((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("(")) {
+               ((C_For)VO_for.Obj.write).F_Unroll_factor = ((C_Parser)THIS.F_Parse.Obj).Do.M_Number();
 
-               THIS.F_Parse.O.Do.M_Wait(")");
+               ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait(")");
 
-               if (VO_for.O.F_Unroll_factor <= 1) {
-                     THIS.F_Parse.O.Do.M_Err(Localize_str[137 + C_Fun.First_localize_item]);
+               if (((C_For)VO_for.Obj).F_Unroll_factor <= 1) {
+                     ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(Localize_str[137 + C_Fun.First_localize_item]);
                     } // if
               } else {
-               if (!Is_none(VO_for.O.F_Array)) {
-                     THIS.F_Parse.O.Do.M_Err(Localize_str[138 + C_Fun.First_localize_item]);
+               if (!Is_none(((C_For)VO_for.Obj).F_Array)) {
+                     ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(Localize_str[138 + C_Fun.First_localize_item]);
                     } else {
-                     if ((VO_for.O.F_Range1.O.F_Operation != 11)
-                             || (VO_for.O.F_Range2.O.F_Operation != 11)) {
-                           THIS.F_Parse.O.Do.M_Err(Localize_str[139 + C_Fun.First_localize_item]);
+                     if ((((C_Expr)((C_For)VO_for.Obj).F_Range1.Obj).F_Operation != 11)
+                             || (((C_Expr)((C_For)VO_for.Obj).F_Range2.Obj).F_Operation != 11)) {
+                           ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(Localize_str[139 + C_Fun.First_localize_item]);
                           } // if
                     } // if
               } // if
 
-         if (C_Fun.M_comp(THIS.F_Parse).O.F_Not_unroll) {
-               VO_for.O.write.F_Unroll = false;
+         if (((C_Compiler)C_Fun.M_comp(THIS.F_Parse).Obj).F_Not_unroll) {
+               ((C_For)VO_for.Obj.write).F_Unroll = false;
               } // if
         } // if
 
@@ -368,10 +368,10 @@ public partial class Methods_C_Fun : Methods_AL4_object
 
    X_Block.Add(VO_for);
 
-   THIS.F_Parse.O.Do.M_Wait(":");
+   ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait(":");
 
-   THIS.hard_link.O.write.F_Nesting.Add(VO_for);
-   THIS.hard_link.O.write.F_nesting_level = THIS.F_nesting_level + 1;
+   ((C_Fun)THIS.hard_link.Obj.write).F_Nesting.Add(VO_for);
+   ((C_Fun)THIS.hard_link.Obj.write).F_nesting_level = THIS.F_nesting_level + 1;
 
    VRO_block.Delete_range(0, int.MaxValue);
 
@@ -380,14 +380,14 @@ public partial class Methods_C_Fun : Methods_AL4_object
    {
    int igap = VRO_block.Count;
    for (int VM_sys_counter = 0 ; VM_sys_counter < igap ; VM_sys_counter++) {
-   Object_assign_hard(ref VO_block_item, VRO_block.get_obj(VM_sys_counter).O);
+   Object_assign_hard(ref VO_block_item, VRO_block.get_obj(VM_sys_counter).Obj);
    if ((AL4_system.global_activity_counter = AL4_system.global_activity_counter - 1) < 0)
    AL4_system.check_long_operation();
        {
 
-   VO_for.O.write.F_Block_.Add(VO_block_item);
+   ((C_For)VO_for.Obj.write).F_Block_.Add(VO_block_item);
 
-   C_Fun.M_comp(THIS.F_Parse).O.F_Current_fun.O.write.F_Keep_statements.Add(VO_block_item);
+   ((C_Fun)((C_Compiler)C_Fun.M_comp(THIS.F_Parse).Obj).F_Current_fun.Obj.write).F_Keep_statements.Add(VO_block_item);
 
 
        }
@@ -396,21 +396,21 @@ public partial class Methods_C_Fun : Methods_AL4_object
 
    THIS.F_Nesting.Remove(VO_for);
 
-   THIS.hard_link.O.write.F_nesting_level = THIS.F_nesting_level - 1;
+   ((C_Fun)THIS.hard_link.Obj.write).F_nesting_level = THIS.F_nesting_level - 1;
 
-   THIS.F_Parse.O.Do.M_Want_semicolon("ending FOR started at line " + Str(VI_line + 1));
+   ((C_Parser)THIS.F_Parse.Obj).Do.M_Want_semicolon("ending FOR started at line " + Str(VI_line + 1));
 
-   if (VO_var.O.F_Used_for_r.Dnot() && VO_var.O.F_Used_for_w.Dnot()
-            && M_Upper(VO_var.O.F_Names.get_str(VO_var.O.F_Names.Count - 1)).Contains(THIS.F_Parse.O.F_Dummy_word).Dnot()
-            && "".Equals(THIS.F_Parse.O.F_Syntax_name)) {
+   if (!((C_Var)VO_var.Obj).F_Used_for_r && !((C_Var)VO_var.Obj).F_Used_for_w
+            && !M_Upper(((C_Var)VO_var.Obj).F_Names.get_str(((C_Var)VO_var.Obj).F_Names.Count - 1)).Contains(((C_Parser)THIS.F_Parse.Obj).F_Dummy_word)
+            && "".Equals(((C_Parser)THIS.F_Parse.Obj).F_Syntax_name)) {
          int VI_old_line;
 
-         VI_old_line = THIS.F_Parse.O.F_Line;
+         VI_old_line = ((C_Parser)THIS.F_Parse.Obj).F_Line;
          try {
-               THIS.F_Parse.O.write.F_Line = VI_line;
+               ((C_Parser)THIS.F_Parse.Obj.write).F_Line = VI_line;
 
-               THIS.Do.M_warn(Localize_str[140 + C_Fun.First_localize_item] + " " + VO_var.O.F_Names.get_str(VO_var.O.F_Names.Count - 1) + " " + Localize_str[141 + C_Fun.First_localize_item]);
-              } finally {THIS.F_Parse.O.write.F_Line = VI_old_line;}
+               THIS.Do.M_warn(Localize_str[140 + C_Fun.First_localize_item] + " " + ((C_Var)VO_var.Obj).F_Names.get_str(((C_Var)VO_var.Obj).F_Names.Count - 1) + " " + Localize_str[141 + C_Fun.First_localize_item]);
+              } finally {((C_Parser)THIS.F_Parse.Obj.write).F_Line = VI_old_line;}
         } // if
   } catch (OutOfMemoryException VM_exception) {
          Any_exception(VM_exception);

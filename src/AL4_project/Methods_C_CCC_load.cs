@@ -12,7 +12,7 @@ using T_as = System.String;
 using System.Linq;
 namespace AL4_project
 {
-public class Methods_C_CCC_load: AL4.Methods_AL4_object{
+public partial class Methods_C_CCC_load: AL4.Methods_AL4_object{
 public virtual void M_load_block(aa X_B,int X_level){
 var a_list_temps= ay.allocate_list_temps();
 if(z.Recursion_counter>z.Max_recursion_deep)

@@ -1,36 +1,32 @@
 using System;
 using AL4;
-using def = AL4.Definitions;
 using all = AL4.AL4_system;
-using ncomp = AL4_project.C_Compiler.NoneObj_C_Compiler;
-using nvar = AL4_project.C_Var.NoneObj_C_Var;
-using nexpr = AL4_project.C_Expr.NoneObj_C_Expr;
-using nfun = AL4_project.C_Fun.NoneObj_C_Fun;
+using static AL4.AL4_object;
 namespace AL4_project {
-public class Methods_C_Fun : AL4.Methods_AL4_object {
+public partial class Methods_C_Fun : AL4.Methods_AL4_object {
+#if LEFT_OUT_DUPLICATE
     public Methods_C_Fun( C_Fun parent_) : base( parent_) {}
+#endif
 
     //#line 4
-    public C_Fun THIS {
-        get { return (C_Fun)fast_ref; }}
     #pragma warning disable 219  // Turn off warning "Variable is assigned but never used"
 
     //#line 7
     public virtual void M_check_destination_var( AL4.Ref_obj X_left) {
-        Ref_obj comp__ = ncomp.hard_link;
+        Ref_obj comp__ = C_Compiler.NoneObj_C_Compiler.hard_link;
         try {{
 
         //#line 8
-        if (! X_left.Obj.of<C_Expr>().F_Var_arg.Obj.of<C_Var>().F_Same_name_as_field) {
+        if (! ((C_Var)((C_Expr)X_left.Obj).F_Var_arg.Obj).F_Same_name_as_field) {
 
         //#line 12
           return;
         }
-        Object_assign_hard( ref comp__, C_Fun.M_comp( THIS.hard_link.Obj.of<C_Fun>().F_Parse).Obj);
+        Object_assign_hard( ref comp__, C_Fun.M_comp( ((C_Fun)THIS.hard_link.Obj).F_Parse).Obj);
 
         //#line 13
-        if (! all.Is_none( comp__.Obj.of<C_Compiler>().F_Current_class.Obj.of<C_Type>().Do.M_Search_field( THIS.Do.M_last_ident()))) {
-          THIS.hard_link.Obj.of<C_Fun>().F_Parse.Obj.of<C_Parser>().Do.M_Err( AL4.AL4_system.Localize_str[246 + C_Fun.First_localize_item]);
+        if (! all.Is_none( ((C_Type)((C_Compiler)comp__.Obj).F_Current_class.Obj).Do.M_Search_field( THIS.Do.M_last_ident()))) {
+          ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err( AL4.AL4_system.Localize_str[246 + C_Fun.First_localize_item]);
         }}
         }
         finally{
@@ -46,10 +42,10 @@ public class Methods_C_Fun : AL4.Methods_AL4_object {
         int j = 0;
 
         //#line 18
-        s = THIS.hard_link.Obj.of<C_Fun>().F_Parse.Obj.of<C_Parser>().F_Source.get_str( THIS.hard_link.Obj.of<C_Fun>().F_Parse.Obj.of<C_Parser>().F_Line);
+        s = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Source.get_str( ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Line);
 
         //#line 19
-        last_ch_pos = THIS.hard_link.Obj.of<C_Fun>().F_Parse.Obj.of<C_Parser>().F_Pos - 1;
+        last_ch_pos = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Pos - 1;
 
         //#line 20
         for (; last_ch_pos >= -1; last_ch_pos--) {
@@ -67,10 +63,10 @@ public class Methods_C_Fun : AL4.Methods_AL4_object {
           if ( ((--all.global_activity_counter)) < 0) all.check_long_operation();
 
           //#line 25
-          if (j < 0 || ! THIS.hard_link.Obj.of<C_Fun>().F_Parse.Obj.of<C_Parser>().Do.M_Is_letter_based_on_precalculated_table( all.Single_symbol( s, j)) && ! "_0123456789".Contains( all.Single_symbol( s, j))) {
+          if (j < 0 || ! ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Is_letter_based_on_precalculated_table( all.Single_symbol( s, j)) && ! "_0123456789".Contains( all.Single_symbol( s, j))) {
 
             //#line 26
-            result = C_String_functions.M_TrimR( all.Substring( s, j + 1, THIS.hard_link.Obj.of<C_Fun>().F_Parse.Obj.of<C_Parser>().F_Pos - 1));
+            result = C_String_functions.M_TrimR( all.Substring( s, j + 1, ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Pos - 1));
 
             //#line 26
             return result;
@@ -81,60 +77,60 @@ public class Methods_C_Fun : AL4.Methods_AL4_object {
 
     //#line 30
     public virtual Ref_obj M_call_base_method() {
-        Ref_obj l = nexpr.hard_link;
-        Ref_obj expr = nexpr.hard_link;
-        Ref_obj vr = nvar.hard_link;
-        Ref_obj w = nexpr.hard_link;
+        Ref_obj l = C_Expr.NoneObj_C_Expr.hard_link;
+        Ref_obj expr = C_Expr.NoneObj_C_Expr.hard_link;
+        Ref_obj vr = C_Var.NoneObj_C_Var.hard_link;
+        Ref_obj w = C_Expr.NoneObj_C_Expr.hard_link;
       try {
 
         //#line 31
         Object_assign_hard( ref expr, C_Expr.New().Obj);
 
         //#line 32
-        expr.Obj.write.of<C_Expr>().F_Operation = 5;
+        ((C_Expr)expr.Obj.write).F_Operation = 5;
 
         //#line 33
-        Object_assign_hard( ref expr.Obj.write.of<C_Expr>().F_Var_arg, C_Fun.M_comp( THIS.hard_link.Obj.of<C_Fun>().F_Parse).Obj.of<C_Compiler>().F_THIS_var.Obj);
+        Object_assign_hard( ref ((C_Expr)expr.Obj.write).F_Var_arg, ((C_Compiler)C_Fun.M_comp( ((C_Fun)THIS.hard_link.Obj).F_Parse).Obj).F_THIS_var.Obj);
 
         //#line 34
-        Object_assign_weak( ref expr.Obj.write.of<C_Expr>().F_Type_obj_, C_Fun.M_comp( THIS.hard_link.Obj.of<C_Fun>().F_Parse).Obj.of<C_Compiler>().F_Current_fun.Obj.of<C_Fun>().Do.M_Class().Obj.of<C_Type>().F_Base_.Obj);
+        Object_assign_weak( ref ((C_Expr)expr.Obj.write).F_Type_obj_, ((C_Type)((C_Fun)((C_Compiler)C_Fun.M_comp( ((C_Fun)THIS.hard_link.Obj).F_Parse).Obj).F_Current_fun.Obj).Do.M_Class().Obj).F_Base_.Obj);
 
         //#line 35
-        THIS.hard_link.Obj.of<C_Fun>().F_All_expr.Add( expr);
+        ((C_Fun)THIS.hard_link.Obj).F_All_expr.Add( expr);
 
         //#line 36
         Object_assign_hard( ref l, C_Expr.New().Obj);
 
         //#line 37
-        l.Obj.write.of<C_Expr>().F_Operation = 2;
+        ((C_Expr)l.Obj.write).F_Operation = 2;
 
         //#line 38
-        Object_assign_weak( ref l.Obj.write.of<C_Expr>().F_Fun_, THIS.hard_link.Obj.of<C_Fun>().F_Ancestor_.Obj);
+        Object_assign_weak( ref ((C_Expr)l.Obj.write).F_Fun_, ((C_Fun)THIS.hard_link.Obj).F_Ancestor_.Obj);
 
         //#line 39
-        Object_assign_weak( ref l.Obj.write.of<C_Expr>().F_This_, expr.Obj);
+        Object_assign_weak( ref ((C_Expr)l.Obj.write).F_This_, expr.Obj);
 
         //#line 40
-        for (int p = THIS.hard_link.Obj.of<C_Fun>().F_Param.Count, pMM_di_index = 0; pMM_di_index < p; pMM_di_index++) {
+        for (int p = ((C_Fun)THIS.hard_link.Obj).F_Param.Count, pMM_di_index = 0; pMM_di_index < p; pMM_di_index++) {
 
           //#line 41
-          Object_assign_hard( ref vr, THIS.hard_link.Obj.of<C_Fun>().F_Param.get_obj( pMM_di_index).Obj);
+          Object_assign_hard( ref vr, ((C_Fun)THIS.hard_link.Obj).F_Param.get_obj( pMM_di_index).Obj);
           if ( ((--all.global_activity_counter)) < 0) all.check_long_operation();
 
           //#line 42
           Object_assign_hard( ref w, C_Expr.New().Obj);
 
           //#line 43
-          w.Obj.write.of<C_Expr>().F_Operation = 5;
+          ((C_Expr)w.Obj.write).F_Operation = 5;
 
           //#line 44
-          Object_assign_hard( ref w.Obj.write.of<C_Expr>().F_Var_arg, vr.Obj);
+          Object_assign_hard( ref ((C_Expr)w.Obj.write).F_Var_arg, vr.Obj);
 
           //#line 45
-          THIS.hard_link.Obj.of<C_Fun>().F_All_expr.Add( w);
+          ((C_Fun)THIS.hard_link.Obj).F_All_expr.Add( w);
 
           //#line 46
-          l.Obj.write.of<C_Expr>().F_Items_.Add( w);
+          ((C_Expr)l.Obj.write).F_Items_.Add( w);
         }
 
         //#line 48
@@ -148,7 +144,7 @@ public class Methods_C_Fun : AL4.Methods_AL4_object {
         }
 
         //#line 50
-        return nexpr.hard_link;
+        return C_Expr.NoneObj_C_Expr.hard_link;
       }
       finally {
         expr.Ref_dec_hard();
@@ -160,29 +156,29 @@ public class Methods_C_Fun : AL4.Methods_AL4_object {
     //#line 53
     public virtual string M_error_details_unknown( string X_Id) {
         string result = ""; // Function result
-        Ref_obj fun_ = nfun.hard_link;
-        Ref_obj vr = nvar.hard_link;
+        Ref_obj fun_ = C_Fun.NoneObj_C_Fun.hard_link;
+        Ref_obj vr = C_Var.NoneObj_C_Var.hard_link;
       try {
 
         //#line 54
         result = AL4.AL4_system.Localize_str[247 + C_Fun.First_localize_item];
 
         //#line 55
-        Object_assign_hard( ref fun_, C_Fun.M_comp( THIS.hard_link.Obj.of<C_Fun>().F_Parse).Obj.of<C_Compiler>().F_Current_class.Obj.of<C_Type>().Do.M_Search_fun( X_Id, 8, false).Obj);
+        Object_assign_hard( ref fun_, ((C_Type)((C_Compiler)C_Fun.M_comp( ((C_Fun)THIS.hard_link.Obj).F_Parse).Obj).F_Current_class.Obj).Do.M_Search_fun( X_Id, 8, false).Obj);
 
         //#line 56
         if (! all.Is_none( fun_)) {
 
           //#line 57
           result = result + @", " + AL4.AL4_system.Localize_str[248 + C_Fun.First_localize_item] + " ";
-          result += fun_.Obj.of<C_Fun>().Do.M_Class().Obj.of<C_Type>().Do.M_Whole_name();
+          result += ((C_Type)((C_Fun)fun_.Obj).Do.M_Class().Obj).Do.M_Whole_name();
 
           //#line 59
-          result = result + @"." + fun_.Obj.of<C_Fun>().Do.M_Whole_name() + " ?";
+          result = result + @"." + ((C_Fun)fun_.Obj).Do.M_Whole_name() + " ?";
         } else {
 
           //#line 61
-          if (! THIS.hard_link.Obj.of<C_Fun>().F_Parse.Obj.of<C_Parser>().Do.M_Next_symbol( "(")) {
+          if (! ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Next_symbol( "(")) {
 
             //#line 62
             Object_assign_hard( ref vr, THIS.Do.M_Search_var( X_Id, false).Obj);
@@ -193,7 +189,7 @@ public class Methods_C_Fun : AL4.Methods_AL4_object {
         if (! all.Is_none( vr)) {
 
           //#line 65
-          result = result + $@", {AL4.AL4_system.Localize_str[249 + C_Fun.First_localize_item]} {vr.Obj.of<C_Var>().Do.M_Whole_name()} ?";
+          result = result + $@", {AL4.AL4_system.Localize_str[249 + C_Fun.First_localize_item]} {((C_Var)vr.Obj).Do.M_Whole_name()} ?";
         }
 
         //#line 67

@@ -7,8 +7,6 @@ namespace AL4_project
 {
     public partial class Methods_C_Fun : Methods_AL4_object
     {
-        public C_Fun THIS { get { return (C_Fun)AL4_this; } }
-
         public virtual Ref_obj /*C_Expr*/ M_copy_expr(Ref_obj /*Expr*/ X_Source)
         {
             if (AL4_system.Recursion_counter > AL4_system.Max_recursion_deep) { throw new TooDeepRecursionException(); }

@@ -2,8 +2,7 @@ using System;
 using AL4;
 
 namespace AL4_project {
-    public class Methods_C_Fun : Methods_AL4_object {
-        public C_Fun THIS { get; }
+    public partial class Methods_C_Fun : Methods_AL4_object {
         public virtual bool M_obtain_inlined_function_statements(ArrayObjHard X_Dest, ArrayObjHard X_Source, int X_Line) {
             if (AL4_system.Recursion_counter > AL4_system.Max_recursion_deep) { throw new TooDeepRecursionException(); }
             AL4_system.Recursion_counter++;

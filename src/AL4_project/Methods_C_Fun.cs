@@ -1,17 +1,13 @@
 using AL4;
+using static AL4.AL4_object;
 
 namespace AL4_project
 {
 	/// <summary>
 	/// Instance methods of class C_Fun (not constructors)
 	/// </summary>
-	public class Methods_C_Fun : Methods_AL4_object
+	public partial class Methods_C_Fun : Methods_AL4_object
 	{
-		#region Accessors
-
-		public C_Fun THIS {get{return (C_Fun)hard_link.Obj;}}
-
-		#endregion
 
 		#region Methods
 
@@ -27,7 +23,7 @@ namespace AL4_project
 			int lbpos = 0;
 			
 			//Replace every character inside a string by a quote
-			line=THIS.F_Parse.Obj.F_Source.get_str(THIS.F_Parse.Obj.F_Line);
+			line=((C_Parser)THIS.F_Parse.Obj).F_Source.get_str(((C_Parser)THIS.F_Parse.Obj).F_Line);
 			for (int i=0; i<line.Length; i++) {
 				if ((AL4_system.global_activity_counter = AL4_system.global_activity_counter-1) < 0) {AL4_system.check_long_operation();}
 				if ('"'.ToString().Equals(AL4_system.Single_symbol(line, i))) {
@@ -41,7 +37,7 @@ namespace AL4_project
 			
 			//Find last ']' before ':': if there is no it return FALSE
 			atkpos=-1;
-			for (int i=THIS.F_Parse.Obj.F_Pos; i<line.Length; i++) {
+			for (int i=((C_Parser)THIS.F_Parse.Obj).F_Pos; i<line.Length; i++) {
 				if ((AL4_system.global_activity_counter = AL4_system.global_activity_counter-1) < 0) {AL4_system.check_long_operation();}
 				if (":".Equals(AL4_system.Single_symbol(line, i))) {
 					if ("]".Equals(AL4_system.Single_symbol(line, atkpos))) {
@@ -58,7 +54,7 @@ namespace AL4_project
 			
 			//Find for coresponding '[' for the ']' at #atkpos
 			brackets = 1;
-			for (int i=(atkpos)-1; i>THIS.F_Parse.Obj.F_Pos; i--) {
+			for (int i=(atkpos)-1; i>((C_Parser)THIS.F_Parse.Obj).F_Pos; i--) {
 				if ((AL4_system.global_activity_counter = AL4_system.global_activity_counter-1) < 0) {AL4_system.check_long_operation();}
 				string sym = AL4_system.Single_symbol(line, i);
 				if (sym == "]") {
@@ -72,13 +68,13 @@ namespace AL4_project
 					}
 				}
 			}
-			if (lbpos<THIS.F_Parse.Obj.F_Pos) {
+			if (lbpos<((C_Parser)THIS.F_Parse.Obj).F_Pos) {
 				return result;
 			}
 			result = !"".Equals(C_String_functions.M_Trim(AL4_system.Substring(line, (lbpos)+1,atkpos-1)));
 			
 			//Remove the brackets from parser's source
-			THIS.F_Parse.Obj.write.F_Source.set_str(THIS.F_Parse.Obj.F_Line, AL4_system.Substring(THIS.F_Parse.Obj.F_Source.get_str(THIS.F_Parse.Obj.F_Line), 0, (lbpos))+"]:");
+			((C_Parser)THIS.F_Parse.Obj.write).F_Source.set_str(((C_Parser)THIS.F_Parse.Obj).F_Line, AL4_system.Substring(((C_Parser)THIS.F_Parse.Obj).F_Source.get_str(((C_Parser)THIS.F_Parse.Obj).F_Line), 0, (lbpos))+"]:");
 			return result;
 		}
 
@@ -94,7 +90,7 @@ namespace AL4_project
 					Object_assign_hard(ref fun, ((C_Compiler)C_Fun.M_comp(THIS.F_Parse).Obj).F_Current_class.Obj);
 					Object_assign_hard(ref import_type, X_T.Obj);
 					
-					if (((C_Type)X_T.Obj).F_Kind==C_Type.const_class_) {
+					if (((C_Type)X_T.Obj).F_Kind==7) {
 						Object_assign_hard(ref import_type, ((C_Type)X_T.Obj).F_In_class_.Obj);
 					}
 					
@@ -116,7 +112,7 @@ namespace AL4_project
 					
 					if (err) {
 						//Generate error
-						if (((C_Type)X_T.Obj).F_Kind==C_Type.const_func_) {
+						if (((C_Type)X_T.Obj).F_Kind==5) {
 							THIS.Do.M_err(AL4_system.Localize_str[142+C_Fun.First_localize_item]+": "+((C_Type)X_T.Obj).Do.M_Whole_name());
 						} else {
 							THIS.Do.M_err(AL4_system.Localize_str[143+C_Fun.First_localize_item]+": "+((C_Type)import_type.Obj).Do.M_Whole_name());
@@ -140,8 +136,8 @@ namespace AL4_project
 		public virtual void M_compile_break(ArrayObjHard X_Block) {
 			//check if BREAK should be added for this block
 			try {
-				THIS.write.F_Has_break_cont=true;
-				X_Block.Add(THIS.Do.M_handle_break_cont(C_For.const_break_, THIS.F_Nesting.Count));
+				THIS.Write.F_Has_break_cont=true;
+				X_Block.Add(THIS.Do.M_handle_break_cont(4, THIS.F_Nesting.Count));
 			} catch (System.OutOfMemoryException ex) {
 				AL4_system.Any_exception(ex);
 				//Some methods can throw TooDeepRecursionException
@@ -152,8 +148,8 @@ namespace AL4_project
 		public virtual void M_compile_continue(ArrayObjHard X_Block) {
 			//check if CONTINUE should be added for this block
 			try {
-				THIS.write.F_Has_break_cont=true;
-				X_Block.Add(THIS.Do.M_handle_break_cont(C_For.const_continue_, THIS.F_Nesting.Count));
+				THIS.Write.F_Has_break_cont=true;
+				X_Block.Add(THIS.Do.M_handle_break_cont(5, THIS.F_Nesting.Count));
 			} catch (System.OutOfMemoryException ex) {
 				AL4_system.Any_exception(ex);
 				//Some methods can throw TooDeepRecursionException
@@ -178,12 +174,12 @@ namespace AL4_project
 			try {
 				Object_assign_hard(ref result, C_For.New().Owned_by(THIS.hard_link).Obj);
 				((C_For)result.Obj.write).F_Work=X_W;
-				((C_For)result.Obj.write).F_Line=THIS.F_Parse.Obj.F_Line;
+				((C_For)result.Obj.write).F_Line=((C_Parser)THIS.F_Parse.Obj).F_Line;
 				Object_assign_weak(ref ((C_For)result.Obj.write).F_Function_,THIS.hard_link.Obj);
 				((C_For)result.Obj.write).F_Level=THIS.F_Current_level;
 				((C_For)result.Obj).Do.CONSTRUCT();
 				//What will be break/continued
-				cur_name=THIS.F_Parse.Obj.Do.M_Ident();
+				cur_name=((C_Parser)THIS.F_Parse.Obj).Do.M_Ident();
 				Object_assign_hard(ref cur_var, THIS.Do.M_Search_var(cur_name, true).Obj);
 				if (!(THIS.F_Local_var.Contains(cur_var))) {
 					THIS.Do.M_err(cur_name+" "+AL4_system.Localize_str[144+C_Fun.First_localize_item]);
@@ -193,30 +189,30 @@ namespace AL4_project
 				for (i=(X_From)-1; i>(0)-1; i--) {
 					if ((AL4_system.global_activity_counter = AL4_system.global_activity_counter-1) < 0) {AL4_system.check_long_operation();}
 					Object_assign_hard(ref cur_par, THIS.F_Nesting.get_obj(i).Obj);
-					if (((C_Statement)cur_par.Obj).F_Work==C_Statement.const_intersect_) {
+					if (((C_Statement)cur_par.Obj).F_Work==10) {
 						((C_Assign)AL4_system.As_obj(cur_par, C_Assign.NoneObj_C_Assign.hard_link).Obj.write).F_Intersect=true;
 					}
 					//Found a For-statement in which we will break/continue
 					if (!(AL4_system.Is_none(AL4_system.As_obj(cur_par, C_For.NoneObj_C_For.hard_link)))) {
 						if (((C_For)AL4_system.As_obj(cur_par, C_For.NoneObj_C_For.hard_link).Obj).F_Var.Obj!=cur_var.Obj) {
-							if (X_W==C_For.const_break_) {
+							if (X_W==4) {
 								THIS.Do.M_err(AL4_system.Localize_str[145+C_Fun.First_localize_item]+" "+((C_Var)((C_For)AL4_system.As_obj(cur_par, C_For.NoneObj_C_For.hard_link).Obj).F_Var.Obj).F_Names.get_str(0));
 							} else {
 								THIS.Do.M_err(AL4_system.Localize_str[146+C_Fun.First_localize_item]+" "+((C_Var)((C_For)AL4_system.As_obj(cur_par, C_For.NoneObj_C_For.hard_link).Obj).F_Var.Obj).F_Names.get_str(0));
 							}
 						}
-						if (X_W==C_For.const_continue_) {
+						if (X_W==5) {
 							//It is a CONTINUE so demand no comma and break
 							Object_assign_weak(ref ((C_For)result.Obj.write).F_Loop_, AL4_system.As_obj(cur_par, C_For.NoneObj_C_For.hard_link).Obj);
 							((C_For)AL4_system.As_obj(cur_par, C_For.NoneObj_C_For.hard_link).Obj.write).F_Continued=true;
 							return result;
-						} else if (THIS.F_Parse.Obj.Do.M_Symbol(",")) {
-							if (THIS.F_Parse.Obj.Do.M_Symbol("CONTINUE")) {
-								Object_assign_hard_noincref(ref result, THIS.Do.M_handle_break_cont(C_For.const_continue_, i).Obj);
+						} else if (((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol(",")) {
+							if (((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("CONTINUE")) {
+								Object_assign_hard_noincref(ref result, THIS.Do.M_handle_break_cont(5, i).Obj);
 								return result;
 							} else {
-								THIS.F_Parse.Obj.Do.M_Wait("BREAK");
-								Object_assign_hard_noincref(ref result, THIS.Do.M_handle_break_cont(C_For.const_break_, i).Obj);
+								((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("BREAK");
+								Object_assign_hard_noincref(ref result, THIS.Do.M_handle_break_cont(4, i).Obj);
 								return result;
 							}
 						} else {
@@ -259,55 +255,55 @@ namespace AL4_project
 			try {
 			try {
 				Object_assign_hard(ref cs, C_Case.New().Obj);
-				((C_Case)cs.Obj.write).F_Line=THIS.F_Parse.Obj.F_Line;
+				((C_Case)cs.Obj.write).F_Line=((C_Parser)THIS.F_Parse.Obj).F_Line;
 				((C_Case)cs.Obj.write).F_Top_case=true;
 				Object_assign_weak(ref ((C_Case)cs.Obj.write).F_Function_,THIS.hard_link.Obj);
 				((C_Case)cs.Obj.write).F_Level=THIS.F_Current_level;
 				((C_Case)cs.Obj).Do.CONSTRUCT();
 				
 				//Without condition it is CASE? or CASE? OF
-				if (!(THIS.F_Parse.Obj.Do.M_Symbol("?"))) {
+				if (!(((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("?"))) {
 					Object_assign_hard_noincref(ref ((C_Case)cs.Obj.write).F_Condition, THIS.Do.M_Expr().Obj);
 					THIS.Do.M_extract_new_operations(((C_Case)cs.Obj).F_Condition, X_Block, 0);
-					if (((C_Type)((C_Expr)((C_Case)cs.Obj).F_Condition.Obj).Do.M_Type_expr().Obj).F_Kind==C_Type.const_void_) {
+					if (((C_Type)((C_Expr)((C_Case)cs.Obj).F_Condition.Obj).Do.M_Type_expr().Obj).F_Kind==2) {
 						//This error should be generated by parser
-						THIS.F_Parse.Obj.Do.M_Err(AL4_system.Localize_str[148+C_Fun.First_localize_item]);
-					} else if (((C_Type)((C_Expr)((C_Case)cs.Obj).F_Condition.Obj).Do.M_Type_expr().Obj).F_Kind==C_Type.const_func_) {
+						((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4_system.Localize_str[148+C_Fun.First_localize_item]);
+					} else if (((C_Type)((C_Expr)((C_Case)cs.Obj).F_Condition.Obj).Do.M_Type_expr().Obj).F_Kind==5) {
 						//This error should be generated by parser
-						THIS.F_Parse.Obj.Do.M_Err(AL4_system.Localize_str[149+C_Fun.First_localize_item]);
+						((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4_system.Localize_str[149+C_Fun.First_localize_item]);
 					}
-					THIS.F_Parse.Obj.Do.M_Spaces_back();
-					int pos = THIS.F_Parse.Obj.F_Pos;
+					((C_Parser)THIS.F_Parse.Obj).Do.M_Spaces_back();
+					int pos = ((C_Parser)THIS.F_Parse.Obj).F_Pos;
 					try {
-						inner_=THIS.F_Parse.Obj.Do.M_Skip_to("?");
-						line_ = AL4_system.Substring(THIS.F_Parse.Obj.F_Source.get_str(THIS.F_Parse.Obj.F_Line), 0, THIS.F_Parse.Obj.F_Pos);
+						inner_=((C_Parser)THIS.F_Parse.Obj).Do.M_Skip_to("?");
+						line_ = AL4_system.Substring(((C_Parser)THIS.F_Parse.Obj).F_Source.get_str(((C_Parser)THIS.F_Parse.Obj).F_Line), 0, ((C_Parser)THIS.F_Parse.Obj).F_Pos);
 						if (line_.Contains(""+'\r'+'\n') && !(inner_.Contains(""+'\r'+'\n'))) {
-							THIS.F_Parse.Obj.Do.M_Warn(AL4_system.Localize_str[150+C_Fun.First_localize_item]);
+							((C_Parser)THIS.F_Parse.Obj).Do.M_Warn(AL4_system.Localize_str[150+C_Fun.First_localize_item]);
 						}
 					} finally {
-						THIS.F_Parse.Obj.write.F_Pos=pos;
+						((C_Parser)THIS.F_Parse.Obj.write).F_Pos=pos;
 					}
-					THIS.F_Parse.Obj.Do.M_Wait("?");
+					((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("?");
 				}
-				if (THIS.F_Parse.Obj.Do.M_End_of_line()) {THIS.F_Parse.Obj.Do.M_Fin();}
+				if (((C_Parser)THIS.F_Parse.Obj).Do.M_End_of_line()) {((C_Parser)THIS.F_Parse.Obj).Do.M_Fin();}
 				
 				// {{NAME: Value1, Value2, Value3 ...: ...
-				if (THIS.F_Parse.Obj.Do.M_Next_symbol("{{")) {
+				if (((C_Parser)THIS.F_Parse.Obj).Do.M_Next_symbol("{{")) {
 					THIS.Do.M_compile_case_overload(X_Block);
 					return;
 				} else {
 					//Finish compilation of header
 					X_Block.Add(cs);
-					THIS.write.F_Nesting.Add(cs);
-					THIS.write.F_nesting_level=THIS.F_nesting_level+1;
+					THIS.Write.F_Nesting.Add(cs);
+					THIS.Write.F_nesting_level=THIS.F_nesting_level+1;
 					
-					if (THIS.F_Parse.Obj.Do.M_End_of_line()) {THIS.F_Parse.Obj.Do.M_Fin();}
+					if (((C_Parser)THIS.F_Parse.Obj).Do.M_End_of_line()) {((C_Parser)THIS.F_Parse.Obj).Do.M_Fin();}
 					
-					THIS.F_Parse.Obj.Do.M_Skip_sp();
+					((C_Parser)THIS.F_Parse.Obj).Do.M_Skip_sp();
 					//A boolean condition gets a single TRUE branch and an optional ELSE branch
 					if (!(AL4_system.Is_none(((C_Case)cs.Obj).F_Condition)) && ((C_Type)((C_Expr)((C_Case)cs.Obj).F_Condition.Obj).Do.M_Type_expr().Obj).F_Kind==0) {
 						Object_assign_hard(ref el, C_Case.New().Owned_by(cs).Obj);
-						((C_Case)el.Obj.write).F_Line=THIS.F_Parse.Obj.F_Line;
+						((C_Case)el.Obj.write).F_Line=((C_Parser)THIS.F_Parse.Obj).F_Line;
 						Object_assign_weak(ref ((C_Case)el.Obj.write).F_Function_,THIS.hard_link.Obj);
 						((C_Case)el.Obj.write).F_Level=THIS.F_Current_level;
 						((C_Case)el.Obj).Do.CONSTRUCT();
@@ -321,11 +317,11 @@ namespace AL4_project
 							((C_Case)el.Obj.write).F_Block_.Add(stmt);
 							((C_Fun)((C_Compiler)C_Fun.M_comp(THIS.F_Parse).Obj).F_Current_fun.Obj.write).F_Keep_statements.Add(stmt);
 						}
-						if (THIS.F_Parse.Obj.Do.M_Symbol("ELSE")) {
+						if (((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("ELSE")) {
 							Object_assign_hard(ref el1, C_Case.New().Owned_by(cs).Obj);
-							((C_Case)el1.Obj.write).F_Work=C_Case.const_else_;
+							((C_Case)el1.Obj.write).F_Work=8;
 							Object_assign_weak(ref ((C_Case)el1.Obj.write).F_Function_,THIS.hard_link.Obj);
-							((C_Case)el1.Obj.write).F_Line=THIS.F_Parse.Obj.F_Line;
+							((C_Case)el1.Obj.write).F_Line=((C_Parser)THIS.F_Parse.Obj).F_Line;
 							((C_Case)el1.Obj.write).F_Level=THIS.F_Current_level;
 							((C_Case)el1.Obj).Do.CONSTRUCT();
 							((C_Case)cs.Obj.write).F_Block_.Add(el1);
@@ -343,10 +339,10 @@ namespace AL4_project
 					}
 				}
 				
-				THIS.F_Parse.Obj.Do.M_Want_semicolon(AL4_system.Localize_str[151+C_Fun.First_localize_item]+" "+AL4_system.Str(((C_Case)cs.Obj).F_Line+1));
+				((C_Parser)THIS.F_Parse.Obj).Do.M_Want_semicolon(AL4_system.Localize_str[151+C_Fun.First_localize_item]+" "+AL4_system.Str(((C_Case)cs.Obj).F_Line+1));
 				
 				THIS.F_Nesting.Remove(cs);
-				THIS.write.F_nesting_level=THIS.F_nesting_level-1;
+				THIS.Write.F_nesting_level=THIS.F_nesting_level-1;
 			} catch (System.OutOfMemoryException ex) {
 				AL4_system.Any_exception(ex);
 				//Some methods can throw TooDeepRecursionException
@@ -381,7 +377,7 @@ namespace AL4_project
 			try {
 				//Find method from overloading and its number
 				if (!(THIS.F_Is_overload)) {
-					THIS.F_Parse.Obj.Do.M_Err(AL4_system.Localize_str[152+C_Fun.First_localize_item]);//Program error: Current method is not overloaded
+					((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4_system.Localize_str[152+C_Fun.First_localize_item]);//Program error: Current method is not overloaded
 				}
 				met_n=((C_Type)THIS.Do.M_Class().Obj).F_Method.IndexOf(THIS.hard_link);
 				for (i=(met_n)-1; i>(0)-1; i--) {
@@ -394,7 +390,7 @@ namespace AL4_project
 				}
 				//Didn't find method in lower classes: The class of current method must contain any overloaded method
 				if (met_n<0) {
-					THIS.F_Parse.Obj.Do.M_Err("Internal error: overloading index was not found");
+					((C_Parser)THIS.F_Parse.Obj).Do.M_Err("Internal error: overloading index was not found");
 				}
 				
 				//Add all parameters of met to "in local" area, to signal them as used;
@@ -410,53 +406,53 @@ namespace AL4_project
 				
 				//Compile every block header for its variant
 				int pos_end;//Line counter of the variant blocks
-				for (pos_end=THIS.F_Parse.Obj.F_Line, j=(THIS.F_Parse.Obj.F_Source.Count)+1; pos_end<j; pos_end++) {
+				for (pos_end=((C_Parser)THIS.F_Parse.Obj).F_Line, j=(((C_Parser)THIS.F_Parse.Obj).F_Source.Count)+1; pos_end<j; pos_end++) {
 					if ((AL4_system.global_activity_counter = AL4_system.global_activity_counter-1) < 0) {AL4_system.check_long_operation();}
 				
-					THIS.F_Parse.Obj.Do.M_Wait("{{");
+					((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("{{");
 					use=false;
-					for (int pos=THIS.F_Parse.Obj.F_Pos, ic3 = (THIS.F_Parse.Obj.Do.M_Last())+1; pos<ic3; pos++) {
+					for (int pos=((C_Parser)THIS.F_Parse.Obj).F_Pos, ic3 = (((C_Parser)THIS.F_Parse.Obj).Do.M_Last())+1; pos<ic3; pos++) {
 						if ((AL4_system.global_activity_counter = AL4_system.global_activity_counter-1) < 0) {AL4_system.check_long_operation();}
-						n=THIS.F_Parse.Obj.Do.M_Number();
+						n=((C_Parser)THIS.F_Parse.Obj).Do.M_Number();
 						if (n<1 || n>((C_Fun)met.Obj).F_Overloaded_.Count) {
-							THIS.F_Parse.Obj.Do.M_Err(AL4_system.Localize_str[153+C_Fun.First_localize_item]+" "+AL4_system.Str(((C_Fun)met.Obj).F_Overloaded_.Count));
+							((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4_system.Localize_str[153+C_Fun.First_localize_item]+" "+AL4_system.Str(((C_Fun)met.Obj).F_Overloaded_.Count));
 						} else if (ns.Contains(n)) {
-							THIS.F_Parse.Obj.Do.M_Err(AL4_system.Localize_str[154+C_Fun.First_localize_item]+": "+AL4_system.Str(n));
+							((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4_system.Localize_str[154+C_Fun.First_localize_item]+": "+AL4_system.Str(n));
 						}
 						ns.Add(n);
 						if (n==met_n+1) {
 							use=true;
 						}
 						//Check the signatures
-						THIS.F_Parse.Obj.Do.M_Wait("/");
+						((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("/");
 						s1=THIS.Do.M_scan_signature();
 						if (use && !(THIS.Do.M_get_signature(met).Equals(s1))) {
-							THIS.F_Parse.Obj.Do.M_Err(AL4_system.Localize_str[155+C_Fun.First_localize_item]+": "+AL4_system.Str(n)+"/"+s1+" but waiting for "+AL4_system.Str(n)+"/"+THIS.Do.M_get_signature(met));
+							((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4_system.Localize_str[155+C_Fun.First_localize_item]+": "+AL4_system.Str(n)+"/"+s1+" but waiting for "+AL4_system.Str(n)+"/"+THIS.Do.M_get_signature(met));
 						}
-						if (!(THIS.F_Parse.Obj.Do.M_Symbol(","))) {break;}
+						if (!(((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol(","))) {break;}
 					}
-					THIS.F_Parse.Obj.Do.M_Wait("}}");
-					THIS.F_Parse.Obj.Do.M_Wait(":");
+					((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("}}");
+					((C_Parser)THIS.F_Parse.Obj).Do.M_Wait(":");
 					
 					if (use) {
 						THIS.Do.M_compile_block(X_Block);
 					} else {
 						bool dummy_keep=THIS.F_Dummy_compile;
 						try {
-							THIS.write.F_Dummy_compile=true;
+							THIS.Write.F_Dummy_compile=true;
 							block_keep.Delete_range(0, int.MaxValue);
 							THIS.Do.M_compile_block(block_keep);
 						} finally {
-							THIS.write.F_Dummy_compile=dummy_keep;
+							THIS.Write.F_Dummy_compile=dummy_keep;
 						}
 					}
 					
 					//{{1: ..,  {{2: ...
-					if (!(THIS.F_Parse.Obj.Do.M_Next_symbol("{{"))) {break;}
+					if (!(((C_Parser)THIS.F_Parse.Obj).Do.M_Next_symbol("{{"))) {break;}
 				}
 				//NEXT pos_end
 				
-				THIS.F_Parse.Obj.Do.M_Wait(";");
+				((C_Parser)THIS.F_Parse.Obj).Do.M_Wait(";");
 			} catch (System.OutOfMemoryException ex) {
 				AL4_system.Any_exception(ex);
 				//Some methods can throw TooDeepRecursionException
@@ -478,10 +474,10 @@ namespace AL4_project
 			int ic4 = 0;
 			
 			try {
-				for (i=THIS.F_Parse.Obj.F_Pos,ic4 = (THIS.F_Parse.Obj.Do.M_Last())+1; i<ic4; i++) {
+				for (i=((C_Parser)THIS.F_Parse.Obj).F_Pos,ic4 = (((C_Parser)THIS.F_Parse.Obj).Do.M_Last())+1; i<ic4; i++) {
 					if ((AL4_system.global_activity_counter = AL4_system.global_activity_counter-1) < 0) {AL4_system.check_long_operation();}
-					result=result+THIS.F_Parse.Obj.Do.M_Scan_type();
-					if (!(THIS.F_Parse.Obj.Do.M_Symbol("/"))) {return result;}
+					result=result+((C_Parser)THIS.F_Parse.Obj).Do.M_Scan_type();
+					if (!(((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("/"))) {return result;}
 					result=result+"/";
 				}
 				return result;

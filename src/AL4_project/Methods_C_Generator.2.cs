@@ -3,16 +3,8 @@ using AL4;
 
 namespace AL4_project
 {
-public class Methods_C_Generator: Methods_AL4_object
+public partial class Methods_C_Generator: Methods_AL4_object
 {
-public C_Generator THIS
-{
-get
-{
-return (C_Generator) hard_link.Obj;
-}
-
-} //#property
 
 //?C_Generator.Trap
 public virtual void M_implementation_of_trap(Ref_obj X_F, bool X_Read) //! Trap_functions.Build_implementation_of_trap
@@ -22,120 +14,120 @@ try
 //--- write headers
 if (X_Read)
 {
-THIS.hard_link.Obj.write.F_o.Add("public " + ((C_Type) ((C_Var) X_F.Obj).F_Type_.Obj).F_Final_name + " Trap_read_" + ((C_Var) X_F.Obj).Do.M_Final_name() + "(");
+((C_Generator)THIS.hard_link.Obj.write).F_o.Add("public " + ((C_Type) ((C_Var) X_F.Obj).F_Type_.Obj).F_Final_name + " Trap_read_" + ((C_Var) X_F.Obj).Do.M_Final_name() + "(");
 if (((C_Var) X_F.Obj).F_Is_array)
 {
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + "int Index");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + "int Index");
 }
 
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + ")");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + ")");
 }
 else
 {
-THIS.hard_link.Obj.write.F_o.Add("public void Trap_write_" + ((C_Var) X_F.Obj).Do.M_Final_name() + "(");
+((C_Generator)THIS.hard_link.Obj.write).F_o.Add("public void Trap_write_" + ((C_Var) X_F.Obj).Do.M_Final_name() + "(");
 if (((C_Var) X_F.Obj).F_Is_array)
 {
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + "int Index, ");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + "int Index, ");
 }
 
 if (((C_Type) ((C_Var) X_F.Obj).F_Type_.Obj).F_Kind == 7)
 {
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + ((C_Type) ((C_Type) ((C_Var) X_F.Obj).F_Type_.Obj).F_In_class_.Obj).F_Final_name + ".");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + ((C_Type) ((C_Type) ((C_Var) X_F.Obj).F_Type_.Obj).F_In_class_.Obj).F_Final_name + ".");
 }
 
 if (((C_Type) ((C_Var) X_F.Obj).F_Type_.Obj).F_Kind == 5)
 {
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + "Ref_obj Value)");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + "Ref_obj Value)");
 }
 else
 {
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + ((C_Type) ((C_Var) X_F.Obj).F_Type_.Obj).F_Final_name + " Value)");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + ((C_Type) ((C_Var) X_F.Obj).F_Type_.Obj).F_Final_name + " Value)");
 }
 }
 
-THIS.hard_link.Obj.write.F_o.Add("{");
+((C_Generator)THIS.hard_link.Obj.write).F_o.Add("{");
 
 //--- write implementation
 if (X_Read)
 {
-THIS.hard_link.Obj.write.F_o.Add(C_Generator.M_sp(4) + ((C_Fun) ((C_Var) X_F.Obj).F_Trap_read_.Obj).F_Final_name + "(");
+((C_Generator)THIS.hard_link.Obj.write).F_o.Add(C_Generator.M_sp(4) + ((C_Fun) ((C_Var) X_F.Obj).F_Trap_read_.Obj).F_Final_name + "(");
 if (((C_Var) X_F.Obj).F_Is_array)
 {
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + "Index");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + "Index");
 }
 
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + ");");
-THIS.hard_link.Obj.write.F_o.Add(C_Generator.M_sp(4) + "return THIS." + ((C_Var) X_F.Obj).Do.M_Final_name());
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + ");");
+((C_Generator)THIS.hard_link.Obj.write).F_o.Add(C_Generator.M_sp(4) + "return THIS." + ((C_Var) X_F.Obj).Do.M_Final_name());
 if (((C_Var) X_F.Obj).F_Is_array)
 {
 switch (((C_Type) ((C_Var) X_F.Obj).F_Type_.Obj).F_Kind)
 {
 case 3: 
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + ".get_str");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + ".get_str");
 break;
 case 0: 
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + ".get_bool");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + ".get_bool");
 break;
 case 4: 
 case 6: 
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + ".get_byte");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + ".get_byte");
 break;
 case 1: 
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + ".get_int");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + ".get_int");
 break;
 case 5: 
 case 7: 
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + ".get_obj");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + ".get_obj");
 break;
 case 2: 
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + ".get_real");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + ".get_real");
 break;
 }
 
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + "(Index)");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + "(Index)");
 }
 
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + ";");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + ";");
 }
 else
 {
-THIS.hard_link.Obj.write.F_o.Add(C_Generator.M_sp(4) + ((C_Fun) ((C_Var) X_F.Obj).F_Trap_write_.Obj).F_Final_name + "(");
+((C_Generator)THIS.hard_link.Obj.write).F_o.Add(C_Generator.M_sp(4) + ((C_Fun) ((C_Var) X_F.Obj).F_Trap_write_.Obj).F_Final_name + "(");
 if (((C_Var) X_F.Obj).F_Is_array)
 {
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + "Index, ");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + "Index, ");
 }
 
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + "Value");
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + ");");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + "Value");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + ");");
 if (AL4_system.ArrayContains(new byte[]{ 5, 7}, ((C_Type) ((C_Var) X_F.Obj).F_Type_.Obj).F_Kind) && !((C_Var) X_F.Obj).F_Is_array)
 {
-THIS.hard_link.Obj.write.F_o.Add(C_Generator.M_sp(4) + "AL4_object.Object_assign_");
+((C_Generator)THIS.hard_link.Obj.write).F_o.Add(C_Generator.M_sp(4) + "AL4_object.Object_assign_");
 if (((C_Var) X_F.Obj).Do.M_Is_weak())
 {
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + "weak");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + "weak");
 }
 else
 {
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + "hard");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + "hard");
 }
 
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + "(ref THIS." + ((C_Var) X_F.Obj).Do.M_Final_name() + ", Value.Obj);");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + "(ref THIS." + ((C_Var) X_F.Obj).Do.M_Final_name() + ", Value.Obj);");
 }
 else
 {
-THIS.hard_link.Obj.write.F_o.Add(C_Generator.M_sp(4) + "THIS." + ((C_Var) X_F.Obj).Do.M_Final_name());
+((C_Generator)THIS.hard_link.Obj.write).F_o.Add(C_Generator.M_sp(4) + "THIS." + ((C_Var) X_F.Obj).Do.M_Final_name());
 if (((C_Var) X_F.Obj).F_Is_array)
 {
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + "[Index]");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + "[Index]");
 }
 
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + " = Value");
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + ";");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + " = Value");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + ";");
 }
 }
 
-THIS.hard_link.Obj.write.F_o.Add("}");
-THIS.hard_link.Obj.write.F_o.Add("");
+((C_Generator)THIS.hard_link.Obj.write).F_o.Add("}");
+((C_Generator)THIS.hard_link.Obj.write).F_o.Add("");
 }
 catch (OutOfMemoryException e)
 {
@@ -166,14 +158,14 @@ return;
 }
 
 anc_name = ((C_Fun) ancestor.Obj).Do.M_Whole_name();
-THIS.hard_link.Obj.write.F_o.Add(C_Generator.M_sp(4) + "//--- remove ancestor method " + anc_name);
+((C_Generator)THIS.hard_link.Obj.write).F_o.Add(C_Generator.M_sp(4) + "//--- remove ancestor method " + anc_name);
 cls = ((C_Type) ((C_Type) ((C_Fun) X_F.Obj).Do.M_Class().Obj).F_Base_.Obj).Do.M_Whole_name();
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + " from test data of class " + cls);
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + " from test data of class " + cls);
 me = ((C_Fun) X_F.Obj).Do.M_Whole_name();
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + " (method " + me + ")");
-THIS.hard_link.Obj.write.F_o.Add(C_Generator.M_sp(4) + "AL4_system.Remove_test_data(" + ((C_Type) ((C_Type) ((C_Fun) X_F.Obj).Do.M_Class().Obj).F_Base_.Obj).F_Final_name);
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + ".test_lines_" + ((C_Type) ((C_Type) ((C_Fun) X_F.Obj).Do.M_Class().Obj).F_Base_.Obj).F_Final_name);
-THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count - 1, THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count - 1) + ", " + AL4_system.Str(((C_Fun) ancestor.Obj).F_Line_start) + ", " + AL4_system.Str(((C_Fun) ancestor.Obj).F_Line_end) + ");");
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + " (method " + me + ")");
+((C_Generator)THIS.hard_link.Obj.write).F_o.Add(C_Generator.M_sp(4) + "AL4_system.Remove_test_data(" + ((C_Type) ((C_Type) ((C_Fun) X_F.Obj).Do.M_Class().Obj).F_Base_.Obj).F_Final_name);
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + ".test_lines_" + ((C_Type) ((C_Type) ((C_Fun) X_F.Obj).Do.M_Class().Obj).F_Base_.Obj).F_Final_name);
+((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + ", " + AL4_system.Str(((C_Fun) ancestor.Obj).F_Line_start) + ", " + AL4_system.Str(((C_Fun) ancestor.Obj).F_Line_end) + ");");
 }
 catch (OutOfMemoryException e)
 {
@@ -202,15 +194,15 @@ try
 {
 if ("{".Equals(AL4_system.Single_symbol(X_S, 0)))
 {
-AL4_object.Object_assign_hard(ref container, ((C_Type) THIS.hard_link.Obj.F_Comp.Obj.F_Current_class.Obj).Do.M_Find_type(X_S).Obj);
+AL4_object.Object_assign_hard(ref container, ((C_Type) ((C_Generator)THIS.hard_link.Obj).F_Comp.Obj.F_Current_class.Obj).Do.M_Find_type(X_S).Obj);
 if (AL4_system.Is_none(container))
 {
-THIS.hard_link.Obj.F_Comp.Obj.Do.M_Error(AL4_system.Localize_str[23 + C_Generator.First_localize_item] + ": " + X_S);
+((C_Generator)THIS.hard_link.Obj).F_Comp.Obj.Do.M_Error(AL4_system.Localize_str[23 + C_Generator.First_localize_item] + ": " + X_S);
 }
 
 if (((C_Type) container.Obj).F_Kind != 4)
 {
-THIS.hard_link.Obj.F_Comp.Obj.Do.M_Error(AL4_system.Localize_str[24 + C_Generator.First_localize_item] + ": " + X_S);
+((C_Generator)THIS.hard_link.Obj).F_Comp.Obj.Do.M_Error(AL4_system.Localize_str[24 + C_Generator.First_localize_item] + ": " + X_S);
 }
 
 _return_value = ((C_Type) container.Obj).F_Items.Count;
@@ -220,7 +212,7 @@ return _return_value;
 _return_value = C_Generator.M_int_from_str(X_S);
 if (_return_value <= 0)
 {
-THIS.hard_link.Obj.F_Comp.Obj.Do.M_Error(AL4_system.Localize_str[25 + C_Generator.First_localize_item]);
+((C_Generator)THIS.hard_link.Obj).F_Comp.Obj.Do.M_Error(AL4_system.Localize_str[25 + C_Generator.First_localize_item]);
 }
 
 return _return_value;
@@ -244,19 +236,19 @@ THIS.hard_link.Count += 2;
 
 try
 {
-i = THIS.hard_link.Obj.F_o.Count - 1;
+i = ((C_Generator)THIS.hard_link.Obj).F_o.Count - 1;
 for (; i > -1; i--)
 {
 if (--AL4_system.global_activity_counter < 0)
 {
 AL4_system.check_long_operation();
 }
-s = THIS.hard_link.Obj.F_o.get_str(i);
+s = ((C_Generator)THIS.hard_link.Obj).F_o.get_str(i);
 if (!s.Contains("\r\n"))
 continue;
 split.Delete_range(0, Int32.MaxValue);
 C_String_functions.M_Split(split, s, "\r\n");
-THIS.hard_link.Obj.F_o.Delete(i);
+((C_Generator)THIS.hard_link.Obj).F_o.Delete(i);
 for (int _lim1 = split.Count-1, j = 0; j <= _lim1; j++)
 {
 s2 = split.get_str(j);
@@ -264,7 +256,7 @@ if (--AL4_system.global_activity_counter < 0)
 {
 AL4_system.check_long_operation();
 }
-THIS.hard_link.Obj.F_o.Insert(i + j, s2);
+((C_Generator)THIS.hard_link.Obj).F_o.Insert(i + j, s2);
 }
 }
 }
@@ -321,7 +313,7 @@ Method = C_String_functions.M_Trim(split.get_str(1));
 All = C_String_functions.M_Trim(split.get_str(0));
 split.Delete(1);
 split.Delete(0);
-if (!THIS.hard_link.Obj.F_Comp.Obj.Do.M_Overridden(Method, All, split))
+if (!((C_Generator)THIS.hard_link.Obj).F_Comp.Obj.Do.M_Overridden(Method, All, split))
 {
 code += ".";
 }
@@ -356,9 +348,9 @@ Ref_obj class_ = C_Type.NoneObj_C_Type.hard_link;
 
 try
 {
-for (int _lim = THIS.hard_link.Obj.F_Comp.Obj.F_All_classes.Count-1, i = 0; i <= _lim; i++)
+for (int _lim = ((C_Generator)THIS.hard_link.Obj).F_Comp.Obj.F_All_classes.Count-1, i = 0; i <= _lim; i++)
 {
-AL4_object.Object_assign_hard(ref class_, THIS.hard_link.Obj.F_Comp.Obj.F_All_classes.get_obj(i).Obj);
+AL4_object.Object_assign_hard(ref class_, ((C_Generator)THIS.hard_link.Obj).F_Comp.Obj.F_All_classes.get_obj(i).Obj);
 if (--AL4_system.global_activity_counter < 0)
 {
 AL4_system.check_long_operation();

@@ -1,8 +1,5 @@
 namespace AL4_project {
-public class Methods_C_Generator:AL4.Methods_AL4_object {
-public AL4_project.C_Generator THIS {
-get;
-}
+public partial class Methods_C_Generator:AL4.Methods_AL4_object {
 public virtual string M_gen_expr(AL4.Ref_obj /*C_Expr*/ X_E) {
 if(AL4.AL4_system.Recursion_counter>AL4.AL4_system.Max_recursion_deep) {
 throw new AL4.TooDeepRecursionException();

@@ -5,6 +5,26 @@ namespace AL4_project
 {
   public partial class Methods_C_Type : Methods_AL4_object
   {
+    public virtual void M_collect_Ending()
+    {
+    }
+
+    public virtual void M_precompile_base()
+    {
+    }
+
+    public virtual void M_precompile_const()
+    {
+    }
+
+    public virtual void M_assign_array_of_const(Ref_obj X_c)
+    {
+    }
+
+    public virtual void M_check_constant_not_duplicated(Ref_obj X_C)
+    {
+    }
+
     public virtual Ref_obj M_Find_set_of_constants(string X_Name)
     {
       if (AL4.AL4_system.Recursion_counter > AL4.AL4_system.Max_recursion_deep)

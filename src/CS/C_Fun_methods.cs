@@ -457,4 +457,13 @@ public partial class Methods_C_Fun : Methods_AL4_object {
       l_par.Ref_dec_hard();
       }
     }
+    public virtual void M_Assign_check_compat(Ref_obj X_L, Ref_obj X_Right)
+    {
+    }
+    public virtual void M_Append_check_compat(Ref_obj X_L, Ref_obj X_R, String X_Op)
+    {
+    }
+    public virtual void M_Call_method_wait(Ref_obj X_M)
+    {
+    }
 }}

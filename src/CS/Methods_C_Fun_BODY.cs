@@ -3,7 +3,6 @@ using System;
 namespace AL4_project
 {
 public partial class Methods_C_Fun : AL4.Methods_AL4_object{
-public C_Fun THIS { get {return  (C_Fun) AL4.AL4_system.access_object(this);}}
 public virtual bool M_Calling_any_having_stop(){
 bool R = false;
 AL4.Ref_obj OBJ1 = C_Fun.NoneObj_C_Fun.hard_link;
@@ -146,6 +145,9 @@ public virtual bool M_should_optimize(string X_Flag){
 bool R = false;
 R = ((C_Compiler)C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).F_Parse).Obj).Do.M_Should_optimize(X_Flag);
 return R;
+}
+public virtual void M_Calls_fun(AL4.Ref_obj X_F)
+{
 }
 }
 }

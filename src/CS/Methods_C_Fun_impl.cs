@@ -363,5 +363,8 @@ namespace AL4_project
 				Cl.Ref_dec_hard();
 			}
 		}
+		public virtual void M_compile_function()
+	{
+	}
 	}
 }

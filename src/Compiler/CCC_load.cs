@@ -2,9 +2,9 @@ using System;
 using System.Runtime.CompilerServices;
 
 namespace AL4_project {
-    public class Methods_C_CCC_load : AL4.Methods_AL4_object {
+    public partial class Methods_C_CCC_load : AL4.Methods_AL4_object {
 
-    public new C_CCC_load THIS {
+    public C_CCC_load THIS {
         get {
             return (C_CCC_load) This_obj;
         }

@@ -4,15 +4,10 @@ using System.Diagnostics;
 using System.Threading;
 
 using AL4;
-using CS4;
 using File = System.IO.File;
 using Thread = System.Threading.Thread;
 using System.Linq;
 namespace AL4_project{  //Start_of_namespace
-using Tokens=Methods_enum_Tokens;
-using Chars=Methods_enum_Chars;
-using Compile_error =Class_Methods.Compile_error;
-using SType=enum_global_static_variable;
 using i8=System.SByte;
 using i16=System.Int16;
 using i32=System.Int32;
@@ -23,25 +18,20 @@ using u32=System.UInt32;
 using u64=System.UInt64;
 using Stopwatch=System.Diagnostics.Stopwatch;
 //from UNITS
-using GEN=Methods_Constants_objects_and_types;
-using C_Method=Class_Methods;  //Original
-using C_Exception=Invented_exception;  //Original
 
 //from UNITS
-using Val=Class_Values;
 public partial class Methods_C_Generator : Methods_AL4_object {
-public C_Generator THIS{ get{ return (C_Generator)hard_link.Obj;}}
 public virtual void   M_generate_constant_array(Ref_obj/*C_Var*/X_C)
 {
  Ref_obj X_const=C_Var.NoneObj_C_Var.hard_link;String S=MKS("");
 try
 {
-THIS.hard_link.Obj.write.F_o.Add(MKS(""));
-THIS.hard_link.Obj.write.F_o.Add( MKS(
+((C_Generator)THIS.hard_link.Obj.write).F_o.Add(MKS(""));
+((C_Generator)THIS.hard_link.Obj.write).F_o.Add( MKS(
               C_Generator.M_sp(8)+"public static "+C_Generator.M_type_gen(((C_Var)X_C.Obj).F_Type_,"")+"[] "+((C_Var)X_C.Obj).Do.M_Final_name()+" = {" )
                  );
 
-THIS.hard_link.Obj.write.F_o.Add(MKS(C_Generator.M_sp(12)));
+((C_Generator)THIS.hard_link.Obj.write).F_o.Add(MKS(C_Generator.M_sp(12)));
 
 
 int items_count;int i;
@@ -52,20 +42,20 @@ if((global_activity_counter-=1)<0)check_long_operation();
 
  S=THIS.Do.M_gen_const_value(X_const);
 
-if(THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count-1).Length>=50
-&&(THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count-1).Length
+if(((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count-1).Length>=50
+&&(((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count-1).Length
 +S.Length)>=79
 )
 
-      THIS.hard_link.Obj.write.F_o.Add(MKS(C_Generator.M_sp(12)));
+      ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(MKS(C_Generator.M_sp(12)));
 
- THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count-1,THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count-1)+S+", ");
+ ((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count-1,((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count-1)+S+", ");
 
 }
 
- THIS.hard_link.Obj.write.F_o.set_str(THIS.hard_link.Obj.F_o.Count-1,
+ ((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count-1,
     C_String_functions.M_Remove_trailing(
-         C_String_functions.M_TrimR(THIS.hard_link.Obj.F_o.get_str(THIS.hard_link.Obj.F_o.Count-1)),",")+"};" );
+         C_String_functions.M_TrimR(((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count-1)),",")+"};" );
 
 }// of try
 
@@ -84,13 +74,13 @@ THIS.hard_link.Count+=2;
 try{
 if(Is_none(X_F))return;
 Ref_obj old_fun=C_Fun.NoneObj_C_Fun.hard_link;
-Object_assign_hard(ref/*C_Fun*/old_fun,THIS.hard_link.Obj.F_current_generated_fun.Obj);//1060211
+Object_assign_hard(ref/*C_Fun*/old_fun,((C_Generator)THIS.hard_link.Obj).F_current_generated_fun.Obj);//1060211
 
 try{
-   Object_assign_hard(ref/*C_Fun*/THIS.hard_link.Obj.write.F_current_generated_fun,X_F.Obj);//C_Generator.M_do_generate_fun
-   Object_assign_hard(ref/*C_Expr*/THIS.hard_link.Obj.write.F_new_init,C_Expr.NoneObj_C_Expr.hard_link.Obj);
+   Object_assign_hard(ref/*C_Fun*/((C_Generator)THIS.hard_link.Obj.write).F_current_generated_fun,X_F.Obj);//C_Generator.M_do_generate_fun
+   Object_assign_hard(ref/*C_Expr*/((C_Generator)THIS.hard_link.Obj.write).F_new_init,C_Expr.NoneObj_C_Expr.hard_link.Obj);
 
-   original_nr_lines_gen=THIS.hard_link.Obj.F_o.Count;
+   original_nr_lines_gen=((C_Generator)THIS.hard_link.Obj).F_o.Count;
 
    THIS.Do.M_do_generate_method(X_F);
 
@@ -101,27 +91,27 @@ if((global_activity_counter-=1)<0)check_long_operation();if(((C_Var)((C_Fun)X_F.
 
 }//1030312
 i=0;
-for(j=THIS.hard_link.Obj.F_o.Count-1;j>original_nr_lines_gen;j--)
+for(j=((C_Generator)THIS.hard_link.Obj).F_o.Count-1;j>original_nr_lines_gen;j--)
 {
 if((global_activity_counter-=1)<0)check_long_operation();
 
 if(i>=2)break;
-S=C_String_functions.M_Trim(THIS.hard_link.Obj.F_o.get_str(j));
+S=C_String_functions.M_Trim(((C_Generator)THIS.hard_link.Obj).F_o.get_str(j));
 if(AL4_system.ArrayContains(STRS("//try","//finally"),S) )
 if(is_there_something_to_delete)
    {
-   THIS.hard_link.Obj.write.F_o.set_str(j,C_String_functions.M_Replace(THIS.hard_link.Obj.F_o.get_str(j),MKS("//"),MKS("")));
+   ((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(j,C_String_functions.M_Replace(((C_Generator)THIS.hard_link.Obj).F_o.get_str(j),MKS("//"),MKS("")));
    i=i+1;
    }else{
-       THIS.hard_link.Obj.F_o.Delete(j);
+       ((C_Generator)THIS.hard_link.Obj).F_o.Delete(j);
        i=i+1;
        if(LS_bool( "//finally",S)
-   && LS_bool( "} //end of finally",C_String_functions.M_Trim(THIS.hard_link.Obj.F_o.get_str(j+1)) )
-   &&LS_bool( "{ //begin finally2",C_String_functions.M_Trim(THIS.hard_link.Obj.F_o.get_str(j)) ))
+   && LS_bool( "} //end of finally",C_String_functions.M_Trim(((C_Generator)THIS.hard_link.Obj).F_o.get_str(j+1)) )
+   &&LS_bool( "{ //begin finally2",C_String_functions.M_Trim(((C_Generator)THIS.hard_link.Obj).F_o.get_str(j)) ))
       {
 
-      THIS.hard_link.Obj.F_o.Delete(j+1);
-      THIS.hard_link.Obj.F_o.Delete(j);
+      ((C_Generator)THIS.hard_link.Obj).F_o.Delete(j+1);
+      ((C_Generator)THIS.hard_link.Obj).F_o.Delete(j);
 
       }
       }
@@ -129,7 +119,7 @@ if(is_there_something_to_delete)
 }//for j
 
 }//try
-finally { Object_assign_hard(ref/*C_Fun*/THIS.hard_link.Obj.write.F_current_generated_fun,old_fun.Obj); }
+finally { Object_assign_hard(ref/*C_Fun*/((C_Generator)THIS.hard_link.Obj.write).F_current_generated_fun,old_fun.Obj); }
 
 }//try
 finally { THIS.hard_link.Ref_dec_hard(); }

@@ -1,8 +1,7 @@
 using System;
 using AL4;
 namespace AL4_project {
-public class Methods_C_Generator : Methods_AL4_object {
-public C_Generator THIS { get { return ((C_Generator)hard_link.Obj); } }
+public partial class Methods_C_Generator : Methods_AL4_object {
 public virtual void M_unroll_for(Ref_obj X_F) {
 Ref_obj _loc_0_E1 = C_Expr.NoneObj_C_Expr.hard_link;
 Ref_obj _loc_0_E2 = C_Expr.NoneObj_C_Expr.hard_link;

@@ -3,13 +3,9 @@ using AL4;
 
 namespace AL4_project
 {
-	public class Methods_C_Generator : AL4.Methods_AL4_object
+	public partial class Methods_C_Generator : AL4.Methods_AL4_object
 	{
 		// ***** Additional methods *****
-		public C_Generator THIS 
-		{
-			get { return (C_Generator)this.THIS__; }
-		}
 		public virtual string M_gen_const_value(AL4.Ref_obj X_V)
 		{
 			string Result = "";

@@ -1,8 +1,7 @@
 using System;
 
 namespace AL4_project {
-	public class Methods_C_Compiler : AL4.Methods_AL4_object {
-		public C_Compiler THIS { get { return (C_Compiler)(AL4.O_O)(__hard_this_obj); } }
+	public partial class Methods_C_Compiler : AL4.Methods_AL4_object {
 		//
 		public virtual void M_remove_unused_native_functions() {
 			//

@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Encoding = AL4.Encoding;
 using AL4;
 
 namespace AL4_project {
 //class Methods_C_Type : begin
 
-public class Methods_C_Type : Methods_AL4_object {
-public C_Type @THIS { get { return (C_Type)hard_link.Obj; } }
+public partial class Methods_C_Type : Methods_AL4_object {
 
 public virtual void     M_precompile_override    () {
   bool is_fun = false;

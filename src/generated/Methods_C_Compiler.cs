@@ -98,7 +98,7 @@ namespace AL4_project
 						if(--AL4.AL4_system.global_activity_counter<0)
 							AL4.AL4_system.check_long_operation();
 						
-						if (((C_Type)((C_Var)X_var.Obj).F_Type_.Obj).F_Kind == (int) C_Type_kind_values.Kind_C_structure)
+						if (((C_Type)((C_Var)X_var.Obj).F_Type_.Obj).F_Kind == 7 /*STRUCTURE*/)
 						{
 							THIS.Do.M_redirect_structure(((C_Var)X_var.Obj).F_Type_, X_Old, X_New);
 						}

@@ -94,7 +94,7 @@ namespace AL4_project {
         AL4_object.Object_assign_hard(ref ((C_Compiler)s_compiler.Obj.write).F_M1_c,C_Var.New().Obj);
           ((C_Var)((C_Compiler)s_compiler.Obj).F_M1_c.Obj.write).F_Is_const = true;
           AL4_object.Object_assign_weak(ref ((C_Var)((C_Compiler)s_compiler.Obj).F_M1_c.Obj.write).F_Type_,((C_Compiler)s_compiler.Obj).F_TYPE_INT.Obj);
-          ((C_Var)((C_Compiler)s_compiler.Obj).F_M1_c.Obj.write).F_Constant_value = "1";
+          ((C_Var)((C_Compiler)s_compiler.Obj).F_M1_c.Obj.write).F_Constant_value = "-1";
           ((C_Var)((C_Compiler)s_compiler.Obj).F_M1_c.Obj.write).F_Int_c = -1;
           ((C_Var)((C_Compiler)s_compiler.Obj).F_M1_c.Obj.write).F_Line = -1;
           ((C_Var)((C_Compiler)s_compiler.Obj).F_M1_c.Obj).Do.CONSTRUCT();

@@ -2,9 +2,8 @@ using AL4;
 
 namespace AL4_project
 {
-    public class Methods_C_Type : global::AL4.Methods_AL4_object
+    public partial class Methods_C_Type : global::AL4.Methods_AL4_object
     {
-        public C_Type THIS { get { return (C_Type)(hard_link.Obj); } }
 
         //void Make_final_names()
         public virtual void M_Make_final_names(AL4.ArrayStr X_All_class_fin)

@@ -13,7 +13,7 @@ using System.Diagnostics ;
 using System.Collections  ;
 using System.Collections.Generic ;
 
-using ThreadIL4 ;
+// using ThreadIL4 ;
 using System.Runtime.InteropServices ;
 using Microsoft.Win32 ;
 using System.IO ;

@@ -1,19 +1,18 @@
 namespace AL4_project
 {
-    public class Methods_C_Compiler : AL4.Methods_AL4_object
+    public partial class Methods_C_Compiler : AL4.Methods_AL4_object
     {
-        public C_Compiler THIS { get { return (C_Compiler)THIS_AL4_object; } }
         public virtual string M_find_in_test_source(string X_F)
         {
             string Result = "";
 
             string Current = "";
             int I = new int();
-            int tmp_to = THIS.hard_link.Obj.F_Source_test_paths.Count;
+            int tmp_to = ((C_Compiler)THIS.hard_link.Obj).F_Source_test_paths.Count;
             for (I = 0; I < tmp_to; I++)
             {
                 if ((--AL4.AL4_system.global_activity_counter) < 0) { AL4.AL4_system.check_long_operation(); };
-                Current = THIS.hard_link.Obj.F_Source_test_paths.get_str(I);
+                Current = ((C_Compiler)THIS.hard_link.Obj).F_Source_test_paths.get_str(I);
                 {
                     Result = C_String_functions.M_Trailing_slash(Current) + X_F;
                 }
@@ -40,17 +39,17 @@ namespace AL4_project
                 I = X_Where_search.get_str(J);
                 {
                     I = C_String_functions.M_Trailing_slash(I);
-                    if (C_File_path.M_Exists(I + S + THIS.hard_link.Obj.F_Ext))
+                    if (C_File_path.M_Exists(I + S + ((C_Compiler)THIS.hard_link.Obj).F_Ext))
                     {
-                        Result = S + THIS.hard_link.Obj.F_Ext; return Result;
+                        Result = S + ((C_Compiler)THIS.hard_link.Obj).F_Ext; return Result;
                     }
-                    if (C_File_path.M_Exists(I + S + THIS.hard_link.Obj.F_Ext2))
+                    if (C_File_path.M_Exists(I + S + ((C_Compiler)THIS.hard_link.Obj).F_Ext2))
                     {
-                        Result = S + THIS.hard_link.Obj.F_Ext2; return Result;
+                        Result = S + ((C_Compiler)THIS.hard_link.Obj).F_Ext2; return Result;
                     }
-                    if (C_File_path.M_Exists(I + S + THIS.hard_link.Obj.F_Ext3))
+                    if (C_File_path.M_Exists(I + S + ((C_Compiler)THIS.hard_link.Obj).F_Ext3))
                     {
-                        Result = S + THIS.hard_link.Obj.F_Ext3; return Result;
+                        Result = S + ((C_Compiler)THIS.hard_link.Obj).F_Ext3; return Result;
                     }
                 }
             }
@@ -62,20 +61,20 @@ namespace AL4_project
 
             try
             {
-                if (THIS.hard_link.Obj.F_Source_paths.Count == 0)
+                if (((C_Compiler)THIS.hard_link.Obj).F_Source_paths.Count == 0)
                 {
                     if (X_Path.Contains("\\") || X_Path.Contains("/"))
                     {
-                        THIS.hard_link.Obj.write.F_Source_paths.Add(C_File_path.M_Extract_path(X_Path));
-                        if (THIS.hard_link.Obj.F_Source_test_paths.Count < THIS.hard_link.Obj.F_Source_paths.Count)
+                        ((C_Compiler)THIS.hard_link.Obj.write).F_Source_paths.Add(C_File_path.M_Extract_path(X_Path));
+                        if (((C_Compiler)THIS.hard_link.Obj).F_Source_test_paths.Count < ((C_Compiler)THIS.hard_link.Obj).F_Source_paths.Count)
                         {
-                            THIS.hard_link.Obj.write.F_Source_test_paths.Add(C_File_path.M_Extract_path(X_Path));
+                            ((C_Compiler)THIS.hard_link.Obj.write).F_Source_test_paths.Add(C_File_path.M_Extract_path(X_Path));
                         }
                     }
                 }
-                if ("Compiled".Equals(THIS.hard_link.Obj.F_Destination))
+                if ("Compiled".Equals(((C_Compiler)THIS.hard_link.Obj).F_Destination))
                 {
-                    THIS.hard_link.Obj.write.F_Destination = C_String_functions.M_Add_trail(C_File_path.M_Extract_path(X_Path), "\\") + "Compiled";
+                    ((C_Compiler)THIS.hard_link.Obj.write).F_Destination = C_String_functions.M_Add_trail(C_File_path.M_Extract_path(X_Path), "\\") + "Compiled";
                 }
             }
             catch (System.OutOfMemoryException generatedExceptionName)
@@ -91,25 +90,25 @@ namespace AL4_project
             THIS.hard_link.Count += 2;
             try
             {
-                THIS.Do.M_Create_class(THIS.hard_link.Obj.F_Source_files.get_str(0));
+                THIS.Do.M_Create_class(((C_Compiler)THIS.hard_link.Obj).F_Source_files.get_str(0));
                 I = 0;
                 int tmp_to = 2147483646;
                 tmp_to++;
                 for (Ie = 0; Ie < tmp_to; Ie++)
                 {
                     if ((--AL4.AL4_system.global_activity_counter) < 0) { AL4.AL4_system.check_long_operation(); };
-                    if (I >= THIS.hard_link.Obj.F_All_classes.Count) break;
+                    if (I >= ((C_Compiler)THIS.hard_link.Obj).F_All_classes.Count) break;
                     AL4.Ref_obj Prev_c = C_Type.NoneObj_C_Type.hard_link;
-                    AL4.AL4_object.Object_assign_hard(ref Prev_c, THIS.hard_link.Obj.F_Current_class.Obj);
+                    AL4.AL4_object.Object_assign_hard(ref Prev_c, ((C_Compiler)THIS.hard_link.Obj).F_Current_class.Obj);
                     try
                     {
-                        AL4.AL4_object.Object_assign_hard(ref THIS.hard_link.Obj.write.F_Current_class, THIS.hard_link.Obj.F_All_classes.get_obj(I).Obj);
-                        THIS.hard_link.Obj.F_Current_class.Obj.Do.M_Handle_header();
-                        THIS.hard_link.Obj.F_Current_class.Obj.Do.M_Handle_import();
+                        AL4.AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.hard_link.Obj.write).F_Current_class, ((C_Compiler)THIS.hard_link.Obj).F_All_classes.get_obj(I).Obj);
+                        ((C_Type)((C_Compiler)THIS.hard_link.Obj).F_Current_class.Obj).Do.M_Handle_header();
+                        ((C_Type)((C_Compiler)THIS.hard_link.Obj).F_Current_class.Obj).Do.M_Handle_import();
                     }
                     finally
                     {
-                        AL4.AL4_object.Object_assign_hard(ref THIS.hard_link.Obj.write.F_Current_class, Prev_c.Obj);
+                        AL4.AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.hard_link.Obj.write).F_Current_class, Prev_c.Obj);
                     }
                     I++;
                 }
@@ -136,12 +135,12 @@ namespace AL4_project
                 if ((!X_Path.Contains("\\")) && (!X_Path.Contains("/")))
                 {
                     {
-                        tmp2_to = THIS.hard_link.Obj.F_All_classes.Count;
+                        tmp2_to = ((C_Compiler)THIS.hard_link.Obj).F_All_classes.Count;
                         for (int tmp2_step = 1, tmp2_i = 0; tmp2_i < tmp2_to; tmp2_i += tmp2_step)
                         {
-                            AL4.AL4_object.Object_assign_hard(ref C, THIS.hard_link.Obj.F_All_classes.get_obj(tmp2_i).Obj);
+                            AL4.AL4_object.Object_assign_hard(ref C, ((C_Compiler)THIS.hard_link.Obj).F_All_classes.get_obj(tmp2_i).Obj);
                             if ((--AL4.AL4_system.global_activity_counter) < 0) { AL4.AL4_system.check_long_operation(); };
-                            if (C.Obj.F_Names.Contains("{" + X_Path + "}"))
+                            if (((C_Type)C.Obj).F_Names.Contains("{" + X_Path + "}"))
                             {
                                 AL4.AL4_object.Object_assign_hard(ref Result, C.Obj); return Result;
                             }
@@ -159,24 +158,24 @@ namespace AL4_project
                 }
                 Lower_path = C_String_functions.M_Lower(Probable_path);
                 {
-                    tmp2_to = THIS.hard_link.Obj.F_All_classes.Count;
+                    tmp2_to = ((C_Compiler)THIS.hard_link.Obj).F_All_classes.Count;
                     for (int tmp2_step = 1, tmp2_i = 0; tmp2_i < tmp2_to; tmp2_i += tmp2_step)
                     {
-                        AL4.AL4_object.Object_assign_hard(ref C, THIS.hard_link.Obj.F_All_classes.get_obj(tmp2_i).Obj);
+                        AL4.AL4_object.Object_assign_hard(ref C, ((C_Compiler)THIS.hard_link.Obj).F_All_classes.get_obj(tmp2_i).Obj);
                         if ((--AL4.AL4_system.global_activity_counter) < 0) { AL4.AL4_system.check_long_operation(); };
-                        if (C_String_functions.M_Lower(C.Obj.F_Path).Equals(Lower_path))
+                        if (C_String_functions.M_Lower(((C_Type)C.Obj).F_Path).Equals(Lower_path))
                         {
                             AL4.AL4_object.Object_assign_hard(ref Result, C.Obj); return Result;
                         }
                     }
                 }
-                if (THIS.hard_link.Obj.F_Verbose2) { AL4.AL4_system.Write("Create new class " + X_Path + "..............\r\n"); };
+                if (((C_Compiler)THIS.hard_link.Obj).F_Verbose2) { AL4.AL4_system.Write("Create new class " + X_Path + "..............\r\n"); };
                 AL4.AL4_object.Object_assign_hard(ref Output, C_Type.New().Obj);
-                Output.Obj.write.F_Path = Probable_path;
-                Output.Obj.write.F_Kind = 5;
-                Output.Obj.write.F_Original_type_index = -1;
-                Output.Obj.Do.CONSTRUCT();
-                THIS.hard_link.Obj.F_All_classes.Add(Output);
+                ((C_Type)Output.Obj.write).F_Path = Probable_path;
+                ((C_Type)Output.Obj.write).F_Kind = 5;
+                ((C_Type)Output.Obj.write).F_Original_type_index = -1;
+                ((C_Type)Output.Obj).Do.CONSTRUCT();
+                ((C_Compiler)THIS.hard_link.Obj).F_All_classes.Add(Output);
                 AL4.AL4_object.Object_assign_hard(ref Result, Output.Obj);
                 THIS.Do.M_class_just_created(Result);
                 return Result;
@@ -211,31 +210,31 @@ namespace AL4_project
             try
             {
                 AL4.AL4_object.Object_assign_hard(ref Result, X_C.Obj);
-                AL4.AL4_object.Object_assign_hard(ref Prev_c, THIS.hard_link.Obj.F_Current_class.Obj);
+                AL4.AL4_object.Object_assign_hard(ref Prev_c, ((C_Compiler)THIS.hard_link.Obj).F_Current_class.Obj);
                 try
                 {
-                    AL4.AL4_object.Object_assign_hard(ref THIS.hard_link.Obj.write.F_Current_class, Result.Obj);
-                    Result.Obj.Do.M_Load(THIS.hard_link, false);
-                    AL4.AL4_object.Object_assign_hard(ref Parser1, Result.Obj.F_Parse.Obj);
-                    if (!"".Equals(X_C.Obj.F_Path))
+                    AL4.AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.hard_link.Obj.write).F_Current_class, Result.Obj);
+                    ((C_Type)Result.Obj).Do.M_Load(THIS.hard_link, false);
+                    AL4.AL4_object.Object_assign_hard(ref Parser1, ((C_Type)Result.Obj).F_Parse.Obj);
+                    if (!"".Equals(((C_Type)X_C.Obj).F_Path))
                     {
-                        Parser1.Obj.write.F_Full_path = X_C.Obj.F_Path;
+                        ((C_Parser)Parser1.Obj.write).F_Full_path = ((C_Type)X_C.Obj).F_Path;
                     }
-                    Parser1.Obj.write.F_Line = 0; Parser1.Obj.write.F_Pos = 0;
-                    if (Parser1.Obj.Do.M_End_of_line())
+                    ((C_Parser)Parser1.Obj.write).F_Line = 0; ((C_Parser)Parser1.Obj.write).F_Pos = 0;
+                    if (((C_Parser)Parser1.Obj).Do.M_End_of_line())
                     {
-                        Parser1.Obj.Do.M_Fin();
+                        ((C_Parser)Parser1.Obj).Do.M_Fin();
                     }
-                    if (Parser1.Obj.Do.M_Symbol("["))
+                    if (((C_Parser)Parser1.Obj).Do.M_Symbol("["))
                     {
                         THIS.Do.M_change_language_syntax(Parser1);
                     }
-                    Parser1.Obj.write.F_Line = 0; Parser1.Obj.write.F_Pos = 0;
-                    Result.Obj.Do.M_Handle_header();
+                    ((C_Parser)Parser1.Obj.write).F_Line = 0; ((C_Parser)Parser1.Obj.write).F_Pos = 0;
+                    ((C_Type)Result.Obj).Do.M_Handle_header();
                 }
                 finally
                 {
-                    AL4.AL4_object.Object_assign_hard(ref THIS.hard_link.Obj.write.F_Current_class, Prev_c.Obj);
+                    AL4.AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.hard_link.Obj.write).F_Current_class, Prev_c.Obj);
                 }
                 return Result;
             }
@@ -254,72 +253,72 @@ namespace AL4_project
             try
             {
                 N = 0;
-                int tmp3_to = X_P.Obj.Do.M_Last();
+                int tmp3_to = ((C_Parser)X_P.Obj).Do.M_Last();
                 tmp3_to++;
-                for (int tmp3_step = 1, tmp3_i = X_P.Obj.F_Pos; tmp3_i < tmp3_to; tmp3_i += tmp3_step)
+                for (int tmp3_step = 1, tmp3_i = ((C_Parser)X_P.Obj).F_Pos; tmp3_i < tmp3_to; tmp3_i += tmp3_step)
                 {
                     if ((--AL4.AL4_system.global_activity_counter) < 0) { AL4.AL4_system.check_long_operation(); };
-                    if (X_P.Obj.Do.M_End_of_line()) break;
-                    if (X_P.Obj.Do.M_Next_symbol("]")) break;
+                    if (((C_Parser)X_P.Obj).Do.M_End_of_line()) break;
+                    if (((C_Parser)X_P.Obj).Do.M_Next_symbol("]")) break;
                     Keyw = "";
-                    P = X_P.Obj.F_Pos;
-                    X_P.Obj.Do.M_Skip_sp();
-                    if (X_P.Obj.Do.M_Next_is_letter())
+                    P = ((C_Parser)X_P.Obj).F_Pos;
+                    ((C_Parser)X_P.Obj).Do.M_Skip_sp();
+                    if (((C_Parser)X_P.Obj).Do.M_Next_is_letter())
                     {
-                        string Ident = C_String_functions.M_Lower(X_P.Obj.Do.M_Ident());
+                        string Ident = C_String_functions.M_Lower(((C_Parser)X_P.Obj).Do.M_Ident());
                         switch (Ident)
                         {
                             case "language":
                                 Keyw = "L";
-                                X_P.Obj.Do.M_Wait("=");
+                                ((C_Parser)X_P.Obj).Do.M_Wait("=");
                                 break;
                             case "syntax":
                                 Keyw = "S";
-                                X_P.Obj.Do.M_Wait("=");
+                                ((C_Parser)X_P.Obj).Do.M_Wait("=");
                                 break;
                             default:
-                                X_P.Obj.write.F_Pos = P;
+                                ((C_Parser)X_P.Obj.write).F_Pos = P;
                                 break;
                         }
                     }
                     if ("".Equals(Keyw) && (N == 0)) Keyw = "L";
                     if ("".Equals(Keyw) && (N == 1)) Keyw = "S";
-                    X_P.Obj.Do.M_Skip_sp();
+                    ((C_Parser)X_P.Obj).Do.M_Skip_sp();
                     switch (Keyw)
                     {
                         case "L":
-                            X_P.Obj.Do.M_Wait("'");
-                            X_P.Obj.write.F_Language_keyw = X_P.Obj.Do.M_Ident();
-                            X_P.Obj.Do.M_Wait("'");
+                            ((C_Parser)X_P.Obj).Do.M_Wait("'");
+                            ((C_Parser)X_P.Obj.write).F_Language_keyw = ((C_Parser)X_P.Obj).Do.M_Ident();
+                            ((C_Parser)X_P.Obj).Do.M_Wait("'");
                             {
-                                int tmp4_l = X_P.Obj.F_Line;
+                                int tmp4_l = ((C_Parser)X_P.Obj).F_Line;
                                 try
                                 {
-                                    int tmp4_s = X_P.Obj.F_Pos;
+                                    int tmp4_s = ((C_Parser)X_P.Obj).F_Pos;
                                     try
                                     {
-                                        C_Translation.M_Translate_class_from(X_P.Obj.F_Language_keyw, X_P, THIS.Do.M_Allow_save_unlocalized());
-                                        X_P.Obj.Do.M_Remove_comments();
+                                        C_Translation.M_Translate_class_from(((C_Parser)X_P.Obj).F_Language_keyw, X_P, THIS.Do.M_Allow_save_unlocalized());
+                                        ((C_Parser)X_P.Obj).Do.M_Remove_comments();
                                     }
                                     finally
                                     {
-                                        X_P.Obj.write.F_Pos = tmp4_s;
+                                        ((C_Parser)X_P.Obj.write).F_Pos = tmp4_s;
                                     }
                                 }
                                 finally
                                 {
-                                    X_P.Obj.write.F_Line = tmp4_l;
+                                    ((C_Parser)X_P.Obj.write).F_Line = tmp4_l;
                                 }
                             }
                             break;
                         case "S":
-                            X_P.Obj.Do.M_Skip_to("]");
+                            ((C_Parser)X_P.Obj).Do.M_Skip_to("]");
                             break;
                     }
                     N++;
-                    X_P.Obj.Do.M_Symbol(",");
+                    ((C_Parser)X_P.Obj).Do.M_Symbol(",");
                 }
-                X_P.Obj.Do.M_Wait("]");
+                ((C_Parser)X_P.Obj).Do.M_Wait("]");
             }
             finally
             {
@@ -330,11 +329,11 @@ namespace AL4_project
         {
             bool Result = false;
 
-            if (THIS.hard_link.Obj.F_cache_dir.Count == 0)
+            if (((C_Compiler)THIS.hard_link.Obj).F_cache_dir.Count == 0)
             {
                 Result = C_File_path.M_Exists(X_path); return Result;
             }
-            Result = THIS.hard_link.Obj.F_cache_dir.Contains(C_String_functions.M_Lower(X_path));
+            Result = ((C_Compiler)THIS.hard_link.Obj).F_cache_dir.Contains(C_String_functions.M_Lower(X_path));
             return Result;
         }
         public virtual string M_find_class_path(string X_Path, bool X_Sub)
@@ -348,15 +347,15 @@ namespace AL4_project
             string Probable_path = "";
             try
             {
-                if (THIS.hard_link.Obj.F_cache_dir.Count == 0)
+                if (((C_Compiler)THIS.hard_link.Obj).F_cache_dir.Count == 0)
                 {
-                    int tmp5_to = THIS.hard_link.Obj.F_Source_paths.Count - 1;
+                    int tmp5_to = ((C_Compiler)THIS.hard_link.Obj).F_Source_paths.Count - 1;
                     tmp5_to++;
                     for (int tmp5_step = 1, tmp5_i = 0; tmp5_i < tmp5_to; tmp5_i += tmp5_step)
                     {
                         if ((--AL4.AL4_system.global_activity_counter) < 0) { AL4.AL4_system.check_long_operation(); };
                         Lst.Delete_range(0, int.MaxValue);
-                        C_File_path.M_Catalog(THIS.hard_link.Obj.F_Source_paths.get_str(tmp5_i), Lst);
+                        C_File_path.M_Catalog(((C_Compiler)THIS.hard_link.Obj).F_Source_paths.get_str(tmp5_i), Lst);
                         int tmp6_to = Lst.Count;
                         for (int tmp6_step = 1, tmp6_i = 0; tmp6_i < tmp6_to; tmp6_i += tmp6_step)
                         {
@@ -364,9 +363,9 @@ namespace AL4_project
                             F_name = Lst.get_str(tmp6_i);
                             if (!C_String_functions.M_Ending(F_name, C_String_functions.M_Path_sep()))
                             {
-                                if (THIS.hard_link.Obj.F_Ext.Equals(F_name) || THIS.hard_link.Obj.F_Ext2.Equals(F_name) || THIS.hard_link.Obj.F_Ext3.Equals(F_name))
+                                if (((C_Compiler)THIS.hard_link.Obj).F_Ext.Equals(F_name) || ((C_Compiler)THIS.hard_link.Obj).F_Ext2.Equals(F_name) || ((C_Compiler)THIS.hard_link.Obj).F_Ext3.Equals(F_name))
                                 {
-                                    THIS.hard_link.Obj.write.F_cache_dir.Add(C_String_functions.M_Lower(F_name));
+                                    ((C_Compiler)THIS.hard_link.Obj.write).F_cache_dir.Add(C_String_functions.M_Lower(F_name));
                                 }
                             }
                         }
@@ -378,20 +377,20 @@ namespace AL4_project
                 {
                     if (THIS.Do.M_exists(Result))
                     {
-                        if (THIS.hard_link.Obj.F_Verbose) { AL4.AL4_system.Write("Found path: " + Result + "\r\n"); }; return Result;
+                        if (((C_Compiler)THIS.hard_link.Obj).F_Verbose) { AL4.AL4_system.Write("Found path: " + Result + "\r\n"); }; return Result;
                     }
                 }
                 {
-                    Sub_path = C_String_functions.M_Lower(C_File_path.M_Extract_path(THIS.hard_link.Obj.F_Current_class.Obj.F_Path));
-                    int tmp7_to = THIS.hard_link.Obj.F_Source_paths.Count;
+                    Sub_path = C_String_functions.M_Lower(C_File_path.M_Extract_path(((C_Type)((C_Compiler)THIS.hard_link.Obj).F_Current_class.Obj).F_Path));
+                    int tmp7_to = ((C_Compiler)THIS.hard_link.Obj).F_Source_paths.Count;
                     tmp7_to++;
                     for (int tmp7_step = 1, tmp7_i = 0; tmp7_i < tmp7_to; tmp7_i += tmp7_step)
                     {
                         if ((--AL4.AL4_system.global_activity_counter) < 0) { AL4.AL4_system.check_long_operation(); };
-                        Act_path = THIS.hard_link.Obj.F_Source_paths.get_str(tmp7_i);
-                        if (tmp7_i == THIS.hard_link.Obj.F_Source_paths.Count)
+                        Act_path = ((C_Compiler)THIS.hard_link.Obj).F_Source_paths.get_str(tmp7_i);
+                        if (tmp7_i == ((C_Compiler)THIS.hard_link.Obj).F_Source_paths.Count)
                         {
-                            Act_path = C_File_path.M_Extract_path(THIS.hard_link.Obj.F_Source_files.get_str(0));
+                            Act_path = C_File_path.M_Extract_path(((C_Compiler)THIS.hard_link.Obj).F_Source_files.get_str(0));
                         }
                         Act_path = C_String_functions.M_Replace_all(Act_path, "/", C_String_functions.M_Path_sep());
                         Act_path = C_String_functions.M_Replace_all(Act_path, "\\", C_String_functions.M_Path_sep());
@@ -405,17 +404,17 @@ namespace AL4_project
                                     Result = Probable_path; return Result;
                                 }
                             }
-                            Probable_path = C_File_path.M_Change_ext(Probable_path, THIS.hard_link.Obj.F_Ext);
+                            Probable_path = C_File_path.M_Change_ext(Probable_path, ((C_Compiler)THIS.hard_link.Obj).F_Ext);
                             if (THIS.Do.M_exists(Probable_path))
                             {
                                 Result = Probable_path; return Result;
                             }
-                            Probable_path = C_File_path.M_Change_ext(Probable_path, THIS.hard_link.Obj.F_Ext2);
+                            Probable_path = C_File_path.M_Change_ext(Probable_path, ((C_Compiler)THIS.hard_link.Obj).F_Ext2);
                             if (THIS.Do.M_exists(Probable_path))
                             {
                                 Result = Probable_path; return Result;
                             }
-                            Probable_path = C_File_path.M_Change_ext(Probable_path, THIS.hard_link.Obj.F_Ext3);
+                            Probable_path = C_File_path.M_Change_ext(Probable_path, ((C_Compiler)THIS.hard_link.Obj).F_Ext3);
                             if (THIS.Do.M_exists(Probable_path))
                             {
                                 Result = Probable_path; return Result;
@@ -449,7 +448,7 @@ namespace AL4_project
             {
                 return Result;
             }
-            if (THIS.hard_link.Obj.F_Optimizations.Contains(X_Flag))
+            if (((C_Compiler)THIS.hard_link.Obj).F_Optimizations.Contains(X_Flag))
             {
                 Result = true; return Result;
             }
@@ -458,12 +457,12 @@ namespace AL4_project
                 return Result;
             }
             {
-                int tmp8_to = THIS.hard_link.Obj.F_Optimizations.Length - 1;
+                int tmp8_to = ((C_Compiler)THIS.hard_link.Obj).F_Optimizations.Length - 1;
                 tmp8_to++;
                 for (int tmp8_step = 1, tmp8_i = 0; tmp8_i < tmp8_to; tmp8_i += tmp8_step)
                 {
                     if ((--AL4.AL4_system.global_activity_counter) < 0) { AL4.AL4_system.check_long_operation(); };
-                    if (AL4.AL4_system.Single_symbol(X_Flag, 0).Equals(AL4.AL4_system.Single_symbol(THIS.hard_link.Obj.F_Optimizations, tmp8_i)) && !("0123456789".Contains(AL4.AL4_system.Single_symbol(THIS.hard_link.Obj.F_Optimizations, tmp8_i + 1))))
+                    if (AL4.AL4_system.Single_symbol(X_Flag, 0).Equals(AL4.AL4_system.Single_symbol(((C_Compiler)THIS.hard_link.Obj).F_Optimizations, tmp8_i)) && !("0123456789".Contains(AL4.AL4_system.Single_symbol(((C_Compiler)THIS.hard_link.Obj).F_Optimizations, tmp8_i + 1))))
                     {
                         Result = true; return Result;
                     }
@@ -476,20 +475,20 @@ namespace AL4_project
             int Result = 0;
 
             int J = new int();
-            J = AL4.AL4_system.Find_str(THIS.hard_link.Obj.F_Optimizations, X_Flag + "<");
+            J = AL4.AL4_system.Find_str(((C_Compiler)THIS.hard_link.Obj).F_Optimizations, X_Flag + "<");
             if (J < 0)
             {
                 Result = int.MaxValue; return Result;
             }
             J += 1 + X_Flag.Length;
-            int tmp9_to = THIS.hard_link.Obj.F_Optimizations.Length - 1;
+            int tmp9_to = ((C_Compiler)THIS.hard_link.Obj).F_Optimizations.Length - 1;
             tmp9_to++;
             for (int tmp9_step = 1, tmp9_i = J; tmp9_i < tmp9_to; tmp9_i += tmp9_step)
             {
                 if ((--AL4.AL4_system.global_activity_counter) < 0) { AL4.AL4_system.check_long_operation(); };
-                if ("0123456789".Contains(AL4.AL4_system.Single_symbol(THIS.hard_link.Obj.F_Optimizations, tmp9_i)))
+                if ("0123456789".Contains(AL4.AL4_system.Single_symbol(((C_Compiler)THIS.hard_link.Obj).F_Optimizations, tmp9_i)))
                 {
-                    Result = Result * 10 + C_String_functions.M_Ord(AL4.AL4_system.Single_symbol(THIS.hard_link.Obj.F_Optimizations, tmp9_i)) - C_String_functions.M_Ord("0");
+                    Result = Result * 10 + C_String_functions.M_Ord(AL4.AL4_system.Single_symbol(((C_Compiler)THIS.hard_link.Obj).F_Optimizations, tmp9_i)) - C_String_functions.M_Ord("0");
                 }
                 else
                 {
@@ -504,29 +503,29 @@ namespace AL4_project
             THIS.hard_link.Count += 2;
             try
             {
-                int tmp10_to = THIS.hard_link.Obj.F_All_classes.Count;
+                int tmp10_to = ((C_Compiler)THIS.hard_link.Obj).F_All_classes.Count;
                 for (int tmp10_step = 1, tmp10_i = 0; tmp10_i < tmp10_to; tmp10_i += tmp10_step)
                 {
                     if ((--AL4.AL4_system.global_activity_counter) < 0) { AL4.AL4_system.check_long_operation(); };
-                    AL4.AL4_object.Object_assign_hard(ref C, THIS.hard_link.Obj.F_All_classes.get_obj(tmp10_i).Obj);
-                    C.Obj.write.F_Has_descendant = false;
+                    AL4.AL4_object.Object_assign_hard(ref C, ((C_Compiler)THIS.hard_link.Obj).F_All_classes.get_obj(tmp10_i).Obj);
+                    ((C_Type)C.Obj.write).F_Has_descendant = false;
                 }
-                int tmp11_to = THIS.hard_link.Obj.F_All_classes.Count;
+                int tmp11_to = ((C_Compiler)THIS.hard_link.Obj).F_All_classes.Count;
                 for (int tmp11_step = 1, tmp11_i = 0; tmp11_i < tmp11_to; tmp11_i += tmp11_step)
                 {
                     if ((--AL4.AL4_system.global_activity_counter) < 0) { AL4.AL4_system.check_long_operation(); };
-                    AL4.AL4_object.Object_assign_hard(ref C, THIS.hard_link.Obj.F_All_classes.get_obj(tmp11_i).Obj);
-                    if (!(C.Obj.F_Is_translation) && !AL4.AL4_system.Is_none(C.Obj.F_Base_))
+                    AL4.AL4_object.Object_assign_hard(ref C, ((C_Compiler)THIS.hard_link.Obj).F_All_classes.get_obj(tmp11_i).Obj);
+                    if (!(((C_Type)C.Obj).F_Is_translation) && !AL4.AL4_system.Is_none(((C_Type)C.Obj).F_Base_))
                     {
-                        C.Obj.F_Base_.Obj.write.F_Has_descendant = true;
+                        ((C_Type)((C_Type)C.Obj).F_Base_.Obj.write).F_Has_descendant = true;
                     }
                 }
-                int tmp12_to = THIS.hard_link.Obj.F_All_classes.Count;
+                int tmp12_to = ((C_Compiler)THIS.hard_link.Obj).F_All_classes.Count;
                 for (int tmp12_step = 1, tmp12_i = 0; tmp12_i < tmp12_to; tmp12_i += tmp12_step)
                 {
                     if ((--AL4.AL4_system.global_activity_counter) < 0) { AL4.AL4_system.check_long_operation(); };
-                    AL4.AL4_object.Object_assign_hard(ref C, THIS.hard_link.Obj.F_All_classes.get_obj(tmp12_i).Obj);
-                    C.Obj.Do.M_Optimize();
+                    AL4.AL4_object.Object_assign_hard(ref C, ((C_Compiler)THIS.hard_link.Obj).F_All_classes.get_obj(tmp12_i).Obj);
+                    ((C_Type)C.Obj).Do.M_Optimize();
                 }
             }
             finally

@@ -5,13 +5,6 @@ namespace AL4_project
 	///=Class(0, Global)
 	public partial class Methods_C_Fun : Methods_AL4_object
 	{
-		public C_Fun THIS //@ suppress
-		{
-			get
-			{
-				return (C_Fun)hard_link.Obj;
-			}
-		}
 		
 		///Fun(0, Global)
 		public virtual Ref_obj M_remap_local_var(Ref_obj X_E)

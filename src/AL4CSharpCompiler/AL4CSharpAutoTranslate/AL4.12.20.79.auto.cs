@@ -6,12 +6,14 @@ namespace AL4_project
 	///<summary>
 	///.class Methods_C_Type
 	///</summary>
-	public class Methods_C_Type : AL4.Methods_AL4_object
+	public partial class Methods_C_Type : AL4.Methods_AL4_object
 	{
 		///<summary>
 		///.type C_Type
 		///</summary>
-		public C_Type THIS { get { return (C_Type)this.hard_link.Obj; } }
+		public C_Type THIS { get { return (C_Type)This_obj; } }
+		public Methods_C_Type(C_Type obj_this) : base() { This_obj = obj_this; }
+		public Methods_C_Type() : base() { }
 		///<summary>
 		///.method M_Scan_string_const
 		///</summary>
@@ -72,7 +74,7 @@ namespace AL4_project
 						AL4_object.Object_assign_hard(ref field_var, ((C_Type)field_type.Obj).Do.M_Search_const(f_name, true).Obj);
 						if (AL4_system.Is_none(field_var)) ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(AL4_system.Localize_str[205 + C_Type.First_localize_item] + " " + f_name + " " + AL4_system.Localize_str[206 + C_Type.First_localize_item] + " " + ((C_Type)field_type.Obj).Do.M_Whole_name());
 						if (((C_Var)field_var.Obj).F_Is_array) ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(AL4_system.Localize_str[207 + C_Type.First_localize_item] + " " + f_name + " " + AL4_system.Localize_str[208 + C_Type.First_localize_item]);
-						if (((C_Type)((C_Var)field_var.Obj).F_Type_.Obj).F_Kind != C_Type.E_kind_type.Char_type_)
+						if (((C_Type)((C_Var)field_var.Obj).F_Type_.Obj).F_Kind != 3 /*STR*/)
 						{
 							((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(AL4_system.Localize_str[209 + C_Type.First_localize_item] + " " + f_name + " " + AL4_system.Localize_str[210 + C_Type.First_localize_item] + " " + C_Type.Names_E_kind_type[(int)((C_Type)((C_Var)field_var.Obj).F_Type_.Obj).F_Kind] + ", " + AL4_system.Localize_str[211 + C_Type.First_localize_item]);
 						}
@@ -117,7 +119,7 @@ namespace AL4_project
 				((C_Fun)calc_const_fun.Obj.write).F_Is_test = true;
 				((C_Fun)calc_const_fun.Obj.write).F_A_Name_0 = "Calculate_constants";
 				AL4_object.Object_assign_hard(ref ((C_Fun)calc_const_fun.Obj.write).F_Parse, ((C_Type)THIS.hard_link.Obj).F_Parse.Obj);
-				((C_Fun)calc_const_fun.Obj.write).F_Modifiers.set_bool((int)C_Fun.E_modifiers.Void_, true);//void
+				((C_Fun)calc_const_fun.Obj.write).F_Modifiers.set_bool(3 /*STATIC*/, true);//void
 				((C_Fun)calc_const_fun.Obj).Do.CONSTRUCT();
 				((C_Type)THIS.hard_link.Obj).F_Test.Add(calc_const_fun);
 				((C_Fun)calc_const_fun.Obj).Do.M_Set_final_name("Calculate_constants");
@@ -141,7 +143,7 @@ namespace AL4_project
 					AL4_object.Object_assign_weak(ref ((C_Assign)save_ds.Obj.write).F_Function_, calc_const_fun.Obj);
 					((C_Assign)save_ds.Obj.write).F_Level = 0;
 					AL4_object.Object_assign_hard(ref ((C_Assign)save_ds.Obj.write).F_Dest, C_Expr.New().Obj);
-					((C_Expr)((C_Assign)save_ds.Obj.write).F_Dest.Obj.write).F_Operation = C_Expr.E_operation.Var_;
+					((C_Expr)((C_Assign)save_ds.Obj.write).F_Dest.Obj.write).F_Operation = 5 /*variable*/;
 					AL4_object.Object_assign_hard(ref ((C_Expr)((C_Assign)save_ds.Obj.write).F_Dest.Obj.write).F_Var_arg, save_const_t_field.Obj);
 					AL4_object.Object_assign_hard(ref ((C_Assign)save_ds.Obj.write).F_Source, calc_const.Obj);
 					((C_Statement)save_ds.Obj).Do.CONSTRUCT();
@@ -149,10 +151,10 @@ namespace AL4_project
 					THIS.Do.M_gen_save_result(((C_Expr)calc_const.Obj).F_Total_const, save_const_t_field, calc_const_fun);
 				}
 				AL4_object.Object_assign_hard(ref save_constants_name, C_Expr.New().Owned_by(calc_const_fun).Obj);
-				((C_Expr)save_constants_name.Obj.write).F_Operation = C_Expr.E_operation.Var_;
+				((C_Expr)save_constants_name.Obj.write).F_Operation = 5 /*variable*/;
 				AL4_object.Object_assign_hard(ref ((C_Expr)save_constants_name.Obj.write).F_Var_arg, out_const.Obj);
 				AL4_object.Object_assign_hard(ref save_constants_file, C_Expr.New().Owned_by(calc_const_fun).Obj);
-				((C_Expr)save_constants_file.Obj.write).F_Operation = C_Expr.E_operation.Typecast_;
+				((C_Expr)save_constants_file.Obj.write).F_Operation = 11 /*constant*/;
 				AL4_object.Object_assign_hard(ref ((C_Expr)save_constants_file.Obj.write).F_Var_arg, C_Var.New().Obj);
 				((C_Var)((C_Expr)save_constants_file.Obj).F_Var_arg.Obj.write).F_Line = 0;
 				((C_Var)((C_Expr)save_constants_file.Obj).F_Var_arg.Obj.write).F_Is_const = true;
@@ -164,7 +166,7 @@ namespace AL4_project
 				((C_Assign)save_save_dynastr.Obj.write).F_Level = 0;
 				AL4_object.Object_assign_weak(ref ((C_Assign)save_save_dynastr.Obj.write).F_Function_, calc_const_fun.Obj);
 				AL4_object.Object_assign_hard(ref ((C_Assign)save_save_dynastr.Obj.write).F_Source, C_Expr.New().Obj);
-				((C_Expr)((C_Assign)save_save_dynastr.Obj.write).F_Source.Obj.write).F_Operation = C_Expr.E_operation.Function_call_;
+				((C_Expr)((C_Assign)save_save_dynastr.Obj.write).F_Source.Obj.write).F_Operation = 4 /*function call*/;
 				AL4_object.Object_assign_weak(ref ((C_Expr)((C_Assign)save_save_dynastr.Obj.write).F_Source.Obj.write).F_Fun_, ((C_Type)system_functions_type.Obj).Do.M_Find_fun("Save_DynAStr_to_file", true).Obj);
 				((C_Expr)((C_Assign)save_save_dynastr.Obj.write).F_Source.Obj.write).F_Items_.Add(save_constants_name);
 				((C_Expr)((C_Assign)save_save_dynastr.Obj.write).F_Source.Obj.write).F_Items_.Add(save_constants_file);
@@ -204,34 +206,34 @@ namespace AL4_project
 			try
 			{
 				AL4_object.Object_assign_hard(ref var_expr_literal, C_Expr.New().Owned_by(X_F).Obj);
-				((C_Expr)var_expr_literal.Obj.write).F_Operation = C_Expr.E_operation.Var_;
+				((C_Expr)var_expr_literal.Obj.write).F_Operation = 5 /*variable*/;
 				AL4_object.Object_assign_hard(ref ((C_Expr)var_expr_literal.Obj.write).F_Var_arg, X_V.Obj);
 				switch (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind)
 				{
-					case C_Type.E_kind_type.Boolean_type_:
+					case 0 /*BOOL*/:
 						AL4_object.Object_assign_hard(ref string_save_fun, ((C_Compiler)THIS.Do.M_comp().Obj).F_SYSFUN_BoolStr.Obj);
 						break;
-					case C_Type.E_kind_type.Integer_type_:
-					case C_Type.E_kind_type.Enum_type_:
-					case C_Type.E_kind_type.Real_data_type_:
+					case 1 /*INT*/:
+					case 4 /*ENUM*/:
+					case 6 /*BYTE*/:
 						AL4_object.Object_assign_hard(ref string_save_fun, ((C_Compiler)THIS.Do.M_comp().Obj).F_SYSFUN_Str.Obj);
 						break;
-					case C_Type.E_kind_type.Flo_type_:
+					case 2 /*REAL*/:
 						AL4_object.Object_assign_hard(ref string_save_fun, ((C_Compiler)THIS.Do.M_comp().Obj).F_SYSFUN_RealStr.Obj);
 						break;
-					case C_Type.E_kind_type.Char_type_:
+					case 3 /*STR*/:
 						AL4_object.Object_assign_hard(ref string_save_fun, ((C_Compiler)THIS.Do.M_comp().Obj).F_SYSFUN_StrHex16.Obj);
 						break;
-					case C_Type.E_kind_type.Strings_type_:
-					case C_Type.E_kind_type.Chars_type_:
+					case 5 /*CLASS*/:
+					case 7 /*STRUCTURE*/:
 						return;
 				}
 				AL4_object.Object_assign_hard(ref f_out_const, ((C_Fun)X_F.Obj).Do.M_Search_var("Out", true).Obj);
 				AL4_object.Object_assign_hard(ref literal_index, C_Expr.New().Owned_by(X_F).Obj);
-				((C_Expr)literal_index.Obj.write).F_Operation = C_Expr.E_operation.Var_;
+				((C_Expr)literal_index.Obj.write).F_Operation = 5 /*variable*/;
 				AL4_object.Object_assign_hard(ref ((C_Expr)literal_index.Obj.write).F_Var_arg, f_out_const.Obj);
 				AL4_object.Object_assign_hard(ref value_expr, C_Expr.New().Owned_by(X_F).Obj);
-				((C_Expr)value_expr.Obj.write).F_Operation = C_Expr.E_operation.Var_;
+				((C_Expr)value_expr.Obj.write).F_Operation = 5 /*variable*/;
 				AL4_object.Object_assign_hard(ref ((C_Expr)value_expr.Obj.write).F_Var_arg, X_V.Obj);
 				AL4_object.Object_assign_hard(ref save_const, C_Assign.New().Obj);
 				AL4_object.Object_assign_weak(ref ((C_Assign)save_const.Obj.write).F_Function_, X_F.Obj);
@@ -240,7 +242,7 @@ namespace AL4_project
 				((C_Assign)save_const.Obj.write).F_Level = 0;
 				AL4_object.Object_assign_hard(ref ((C_Assign)save_const.Obj.write).F_Dest, literal_index.Obj);
 				AL4_object.Object_assign_hard(ref ((C_Assign)save_const.Obj.write).F_Source, C_Expr.New().Obj);
-				((C_Expr)((C_Assign)save_const.Obj.write).F_Source.Obj.write).F_Operation = C_Expr.E_operation.Typecast_;
+				((C_Expr)((C_Assign)save_const.Obj.write).F_Source.Obj.write).F_Operation = 11 /*constant*/;
 				AL4_object.Object_assign_hard(ref ((C_Expr)((C_Assign)save_const.Obj.write).F_Source.Obj.write).F_Var_arg, C_Var.New().Obj);
 				((C_Var)((C_Expr)((C_Assign)save_const.Obj.write).F_Source.Obj).F_Var_arg.Obj.write).F_Line = 0;
 				AL4_object.Object_assign_weak(ref ((C_Var)((C_Expr)((C_Assign)save_const.Obj.write).F_Source.Obj).F_Var_arg.Obj.write).F_Type_, ((C_Compiler)THIS.Do.M_comp().Obj).F_TYPE_STR.Obj);
@@ -255,7 +257,7 @@ namespace AL4_project
 				((C_Assign)save_char.Obj.write).F_Level = 0;
 				AL4_object.Object_assign_hard(ref ((C_Assign)save_char.Obj.write).F_Dest, literal_index.Obj);
 				AL4_object.Object_assign_hard(ref ((C_Assign)save_char.Obj.write).F_Source, C_Expr.New().Obj);
-				((C_Expr)((C_Assign)save_char.Obj.write).F_Source.Obj.write).F_Operation = C_Expr.E_operation.Function_call_;
+				((C_Expr)((C_Assign)save_char.Obj.write).F_Source.Obj.write).F_Operation = 4 /*function call*/;
 				AL4_object.Object_assign_weak(ref ((C_Expr)((C_Assign)save_char.Obj.write).F_Source.Obj.write).F_Fun_, string_save_fun.Obj);
 				((C_Expr)((C_Assign)save_char.Obj.write).F_Source.Obj.write).F_Items_.Add(value_expr);
 				((C_Statement)save_char.Obj).Do.CONSTRUCT();

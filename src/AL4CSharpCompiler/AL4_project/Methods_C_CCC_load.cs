@@ -4,10 +4,7 @@ using AL4;
 using AL4_project; // uzyte klasy ogolne
 
 namespace AL4_project {
-    public class Methods_C_CCC_load : AL4.Methods_AL4_object {
-        public C_CCC_load THIS {
-            get { return (C_CCC_load)hard_link.Obj; }
-        }
+    public partial class Methods_C_CCC_load : AL4.Methods_AL4_object {
 
         public virtual AL4.Ref_obj M_restore_base_fun(AL4.Ref_obj X_C, string X_Name) {
             AL4.Ref_obj Result = C_Fun.NoneObj_C_Fun.hard_link;

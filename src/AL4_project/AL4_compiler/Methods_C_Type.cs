@@ -3,10 +3,9 @@ using AL4;
 
 namespace AL4_project
 {
-public class Methods_C_Type : Methods_AL4_object
+public partial class Methods_C_Type : Methods_AL4_object
 {
 
-public C_Type THIS { get; }
 
 public virtual void M_Handle_base() {
     string _base;

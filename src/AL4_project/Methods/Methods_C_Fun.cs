@@ -317,5 +317,15 @@ assignment.Ref_dec_hard();
 call_item.Ref_dec_hard();
 }
 }
- }
+ public virtual void M_disallow_new_operations(Ref_obj X_E)
+{
+}
+public virtual void M_Call_method_write(Ref_obj X_M)
+{
+}
+public virtual Ref_obj M_search_write(Ref_obj X_W)
+{
+return C_Fun.NoneObj_C_Fun.hard_link;
+}
+}
 }

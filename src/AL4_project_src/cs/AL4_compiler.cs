@@ -267,6 +267,13 @@ public class C_AL4_compiler : AL4_object
 }
 //--------------------------------------------------------------------
 
+public class Methods_C_AL4_compiler : Methods_AL4_object
+{
+ public C_AL4_compiler THIS { get { return (C_AL4_compiler)This_obj; } }
+ public Methods_C_AL4_compiler( C_AL4_compiler obj_this) { This_obj = obj_this; }
+ public Methods_C_AL4_compiler() { }
+}
+
 public class Noneclass_C_AL4_compiler : Methods_C_AL4_compiler
 {
  public Noneclass_C_AL4_compiler( C_AL4_compiler obj_this) : base(obj_this) { }

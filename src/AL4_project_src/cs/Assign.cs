@@ -1,6 +1,7 @@
 using AL4;
 namespace AL4_project
 {
+#if LEFT_OUT_DUPLICATE
 public class C_Assign : C_Statement
 {
  public static int First_localize_item = 0;
@@ -62,6 +63,7 @@ public class C_Assign : C_Statement
  public Methods_C_Assign Do { get { return (Methods_C_Assign)DO; }  }
  public C_Assign() {DO = new Methods_C_Assign(this); }
 }
+#endif
 //--------------------------------------------------------------------
 public class Methods_C_Assign : Methods_C_Statement
 {
@@ -76,6 +78,7 @@ public class Methods_C_Assign : Methods_C_Statement
  }
 }
 //--------------------------------------------------------------------
+#if LEFT_OUT_DUPLICATE
 
 public class Noneclass_C_Assign : Methods_C_Assign
 {
@@ -84,4 +87,5 @@ public class Noneclass_C_Assign : Methods_C_Assign
  {
  }
 }
+#endif
 }

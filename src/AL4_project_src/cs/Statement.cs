@@ -174,6 +174,7 @@ public class Methods_C_Statement : Methods_AL4_object
  }
 }
 //--------------------------------------------------------------------
+#if LEFT_OUT_DUPLICATE
 
 public class Noneclass_C_Statement : Methods_C_Statement
 {
@@ -182,4 +183,5 @@ public class Noneclass_C_Statement : Methods_C_Statement
  {
  }
 }
+#endif
 }

@@ -3,9 +3,8 @@ using AL4;
 
 namespace AL4_project
 {
-public class Methods_C_Generator : AL4.Methods_AL4_object
+public partial class Methods_C_Generator : AL4.Methods_AL4_object
 {
-public C_Generator THIS { get { return (C_Generator)hard_link.Obj; } }
 
 public virtual string M_generate_assign(Ref_obj X_A)
 {if (AL4_system.Recursion_counter > AL4_system.Max_recursion_deep) { throw new TooDeepRecursionException(); } AL4_system.Recursion_counter++;

@@ -628,12 +628,12 @@ public static string M_type_represent(Ref_obj X_T)
    {
    switch(((C_Type)X_T.Obj).F_Kind)
    {
-      case C_Type.E_kind_type.KIND_BOOL: case C_Type.E_kind_type.KIND_INT: case C_Type.E_kind_type.KIND_REAL: case C_Type.E_kind_type.KIND_STR: case C_Type.E_kind_type.KIND_BYTE: 
+      case 0: case 1: case 2: case 3: case 6: 
       
          result = C_Type.Names_E_kind_type[(int)((C_Type)X_T.Obj).F_Kind];
          result = AL4_system.Substring(result,1,result.Length - 1 - 1);
       break;
-      case C_Type.E_kind_type.KIND_ENUM: 
+      case 4: 
       {
       
          ln = ((C_Type)((C_Type)X_T.Obj).F_Base_.Obj).Do.M_Whole_name();
@@ -641,7 +641,7 @@ public static string M_type_represent(Ref_obj X_T)
          result = result + ln + "." + nm;
       }
       break;
-      case C_Type.E_kind_type.KIND_CLASS: case C_Type.E_kind_type.KIND_FUNCTION: 
+      case 5: case 7: 
       
          result = result + ((C_Type)X_T.Obj).Do.M_Whole_name();
       break;
@@ -683,22 +683,22 @@ public static string M_array_type(Ref_obj X_Type)
    string t = "";
    switch(((C_Type)X_Type.Obj).F_Kind)
    {
-      case C_Type.E_kind_type.KIND_BOOL: 
+      case 0: 
          t = "Bool";
       break;
-      case C_Type.E_kind_type.KIND_ENUM: case C_Type.E_kind_type.KIND_BYTE: 
+      case 4: case 6: 
          t = "Byte";
       break;
-      case C_Type.E_kind_type.KIND_INT: 
+      case 1: 
          t = "Int";
       break;
-      case C_Type.E_kind_type.KIND_STR: 
+      case 3: 
          t = "Str";
       break;
-      case C_Type.E_kind_type.KIND_REAL: 
+      case 2: 
          t = "Real";
       break;
-      case C_Type.E_kind_type.KIND_CLASS: case C_Type.E_kind_type.KIND_FUNCTION: 
+      case 5: case 7: 
          t = "Obj";
       break;
    }

@@ -1,6 +1,5 @@
 namespace AL4_project {
-public class Methods_C_Fun : AL4.Methods_AL4_object {
-public C_Fun THIS { get { return  ((C_Fun)(this.Do)); } }
+public partial class Methods_C_Fun : AL4.Methods_AL4_object {
 public virtual  bool M_replace_call_fun_with_its_body2(AL4.ArrayObjHard  X_B, int  X_Line)  {
 bool  replaced = false;
 int  insertPos = 0;

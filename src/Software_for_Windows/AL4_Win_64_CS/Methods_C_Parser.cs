@@ -1,15 +1,8 @@
 using AL4;
 namespace AL4_project
 {
-public class Methods_C_Parser : Methods_C_Text_parser
+public partial class Methods_C_Parser : Methods_C_Text_parser
 {
-public C_Parser THIS
-{
-   get
-   {
-       return   (C_Parser) this.hard_link.Obj;
-       }
-}
 
 
 public virtual string M_scan_expression()
@@ -331,7 +324,7 @@ Result = K;
 }
 if (!B)
 {
-this.THIS.hard_link.Obj.write.F_Pos = F;
+((C_Parser)this.THIS.hard_link.Obj.write).F_Pos = F;
 }
 }
 
@@ -538,7 +531,7 @@ if (this.THIS.Do.M_Next_symbol("["))
 Result = Result + " ";
 goto L1;
 }
-this.THIS.hard_link.Obj.write.F_Pos = B;
+((C_Parser)this.THIS.hard_link.Obj.write).F_Pos = B;
 }
 I = this.THIS.F_in_left_side;
 if (I && this.THIS.Do.M_Next_token("add"))
@@ -550,7 +543,7 @@ Result = Result + " << " + this.THIS.Do.M_scan_expression();
 this.THIS.Do.M_Wait(")");
 goto L1;
 }
-this.THIS.hard_link.Obj.write.F_Pos = B;
+((C_Parser)this.THIS.hard_link.Obj.write).F_Pos = B;
 }
 else if ("application".Equals(X_Prev) && this.THIS.Do.M_Next_token("exename"))
 {
@@ -750,13 +743,13 @@ Result = X_Unit;
 if (this.THIS.F_Delphi_unit_from.Count == 0)
 {
 
-   int  stop = this.THIS.Do.M_Compiler().Obj.F_Source_paths.Count;
+   int  stop = ((C_Compiler)this.THIS.Do.M_Compiler().Obj).F_Source_paths.Count;
 
    
    int  I = 0;
    for (; I < stop; I++)
    {
-   Q = this.THIS.Do.M_Compiler().Obj.F_Source_paths.get_str(I);
+   Q = ((C_Compiler)this.THIS.Do.M_Compiler().Obj).F_Source_paths.get_str(I);
    if (--AL4_system.global_activity_counter<0) AL4_system.check_long_operation();
 
 F = C_String_functions.M_Trailing_slash(Q) + "Delphi_units_to_al4.convert";
@@ -776,8 +769,8 @@ Z.Delete_range(0, int.MaxValue);
    if (--AL4_system.global_activity_counter<0) AL4_system.check_long_operation();
 
 C_String_functions.M_Split(Z, C_String_functions.M_Replace_all(C_String_functions.M_Replace_all(A, "\t", " "), "  ", " "), " ");
-this.THIS.hard_link.Obj.write.F_Delphi_unit_from.Add(Z.get_str(0));
-this.THIS.hard_link.Obj.write.F_Delphi_unit_to.Add(Z.get_str(1));
+((C_Parser)this.THIS.hard_link.Obj.write).F_Delphi_unit_from.Add(Z.get_str(0));
+((C_Parser)this.THIS.hard_link.Obj.write).F_Delphi_unit_to.Add(Z.get_str(1));
 }
 }
 }

@@ -2,7 +2,6 @@ using AL4;
 namespace AL4_project
 {
 	// $OBJECT_DECL
-	[AL4_class_attribute(Name = "Methods_C_Compiler", F_count = 0, Creation = 1)]
 	public partial class Methods_C_Compiler  : AL4.Methods_AL4_object
 	{
 		// $Implicit_constructor
@@ -101,7 +100,6 @@ namespace AL4_project
 	public partial class Methods_C_Compiler
 	{
 		// ;@t=;
-		public C_Compiler THIS { get { return (C_Compiler)F_THIS__hard.Obj; } }
 
 		// ;@t=;
 		// Check expressions of statements for side effects;

@@ -3,12 +3,8 @@ using AL4;
 
 namespace AL4_project
 {
-	public class Methods_C_Generator: Methods_AL4_object
+	public partial class Methods_C_Generator: Methods_AL4_object
 	{
-		public C_Generator THIS
-		{
-			get { return ((C_Generator) hard_link.Obj); }
-		}
 
 		public virtual void M_provide_list_temps()
 		{

@@ -1554,6 +1554,18 @@ namespace AL4
             return false;
         }
 
+        public static bool ArrayContains<T>(T[] A, T Value)
+        {
+            for (int i = 0; i < A.Length; i++)
+                if (EqualityComparer<T>.Default.Equals(A[i], Value)) return true;
+            return false;
+        }
+
+        public static bool op_equal_str(string S1, string S2) { return S1 == S2; }
+        public static string Chr(int Code) { return "" + (char)Code; }
+        public static string Single_symbol_str(char C) { return "" + C; }
+        public static string char_str(char C) { return "" + C; }
+
         public static string Replace_symbol(string S, int i, string r)
         {
             if (i < 0 || i >= S.Length) return S;

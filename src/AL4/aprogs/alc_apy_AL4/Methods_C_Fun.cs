@@ -1,6 +1,6 @@
 namespace AL4_project
 {
-	public class Methods_C_Fun : AL4.Methods_AL4_object
+	public partial class Methods_C_Fun : AL4.Methods_AL4_object
 	{
 		public C_Fun THIS => (C_Fun)This_obj;
 

@@ -3,14 +3,8 @@ using AL4;
 
 namespace AL4_project
 {
-	public class Methods_C_Compiler : Methods_AL4_object
+	public partial class Methods_C_Compiler : Methods_AL4_object
 	{
-		public C_Compiler THIS
-		/// AL4: attribute link THIS
-		///  : ref_obj C_Compiler.THIS
-		{
-			get { return Your_data_object as C_Compiler; }
-		}
 		public virtual void M_add_classes_from_method(Ref_obj X_F)
 		///AL4: method add_classes_from_method(val F_: link C_Fun) > void
 		{
@@ -20,12 +14,12 @@ namespace AL4_project
 			try
 			{
 				{
-					string save_indent_c = THIS.hard_link.Obj.F_indent_c;
+					string save_indent_c = ((C_Compiler)THIS.hard_link.Obj).F_indent_c;
 					try
 					{
-						THIS.hard_link.Obj.write.F_indent_c = THIS.hard_link.Obj.F_indent_c + "c  ";
+						((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = ((C_Compiler)THIS.hard_link.Obj).F_indent_c + "c  ";
 
-						if (!THIS.hard_link.Obj.F_Classes_used.Contains(((C_Fun)(X_F.Obj)).Do.M_Class()) && !"".Equals(((C_Type)(((C_Fun)(X_F.Obj)).Do.M_Class().Obj)).F_Path))
+						if (!((C_Compiler)THIS.hard_link.Obj).F_Classes_used.Contains(((C_Fun)(X_F.Obj)).Do.M_Class()) && !"".Equals(((C_Type)(((C_Fun)(X_F.Obj)).Do.M_Class().Obj)).F_Path))
 						{
 							THIS.Do.M_collect_class_type_used(((C_Fun)(X_F.Obj)).Do.M_Class());
 						}
@@ -35,13 +29,13 @@ namespace AL4_project
 							AL4_object.Object_assign_hard(ref F_V, ((C_Fun)(X_F.Obj)).F_Param.get_obj(F_i).Obj);
 							if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
 
-							if (((C_Type)(((C_Var)(F_V.Obj)).F_Type_.Obj)).F_Kind == 5 && !THIS.hard_link.Obj.F_Classes_used.Contains(((C_Var)(F_V.Obj)).F_Type_))
+							if (((C_Type)(((C_Var)(F_V.Obj)).F_Type_.Obj)).F_Kind == 5 && !((C_Compiler)THIS.hard_link.Obj).F_Classes_used.Contains(((C_Var)(F_V.Obj)).F_Type_))
 							{
-								THIS.hard_link.Obj.write.F_Classes_used.Add(((C_Var)(F_V.Obj)).F_Type_);
+								((C_Compiler)THIS.hard_link.Obj.write).F_Classes_used.Add(((C_Var)(F_V.Obj)).F_Type_);
 							}
-							else if (((C_Type)(((C_Var)(F_V.Obj)).F_Type_.Obj)).F_Kind == 7 && !THIS.hard_link.Obj.F_Classes_used.Contains(((C_Type)(((C_Var)(F_V.Obj)).F_Type_.Obj)).F_In_class_))
+							else if (((C_Type)(((C_Var)(F_V.Obj)).F_Type_.Obj)).F_Kind == 7 && !((C_Compiler)THIS.hard_link.Obj).F_Classes_used.Contains(((C_Type)(((C_Var)(F_V.Obj)).F_Type_.Obj)).F_In_class_))
 							{
-								THIS.hard_link.Obj.write.F_Classes_used.Add(((C_Type)(((C_Var)(F_V.Obj)).F_Type_.Obj)).F_In_class_);
+								((C_Compiler)THIS.hard_link.Obj.write).F_Classes_used.Add(((C_Type)(((C_Var)(F_V.Obj)).F_Type_.Obj)).F_In_class_);
 							}
 						}
 
@@ -51,30 +45,30 @@ namespace AL4_project
 							AL4_object.Object_assign_hard(ref F_V, ((C_Fun)(X_F.Obj)).F_Local_var.get_obj(F_i).Obj);
 							if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
 
-							if (((C_Type)(((C_Var)(F_V.Obj)).F_Type_.Obj)).F_Kind == 5 && !THIS.hard_link.Obj.F_Classes_used.Contains(((C_Var)(F_V.Obj)).F_Type_))
+							if (((C_Type)(((C_Var)(F_V.Obj)).F_Type_.Obj)).F_Kind == 5 && !((C_Compiler)THIS.hard_link.Obj).F_Classes_used.Contains(((C_Var)(F_V.Obj)).F_Type_))
 							{
-								THIS.hard_link.Obj.write.F_Classes_used.Add(((C_Var)(F_V.Obj)).F_Type_);
+								((C_Compiler)THIS.hard_link.Obj.write).F_Classes_used.Add(((C_Var)(F_V.Obj)).F_Type_);
 							}
-							else if (((C_Type)(((C_Var)(F_V.Obj)).F_Type_.Obj)).F_Kind == 7 && !THIS.hard_link.Obj.F_Classes_used.Contains(((C_Type)(((C_Var)(F_V.Obj)).F_Type_.Obj)).F_In_class_))
+							else if (((C_Type)(((C_Var)(F_V.Obj)).F_Type_.Obj)).F_Kind == 7 && !((C_Compiler)THIS.hard_link.Obj).F_Classes_used.Contains(((C_Type)(((C_Var)(F_V.Obj)).F_Type_.Obj)).F_In_class_))
 							{
-								THIS.hard_link.Obj.write.F_Classes_used.Add(((C_Type)(((C_Var)(F_V.Obj)).F_Type_.Obj)).F_In_class_);
+								((C_Compiler)THIS.hard_link.Obj.write).F_Classes_used.Add(((C_Type)(((C_Var)(F_V.Obj)).F_Type_.Obj)).F_In_class_);
 							}
 						}
 
 
-						if (((C_Type)(((C_Var)(((C_Fun)(X_F.Obj)).F_Result.Obj)).F_Type_.Obj)).F_Kind == 5 && !THIS.hard_link.Obj.F_Classes_used.Contains(((C_Var)(((C_Fun)(X_F.Obj)).F_Result.Obj)).F_Type_))
+						if (((C_Type)(((C_Var)(((C_Fun)(X_F.Obj)).F_Result.Obj)).F_Type_.Obj)).F_Kind == 5 && !((C_Compiler)THIS.hard_link.Obj).F_Classes_used.Contains(((C_Var)(((C_Fun)(X_F.Obj)).F_Result.Obj)).F_Type_))
 						{
-							THIS.hard_link.Obj.write.F_Classes_used.Add(((C_Var)(((C_Fun)(X_F.Obj)).F_Result.Obj)).F_Type_);
+							((C_Compiler)THIS.hard_link.Obj.write).F_Classes_used.Add(((C_Var)(((C_Fun)(X_F.Obj)).F_Result.Obj)).F_Type_);
 						}
-						else if (((C_Type)(((C_Var)(((C_Fun)(X_F.Obj)).F_Result.Obj)).F_Type_.Obj)).F_Kind == 7 && !THIS.hard_link.Obj.F_Classes_used.Contains(((C_Type)(((C_Var)(((C_Fun)(X_F.Obj)).F_Result.Obj)).F_Type_.Obj)).F_In_class_))
+						else if (((C_Type)(((C_Var)(((C_Fun)(X_F.Obj)).F_Result.Obj)).F_Type_.Obj)).F_Kind == 7 && !((C_Compiler)THIS.hard_link.Obj).F_Classes_used.Contains(((C_Type)(((C_Var)(((C_Fun)(X_F.Obj)).F_Result.Obj)).F_Type_.Obj)).F_In_class_))
 						{
-							THIS.hard_link.Obj.write.F_Classes_used.Add(((C_Type)(((C_Var)(((C_Fun)(X_F.Obj)).F_Result.Obj)).F_Type_.Obj)).F_In_class_);
+							((C_Compiler)THIS.hard_link.Obj.write).F_Classes_used.Add(((C_Type)(((C_Var)(((C_Fun)(X_F.Obj)).F_Result.Obj)).F_Type_.Obj)).F_In_class_);
 						}
 
 					}
 					finally
 					{
-						THIS.hard_link.Obj.write.F_indent_c = save_indent_c;
+						((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = save_indent_c;
 					}
 				}
 			}
@@ -105,22 +99,22 @@ namespace AL4_project
 			try
 			{
 				{
-					string save_indent_c = THIS.hard_link.Obj.F_indent_c;
+					string save_indent_c = ((C_Compiler)THIS.hard_link.Obj).F_indent_c;
 					try
 					{
-						THIS.hard_link.Obj.write.F_indent_c = THIS.hard_link.Obj.F_indent_c + "d  ";
+						((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = ((C_Compiler)THIS.hard_link.Obj).F_indent_c + "d  ";
 
-						int X_THIS_F_All_classes_Count = THIS.hard_link.Obj.F_All_classes.Count;
+						int X_THIS_F_All_classes_Count = ((C_Compiler)THIS.hard_link.Obj).F_All_classes.Count;
 						for (int F_i = 0; F_i < X_THIS_F_All_classes_Count; F_i++)
 						{
-							AL4_object.Object_assign_hard(ref F_Class, THIS.hard_link.Obj.F_All_classes.get_obj(F_i).Obj);
+							AL4_object.Object_assign_hard(ref F_Class, ((C_Compiler)THIS.hard_link.Obj).F_All_classes.get_obj(F_i).Obj);
 							if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
 							((C_Type)(F_Class.Obj.write)).F_Has_descendant = false;
 						}
-						int X_THIS_F_All_classes_Count2 = THIS.hard_link.Obj.F_All_classes.Count;
+						int X_THIS_F_All_classes_Count2 = ((C_Compiler)THIS.hard_link.Obj).F_All_classes.Count;
 						for (int F_i = 0; F_i < X_THIS_F_All_classes_Count2; F_i++)
 						{
-							AL4_object.Object_assign_hard(ref F_Class, THIS.hard_link.Obj.F_All_classes.get_obj(F_i).Obj);
+							AL4_object.Object_assign_hard(ref F_Class, ((C_Compiler)THIS.hard_link.Obj).F_All_classes.get_obj(F_i).Obj);
 							if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
 
 							if (!((C_Type)(F_Class.Obj)).F_Is_translation)
@@ -129,7 +123,7 @@ namespace AL4_project
 								{
 									((C_Type)(((C_Type)(F_Class.Obj)).F_Base_.Obj.write)).F_Has_descendant = true;
 								}
-								if (((C_Type)(F_Class.Obj)).F_Anyway && !THIS.hard_link.Obj.F_Classes_used.Contains(F_Class))
+								if (((C_Type)(F_Class.Obj)).F_Anyway && !((C_Compiler)THIS.hard_link.Obj).F_Classes_used.Contains(F_Class))
 								{
 									THIS.Do.M_collect_class_type_used(F_Class);
 								}
@@ -137,18 +131,18 @@ namespace AL4_project
 						}
 
 
-						F_Prev_count = THIS.hard_link.Obj.F_Classes_used.Count;
-						int X_THIS_F_Classes_used_Count = THIS.hard_link.Obj.F_Classes_used.Count;
+						F_Prev_count = ((C_Compiler)THIS.hard_link.Obj).F_Classes_used.Count;
+						int X_THIS_F_Classes_used_Count = ((C_Compiler)THIS.hard_link.Obj).F_Classes_used.Count;
 						for (int F_i = 0; F_i < X_THIS_F_Classes_used_Count; F_i++)
 						{
-							AL4_object.Object_assign_hard(ref F_Class, THIS.hard_link.Obj.F_Classes_used.get_obj(F_i).Obj);
+							AL4_object.Object_assign_hard(ref F_Class, ((C_Compiler)THIS.hard_link.Obj).F_Classes_used.get_obj(F_i).Obj);
 							if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
 
 							{
-								string save_indent_c2 = THIS.hard_link.Obj.F_indent_c;
+								string save_indent_c2 = ((C_Compiler)THIS.hard_link.Obj).F_indent_c;
 								try
 								{
-									THIS.hard_link.Obj.write.F_indent_c = THIS.hard_link.Obj.F_indent_c + ((C_Type)(F_Class.Obj)).F_Names.get_str(0);
+									((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = ((C_Compiler)THIS.hard_link.Obj).F_indent_c + ((C_Type)(F_Class.Obj)).F_Names.get_str(0);
 									int X_F_Import__Count = ((C_Type)(F_Class.Obj)).F_Import_.Count;
 									for (int F_i2 = 0; F_i2 < X_F_Import__Count; F_i2++)
 									{
@@ -158,50 +152,50 @@ namespace AL4_project
 										if (((C_Type)(F_Class2.Obj)).F_Anyway)
 										{
 											{
-												string save_indent_c3 = THIS.hard_link.Obj.F_indent_c;
+												string save_indent_c3 = ((C_Compiler)THIS.hard_link.Obj).F_indent_c;
 												try
 												{
-													THIS.hard_link.Obj.write.F_indent_c = THIS.hard_link.Obj.F_indent_c + "A";
+													((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = ((C_Compiler)THIS.hard_link.Obj).F_indent_c + "A";
 													THIS.Do.M_collect_class_type_used(F_Class2);
 												}
 												finally
 												{
-													THIS.hard_link.Obj.write.F_indent_c = save_indent_c3;
+													((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = save_indent_c3;
 												}
 											}
 										}
 									}
 
-									if (!AL4_system.Is_none(((C_Type)(F_Class.Obj)).F_Base_) && !THIS.hard_link.Obj.F_Classes_used.Contains(((C_Type)(F_Class.Obj)).F_Base_))
+									if (!AL4_system.Is_none(((C_Type)(F_Class.Obj)).F_Base_) && !((C_Compiler)THIS.hard_link.Obj).F_Classes_used.Contains(((C_Type)(F_Class.Obj)).F_Base_))
 									{
-										THIS.hard_link.Obj.write.F_Classes_used.Add(((C_Type)(F_Class.Obj)).F_Base_);
+										((C_Compiler)THIS.hard_link.Obj.write).F_Classes_used.Add(((C_Type)(F_Class.Obj)).F_Base_);
 									}
-									else if (!AL4_system.Is_none(((C_Type)(F_Class.Obj)).F_In_class_) && !THIS.hard_link.Obj.F_Classes_used.Contains(((C_Type)(F_Class.Obj)).F_In_class_))
+									else if (!AL4_system.Is_none(((C_Type)(F_Class.Obj)).F_In_class_) && !((C_Compiler)THIS.hard_link.Obj).F_Classes_used.Contains(((C_Type)(F_Class.Obj)).F_In_class_))
 									{
-										THIS.hard_link.Obj.write.F_Classes_used.Add(((C_Type)(F_Class.Obj)).F_In_class_);
+										((C_Compiler)THIS.hard_link.Obj.write).F_Classes_used.Add(((C_Type)(F_Class.Obj)).F_In_class_);
 									}
 									{
-										string save_indent_c3 = THIS.hard_link.Obj.F_indent_c;
+										string save_indent_c3 = ((C_Compiler)THIS.hard_link.Obj).F_indent_c;
 										try
 										{
-											THIS.hard_link.Obj.write.F_indent_c = THIS.hard_link.Obj.F_indent_c + "1";
+											((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = ((C_Compiler)THIS.hard_link.Obj).F_indent_c + "1";
 											THIS.Do.M_collect_functions_used(((C_Type)(F_Class.Obj)).F_Construct);
 										}
 										finally
 										{
-											THIS.hard_link.Obj.write.F_indent_c = save_indent_c3;
+											((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = save_indent_c3;
 										}
 									}
 									{
-										string save_indent_c4 = THIS.hard_link.Obj.F_indent_c;
+										string save_indent_c4 = ((C_Compiler)THIS.hard_link.Obj).F_indent_c;
 										try
 										{
-											THIS.hard_link.Obj.write.F_indent_c = THIS.hard_link.Obj.F_indent_c + "2";
+											((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = ((C_Compiler)THIS.hard_link.Obj).F_indent_c + "2";
 											THIS.Do.M_collect_functions_used(((C_Type)(F_Class.Obj)).F_Destruct);
 										}
 										finally
 										{
-											THIS.hard_link.Obj.write.F_indent_c = save_indent_c4;
+											((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = save_indent_c4;
 										}
 									}
 
@@ -246,25 +240,25 @@ namespace AL4_project
 										continue;  // Next_iteration;
 									}
 									{
-										string save_indent_c5 = THIS.hard_link.Obj.F_indent_c;
+										string save_indent_c5 = ((C_Compiler)THIS.hard_link.Obj).F_indent_c;
 										try
 										{
-											THIS.hard_link.Obj.write.F_indent_c = THIS.hard_link.Obj.F_indent_c + "3";
+											((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = ((C_Compiler)THIS.hard_link.Obj).F_indent_c + "3";
 											THIS.Do.M_collect_class_type_used(F_Class);
 										}
 										finally
 										{
-											THIS.hard_link.Obj.write.F_indent_c = save_indent_c5;
+											((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = save_indent_c5;
 										}
 									}
 								}
 								finally
 								{
-									THIS.hard_link.Obj.write.F_indent_c = save_indent_c2;
+									((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = save_indent_c2;
 								}
 							}
 						}
-						if (THIS.hard_link.Obj.F_Classes_used.Count > F_Prev_count)
+						if (((C_Compiler)THIS.hard_link.Obj).F_Classes_used.Count > F_Prev_count)
 						{
 							THIS.Do.M_finish_collecting_classes_used();
 						}
@@ -272,7 +266,7 @@ namespace AL4_project
 					}
 					finally
 					{
-						THIS.hard_link.Obj.write.F_indent_c = save_indent_c;
+						((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = save_indent_c;
 					}
 				}
 			}
@@ -311,48 +305,48 @@ namespace AL4_project
 			try
 			{
 				{
-					string save_indent_c = THIS.hard_link.Obj.F_indent_c;
+					string save_indent_c = ((C_Compiler)THIS.hard_link.Obj).F_indent_c;
 					try
 					{
-						THIS.hard_link.Obj.write.F_indent_c = THIS.hard_link.Obj.F_indent_c + "e  ";
+						((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = ((C_Compiler)THIS.hard_link.Obj).F_indent_c + "e  ";
 
 						if ("".Equals(((C_Type)(X_T.Obj)).F_Path))
 						{
 							return;
 						}
 
-						if (((C_Type)(X_T.Obj)).F_Kind == 5 && !THIS.hard_link.Obj.F_Classes_used.Contains(X_T))
+						if (((C_Type)(X_T.Obj)).F_Kind == 5 && !((C_Compiler)THIS.hard_link.Obj).F_Classes_used.Contains(X_T))
 						{
-							THIS.hard_link.Obj.write.F_Classes_used.Add(X_T);
+							((C_Compiler)THIS.hard_link.Obj.write).F_Classes_used.Add(X_T);
 							{
-								string save_indent_c2 = THIS.hard_link.Obj.F_indent_c;
+								string save_indent_c2 = ((C_Compiler)THIS.hard_link.Obj).F_indent_c;
 								try
 								{
-									THIS.hard_link.Obj.write.F_indent_c = THIS.hard_link.Obj.F_indent_c + "1";
+									((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = ((C_Compiler)THIS.hard_link.Obj).F_indent_c + "1";
 									THIS.Do.M_collect_functions_used(((C_Type)(X_T.Obj)).F_Construct);
 								}
 								finally
 								{
-									THIS.hard_link.Obj.write.F_indent_c = save_indent_c2;
+									((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = save_indent_c2;
 								}
 							}
 							{
-								string save_indent_c3 = THIS.hard_link.Obj.F_indent_c;
+								string save_indent_c3 = ((C_Compiler)THIS.hard_link.Obj).F_indent_c;
 								try
 								{
-									THIS.hard_link.Obj.write.F_indent_c = THIS.hard_link.Obj.F_indent_c + "2";
+									((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = ((C_Compiler)THIS.hard_link.Obj).F_indent_c + "2";
 									THIS.Do.M_collect_functions_used(((C_Type)(X_T.Obj)).F_Destruct);
 								}
 								finally
 								{
-									THIS.hard_link.Obj.write.F_indent_c = save_indent_c3;
+									((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = save_indent_c3;
 								}
 							}
 							{
-								string save_indent_c4 = THIS.hard_link.Obj.F_indent_c;
+								string save_indent_c4 = ((C_Compiler)THIS.hard_link.Obj).F_indent_c;
 								try
 								{
-									THIS.hard_link.Obj.write.F_indent_c = THIS.hard_link.Obj.F_indent_c + "3";
+									((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = ((C_Compiler)THIS.hard_link.Obj).F_indent_c + "3";
 									int X_T_F_Field_Count = ((C_Type)(X_T.Obj)).F_Field.Count;
 									for (int F_i = 0; F_i < X_T_F_Field_Count; F_i++)
 									{
@@ -367,14 +361,14 @@ namespace AL4_project
 								}
 								finally
 								{
-									THIS.hard_link.Obj.write.F_indent_c = save_indent_c4;
+									((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = save_indent_c4;
 								}
 							}
 							{
-								string save_indent_c5 = THIS.hard_link.Obj.F_indent_c;
+								string save_indent_c5 = ((C_Compiler)THIS.hard_link.Obj).F_indent_c;
 								try
 								{
-									THIS.hard_link.Obj.write.F_indent_c = THIS.hard_link.Obj.F_indent_c + "4";
+									((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = ((C_Compiler)THIS.hard_link.Obj).F_indent_c + "4";
 									int X_T_F_Method_Count = ((C_Type)(X_T.Obj)).F_Method.Count;
 									for (int F_i = 0; F_i < X_T_F_Method_Count; F_i++)
 									{
@@ -384,14 +378,14 @@ namespace AL4_project
 										if (((C_Fun)(F_F.Obj)).F_Depends.Count > 0)
 										{
 											Ref_obj save_Current_class = C_Type.NoneObj_C_Type.hard_link;
-											AL4_object.Object_assign_hard(ref save_Current_class, THIS.hard_link.Obj.F_Current_class.Obj);
+											AL4_object.Object_assign_hard(ref save_Current_class, ((C_Compiler)THIS.hard_link.Obj).F_Current_class.Obj);
 											try
 											{
-												AL4_object.Object_assign_hard(ref THIS.hard_link.Obj.write.F_Current_class, X_T.Obj);
-												int save_Line = ((C_Parser)(((C_Type)(THIS.hard_link.Obj.F_Current_class.Obj)).F_Parse.Obj)).F_Line;
+												AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.hard_link.Obj.write).F_Current_class, X_T.Obj);
+												int save_Line = ((C_Parser)(((C_Type)(((C_Compiler)THIS.hard_link.Obj).F_Current_class.Obj)).F_Parse.Obj)).F_Line;
 												try
 												{
-													((C_Parser)(((C_Type)(THIS.hard_link.Obj.F_Current_class.Obj)).F_Parse.Obj.write)).F_Line = ((C_Fun)(F_F.Obj)).F_Line_start;
+													((C_Parser)(((C_Type)(((C_Compiler)THIS.hard_link.Obj).F_Current_class.Obj)).F_Parse.Obj.write)).F_Line = ((C_Fun)(F_F.Obj)).F_Line_start;
 													int X_F_F2_F_Depends_Count = ((C_Fun)(F_F.Obj)).F_Depends.Count;
 													for (int F_i2 = 0; F_i2 < X_F_F2_F_Depends_Count; F_i2++)
 													{
@@ -403,26 +397,26 @@ namespace AL4_project
 												}
 												finally
 												{
-													((C_Parser)(((C_Type)(THIS.hard_link.Obj.F_Current_class.Obj)).F_Parse.Obj.write)).F_Line = save_Line;
+													((C_Parser)(((C_Type)(((C_Compiler)THIS.hard_link.Obj).F_Current_class.Obj)).F_Parse.Obj.write)).F_Line = save_Line;
 												}
 											}
 											finally
 											{
-												AL4_object.Object_assign_hard(ref THIS.hard_link.Obj.write.F_Current_class, save_Current_class.Obj);
+												AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.hard_link.Obj.write).F_Current_class, save_Current_class.Obj);
 											}
 										}
 									}
 								}
 								finally
 								{
-									THIS.hard_link.Obj.write.F_indent_c = save_indent_c5;
+									((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = save_indent_c5;
 								}
 							}
 							{
-								string save_indent_c6 = THIS.hard_link.Obj.F_indent_c;
+								string save_indent_c6 = ((C_Compiler)THIS.hard_link.Obj).F_indent_c;
 								try
 								{
-									THIS.hard_link.Obj.write.F_indent_c = THIS.hard_link.Obj.F_indent_c + "5";
+									((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = ((C_Compiler)THIS.hard_link.Obj).F_indent_c + "5";
 
 									int X_T_F_Field_Count2 = ((C_Type)(X_T.Obj)).F_Field.Count;
 									for (int F_i = 0; F_i < X_T_F_Field_Count2; F_i++)
@@ -430,7 +424,7 @@ namespace AL4_project
 										AL4_object.Object_assign_hard(ref F_V, ((C_Type)(X_T.Obj)).F_Field.get_obj(F_i).Obj);
 										if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
 
-										if (!THIS.hard_link.Obj.F_Debugging)
+										if (!((C_Compiler)THIS.hard_link.Obj).F_Debugging)
 										{
 											break;
 										}
@@ -450,18 +444,18 @@ namespace AL4_project
 								}
 								finally
 								{
-									THIS.hard_link.Obj.write.F_indent_c = save_indent_c6;
+									((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = save_indent_c6;
 								}
 							}
 						}
-						if (((C_Type)(X_T.Obj)).F_Kind == 7 && !THIS.hard_link.Obj.F_Classes_used.Contains(((C_Type)(X_T.Obj)).F_In_class_))
+						if (((C_Type)(X_T.Obj)).F_Kind == 7 && !((C_Compiler)THIS.hard_link.Obj).F_Classes_used.Contains(((C_Type)(X_T.Obj)).F_In_class_))
 						{
-							THIS.hard_link.Obj.write.F_Classes_used.Add(((C_Type)(X_T.Obj)).F_In_class_);
+							((C_Compiler)THIS.hard_link.Obj.write).F_Classes_used.Add(((C_Type)(X_T.Obj)).F_In_class_);
 						}
 					}
 					finally
 					{
-						THIS.hard_link.Obj.write.F_indent_c = save_indent_c;
+						((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = save_indent_c;
 					}
 				}
 			}
@@ -497,10 +491,10 @@ namespace AL4_project
 			try
 			{
 				{
-					string save_indent_c = THIS.hard_link.Obj.F_indent_c;
+					string save_indent_c = ((C_Compiler)THIS.hard_link.Obj).F_indent_c;
 					try
 					{
-						THIS.hard_link.Obj.write.F_indent_c = THIS.hard_link.Obj.F_indent_c + "g  ";
+						((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = ((C_Compiler)THIS.hard_link.Obj).F_indent_c + "g  ";
 
 						F_name = X_D;
 						if (X_D.Contains("."))
@@ -523,7 +517,7 @@ namespace AL4_project
 					}
 					finally
 					{
-						THIS.hard_link.Obj.write.F_indent_c = save_indent_c;
+						((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = save_indent_c;
 					}
 				}
 			}
@@ -544,10 +538,10 @@ namespace AL4_project
 			try
 			{
 
-				int X_THIS_F_All_classes_Count = THIS.hard_link.Obj.F_All_classes.Count;
+				int X_THIS_F_All_classes_Count = ((C_Compiler)THIS.hard_link.Obj).F_All_classes.Count;
 				for (int F_Index_class = 0; F_Index_class < X_THIS_F_All_classes_Count; F_Index_class++)
 				{
-					AL4_object.Object_assign_hard(ref F_The_class, THIS.hard_link.Obj.F_All_classes.get_obj(F_Index_class).Obj);
+					AL4_object.Object_assign_hard(ref F_The_class, ((C_Compiler)THIS.hard_link.Obj).F_All_classes.get_obj(F_Index_class).Obj);
 					if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
 
 					F_Index_of_F_F = ((C_Type)(F_The_class.Obj)).F_Method.Count - 1;
@@ -556,13 +550,13 @@ namespace AL4_project
 						if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
 
 						AL4_object.Object_assign_hard(ref F_F, ((C_Type)(F_The_class.Obj)).F_Method.get_obj(F_Index_of_F_F).Obj);
-						if ("-".Equals(((C_Fun)(F_F.Obj)).F_Final_name) == false && ((C_Fun)(F_F.Obj)).F_Modifiers.get_bool(3) && ((C_Fun)(F_F.Obj)).F_Modifiers.get_bool(2) == false && !THIS.hard_link.Obj.F_Functions_used.Contains(F_F) && ((C_Fun)(F_F.Obj)).F_Modifiers.get_bool(7) == false && THIS.hard_link.Obj.F_Count_R1 < THIS.Do.M_Maximum_op("R1") && (THIS.hard_link.Obj.F_Count_R0 + THIS.hard_link.Obj.F_Count_R1 + THIS.hard_link.Obj.F_Count_R2 + THIS.hard_link.Obj.F_Count_R3 + THIS.hard_link.Obj.F_Count_R4) < THIS.Do.M_Maximum_op("R"))
+						if ("-".Equals(((C_Fun)(F_F.Obj)).F_Final_name) == false && ((C_Fun)(F_F.Obj)).F_Modifiers.get_bool(3) && ((C_Fun)(F_F.Obj)).F_Modifiers.get_bool(2) == false && !((C_Compiler)THIS.hard_link.Obj).F_Functions_used.Contains(F_F) && ((C_Fun)(F_F.Obj)).F_Modifiers.get_bool(7) == false && ((C_Compiler)THIS.hard_link.Obj).F_Count_R1 < THIS.Do.M_Maximum_op("R1") && (((C_Compiler)THIS.hard_link.Obj).F_Count_R0 + ((C_Compiler)THIS.hard_link.Obj).F_Count_R1 + ((C_Compiler)THIS.hard_link.Obj).F_Count_R2 + ((C_Compiler)THIS.hard_link.Obj).F_Count_R3 + ((C_Compiler)THIS.hard_link.Obj).F_Count_R4) < THIS.Do.M_Maximum_op("R"))
 						{
-							THIS.hard_link.Obj.write.F_count_removed_static_f++;
+							((C_Compiler)THIS.hard_link.Obj.write).F_count_removed_static_f++;
 							THIS.Do.M_Console_color(11);
-							THIS.Do.M_report_remove_method(F_F, "R1", THIS.hard_link.Obj.F_Count_R1);
-							THIS.hard_link.Obj.write.F_Count_R1++;
-							THIS.hard_link.Obj.write.F_Optimizations_count++;
+							THIS.Do.M_report_remove_method(F_F, "R1", ((C_Compiler)THIS.hard_link.Obj).F_Count_R1);
+							((C_Compiler)THIS.hard_link.Obj.write).F_Count_R1++;
+							((C_Compiler)THIS.hard_link.Obj.write).F_Optimizations_count++;
 							THIS.Do.M_remove_references_to_method(F_F);
 						}
 					}

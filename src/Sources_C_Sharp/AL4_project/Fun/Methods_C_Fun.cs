@@ -405,5 +405,12 @@ namespace AL4_project {
                 innerSource.Ref_dec_hard();
             }
         }
+            public virtual void M_right_side_is_new_object(Ref_obj X_Left, Ref_obj X_R, int X_Pos_r)
+        {
+        }
+        public virtual Ref_obj M_binary(Ref_obj X_L, byte X_B, Ref_obj X_R)
+        {
+            return C_Expr.NoneObj_C_Expr.hard_link;
+        }
     }
 }

@@ -6,6 +6,274 @@ namespace AL4_project
 {
     public partial class Methods_C_Type : AL4.Methods_AL4_object
     {
+        public virtual string M_Name_of_class()
+        {
+            string Result = "";
+            if (THIS.F_Kind != 5 && !AL4.AL4_system.Is_none(THIS.F_In_class_))
+            {
+                Result = (THIS.F_In_class_.Obj as C_Type).Do.M_Name_of_class();
+                return Result;
+            }
+            if (THIS.F_Names.Count == 0)
+                return Result;
+            Result = THIS.F_Names.get_str(0);
+            if ("{".Equals(AL4.AL4_system.Single_symbol(Result, 0)))
+                Result = AL4.AL4_system.Substring(Result, 1, Result.Length - 1 - 1);
+            return Result;
+        }
+
+        public virtual void M_Provide_names_lowered()
+        {
+            string n = "";
+            if (THIS.F_Names_low.Count > 0)
+                return;
+            for (int cnt = THIS.F_Names.Count, i = 0; i < cnt; i++)
+            {
+                n = THIS.F_Names.get_str(i);
+                if ((AL4.AL4_system.global_activity_counter--) < 0)
+                    AL4.AL4_system.check_long_operation();
+                (THIS.hard_link.Obj.write as C_Type).F_Names_low.Add(C_String_functions.M_Lower(n));
+            }
+        }
+
+        public virtual string M_Whole_name()
+        {
+            string Result = "";
+            if (!"".Equals(THIS.F_whole_name))
+            {
+                Result = THIS.F_whole_name;
+                return Result;
+            }
+            if (THIS.F_Names.Count == 0)
+                return Result;
+            (THIS.hard_link.Obj.write as C_Type).F_whole_name = C_Text_parser.M_Whole_name_of(THIS.F_Names);
+            Result = THIS.F_whole_name;
+            return Result;
+        }
+
+        public virtual AL4.Ref_obj M_Top_base()
+        {
+            AL4.Ref_obj Result = C_Type.NoneObj_C_Type.hard_link;
+            AL4.AL4_object.Object_assign_hard(ref Result, THIS.hard_link.Obj);
+            for (int i = 0; i < 1000; i++)
+            {
+                if ((AL4.AL4_system.global_activity_counter--) < 0)
+                    AL4.AL4_system.check_long_operation();
+                if (AL4.AL4_system.Is_none((Result.Obj as C_Type).F_Base_))
+                    break;
+                AL4.AL4_object.Object_assign_hard(ref Result, (Result.Obj as C_Type).F_Base_.Obj);
+            }
+            return Result;
+        }
+
+        public virtual AL4.Ref_obj M_comp()
+        {
+            AL4.Ref_obj Result = C_Compiler.NoneObj_C_Compiler.hard_link;
+            AL4.AL4_object.Object_assign_hard(ref Result, AL4.AL4_system.As_obj((THIS.F_Parse.Obj as C_Parser).F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj);
+            return Result;
+        }
+
+        public virtual AL4.Ref_obj M_Compiler()
+        {
+            AL4.Ref_obj Result = C_Compiler.NoneObj_C_Compiler.hard_link;
+            AL4.AL4_object.Object_assign_hard(ref Result, THIS.Do.M_comp().Obj);
+            return Result;
+        }
+
+        public virtual void M_Load(AL4.Ref_obj X_C, bool X_Ascii)
+        {
+            AL4.Ref_obj src = C_Source.NoneObj_C_Source.hard_link;
+            THIS.hard_link.Count += 2;
+            try
+            {
+                AL4.AL4_object.Object_assign_hard(ref src, C_Source.New().Obj);
+                (src.Obj.write as C_Source).F_Remove_comments = true;
+                (src.Obj.write as C_Source).F_Check_len = true;
+                (src.Obj.write as C_Source).F_Encoding_ascii = X_Ascii;
+                (src.Obj as C_Source).Do.M_Load(THIS.hard_link, X_C);
+                (THIS.hard_link.Obj.write as C_Type).F_Time_source = C_File_path.M_Get_file_modified_time_formatted(THIS.F_Path);
+            }
+            catch (System.OutOfMemoryException ex)
+            {
+                AL4.AL4_system.Any_exception(ex);
+                if (AL4.AL4_system.Recursion_counter > 1)
+                    throw;
+            }
+            finally
+            {
+                THIS.hard_link.Ref_dec_hard();
+                src.Ref_dec_hard();
+            }
+        }
+
+        public virtual void M_Handle_header()
+        {
+            int i = 0;
+            int i2 = 0;
+            string id = "";
+            string s = "";
+            string o = "";
+            string file_name = "";
+            bool matching = false;
+            bool translation = false;
+            AL4.DynAStr saved_names = new AL4.DynAStr();
+            AL4.Ref_obj c = C_Type.NoneObj_C_Type.hard_link;
+            AL4.Ref_obj ccc = C_CCC_load.NoneObj_C_CCC_load.hard_link;
+            THIS.hard_link.Count += 2;
+            try
+            {
+                if (THIS.F_Names.Count > 0)
+                {
+                    // header was already handled (class just created): continue after it
+                    (THIS.F_Parse.Obj.write as C_Parser).F_Line = THIS.F_Line_continue;
+                    (THIS.F_Parse.Obj.write as C_Parser).F_Pos = THIS.F_Pos_cont;
+                    return;
+                }
+                if ((THIS.Do.M_comp().Obj as C_Compiler).F_Verbose)
+                    AL4.AL4_system.Write(((System.String) (AL4.AL4_system.Localize_str[0 + C_Type.First_localize_item])) + " " + THIS.F_Path + '\r' + '\n');
+                (THIS.F_Parse.Obj.write as C_Parser).F_Line = 0;
+                (THIS.F_Parse.Obj.write as C_Parser).F_Pos = 0;
+                (THIS.F_Parse.Obj as C_Parser).Do.M_Skip_sp();
+                if ((THIS.F_Parse.Obj as C_Parser).Do.M_End_of_line())
+                    (THIS.F_Parse.Obj as C_Parser).Do.M_Fin();
+                if ((THIS.F_Parse.Obj as C_Parser).Do.M_Symbol("["))
+                {
+                    THIS.Do.M_interprete_attributes_of_class();
+                    (THIS.F_Parse.Obj as C_Parser).Do.M_Wait("]");
+                    (THIS.F_Parse.Obj as C_Parser).Do.M_Fin();
+                }
+                (THIS.F_Parse.Obj as C_Parser).Do.M_Wait("CLASS");
+                (THIS.hard_link.Obj.write as C_Type).F_Line_class = (THIS.F_Parse.Obj as C_Parser).F_Line;
+                (THIS.F_Parse.Obj as C_Parser).Do.M_Wait("{");
+                (THIS.F_Parse.Obj as C_Parser).Do.M_Scan_names(THIS.F_Names, "");
+                (THIS.F_Parse.Obj as C_Parser).Do.M_Wait("}");
+                for (int cnt = THIS.F_Names.Count, k = 0; k < cnt; k++)
+                {
+                    s = THIS.F_Names.get_str(k);
+                    if ((AL4.AL4_system.global_activity_counter--) < 0)
+                        AL4.AL4_system.check_long_operation();
+                    (THIS.hard_link.Obj.write as C_Type).F_Names.set_str(k, "{" + s + "}");
+                }
+                (THIS.hard_link.Obj.write as C_Type).F_whole_name = "";
+                if (!AL4.AL4_system.Single_symbol(THIS.F_Names.get_str(0), 1).Equals(C_String_functions.M_Upper(AL4.AL4_system.Single_symbol(THIS.F_Names.get_str(0), 1))))
+                    THIS.Do.M_err((System.String) AL4.AL4_system.Localize_str[2 + C_Type.First_localize_item]);
+                // duplicating class names
+                for (int cnt = (THIS.Do.M_comp().Obj as C_Compiler).F_All_classes.Count, k = 0; k < cnt; k++)
+                {
+                    AL4.AL4_object.Object_assign_hard(ref c, (THIS.Do.M_comp().Obj as C_Compiler).F_All_classes.get_obj(k).Obj);
+                    if ((AL4.AL4_system.global_activity_counter--) < 0)
+                        AL4.AL4_system.check_long_operation();
+                    if (c.Obj == THIS.hard_link.Obj)
+                        continue;
+                    if (C_Type.M_surnamed(THIS.F_Names, (c.Obj as C_Type).F_Names))
+                        THIS.Do.M_err(((System.String) (AL4.AL4_system.Localize_str[3 + C_Type.First_localize_item])) + ": " + THIS.Do.M_Whole_name() + " (" + (c.Obj as C_Type).F_Path + ")");
+                }
+                // class name desirable matching the file name
+                file_name = C_String_functions.M_Lower(C_File_path.M_Change_ext(C_File_path.M_Extract_file_name(THIS.F_Path), ""));
+                matching = "".Equals(THIS.F_Path);
+                o = "";
+                for (int cnt = THIS.F_Names.Count, k = 0; k < cnt; k++)
+                {
+                    s = THIS.F_Names.get_str(k);
+                    if ((AL4.AL4_system.global_activity_counter--) < 0)
+                        AL4.AL4_system.check_long_operation();
+                    s = AL4.AL4_system.Substring(s, 1, s.Length - 1 - 1);
+                    if (C_String_functions.M_Lower(s).Equals(file_name))
+                        matching = true;
+                    if (k > 0)
+                        o = o + " " + ((System.String) (AL4.AL4_system.Localize_str[6 + C_Type.First_localize_item])) + " ";
+                    o = o + s;
+                }
+                if (!matching)
+                    THIS.Do.M_warn(((System.String) (AL4.AL4_system.Localize_str[4 + C_Type.First_localize_item])) + ": " + o + " " + ((System.String) (AL4.AL4_system.Localize_str[5 + C_Type.First_localize_item])) + " " + C_File_path.M_Extract_file_name(THIS.F_Path));
+                // modifiers
+                i = 0;
+                i2 = (THIS.F_Parse.Obj as C_Parser).Do.M_Last() + 1000;
+                for (; i < i2; i++)
+                {
+                    if ((AL4.AL4_system.global_activity_counter--) < 0)
+                        AL4.AL4_system.check_long_operation();
+                    if (!(THIS.F_Parse.Obj as C_Parser).Do.M_Symbol(","))
+                        break;
+                    if ((THIS.F_Parse.Obj as C_Parser).Do.M_End_of_line())
+                        (THIS.F_Parse.Obj as C_Parser).Do.M_Fin();
+                    if (translation)
+                        THIS.Do.M_err((System.String) AL4.AL4_system.Localize_str[11 + C_Type.First_localize_item]);
+                    id = C_String_functions.M_Upper((THIS.F_Parse.Obj as C_Parser).Do.M_Ident());
+                    if (i == 0 && "TRANSLATION".Equals(id))
+                    {
+                        translation = true;
+                        (THIS.F_Parse.Obj as C_Parser).Do.M_Wait("OF");
+                        s = (THIS.F_Parse.Obj as C_Parser).Do.M_Class_name();
+                        AL4.AL4_object.Object_assign_hard(ref c, (THIS.Do.M_comp().Obj as C_Compiler).Do.M_Create_class(AL4.AL4_system.Substring(s, 1, s.Length - 1 - 1)).Obj);
+                        (THIS.hard_link.Obj.write as C_Type).F_Is_translation = true;
+                        AL4.AL4_object.Object_assign_weak(ref (THIS.hard_link.Obj.write as C_Type).F_Translation_of_, c.Obj);
+                        AL4.AL4_object.Object_assign_weak(ref (THIS.hard_link.Obj.write as C_Type).F_Translated_to_, c.Obj);
+                        AL4.AL4_object.Object_assign_weak(ref (THIS.hard_link.Obj.write as C_Type).F_Base_, c.Obj);
+                        (c.Obj.write as C_Type).F_Has_descendant = true;
+                    }
+                    else if (C_String_functions.M_Starting(id, "SEAL"))
+                        THIS.Do.M_err((System.String) AL4.AL4_system.Localize_str[1 + C_Type.First_localize_item]);
+                    else
+                        THIS.Do.M_handle_modifier(id);
+                }
+                if (THIS.F_Modifiers.get_bool(15) && THIS.F_Modifiers.get_bool(8))
+                    THIS.Do.M_err((System.String) AL4.AL4_system.Localize_str[7 + C_Type.First_localize_item]);
+                if (THIS.F_Modifiers.get_bool(9) && THIS.F_Modifiers.get_bool(8))
+                    THIS.Do.M_err((System.String) AL4.AL4_system.Localize_str[8 + C_Type.First_localize_item]);
+                (THIS.F_Parse.Obj as C_Parser).Do.M_Wait(":");
+                (THIS.F_Parse.Obj as C_Parser).Do.M_Fin();
+                (THIS.hard_link.Obj.write as C_Type).F_Line_continue = (THIS.F_Parse.Obj as C_Parser).F_Line;
+                (THIS.hard_link.Obj.write as C_Type).F_Pos_cont = (THIS.F_Parse.Obj as C_Parser).F_Pos;
+                // try to load the precompiled class (.ccc) instead of compiling it
+                if (!translation && (!(THIS.Do.M_comp().Obj as C_Compiler).F_Defined_name.Contains("$CCC") || !"no".Equals(C_String_functions.M_Lower((THIS.Do.M_comp().Obj as C_Compiler).F_Defined_value.get_str((THIS.Do.M_comp().Obj as C_Compiler).F_Defined_name.IndexOf("$CCC"))))))
+                {
+                    for (int cnt = THIS.F_Names.Count, k = 0; k < cnt; k++)
+                    {
+                        if ((AL4.AL4_system.global_activity_counter--) < 0)
+                            AL4.AL4_system.check_long_operation();
+                        saved_names.Add(THIS.F_Names.get_str(k));
+                    }
+                    AL4.AL4_object.Object_assign_hard(ref ccc, C_CCC_load.New().Obj);
+                    AL4.AL4_object.Object_assign_weak(ref (ccc.Obj.write as C_CCC_load).F_Compiler_, THIS.Do.M_comp().Obj);
+                    if ((ccc.Obj as C_CCC_load).Do.M_Load_ccc(THIS.hard_link))
+                    {
+                        AL4.AL4_object.Object_assign_hard(ref (THIS.hard_link.Obj.write as C_Type).F_ccc_load, ccc.Obj);
+                        // the class is loaded: nothing is to be handled more in its source
+                        (THIS.hard_link.Obj.write as C_Type).F_Line_continue = THIS.F_Line_class;
+                        (THIS.hard_link.Obj.write as C_Type).F_Pos_cont = 0;
+                        (THIS.F_Parse.Obj.write as C_Parser).F_Line = THIS.F_Line_class;
+                        (THIS.F_Parse.Obj.write as C_Parser).F_Pos = 0;
+                    }
+                    else
+                    {
+                        (THIS.hard_link.Obj.write as C_Type).F_Names.Clear();
+                        for (int cnt = saved_names.Count, k = 0; k < cnt; k++)
+                        {
+                            if ((AL4.AL4_system.global_activity_counter--) < 0)
+                                AL4.AL4_system.check_long_operation();
+                            (THIS.hard_link.Obj.write as C_Type).F_Names.Add(saved_names.get_str(k));
+                        }
+                        (THIS.hard_link.Obj.write as C_Type).F_Import_.Clear();
+                        (THIS.hard_link.Obj.write as C_Type).F_Compiled = false;
+                    }
+                }
+            }
+            catch (System.OutOfMemoryException ex)
+            {
+                AL4.AL4_system.Any_exception(ex);
+                if (AL4.AL4_system.Recursion_counter > 1)
+                    throw;
+            }
+            finally
+            {
+                THIS.hard_link.Ref_dec_hard();
+                c.Ref_dec_hard();
+                ccc.Ref_dec_hard();
+                saved_names.Clear();
+            }
+        }
+
         public virtual void M_interprete_attributes_of_class()
         {
             int i = 0;

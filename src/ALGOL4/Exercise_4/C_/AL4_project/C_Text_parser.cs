@@ -1,6 +1,5 @@
 using System;
 using AL4;
-using static AL4.AL4_externals;
 namespace AL4_project
 {
     public class C_Text_parser : AL4.AL4_object

@@ -1,7 +1,6 @@
 namespace AL4_project {
 		using System;
 		using AL4;
-		using AL4text;
 		public partial class Methods_C_Generator : global::AL4.Methods_AL4_object {
 			public new C_Generator THIS {
 				get {
@@ -380,5 +379,144 @@ namespace AL4_project {
 					X_T.Ref_dec_hard();
 				} // try
 			} // M_copy_file_removing_comments
+			public virtual void M_generate_project(string X_Exe) {
+				// write the project-level C# file: assembly info, RTTI tables, function names, localized strings, icon
+				global::AL4.DynAStr X_Rtti=new global::AL4.DynAStr();
+				global::AL4.DynAStr X_Opt=new global::AL4.DynAStr();
+				global::AL4.DynAStr X_Attr=new global::AL4.DynAStr();
+				global::AL4.Ref_obj X_C=C_Type.NoneObj_C_Type.hard_link;
+				global::AL4.Ref_obj X_T=C_Text_file.NoneObj_C_Text_file.hard_link;
+				string X_V="";
+				string X_Src="";
+				int X_I=0;
+				int X_Set=0;
+				THIS.hard_link.Count+=2;
+				try {
+					// RTTI tables were just written to F_o by M_output_RTTI_info_tables
+					X_Rtti.Delete_range(0,int.MaxValue);
+					int tv0;int tv1;
+					for(tv0=((C_Generator)THIS.hard_link.Obj).F_o.Count,tv1=0; tv1 < tv0; tv1++) {
+						X_Rtti.Add(((C_Generator)THIS.hard_link.Obj).F_o.get_str(tv1));
+					} // for
+					((C_Generator)THIS.hard_link.Obj).F_o.Clear();
+					// a file to copy must not replace the file of a class
+					int tv2;int tv3;
+					for(tv2=((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj
+						).F_Copy_files.Count,tv3=0; tv3 < tv2; tv3++) {
+						X_Src=C_String_functions.M_Lower(C_File_path.M_Extract_file_name(((C_Compiler)((C_Generator
+							)THIS.hard_link.Obj).F_Comp.Obj).F_Copy_files.get_str(tv3)));
+						if((global::AL4.AL4_system.global_activity_counter--)<0) {
+							global::AL4.AL4_system.check_long_operation();
+						}
+						int tv4;int tv5;
+						for(tv4=((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj
+							).F_All_classes.Count,tv5=0; tv5 < tv4; tv5++) {
+							global::AL4.AL4_object.Object_assign_hard(ref X_C,((C_Compiler)((C_Generator)THIS.hard_link.Obj
+								).F_Comp.Obj).F_All_classes.get_obj(tv5).Obj);
+							if((X_Src).Equals(C_String_functions.M_Lower(((C_Type)X_C.Obj).F_Final_name+".cs"))) {
+								((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).Do.M_Error(
+									global::AL4.AL4_system.Localize_str[18+C_Generator.First_localize_item]+" "+X_Src);
+							} // if
+						} // for
+					} // for
+					((C_Generator)THIS.hard_link.Obj.write).F_o.Add("using System;");
+					((C_Generator)THIS.hard_link.Obj.write).F_o.Add("using System.Collections.Generic;");
+					((C_Generator)THIS.hard_link.Obj.write).F_o.Add("using System.Reflection;");
+					((C_Generator)THIS.hard_link.Obj.write).F_o.Add("");
+					// assembly info from $Title, ..., $FileVersion
+					X_Opt.Add("$Title");X_Attr.Add("AssemblyTitle");
+					X_Opt.Add("$Description");X_Attr.Add("AssemblyDescription");
+					X_Opt.Add("$Configuration");X_Attr.Add("AssemblyConfiguration");
+					X_Opt.Add("$Company");X_Attr.Add("AssemblyCompany");
+					X_Opt.Add("$ProductName");X_Attr.Add("AssemblyProduct");
+					X_Opt.Add("$Copyright");X_Attr.Add("AssemblyCopyright");
+					X_Opt.Add("$Trademark");X_Attr.Add("AssemblyTrademark");
+					X_Opt.Add("$Version");X_Attr.Add("AssemblyVersion");
+					X_Opt.Add("$FileVersion");X_Attr.Add("AssemblyFileVersion");
+					X_Set=0;
+					int tv6;int tv7;
+					for(tv6=X_Opt.Count,tv7=0; tv7 < tv6; tv7++) {
+						X_I=((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Defined_name.IndexOf(
+							X_Opt.get_str(tv7));
+						if(X_I < 0) {
+							continue;
+						} // if
+						X_V=((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Defined_value.get_str(
+							X_I);
+						if(("$Version").Equals(X_Opt.get_str(tv7)) && !C_Generator.M_valid_version(X_V)) {
+							((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).Do.M_Error(
+								global::AL4.AL4_system.Localize_str[19+C_Generator.First_localize_item]+": "+X_V);
+							continue;
+						} // if
+						if(("$FileVersion").Equals(X_Opt.get_str(tv7)) && !C_Generator.M_valid_version(X_V)) {
+							((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).Do.M_Error(
+								global::AL4.AL4_system.Localize_str[20+C_Generator.First_localize_item]+": "+X_V);
+							continue;
+						} // if
+						((C_Generator)THIS.hard_link.Obj.write).F_o.Add("[assembly: "+X_Attr.get_str(tv7)+"("+'"'
+							+X_V.Replace("\\","\\\\").Replace("\"","\\\"")+'"'+")]");
+						X_Set++;
+					} // for
+					if(X_Set > 0 && X_Set < X_Opt.Count) {
+						((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).Do.M_Warning(
+							global::AL4.AL4_system.Localize_str[21+C_Generator.First_localize_item]);
+					} // if
+					((C_Generator)THIS.hard_link.Obj.write).F_o.Add("");
+					((C_Generator)THIS.hard_link.Obj.write).F_o.Add("namespace AL4");
+					((C_Generator)THIS.hard_link.Obj.write).F_o.Add("{");
+					if(THIS.Do.M_class_present("{RTTI}")) {
+						((C_Generator)THIS.hard_link.Obj.write).F_o.Add("public partial class AL4_object");
+						((C_Generator)THIS.hard_link.Obj.write).F_o.Add("{");
+						int tv8;int tv9;
+						for(tv8=X_Rtti.Count,tv9=0; tv9 < tv8; tv9++) {
+							((C_Generator)THIS.hard_link.Obj.write).F_o.Add(X_Rtti.get_str(tv9));
+						} // for
+						((C_Generator)THIS.hard_link.Obj.write).F_o.Add("}");
+					} // if
+					((C_Generator)THIS.hard_link.Obj.write).F_o.Add("public partial class AL4_system");
+					((C_Generator)THIS.hard_link.Obj.write).F_o.Add("{");
+					((C_Generator)THIS.hard_link.Obj.write).F_o.Add(C_Generator.M_sp(8)+"public static string[] Function_names = { // -- Zero index is not used, function indices should be from 1");
+					THIS.Do.M_output_all_function_names();
+					((C_Generator)THIS.hard_link.Obj.write).F_o.Add("};");
+					((C_Generator)THIS.hard_link.Obj.write).F_o.Add("");
+					((C_Generator)THIS.hard_link.Obj.write).F_o.Add(C_Generator.M_sp(8)+"public static bool Is_TEST_stage()");
+					((C_Generator)THIS.hard_link.Obj.write).F_o.Add(C_Generator.M_sp(8)+"{");
+					((C_Generator)THIS.hard_link.Obj.write).F_o.Add(C_Generator.M_sp(12)+"return "+C_String_functions.M_Lower(
+						global::AL4.AL4_system.Str(((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_TEST_value))+";");
+					((C_Generator)THIS.hard_link.Obj.write).F_o.Add(C_Generator.M_sp(8)+"}");
+					((C_Generator)THIS.hard_link.Obj.write).F_o.Add("");
+					// also sets F_Localize_1st_item of each class, used when the classes are generated
+					THIS.Do.M_add_localize_data();
+					((C_Generator)THIS.hard_link.Obj.write).F_o.Add("");
+					if(((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Defined_name.Contains("$ICON")) {
+						THIS.Do.M_add_app_icon();
+					} else {
+						((C_Generator)THIS.hard_link.Obj.write).F_o.Add(C_Generator.M_sp(8)+"public static byte[] App_icon = new byte[0];");
+					} // if
+					((C_Generator)THIS.hard_link.Obj.write).F_o.Add("}");
+					((C_Generator)THIS.hard_link.Obj.write).F_o.Add("}");
+					global::AL4.AL4_object.Object_assign_hard(ref X_T,C_Text_file.New().Obj);
+					((C_Text_file)X_T.Obj.write).F_Path=C_String_functions.M_Trailing_slash(((C_Compiler)((C_Generator
+						)THIS.hard_link.Obj).F_Comp.Obj).F_Destination)+C_File_path.M_Extract_file_name(X_Exe)+"_project.cs";
+					if(((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Verbose) {
+						global::AL4.AL4_system.Write(global::AL4.AL4_system.Localize_str[10+C_Generator.First_localize_item]
+							+": "+((C_Text_file)X_T.Obj).F_Path+" ("+global::AL4.AL4_system.Str(((C_Generator)THIS.hard_link.Obj
+							).F_o.Count)+")"+"\r"+"\n");
+					} // if
+					if(!((C_Text_file)X_T.Obj).Do.M_Save(((C_Generator)THIS.hard_link.Obj).F_o)) {
+						((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).Do.M_Error(
+							global::AL4.AL4_system.Localize_str[14+C_Generator.First_localize_item]+" "+((C_Text_file)X_T.Obj).F_Path);
+					} // if
+					((C_Generator)THIS.hard_link.Obj).F_o.Clear();
+				} finally {
+
+					THIS.hard_link.Ref_dec_hard();
+					X_Rtti.Clear();
+					X_Opt.Clear();
+					X_Attr.Clear();
+					X_C.Ref_dec_hard();
+					X_T.Ref_dec_hard();
+				} // try
+			} // M_generate_project
 		}
 }

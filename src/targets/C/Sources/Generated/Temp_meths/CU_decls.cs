@@ -26,8 +26,8 @@ namespace AL4_project
         var Temp2 = THIS.F_list_temps_used;
         try
         {
-THIS.write.F_list_temps_used = false;
-          THIS.write.F_nesting_for.Add(X_F);
+((C_Generator)THIS.write).F_list_temps_used = false;
+          ((C_Generator)THIS.write).F_nesting_for.Add(X_F);
           if (((C_For)X_F.Obj).F_Unroll && ((C_For)X_F.Obj).F_Unroll_factor >= 0
           && ((C_Compiler)THIS.F_Comp.Obj).F_Optimizations.Contains("U"))
           {
@@ -38,7 +38,7 @@ THIS.F_nesting_for.Remove(X_F);
           if (((C_For)X_F.Obj).F_Infinite)
           {
             Tempb = true;
-            THIS.write.F_o.Add(THIS.F_spaces+"while (true) {");
+            ((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+"while (true) {");
           }
           else      // If not Infinite
           {
@@ -53,7 +53,7 @@ THIS.F_nesting_for.Remove(X_F);
               Tempstr =
               ((C_Var)(((C_Var)(((C_For)X_F.Obj).F_Var.Obj)).F_Replace_to_.Obj)).Do.M_Final_name();
             }
-            THIS.write.F_total_for = THIS.F_total_for+1;
+            ((C_Generator)THIS.write).F_total_for = THIS.F_total_for+1;
             Temp_I = "_"+AL4_system.Str(((C_For)X_F.Obj).F_Total_stmt)+
             "_"+AL4_system.Str(THIS.F_total_for);
             Temp_J = "idx"+Temp_I+"_"+AL4_system.Str(THIS.F_total_for);
@@ -76,7 +76,7 @@ THIS.F_nesting_for.Remove(X_F);
               {
                 Tempstr2 = Tempstr2+C_Generator.M_remove_br(THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Range1))+";";
               }
-              THIS.write.F_o.Add(THIS.F_spaces+Tempstr2);
+              ((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+Tempstr2);
               Tempstr3 = "int to"+Temp_I+" = ";
               if (!AL4_system.Is_none(((C_For)X_F.Obj).F_Array) &&
                   ((C_For)X_F.Obj).F_Downto)
@@ -84,40 +84,40 @@ THIS.F_nesting_for.Remove(X_F);
                 Tempstr3 = Tempstr3+C_Generator.M_min_max("imax",C_Generator.M_remove_br(THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Range2)),
                 "0")+
                 "; to"+Temp_I+"--;";
-                THIS.write.F_o.Add(THIS.F_spaces+Tempstr3);
-                THIS.write.F_o.Add(THIS.F_spaces+"for (int "+Temp_J+" = from"+Temp_I
+                ((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+Tempstr3);
+                ((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+"for (int "+Temp_J+" = from"+Temp_I
                   +"; "+Temp_J+" > to"+Temp_I+"; "+Temp_J+"--) {");
               }
               else if (((C_For)X_F.Obj).F_Downto)
               {
                 Tempstr3 = Tempstr3+C_Generator.M_remove_br(THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Range2))+
                 "; to"+Temp_I+"--;";
-                THIS.write.F_o.Add(THIS.F_spaces+Tempstr3);
-                THIS.write.F_o.Add(THIS.F_spaces+"for ("+Tempstr
+                ((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+Tempstr3);
+                ((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+"for ("+Tempstr
                   +" = from"+Temp_I+"; "+Tempstr+" > to"+Temp_I+"; "+Tempstr+"--) {");
               }
               else if (!AL4_system.Is_none(((C_For)X_F.Obj).F_Array))
               {
                 Tempstr3 = Tempstr3+C_Generator.M_remove_br(THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Range2))+ 
                 "; to"+Temp_I+"++;";
-                THIS.write.F_o.Add(THIS.F_spaces+Tempstr3);
-                THIS.write.F_o.Add(THIS.F_spaces+"for (int "+Temp_J+" = from"+Temp_I
+                ((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+Tempstr3);
+                ((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+"for (int "+Temp_J+" = from"+Temp_I
                   +"; "+Temp_J+" < to"+Temp_I+"; "+Temp_J+"++) {");
               }
               else
               {
                 Tempstr3 = Tempstr3+C_Generator.M_remove_br(THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Range2))+ 
                 "; to"+Temp_I+"++;";
-                THIS.write.F_o.Add(THIS.F_spaces+Tempstr3);
-                THIS.write.F_o.Add(THIS.F_spaces+"for ("+Tempstr
+                ((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+Tempstr3);
+                ((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+"for ("+Tempstr
                   +" = "+Tempstr1+" from"+Temp_I+"; "+Tempstr+
                   " < "+Tempstr1+"to"+Temp_I+"; "+Tempstr+"++) {");
               }
             }
             else                // For array
             {
-              THIS.write.F_o.Add(THIS.F_spaces+"int count"+Temp_I+" = "+THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Array)+".Count;");
-              THIS.write.F_o.Add(THIS.F_spaces+"for (int "+Temp_J+" = 0; "+Temp_J+" < count"+Temp_I+"; "+Temp_J+"++) {");
+              ((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+"int count"+Temp_I+" = "+THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Array)+".Count;");
+              ((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+"for (int "+Temp_J+" = 0; "+Temp_J+" < count"+Temp_I+"; "+Temp_J+"++) {");
             }
             if (!AL4_system.Is_none(((C_For)X_F.Obj).F_Array))
             {            // If for array
@@ -125,29 +125,29 @@ THIS.F_nesting_for.Remove(X_F);
               {
               case 5:
               case 7:
-THIS.write.F_o.Add(THIS.F_spaces+C_Generator.M_sp(4)+"AL4_object.Object_assign_hard(ref "+
+((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+C_Generator.M_sp(4)+"AL4_object.Object_assign_hard(ref "+
                 Tempstr+", "+THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Array)+
                 ".get_obj("+Temp_J+").Obj);");
                 break;
               case 4:
               case 6:
-THIS.write.F_o.Add(THIS.F_spaces+C_Generator.M_sp(4)+Tempstr+" = "+
+((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+C_Generator.M_sp(4)+Tempstr+" = "+
                 THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Array)+".get_byte("+Temp_J+");");
                 break;
               case 0:          // Boolean
-THIS.write.F_o.Add(THIS.F_spaces+C_Generator.M_sp(4)+Tempstr+" = "+
+((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+C_Generator.M_sp(4)+Tempstr+" = "+
                 THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Array)+".get_bool("+Temp_J+");");
                 break;
               case 1:          // Integer
-THIS.write.F_o.Add(THIS.F_spaces+C_Generator.M_sp(4)+Tempstr+" = "+
+((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+C_Generator.M_sp(4)+Tempstr+" = "+
                 THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Array)+".get_int("+Temp_J+");");
                 break;
               case 2:          // Real
-THIS.write.F_o.Add(THIS.F_spaces+C_Generator.M_sp(4)+Tempstr+" = "+
+((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+C_Generator.M_sp(4)+Tempstr+" = "+
                 THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Array)+".get_real("+Temp_J+");");
                 break;
               case 3:          // String
-THIS.write.F_o.Add(THIS.F_spaces+C_Generator.M_sp(4)+Tempstr+" = "+
+((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+C_Generator.M_sp(4)+Tempstr+" = "+
                 THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Array)+".get_str("+Temp_J+");");
                 break;
               }
@@ -157,11 +157,11 @@ THIS.write.F_o.Add(THIS.F_spaces+C_Generator.M_sp(4)+Tempstr+" = "+
           {       // If not debugging
             if (!THIS.F_warning_nolongop)
             {
-              THIS.write.F_warning_nolongop = true;
+              ((C_Generator)THIS.write).F_warning_nolongop = true;
               AL4_system.Write(AL4_system.Localize_str[30+C_Generator.First_localize_item]+'\r'+'\n');
             }
-THIS.write.F_o.Add(THIS.F_spaces+C_Generator.M_sp(4)+"if (--AL4_system.global_activity_counter < 0)");
-THIS.write.F_o.Add(THIS.F_spaces+C_Generator.M_sp(8)+"AL4_system.check_long_operation();");
+((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+C_Generator.M_sp(4)+"if (--AL4_system.global_activity_counter < 0)");
+((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+C_Generator.M_sp(8)+"AL4_system.check_long_operation();");
           }
           if ("LA".Contains(THIS.F_use_profiler)
           && !((C_Compiler)THIS.F_Comp.Obj).F_Final)
@@ -169,23 +169,23 @@ THIS.write.F_o.Add(THIS.F_spaces+C_Generator.M_sp(8)+"AL4_system.check_long_oper
             Tempstr2 = THIS.F_spaces;
             try
             {
-THIS.write.F_spaces = THIS.F_spaces+"  /**/";
+((C_Generator)THIS.write).F_spaces = THIS.F_spaces+"  /**/";
               Temp_cnt = THIS.Do.M_make_cnt(((C_For)X_F.Obj).F_Line);
             }
             finally
             {
-THIS.write.F_spaces = Tempstr2;
+((C_Generator)THIS.write).F_spaces = Tempstr2;
             }
           }
           I = THIS.F_o.Count;
-THIS.write.F_o.Add("//***");
+((C_Generator)THIS.write).F_o.Add("//***");
           ((C_For)X_F.Obj.write).F_Continue_label = "Cont"+Temp_I;
           THIS.Do.M_generate_block(((C_For)X_F.Obj).F_Block_);
           if (!"".Equals(Temp_cnt))
           {
-THIS.write.F_o.Add(THIS.F_spaces+"  AL4_system.inc_cnt(ref CNT_"
+((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+"  AL4_system.inc_cnt(ref CNT_"
 +Temp_cnt);
-            THIS.write.F_o.set_str(THIS.F_o.Count-1,
+            ((C_Generator)THIS.write).F_o.set_str(THIS.F_o.Count-1,
               THIS.F_o.get_str(THIS.F_o.Count-1)+", ref CNT1_"+Temp_cnt+");");
           }
           TempI = I;
@@ -210,21 +210,21 @@ THIS.F_o.Insert(I,THIS.F_spaces+"ArrayAny.clear_list_temps(List_temps);");
           }
           if (!Tempb && ((C_For)X_F.Obj).F_Continued)
           {
-THIS.write.F_o.Add(THIS.F_spaces+C_Generator.M_sp(4)
+((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+C_Generator.M_sp(4)
             +((C_For)X_F.Obj).F_Continue_label+": ;");
           }
-THIS.write.F_o.Add(THIS.F_spaces+"}");
+((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+"}");
           if (!Tempb && ((C_For)X_F.Obj).F_Breaked
           || ((C_For)X_F.Obj).F_Infinite)
           {
-THIS.write.F_o.Add(THIS.F_spaces+"Brk_"+AL4_system.Str(((C_For)X_F.Obj).F_Total_stmt)
+((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+"Brk_"+AL4_system.Str(((C_For)X_F.Obj).F_Total_stmt)
             +": ;");
           }
 THIS.F_nesting_for.Remove(X_F);
         }
         finally
         {
-THIS.write.F_list_temps_used = Temp2;
+((C_Generator)THIS.write).F_list_temps_used = Temp2;
         }
       }
       catch (System.OutOfMemoryException e)
