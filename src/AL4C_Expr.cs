@@ -217,7 +217,7 @@ Object_assign_hard(ref VAR__obtain_operand_in_c__Var_operand1__1, Result.Obj);
 Object_assign_hard(ref Result, (((C_Expr) New().Obj)));
 (((C_Expr) Result.Obj.write).F_Operation) = (2);
 Object_assign_weak(ref ((C_Expr) Result.Obj.write).F_Fun_, VAR__obtain_operand_in_c__Var_fun1__1.Obj);
-(((C_Expr) Result.Obj.write).F_Items_.Add(VAR__obtain_operand_in_c__Var_operand1__1));
+((C_Expr) Result.Obj.write).F_Items_.Add(VAR__obtain_operand_in_c__Var_operand1__1);
 ((C_Fun) ((C_Compiler) M_comp(X_Parse).Obj).F_Current_fun.Obj).F_All_expr.Add(Result);
 return Result;
 }

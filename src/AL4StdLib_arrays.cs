@@ -31,15 +31,6 @@ namespace AL4
     {
       return -1; // so not found
     }
-    public virtual void Remove(string value)
-    {
-    }
-    public virtual void Set_capacity(int new_cap)
-    {
-    }
-    public virtual void Swap(int i, int j)
-    {
-    }
     public void Dispose()
     {  Clear();
     }
@@ -122,32 +113,7 @@ namespace AL4
      Base.RemoveAt(index);
    }
 
-  public override void Remove(string value)
-    {
-      Base.Remove(value);
-    }
-  public override void Swap(int i, int j)
-   { if ((uint)i >= Count || (uint)j >= Count)
-      return;
-     string value_i = Base[i];
-     string value_j = Base[j];
-     Base[i] = value_j;
-     Base[j]= value_i;
-   }
 
-   public override void Set_capacity(int new_cap)
-   {
-    if (new_cap >= Base.Count)
-      Base.Capacity = new_cap;
-   }
-
-  public static DynAStr new_DynAStr()
-  { DynAStr ret = new DynAStr();
-    return ret;
-  }
-  public override ArrayAny Create_empty_array()
-  { return new DynAStr();
-  }
   public override ArrayAny Clone_array()
   { DynAStr ret = new DynAStr();
     for(int i = 0; i < Count; i++)
@@ -253,14 +219,6 @@ public class FixAStr: ArrayStr
       }
      Count_items = 0;
    }
-  public override void Swap(int i, int j)
-   { if ((uint)i >= Count || (uint)j >= Count)
-     return;
-     string value_i = BaseList.Base[Starting + i];
-     string value_j = BaseList.Base[Starting + j];
-     BaseList.Base[Starting + i] = value_j;
-     BaseList.Base[Starting + j] = value_i;
-   }
    public static CacheOfArrays cache_FixAStr = new CacheOfArrays(); // cache of dismissed arrays
    public static FixAStr new_FixAStr(List<ArrayAny> List_temps, ArrayStr base_list, int From_idx, int To_idx)
    { FixAStr ret = null;
@@ -286,9 +244,6 @@ public class FixAStr: ArrayStr
      }
     return ret;
    }
-  public override ArrayAny Create_empty_array()
-  { return new FixAStr(0);
-  }
    public override ArrayAny Clone_array()
   {
     FixAStr ret = new FixAStr(0);
@@ -327,15 +282,6 @@ public class FixAStr: ArrayStr
     public virtual int IndexOf(byte value)
     {
       return -1; // so not found
-    }
-    public virtual void Remove(byte value)
-    {
-    }
-    public virtual void Set_capacity(int new_cap)
-    {
-    }
-    public virtual void Swap(int i, int j)
-    {
     }
     public void Dispose()
     {  Clear();
@@ -404,40 +350,15 @@ public class FixAStr: ArrayStr
      Base.RemoveAt(index);
    }
 
-  public override void Remove(byte value)
-    {
-      Base.Remove(value);
-    }
-  public override void Swap(int i, int j)
-   { if ((uint)i >= Count || (uint)j >= Count)
-      return;
-     byte value_i = Base[i];
-     byte value_j = Base[j];
-     Base[i] = value_j;
-     Base[j]= value_i;
-   }
-
-   public override void Set_capacity(int new_cap)
-   {
-    if (new_cap >= Base.Count)
-      Base.Capacity = new_cap;
-   }
 
    public int Capacity
    { get { return Base.Capacity; }
-     set { Set_capacity(value); }
+     set { if (value >= Base.Count) Base.Capacity = value; }
    }
    public void Reallocate(int New_size)
    { Allocate(New_size);
    }
 
-  public static DynAByte new_DynAByte()
-  { DynAByte ret = new DynAByte();
-    return ret;
-  }
-  public override ArrayAny Create_empty_array()
-  { return new DynAByte();
-  }
   public override ArrayAny Clone_array()
   { DynAByte ret = new DynAByte();
     for(int i = 0; i < Count; i++)
@@ -543,14 +464,6 @@ public class FixAByte: ArrayByte
       }
      Count_items = 0;
    }
-  public override void Swap(int i, int j)
-   { if ((uint)i >= Count || (uint)j >= Count)
-     return;
-     byte value_i = BaseList.Base[Starting + i];
-     byte value_j = BaseList.Base[Starting + j];
-     BaseList.Base[Starting + i] = value_j;
-     BaseList.Base[Starting + j] = value_i;
-   }
    public static CacheOfArrays cache_FixAByte = new CacheOfArrays(); // cache of dismissed arrays
    public static FixAByte new_FixAByte(List<ArrayAny> List_temps, ArrayByte base_list, int From_idx, int To_idx)
    { FixAByte ret = null;
@@ -576,9 +489,6 @@ public class FixAByte: ArrayByte
      }
     return ret;
    }
-  public override ArrayAny Create_empty_array()
-  { return new FixAByte(0);
-  }
    public override ArrayAny Clone_array()
   {
     FixAByte ret = new FixAByte(0);
@@ -617,15 +527,6 @@ public class FixAByte: ArrayByte
     public virtual int IndexOf(bool value)
     {
       return -1; // so not found
-    }
-    public virtual void Remove(bool value)
-    {
-    }
-    public virtual void Set_capacity(int new_cap)
-    {
-    }
-    public virtual void Swap(int i, int j)
-    {
     }
     public void Dispose()
     {  Clear();
@@ -688,32 +589,7 @@ public class FixAByte: ArrayByte
      Base.RemoveAt(index);
    }
 
-  public override void Remove(bool value)
-    {
-      Base.Remove(value);
-    }
-  public override void Swap(int i, int j)
-   { if ((uint)i >= Count || (uint)j >= Count)
-      return;
-     bool value_i = Base[i];
-     bool value_j = Base[j];
-     Base[i] = value_j;
-     Base[j]= value_i;
-   }
 
-   public override void Set_capacity(int new_cap)
-   {
-    if (new_cap >= Base.Count)
-      Base.Capacity = new_cap;
-   }
-
-  public static DynABool new_DynABool()
-  { DynABool ret = new DynABool();
-    return ret;
-  }
-  public override ArrayAny Create_empty_array()
-  { return new DynABool();
-  }
   public override ArrayAny Clone_array()
   { DynABool ret = new DynABool();
     for(int i = 0; i < Count; i++)
@@ -819,42 +695,6 @@ public class FixABool: ArrayBool
       }
      Count_items = 0;
    }
-  public override void Swap(int i, int j)
-   { if ((uint)i >= Count || (uint)j >= Count)
-     return;
-     bool value_i = BaseList.Base[Starting + i];
-     bool value_j = BaseList.Base[Starting + j];
-     BaseList.Base[Starting + i] = value_j;
-     BaseList.Base[Starting + j] = value_i;
-   }
-   public static CacheOfArrays cache_FixABool = new CacheOfArrays(); // cache of dismissed arrays
-   public static FixABool new_FixABool(List<ArrayAny> List_temps, ArrayBool base_list, int From_idx, int To_idx)
-   { FixABool ret = null;
-     if (cache_FixABool.list.Count > 0)
-     { ret = (FixABool)cache_FixABool.list[cache_FixABool.list.Count - 1];
-       cache_FixABool.list.RemoveAt(cache_FixABool.list.Count - 1);
-       ret.Is_range = true;
-       if (base_list is FixABool)
-       { ret.BaseList = ((FixABool)base_list).BaseList;
-         ret.Set_range(((FixABool)base_list).Starting, base_list.Count, From_idx, To_idx);
-       }
-       else
-       { ret.BaseList = (DynABool)base_list;
-         ret.Set_range(0, base_list.Count, From_idx, To_idx);
-       }
-     }
-     else
-     { ret = new FixABool(base_list, From_idx, To_idx);
-       ret.Temps = cache_FixABool;
-     }
-     if (List_temps != null)
-     {   List_temps.Add(ret);
-     }
-    return ret;
-   }
-  public override ArrayAny Create_empty_array()
-  { return new FixABool(0);
-  }
    public override ArrayAny Clone_array()
   {
     FixABool ret = new FixABool(0);
@@ -893,15 +733,6 @@ public class FixABool: ArrayBool
     public virtual int IndexOf(double value)
     {
       return -1; // so not found
-    }
-    public virtual void Remove(double value)
-    {
-    }
-    public virtual void Set_capacity(int new_cap)
-    {
-    }
-    public virtual void Swap(int i, int j)
-    {
     }
     public void Dispose()
     {  Clear();
@@ -964,32 +795,7 @@ public class FixABool: ArrayBool
      Base.RemoveAt(index);
    }
 
-  public override void Remove(double value)
-    {
-      Base.Remove(value);
-    }
-  public override void Swap(int i, int j)
-   { if ((uint)i >= Count || (uint)j >= Count)
-      return;
-     double value_i = Base[i];
-     double value_j = Base[j];
-     Base[i] = value_j;
-     Base[j]= value_i;
-   }
 
-   public override void Set_capacity(int new_cap)
-   {
-    if (new_cap >= Base.Count)
-      Base.Capacity = new_cap;
-   }
-
-  public static DynAReal new_DynAReal()
-  { DynAReal ret = new DynAReal();
-    return ret;
-  }
-  public override ArrayAny Create_empty_array()
-  { return new DynAReal();
-  }
   public override ArrayAny Clone_array()
   { DynAReal ret = new DynAReal();
     for(int i = 0; i < Count; i++)
@@ -1095,42 +901,6 @@ public class FixAReal: ArrayReal
       }
      Count_items = 0;
    }
-  public override void Swap(int i, int j)
-   { if ((uint)i >= Count || (uint)j >= Count)
-     return;
-     double value_i = BaseList.Base[Starting + i];
-     double value_j = BaseList.Base[Starting + j];
-     BaseList.Base[Starting + i] = value_j;
-     BaseList.Base[Starting + j] = value_i;
-   }
-   public static CacheOfArrays cache_FixAReal = new CacheOfArrays(); // cache of dismissed arrays
-   public static FixAReal new_FixAReal(List<ArrayAny> List_temps, ArrayReal base_list, int From_idx, int To_idx)
-   { FixAReal ret = null;
-     if (cache_FixAReal.list.Count > 0)
-     { ret = (FixAReal)cache_FixAReal.list[cache_FixAReal.list.Count - 1];
-       cache_FixAReal.list.RemoveAt(cache_FixAReal.list.Count - 1);
-       ret.Is_range = true;
-       if (base_list is FixAReal)
-       { ret.BaseList = ((FixAReal)base_list).BaseList;
-         ret.Set_range(((FixAReal)base_list).Starting, base_list.Count, From_idx, To_idx);
-       }
-       else
-       { ret.BaseList = (DynAReal)base_list;
-         ret.Set_range(0, base_list.Count, From_idx, To_idx);
-       }
-     }
-     else
-     { ret = new FixAReal(base_list, From_idx, To_idx);
-       ret.Temps = cache_FixAReal;
-     }
-     if (List_temps != null)
-     {   List_temps.Add(ret);
-     }
-    return ret;
-   }
-  public override ArrayAny Create_empty_array()
-  { return new FixAReal(0);
-  }
    public override ArrayAny Clone_array()
   {
     FixAReal ret = new FixAReal(0);
@@ -1230,42 +1000,6 @@ public class FixAInt: ArrayInt
       }
      Count_items = 0;
    }
-  public override void Swap(int i, int j)
-   { if ((uint)i >= Count || (uint)j >= Count)
-     return;
-     int value_i = BaseList.Base[Starting + i];
-     int value_j = BaseList.Base[Starting + j];
-     BaseList.Base[Starting + i] = value_j;
-     BaseList.Base[Starting + j] = value_i;
-   }
-   public static CacheOfArrays cache_FixAInt = new CacheOfArrays(); // cache of dismissed arrays
-   public static FixAInt new_FixAInt(List<ArrayAny> List_temps, ArrayInt base_list, int From_idx, int To_idx)
-   { FixAInt ret = null;
-     if (cache_FixAInt.list.Count > 0)
-     { ret = (FixAInt)cache_FixAInt.list[cache_FixAInt.list.Count - 1];
-       cache_FixAInt.list.RemoveAt(cache_FixAInt.list.Count - 1);
-       ret.Is_range = true;
-       if (base_list is FixAInt)
-       { ret.BaseList = ((FixAInt)base_list).BaseList;
-         ret.Set_range(((FixAInt)base_list).Starting, base_list.Count, From_idx, To_idx);
-       }
-       else
-       { ret.BaseList = (DynAInt)base_list;
-         ret.Set_range(0, base_list.Count, From_idx, To_idx);
-       }
-     }
-     else
-     { ret = new FixAInt(base_list, From_idx, To_idx);
-       ret.Temps = cache_FixAInt;
-     }
-     if (List_temps != null)
-     {   List_temps.Add(ret);
-     }
-    return ret;
-   }
-  public override ArrayAny Create_empty_array()
-  { return new FixAInt(0);
-  }
    public override ArrayAny Clone_array()
   {
     FixAInt ret = new FixAInt(0);

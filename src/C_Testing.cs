@@ -3,8 +3,9 @@ using AL4;
 
 namespace AL4_project {
   // {Testing}: decides which classes need their tests run, and remembers which passed.
-  // The record of each tested class ("<final name> <hash> <size> <percent>") is kept in
-  // <destination>TEST$/Testing_done.txt; a class needs testing when its source changed since.
+  // A class needs testing when it has something to test and its source changed since it last passed:
+  // the record of each tested class ("<final name> <hash> <size> <percent>") is kept in
+  // <destination>TEST$/Testing_done.txt.
   public class C_Testing : AL4_object {
     public static int First_localize_item;
     public new Methods_C_Testing Do {
@@ -98,7 +99,11 @@ namespace AL4_project {
       int.TryParse(X_S, out Result);
       return Result;
     }
+    // a class has something to test when it is not UNTESTED or has TESTs
     public static bool M_Class_needs_testing(Ref_obj X_Class) {
+      if (((C_Type) X_Class.Obj).F_Modifiers.get_bool(8) && ((C_Type) X_Class.Obj).F_Test.Count == 0) {
+        return false;
+      }
       Ref_obj L_T = M_open(((C_Type) X_Class.Obj).Do.M_comp());
       try {
         return ((C_Testing) L_T.Obj).Do.M_find(X_Class) < 0;

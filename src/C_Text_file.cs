@@ -209,6 +209,9 @@ namespace AL4_project
                     X_Sb.Append (X_Lines.get_str (X_I));
                     X_Sb.Append (X_Eol);
                 }
+                // the folder is made when missing (nothing else makes the destination or its TEST$ folder)
+                string X_Dir = System.IO.Path.GetDirectoryName (System.IO.Path.GetFullPath (X_Path));
+                if (!System.IO.Directory.Exists (X_Dir)) System.IO.Directory.CreateDirectory (X_Dir);
                 System.IO.File.WriteAllText (X_Path, X_Sb.ToString (), M_system_encoding (X_Encoding, X_Encoding >= 2));
                 return System.IO.File.Exists (X_Path);
             }

@@ -290,6 +290,105 @@ namespace AL4_project {
         }
 
         public virtual void M_translate_structure1(AL4.Ref_obj X_To) {
+            int first_line = 0;
+            AL4.Ref_obj stru = C_Type.NoneObj_C_Type.hard_link;
+            string name = "";
+            int count = 0;
+            string name_field = "";
+            AL4.Ref_obj field = C_Var.NoneObj_C_Var.hard_link;
+            AL4.Ref_obj new_field = C_Var.NoneObj_C_Var.hard_link;
+            string buf = "";
+            AL4.Ref_obj cur_field = C_Var.NoneObj_C_Var.hard_link;
+            bool found = false;
+            try {
+                {
+                    first_line = ((C_Parser)THIS.F_Parse.Obj).F_Line + 1;
+                    AL4.AL4_object.Object_assign_hard(ref stru, C_Type.New().Owned_by(THIS.hard_link).Obj);
+                    ((C_Type)stru.Obj.write).F_Kind = 7;
+                    ((C_Type)stru.Obj.write).F_Is_translation = true;
+                    AL4.AL4_object.Object_assign_weak(ref ((C_Type)stru.Obj.write).F_Base_, X_To.Obj);
+                    AL4.AL4_object.Object_assign_weak(ref ((C_Type)stru.Obj.write).F_In_class_, THIS.hard_link.Obj);
+                    ((C_Type)stru.Obj.write).F_Original_type_index = ((C_Type)X_To.Obj).F_Original_type_index;
+                    ((C_Type)stru.Obj).Do.CONSTRUCT();
+                    ((C_Type)THIS.hard_link.Obj.write).F_Structures_.Add(stru);
+                    ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("{");
+                    ((C_Parser)THIS.F_Parse.Obj).Do.M_Scan_names(((C_Type)stru.Obj).F_Names, "");
+                    ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("}");
+                    int index_1 = ((C_Type)stru.Obj).F_Names.Count;
+                    for (count = 0; count < index_1; count ++) {
+                        name = ((C_Type)stru.Obj).F_Names.get_str(count);
+                        if ((-- AL4.AL4_system.global_activity_counter) < 0) { AL4.AL4_system.check_long_operation(); }
+                        ((C_Type)stru.Obj.write).F_Names.set_str(count, "{" + name + "}");
+                    }
+                    THIS.Do.M_check_names_uniq(((C_Type)stru.Obj).F_Names, THIS.F_all_enum_structures, true);
+                    THIS.Do.M_check_names_uniq(((C_Type)stru.Obj).F_Names, ((C_Type)THIS.F_Base_.Obj).F_all_enum_structures, false);
+                    ((C_Parser)THIS.F_Parse.Obj).Do.M_Check_names(((C_Type)stru.Obj).F_Names);
+                    ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait(":");
+                    int for_1_index_ = ((C_Parser)THIS.F_Parse.Obj).F_Source.Count + 1;
+                    for (count = ((C_Parser)THIS.F_Parse.Obj).F_Line; count < for_1_index_; count ++) {
+                        if ((-- AL4.AL4_system.global_activity_counter) < 0) { AL4.AL4_system.check_long_operation(); }
+                        if (((C_Parser)THIS.F_Parse.Obj).Do.M_End_of_line()) {
+                            ((C_Parser)THIS.F_Parse.Obj).Do.M_Fin();
+                        }
+                        if (((C_Parser)THIS.F_Parse.Obj).Do.M_Next_symbol(";")) {
+                            break;
+                        }
+                        if (((C_Parser)THIS.F_Parse.Obj).Do.M_End_of_source()) {
+                            ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[ 42  + C_Type.First_localize_item] + AL4.AL4_system.Str(first_line) + ")");
+                            break;
+                        }
+                        name_field = ((C_Parser)THIS.F_Parse.Obj).Do.M_Ident();
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("=");
+                        AL4.AL4_object.Object_assign_hard(ref field, ((C_Type)X_To.Obj).Do.M_Find_field(name_field).Obj);
+                        AL4.AL4_object.Object_assign_hard(ref new_field, C_Var.New().Obj);
+                        ((C_Var)new_field.Obj.write).F_Line = ((C_Parser)THIS.F_Parse.Obj).F_Line;
+                        AL4.AL4_object.Object_assign_weak(ref ((C_Var)new_field.Obj.write).F_In_type_, stru.Obj);
+                        AL4.AL4_object.Object_assign_weak(ref ((C_Var)new_field.Obj.write).F_Type_, ((C_Var)field.Obj).F_Type_.Obj);
+                        AL4.AL4_object.Object_assign_weak(ref ((C_Var)new_field.Obj.write).F_Redirect_, field.Obj);
+                        ((C_Var)new_field.Obj.write).F_Size_n = ((C_Var)field.Obj).F_Size_n;
+                        ((C_Var)new_field.Obj.write).F_Size_value = ((C_Var)field.Obj).F_Size_value;
+                        ((C_Var)new_field.Obj.write).F_Is_array = ((C_Var)field.Obj).F_Is_array;
+                        ((C_Var)new_field.Obj.write).F_Is_fixed = ((C_Var)field.Obj).F_Is_fixed;
+                        ((C_Var)new_field.Obj).Do.CONSTRUCT();
+                        ((C_Type)stru.Obj).F_Field.Add(new_field);
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Scan_names(((C_Var)new_field.Obj).F_Names, "");
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Check_names(((C_Var)new_field.Obj).F_Names);
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Check_reserved(((C_Var)new_field.Obj).F_Names);
+                        if (!((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol(",")) {
+                            break;
+                        }
+                    }
+                    if (((C_Type)stru.Obj).F_Field.Count < ((C_Type)X_To.Obj).F_Field.Count) {
+                        buf = "";
+                        int for_2_index_ = ((C_Type)X_To.Obj).F_Field.Count;
+                        for (int for_2_loop_ = 0; for_2_loop_ < for_2_index_; for_2_loop_ ++) {
+                            AL4.AL4_object.Object_assign_hard(ref cur_field, ((C_Type)X_To.Obj).F_Field.get_obj(for_2_loop_).Obj);
+                            if ((-- AL4.AL4_system.global_activity_counter) < 0) { AL4.AL4_system.check_long_operation(); }
+                            found = false;
+                            for (int k = 0; k < ((C_Type)stru.Obj).F_Field.Count; k ++) {
+                                if (((C_Var)((C_Type)stru.Obj).F_Field.get_obj(k).Obj).F_Redirect_.Obj == cur_field.Obj) { found = true; }
+                            }
+                            if (!found) {
+                                buf = buf + ", " + ((C_Var)cur_field.Obj).Do.M_Whole_name();
+                            }
+                        }
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[ 43  + C_Type.First_localize_item] + ": " + AL4.AL4_system.Substring(buf, 2, buf.Length-(1)));
+                    }
+                    if (!((C_Parser)THIS.F_Parse.Obj).Do.M_Next_symbol(";")) {
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Fin();
+                    }
+                }
+            } catch (System.OutOfMemoryException error) {
+                AL4.AL4_system.Any_exception(error);
+                if (AL4.AL4_system.Recursion_counter > 1) {
+                    throw ;
+                }
+            } finally {
+                stru.Ref_dec_hard();
+                field.Ref_dec_hard();
+                new_field.Ref_dec_hard();
+                cur_field.Ref_dec_hard();
+            }
         }
 
     }

@@ -45,6 +45,8 @@ V_Val = 0;
 break;
 case "/":
 V_Val = 1;
+if ( !System.OperatingSystem.IsWindows() && C_File_path.M_Exists(C_Compiler.M_Decode_env(((C_Parser)V_Parser.Obj).Do.M_Current_line().Substring(V_Pos).Split(' ')[0]))){
+V_Val = -1;} // Linux: an absolute path to a source file, not an option
 break;
 case "-":
 V_Val = 1;

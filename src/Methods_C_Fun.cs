@@ -22,7 +22,7 @@ public partial class Methods_C_Fun: Methods_AL4_object
 	 int Angle_pos = 0  ;
 	  try
 	  {
-		 Name = THIS.F_Parse.Obj.Do.M_Ident();
+		 Name = ((C_Parser)THIS.F_Parse.Obj).Do.M_Ident();
 		 {int stop__ = THIS.F_Param.Count;
 		 for (int param_ = 0; param_ < stop__; param_++)
 		 {
@@ -39,76 +39,76 @@ public partial class Methods_C_Fun: Methods_AL4_object
 
 		if ( Is_none(Cur_P) )
 		 {
-			 THIS.F_Parse.Obj.Do.M_Err(Name + " " + AL4.AL4_system.Localize_str[ 61 + C_Fun.First_localize_item ]);
+			 ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(Name + " " + AL4.AL4_system.Localize_str[ 61 + C_Fun.First_localize_item ]);
 		 }
-		if ( THIS.F_Parse.Obj.Do.M_Symbol("IS") )
+		if ( ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("IS") )
 		 {
-			if ( ! THIS.F_Parse.Obj.Do.M_Symbol("CONSTANT") )
+			if ( ! ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("CONSTANT") )
 			 {
-				 THIS.F_Parse.Obj.Do.M_Wait("CONST");
+				 ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("CONST");
 			 }
-			if ( ((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation == C_Expr.E_operation.E_CONST )
+			if ( ((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation == 11 )
 			 {
 				 Result = true;
 				 return Result;
 			 }
 			if ( THIS.F_actually_restrict )
 			 {
-				 int tmp_line = THIS.F_Parse.Obj.F_Line;
+				 int tmp_line = ((C_Parser)THIS.F_Parse.Obj).F_Line;
 				  try
 				  {
-					 THIS.F_Parse.Obj.write.F_Line = THIS.F_line_restr;
-					 THIS.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[ 62 + C_Fun.First_localize_item ] + " " + Name + " " + AL4.AL4_system.Localize_str[ 63 + C_Fun.First_localize_item ] + " (" + C_Expr.Names_E_operation[ (int)(((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation) ] + ")");
+					 ((C_Parser)THIS.F_Parse.Obj.write).F_Line = THIS.F_line_restr;
+					 ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[ 62 + C_Fun.First_localize_item ] + " " + Name + " " + AL4.AL4_system.Localize_str[ 63 + C_Fun.First_localize_item ] + " (" + C_Expr.Names_E_operation[ (int)(((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation) ] + ")");
 					 return Result;
 				 }
 				 finally
 				 {
-					 THIS.F_Parse.Obj.write.F_Line  = tmp_line;
+					 ((C_Parser)THIS.F_Parse.Obj.write).F_Line  = tmp_line;
 				 }
 			 }
 			 return Result;
 		 }
 		 Lt_or_gt = false;
-		 J = THIS.F_Parse.Obj.F_Pos;
-		 int last_ = THIS.F_Parse.Obj.Do.M_Last();
+		 J = ((C_Parser)THIS.F_Parse.Obj).F_Pos;
+		 int last_ = ((C_Parser)THIS.F_Parse.Obj).Do.M_Last();
 		 last_++;
 		{int stop__ = last_;
 		for (int symbol_counter = J; symbol_counter < stop__; symbol_counter++)
 		 {
 			 if ((AL4.AL4_system.global_activity_counter--) < 0) AL4.AL4_system.check_long_operation();
 			 Sym = "";
-			 if ( THIS.F_Parse.Obj.Do.M_Symbol("<=") )
+			 if ( ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("<=") )
 			 {
 				 Sym = "<=";
 			 }
 			 else
-			 if ( THIS.F_Parse.Obj.Do.M_Symbol(">=") )
+			 if ( ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol(">=") )
 			 {
 				 Sym = ">=";
 			 }
 			 else
-			 if ( THIS.F_Parse.Obj.Do.M_Symbol("<") )
+			 if ( ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("<") )
 			 {
 				 Sym = "<";
 			 }
 			 else
-			 if ( THIS.F_Parse.Obj.Do.M_Symbol(">") )
+			 if ( ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol(">") )
 			 {
 				 Sym = ">";
 			 }
 			 else
-			 if ( THIS.F_Parse.Obj.Do.M_Symbol("!=") )
+			 if ( ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("!=") )
 			 {
 				 Sym = "!=";
 			 }
 			 else
-			 if ( THIS.F_Parse.Obj.Do.M_Symbol("==") )
+			 if ( ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("==") )
 			 {
 				 Sym = "==";
 			 }
 			if ( ! ("".Equals(Sym)) )
 			 {
-				if ( THIS.F_actually_restrict && ((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation != C_Expr.E_operation.E_CONST )
+				if ( THIS.F_actually_restrict && ((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation != 11 )
 				 {
 					 THIS.Do.M_error_param_not_const(Name, C_Expr.Names_E_operation[ (int)(((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation) ], THIS.F_line_restr);
 				 }
@@ -116,33 +116,33 @@ public partial class Methods_C_Fun: Methods_AL4_object
 			 }
 			 else
 			 {
-				 THIS.F_Parse.Obj.Do.M_Wait("IN");
-				if ( THIS.F_Parse.Obj.Do.M_Symbol("FLAGS") )
+				 ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("IN");
+				if ( ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("FLAGS") )
 				 {
 					 Flags = true;
 				 }
 				if ( ! Flags )
 				 {
-					 if ( THIS.F_actually_restrict && ((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation != C_Expr.E_operation.E_CONST )
+					 if ( THIS.F_actually_restrict && ((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation != 11 )
 					 {
 						 THIS.Do.M_error_param_not_const(Name, C_Expr.Names_E_operation[ (int)(((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation) ], THIS.F_line_restr);
 					 }
 				 }
 				 Result = ( Lt_or_gt ) || ( THIS.Do.M_check_single_IN_list(Cur_P, X_E.get_obj(P_indx ), Flags) );
 			 }
-			 THIS.F_Parse.Obj.Do.M_Skip_sp();
-			if ( ! ",".Equals((THIS.F_Parse.Obj.Do).M_Next_char()) )
+			 ((C_Parser)THIS.F_Parse.Obj).Do.M_Skip_sp();
+			if ( ! ",".Equals((((C_Parser)THIS.F_Parse.Obj).Do).M_Next_char()) )
 			 {
 				 return Result;
 			 }
-			 Angle_pos = THIS.F_Parse.Obj.F_Pos;
-			if ( THIS.F_Parse.Obj.Do.M_Symbol(",") && THIS.F_Parse.Obj.Do.M_Symbol("OR") )
+			 Angle_pos = ((C_Parser)THIS.F_Parse.Obj).F_Pos;
+			if ( ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol(",") && ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("OR") )
 			 {
 				 Lt_or_gt = Result;
 			 }
 			 else
 			 {
-				 THIS.F_Parse.Obj.write.F_Pos = Angle_pos;
+				 ((C_Parser)THIS.F_Parse.Obj.write).F_Pos = Angle_pos;
 				 return Result;
 			 }
 		 }}
@@ -156,15 +156,15 @@ public partial class Methods_C_Fun: Methods_AL4_object
  }
  public virtual void M_error_param_not_const(string X_N, string X_OName, int X_Line_restr)
  {
-	 int tmp_line = THIS.F_Parse.Obj.F_Line;
+	 int tmp_line = ((C_Parser)THIS.F_Parse.Obj).F_Line;
 	  try
 	  {
-		 THIS.F_Parse.Obj.write.F_Line = X_Line_restr;
-		 THIS.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[ 64 + C_Fun.First_localize_item ] + " " + X_N + " " + AL4.AL4_system.Localize_str[ 65 + C_Fun.First_localize_item ] + " (" + X_OName + ")");
+		 ((C_Parser)THIS.F_Parse.Obj.write).F_Line = X_Line_restr;
+		 ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[ 64 + C_Fun.First_localize_item ] + " " + X_N + " " + AL4.AL4_system.Localize_str[ 65 + C_Fun.First_localize_item ] + " (" + X_OName + ")");
 	 }
 	 finally
 	 {
-		 THIS.F_Parse.Obj.write.F_Line  = tmp_line;
+		 ((C_Parser)THIS.F_Parse.Obj.write).F_Line  = tmp_line;
 	 }
  }
  public virtual bool M_check_relation(Ref_obj X_P, Ref_obj X_E, string X_Rel)
@@ -174,7 +174,7 @@ public partial class Methods_C_Fun: Methods_AL4_object
 	 double Num2 = 0  ;
 	 int Int1 = 0  ;
 	 int Int2 = 0  ;
-	if ( ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.E_real_type )
+	if ( ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind == 2 )
 	 {
 		 Num1 = ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Real_c;
 		 Num2 = THIS.Do.M_real_value();
@@ -204,7 +204,7 @@ public partial class Methods_C_Fun: Methods_AL4_object
 				 Result = Num1 >= Num2;
 				 break;
 			 case 4 : 
-				 THIS.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[ 66 + C_Fun.First_localize_item ]);
+				 ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[ 66 + C_Fun.First_localize_item ]);
 				 break;
 		 }
 		 return Result;
@@ -212,7 +212,7 @@ public partial class Methods_C_Fun: Methods_AL4_object
 	if ( AL4.AL4_system.ArrayContains(( new byte[] {(byte)1, (byte)6 }), ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind ) )
 	 {
 		 Int1 = ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Int_c;
-		 Int2 = THIS.F_Parse.Obj.Do.M_Integer();
+		 Int2 = ((C_Parser)THIS.F_Parse.Obj).Do.M_Integer();
 		 int tmp_1542;
 		switch (X_Rel)
 		 {
@@ -248,7 +248,7 @@ public partial class Methods_C_Fun: Methods_AL4_object
 		 }
 		 return Result;
 	 }
-	 THIS.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[ 67 + C_Fun.First_localize_item ] + " " + C_Type.Names_E_kind_type[ (int)(((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind) ] + " " + AL4.AL4_system.Localize_str[ 68 + C_Fun.First_localize_item ] + ": '" + X_Rel + "'");
+	 ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[ 67 + C_Fun.First_localize_item ] + " " + C_Type.Names_E_kind_type[ (int)(((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind) ] + " " + AL4.AL4_system.Localize_str[ 68 + C_Fun.First_localize_item ] + ": '" + X_Rel + "'");
 	 return Result;
  }
  public virtual bool M_check_single_IN_list(Ref_obj X_P, Ref_obj X_E, bool X_Any)
@@ -271,19 +271,19 @@ public partial class Methods_C_Fun: Methods_AL4_object
 	 string Str = "";
 	  try
 	  {
-		if ( AL4.AL4_system.ArrayContains((new byte[]{(byte)1,(byte)6,(byte)3}), ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind ) && THIS.F_Parse.Obj.Do.M_Symbol("{") )
+		if ( AL4.AL4_system.ArrayContains((new byte[]{(byte)1,(byte)6,(byte)3}), ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind ) && ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("{") )
 		 {
 			 Set.Delete_range(0,int.MaxValue);
 			 THIS.Do.M_collect_set_names(Set);
-			 THIS.F_Parse.Obj.Do.M_Wait("}");
+			 ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("}");
 			 Object_assign_hard(     ref T     , THIS.Do.M_Class().Obj );
-			if ( Set.Count == 1 && THIS.F_Parse.Obj.Do.M_Symbol(".") )
+			if ( Set.Count == 1 && ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol(".") )
 			 {
 				 Object_assign_hard(     ref T     , ((C_Type)THIS.Do.M_Class().Obj).Do.M_Find_type(Set.get_str(0)).Obj );
 				 Set.Clear();
-				 THIS.F_Parse.Obj.Do.M_Wait("{");
+				 ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("{");
 				 THIS.Do.M_collect_set_names(Set);
-				 THIS.F_Parse.Obj.Do.M_Wait("}");
+				 ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("}");
 			 }
 			 Sets.Delete_range(0,int.MaxValue);
 			 int stop__ = Set.Count;
@@ -297,13 +297,13 @@ public partial class Methods_C_Fun: Methods_AL4_object
 			 Result = C_Fun.M_check_const_in_sets(X_E, Sets, X_Any);
 			 return Result;
 		 }
-		 THIS.F_Parse.Obj.Do.M_Wait("[");
-		if ( ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.E_real_type )
+		 ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("[");
+		if ( ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind == 2 )
 		 {
 			 Num1 = THIS.Do.M_real_value();
-			 THIS.F_Parse.Obj.Do.M_Wait("TO");
+			 ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("TO");
 			 Num2 = THIS.Do.M_real_value();
-			if ( ((C_Type)((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.E_real_type )
+			if ( ((C_Type)((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind == 2 )
 			 {
 				 Num_ = ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Real_c;
 			 }
@@ -312,12 +312,12 @@ public partial class Methods_C_Fun: Methods_AL4_object
 				 Num_ = ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Int_c;
 			 }
 			 Result = Num_ >= Num1 && Num_ <= Num2;
-			 THIS.F_Parse.Obj.Do.M_Wait("]");
+			 ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("]");
 			 return Result;
 		 }
 		 I = 0;
-		 int J = THIS.F_Parse.Obj.F_Pos;
-		 last_ = THIS.F_Parse.Obj.Do.M_Last();
+		 int J = ((C_Parser)THIS.F_Parse.Obj).F_Pos;
+		 last_ = ((C_Parser)THIS.F_Parse.Obj).Do.M_Last();
 		 last_++;
 		{int stop__ = last_;
 		for (int symbol_counter = J; symbol_counter < stop__; symbol_counter++)
@@ -328,13 +328,13 @@ public partial class Methods_C_Fun: Methods_AL4_object
 			switch (tmp_2628)
 			 {
 				 case 0: 
-					if ( THIS.F_Parse.Obj.Do.M_Symbol("TRUE") )
+					if ( ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("TRUE") )
 					 {
 						 Flag = true;
 					 }
 					else
 					 {
-						 THIS.F_Parse.Obj.Do.M_Wait("FALSE");
+						 ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("FALSE");
 						 Flag = false;
 					 }
 					if ( ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Bool_c == Flag )
@@ -344,20 +344,20 @@ public partial class Methods_C_Fun: Methods_AL4_object
 					 break;
 				 
 				 case 1: case 6: 
-					 THIS.F_Parse.Obj.Do.M_Skip_sp();
-					if ( "-+0123456789".Contains(THIS.F_Parse.Obj.Do.M_Next_char()) )
+					 ((C_Parser)THIS.F_Parse.Obj).Do.M_Skip_sp();
+					if ( "-+0123456789".Contains(((C_Parser)THIS.F_Parse.Obj).Do.M_Next_char()) )
 					 {
-						 Int_one = THIS.F_Parse.Obj.Do.M_Integer();
+						 Int_one = ((C_Parser)THIS.F_Parse.Obj).Do.M_Integer();
 					 }
 					 else
 					 {
 						 Object_assign_hard(     ref Const     , THIS.Do.M_find_int_const().Obj );
 						 Int_one = ((C_Var)Const.Obj).F_Int_c;
 					 }
-					if ( THIS.F_Parse.Obj.Do.M_Symbol("TO") )
+					if ( ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("TO") )
 					 {
 						 Result = ( Result ) || ( THIS.Do.M_check_int_range(Int_one, ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Int_c) );
-						 THIS.F_Parse.Obj.Do.M_Wait("]");
+						 ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("]");
 						 return Result;
 					 }
 					else
@@ -374,9 +374,9 @@ public partial class Methods_C_Fun: Methods_AL4_object
 					 break;
 				 
 				 case 4: 
-					 THIS.F_Parse.Obj.Do.M_Wait("'");
-					 Name_of_const = "'" + THIS.F_Parse.Obj.Do.M_Ident() + "'";
-					 THIS.F_Parse.Obj.Do.M_Wait("'");
+					 ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("'");
+					 Name_of_const = "'" + ((C_Parser)THIS.F_Parse.Obj).Do.M_Ident() + "'";
+					 ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("'");
 					 Object_assign_hard(     ref EnumItem     , ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).Do.M_Find_enum_item(Name_of_const).Obj );
 					if ( ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Int_c == ((C_Var)EnumItem.Obj).F_Int_c )
 					 {
@@ -393,15 +393,15 @@ public partial class Methods_C_Fun: Methods_AL4_object
 					 break;
 				 
 				 case 2: case 5: case 7: 
-					 THIS.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[ 69 + C_Fun.First_localize_item ] + " " + C_Type.Names_E_kind_type[ (int)(((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind) ] + " " + AL4.AL4_system.Localize_str[ 70 + C_Fun.First_localize_item ]);
+					 ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[ 69 + C_Fun.First_localize_item ] + " " + C_Type.Names_E_kind_type[ (int)(((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind) ] + " " + AL4.AL4_system.Localize_str[ 70 + C_Fun.First_localize_item ]);
 					 break;
 			 }
-			if ( ! THIS.F_Parse.Obj.Do.M_Symbol(",") )
+			if ( ! ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol(",") )
 			 {
 				 break;
 			 }
 		 }}
-		 THIS.F_Parse.Obj.Do.M_Wait("]");
+		 ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("]");
 		 return Result;
 	 }
 	 catch(System.OutOfMemoryException ex)
@@ -437,15 +437,15 @@ public partial class Methods_C_Fun: Methods_AL4_object
  {
 	 try
 	 {
-		 int J = THIS.F_Parse.Obj.F_Pos;
-		 int last_ = THIS.F_Parse.Obj.Do.M_Last();
+		 int J = ((C_Parser)THIS.F_Parse.Obj).F_Pos;
+		 int last_ = ((C_Parser)THIS.F_Parse.Obj).Do.M_Last();
 		 last_++;
 		{int stop__ = last_;
 		for (int symbol_counter = J; symbol_counter < stop__; symbol_counter++)
 		 {
 			 if ((AL4.AL4_system.global_activity_counter--) < 0) AL4.AL4_system.check_long_operation();
-			 X_Set_names.Add("{" + THIS.F_Parse.Obj.Do.M_Ident() + "}");
-			if ( ! THIS.F_Parse.Obj.Do.M_Symbol(",") )
+			 X_Set_names.Add("{" + ((C_Parser)THIS.F_Parse.Obj).Do.M_Ident() + "}");
+			if ( ! ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol(",") )
 			 {
 				break;
 			 }
@@ -468,9 +468,9 @@ public partial class Methods_C_Fun: Methods_AL4_object
 	 Ref_obj Const = C_Var.NoneObj_C_Var.hard_link  ;
 	  try
 	  {
-		if ( "-+0123456789".Contains(THIS.F_Parse.Obj.Do.M_Next_char()) )
+		if ( "-+0123456789".Contains(((C_Parser)THIS.F_Parse.Obj).Do.M_Next_char()) )
 		 {
-			 Int1 = THIS.F_Parse.Obj.Do.M_Integer();
+			 Int1 = ((C_Parser)THIS.F_Parse.Obj).Do.M_Integer();
 		 }
 		 else
 		 {
@@ -493,38 +493,38 @@ public partial class Methods_C_Fun: Methods_AL4_object
 	 string Name_of_const = "";
 	  try
 	  {
-		if ( THIS.F_Parse.Obj.Do.M_Symbol("{") )
+		if ( ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("{") )
 		 {
-			 Type_name = "{" + THIS.F_Parse.Obj.Do.M_Ident() + "}";
-			 THIS.F_Parse.Obj.Do.M_Wait("}");
+			 Type_name = "{" + ((C_Parser)THIS.F_Parse.Obj).Do.M_Ident() + "}";
+			 ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("}");
 			 Object_assign_hard(     ref T     , ((C_Type)THIS.Do.M_Class().Obj).Do.M_Find_type(Type_name).Obj );
-			 THIS.F_Parse.Obj.Do.M_Wait(".");
-			 Name_of_const = THIS.F_Parse.Obj.Do.M_Ident();
+			 ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait(".");
+			 Name_of_const = ((C_Parser)THIS.F_Parse.Obj).Do.M_Ident();
 			 Object_assign_hard(     ref Result     , ((C_Type)T.Obj).Do.M_Search_const(Name_of_const, false).Obj );
 		 }
 		 else
 		 {
-			 Name_of_const = THIS.F_Parse.Obj.Do.M_Ident();
+			 Name_of_const = ((C_Parser)THIS.F_Parse.Obj).Do.M_Ident();
 			 Object_assign_hard(     ref Result     , ((C_Type)THIS.Do.M_Class().Obj).Do.M_Search_const(Name_of_const, true).Obj );
 		 }
 		if ( Is_none(Result) )
 		 {
-			 int tmp_line = THIS.F_Parse.Obj.F_Line;
+			 int tmp_line = ((C_Parser)THIS.F_Parse.Obj).F_Line;
 			  try
 			  {
-				 THIS.F_Parse.Obj.write.F_Line = THIS.F_line_restr;
+				 ((C_Parser)THIS.F_Parse.Obj.write).F_Line = THIS.F_line_restr;
 				if ( ! ("".Equals(Type_name)) )
 				 {
-					 THIS.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[ 71 + C_Fun.First_localize_item ] + " " + Type_name + "." + Name_of_const + " " + AL4.AL4_system.Localize_str[ 72 + C_Fun.First_localize_item ]);
+					 ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[ 71 + C_Fun.First_localize_item ] + " " + Type_name + "." + Name_of_const + " " + AL4.AL4_system.Localize_str[ 72 + C_Fun.First_localize_item ]);
 				 }
 				 else
 				 {
-					 THIS.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[ 73 + C_Fun.First_localize_item ] + " " + Name_of_const + " " + AL4.AL4_system.Localize_str[ 74 + C_Fun.First_localize_item ]);
+					 ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[ 73 + C_Fun.First_localize_item ] + " " + Name_of_const + " " + AL4.AL4_system.Localize_str[ 74 + C_Fun.First_localize_item ]);
 				 }
 			 }
 			 finally
 			 {
-				 THIS.F_Parse.Obj.write.F_Line  = tmp_line;
+				 ((C_Parser)THIS.F_Parse.Obj.write).F_Line  = tmp_line;
 			 }
 		 }
 		 Ref_obj tmp_result_mem = Result;
@@ -539,8 +539,8 @@ public partial class Methods_C_Fun: Methods_AL4_object
  {
 	 int I = 0  ;
 	 I = 0;
-	 int J = THIS.F_Parse.Obj.F_Pos;
-	 int last_ = THIS.F_Parse.Obj.Do.M_Last();
+	 int J = ((C_Parser)THIS.F_Parse.Obj).F_Pos;
+	 int last_ = ((C_Parser)THIS.F_Parse.Obj).Do.M_Last();
 	 last_++;
 	{int stop__ = last_;
 	for (int symbol_counter = J; symbol_counter < stop__; symbol_counter++)
@@ -562,15 +562,15 @@ public partial class Methods_C_Fun: Methods_AL4_object
 		switch (tmp_3459)
 		 {
 			 case 0 : 
-				if ( ! THIS.F_Parse.Obj.Do.M_Symbol("TRUE") )
+				if ( ! ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("TRUE") )
 				 {
-					 THIS.F_Parse.Obj.Do.M_Wait("FALSE");
+					 ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("FALSE");
 				 }
 				 break;
 			 
 			 case 1 : 
 				 THIS.Do.M_waiting_byte();
-				if ( I == 1 && THIS.F_Parse.Obj.Do.M_Symbol("TO") )
+				if ( I == 1 && ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("TO") )
 				 {
 					 THIS.Do.M_waiting_byte();
 					 return;
@@ -579,7 +579,7 @@ public partial class Methods_C_Fun: Methods_AL4_object
 			 
 			 case 2 : 
 				 THIS.Do.M_waiting_int();
-				if ( I == 1 && THIS.F_Parse.Obj.Do.M_Symbol("TO") )
+				if ( I == 1 && ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("TO") )
 				 {
 					 THIS.Do.M_waiting_int();
 					 return;
@@ -590,12 +590,12 @@ public partial class Methods_C_Fun: Methods_AL4_object
 				 THIS.Do.M_Scan_string_const(11);
 				 break;
 			 default: 
-				 THIS.F_Parse.Obj.Do.M_Wait("'");
-				 THIS.F_Parse.Obj.Do.M_Ident();
-				 THIS.F_Parse.Obj.Do.M_Wait("'");
+				 ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("'");
+				 ((C_Parser)THIS.F_Parse.Obj).Do.M_Ident();
+				 ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("'");
 				 break;
 		 }
-		if ( ! THIS.F_Parse.Obj.Do.M_Symbol(",") )
+		if ( ! ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol(",") )
 		 {
 			 return;
 		 }
@@ -605,10 +605,10 @@ public partial class Methods_C_Fun: Methods_AL4_object
  public virtual void M_waiting_byte()
  {
 	 int Int_one = 0  ;
-	 Int_one = THIS.F_Parse.Obj.Do.M_Number();
+	 Int_one = ((C_Parser)THIS.F_Parse.Obj).Do.M_Number();
 	if ( Int_one < 0 || Int_one > 255 )
 	 {
-		 THIS.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[ 75 + C_Fun.First_localize_item ] + " " + Str(Int_one) + " " + AL4.AL4_system.Localize_str[ 76 + C_Fun.First_localize_item ]);
+		 ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[ 75 + C_Fun.First_localize_item ] + " " + Str(Int_one) + " " + AL4.AL4_system.Localize_str[ 76 + C_Fun.First_localize_item ]);
 	 }
  }
 

@@ -104,7 +104,7 @@ namespace AL4_project
                     Object_assign_hard(ref V_F, ((C_Type)(X_C.Obj)).F_Method.get_obj(i).Obj);
                     if (--AL4_system.global_activity_counter < 0)
                         AL4_system.check_long_operation();
-                    if (((C_Fun)(V_F.Obj)).F_Modifiers.get_bool(E_access_modifier.M_Callbacks))
+                    if (((C_Fun)(V_F.Obj)).F_Modifiers.get_bool(7))
                     {
                         result = true;
                         return result;
@@ -131,24 +131,24 @@ namespace AL4_project
                         V_N = "DynA";
                     switch (((C_Type)(X_T.Obj)).F_Kind)
                     {
-                        case E_class_kind.M_Bool:
+                        case 0:
                             V_N = V_N + "Bool";
                             break;
-                        case E_class_kind.M_Int:
-                        case E_class_kind.Byte:
+                        case 4:
+                        case 6:
                             V_N = V_N + "Byte";
                             break;
-                        case E_class_kind.M_Uns:
+                        case 1:
                             V_N = V_N + "Int";
                             break;
-                        case E_class_kind.M_Real:
+                        case 2:
                             V_N = V_N + "Real";
                             break;
-                        case E_class_kind.M_Str:
+                        case 3:
                             V_N = V_N + "Str";
                             break;
-                        case E_class_kind.M_Class:
-                        case E_class_kind.Struct:
+                        case 5:
+                        case 7:
                             V_N = V_N + "Obj";
                             if (!X_Fix)
                                 V_N = V_N + "Hard";
@@ -159,24 +159,24 @@ namespace AL4_project
                 }
                 switch (((C_Type)(X_T.Obj)).F_Kind)
                 {
-                    case E_class_kind.M_Bool:
+                    case 0:
                         V_N = "Boolean";
                         break;
-                    case E_class_kind.M_Int:
-                    case E_class_kind.Byte:
+                    case 4:
+                    case 6:
                         V_N = "byte";
                         break;
-                    case E_class_kind.M_Uns:
+                    case 1:
                         V_N = "int";
                         break;
-                    case E_class_kind.M_Real:
+                    case 2:
                         V_N = "Double";
                         break;
-                    case E_class_kind.M_Str:
+                    case 3:
                         V_N = "String";
                         break;
-                    case E_class_kind.M_Class:
-                    case E_class_kind.Struct:
+                    case 5:
+                    case 7:
                         V_N = "Ref_obj";
                         break;
                 }
@@ -197,24 +197,24 @@ namespace AL4_project
             string X = "";
             switch (X_K)
             {
-                case E_class_kind.M_Bool:
+                case 0:
                     X = "push_bool";
                     break;
-                case E_class_kind.M_Int:
-                case E_class_kind.Byte:
+                case 4:
+                case 6:
                     X = "push_int";
                     break;
-                case E_class_kind.M_Uns:
+                case 1:
                     X = "push_int";
                     break;
-                case E_class_kind.M_Real:
+                case 2:
                     X = "push_real";
                     break;
-                case E_class_kind.M_Str:
+                case 3:
                     X = "push_str";
                     break;
-                case E_class_kind.M_Class:
-                case E_class_kind.Struct:
+                case 5:
+                case 7:
                     X = "push_object";
                     break;
             }
@@ -228,25 +228,25 @@ namespace AL4_project
             string V_Cast = "";
             switch (((C_Type)(X_T.Obj)).F_Kind)
             {
-                case E_class_kind.M_Bool:
+                case 0:
                     X = "pop_bool";
                     break;
-                case E_class_kind.M_Int:
-                case E_class_kind.Byte:
+                case 4:
+                case 6:
                     X = "pop_int";
                     V_Cast = "(byte)";
                     break;
-                case E_class_kind.M_Uns:
+                case 1:
                     X = "pop_int";
                     break;
-                case E_class_kind.M_Real:
+                case 2:
                     X = "pop_real";
                     break;
-                case E_class_kind.M_Str:
+                case 3:
                     X = "pop_str";
                     break;
-                case E_class_kind.M_Class:
-                case E_class_kind.Struct:
+                case 5:
+                case 7:
                     X = "pop_object";
                     V_Cast = "(Ref_obj)";
                     break;

@@ -548,7 +548,7 @@ namespace AL4_project
                               ((C_Var)(object)((C_Expr)(object)minus_one_expr.Obj).F_Var_arg.Obj.write).F_Is_const = true;
                               AL4.AL4_object.Object_assign_weak(ref ((C_Var)(object)((C_Expr)(object)minus_one_expr.Obj).F_Var_arg.Obj.write).F_Type_, ((C_Compiler)(object)compiler.Obj).F_TYPE_INT.Obj);
                               ((C_Var)(object)((C_Expr)(object)minus_one_expr.Obj).F_Var_arg.Obj.write).F_Constant_value = "-1";
-                              ((C_Var)(object)((C_Expr)(object)minus_one_expr.Obj).F_Var_arg.Obj.write).F_Int_c = (long)(-1);
+                              ((C_Var)(object)((C_Expr)(object)minus_one_expr.Obj).F_Var_arg.Obj.write).F_Int_c = (int)(-1);
                               ((C_Var)(object)((C_Expr)(object)minus_one_expr.Obj).F_Var_arg.Obj.write).F_Line = (int)(-1);
                               ((C_Var)(object)((C_Expr)(object)minus_one_expr.Obj).F_Var_arg.Obj).Do.CONSTRUCT();
                               AL4.AL4_object.Object_assign_hard(ref clear_assign, C_Assign.New().Owned_by(THIS.hard_link).Obj);

@@ -255,12 +255,12 @@ namespace AL4_project
                     ((C_Expr)Sub8.Obj.write).F_Items_.Add(((C_Expr)Right_arg.Obj).F_Arg2_);
                     ((C_Expr)Sub8.Obj.write).F_Items_.Add(((C_Expr)Right_arg.Obj).F_Arg3_);
                     ((C_Expr)Sub8.Obj.write).F_Items_.Add(Left_arg);
-                    switch (C_Expr.Names_E_bin[((C_Expr)X_C.Obj).F_Sign])
+                    switch (((C_Expr)X_C.Obj).F_Sign)
                     {
-                        case "'LESS'": ((C_Expr)X_C.Obj.write).F_Sign = 12; break;
-                        case "'GREATER'": ((C_Expr)X_C.Obj.write).F_Sign = 11; break;
-                        case "'LESS_OR_EQ'": ((C_Expr)X_C.Obj.write).F_Sign = 15; break;
-                        case "'GREATER_OR_EQ'": ((C_Expr)X_C.Obj.write).F_Sign = 14; break;
+                        case 11: ((C_Expr)X_C.Obj.write).F_Sign = 12; break;
+                        case 12: ((C_Expr)X_C.Obj.write).F_Sign = 11; break;
+                        case 14: ((C_Expr)X_C.Obj.write).F_Sign = 15; break;
+                        case 15: ((C_Expr)X_C.Obj.write).F_Sign = 14; break;
                     }  //switch
                     AL4_object.Object_assign_weak(ref ((C_Expr)X_C.Obj.write).F_Arg1_, Sub8.Obj);
                     AL4_object.Object_assign_weak(ref ((C_Expr)X_C.Obj.write).F_Arg2_, 

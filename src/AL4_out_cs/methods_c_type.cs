@@ -63,6 +63,8 @@ namespace AL4_project
 				if (AL4.AL4_system.Is_none(((C_Var)LD4.Obj).F_Type_)) {
 					AL4.AL4_object.Object_assign_weak(ref ((C_Var)LD4.Obj.write).F_Type_, THIS.Do.M_Find_type(((C_Var)LD4.Obj).F_Type_n).Obj);
 				}
+				for(int D_k = 0; D_k < ((C_Var)LD4.Obj).F_Items_.Count; D_k++) // items of a constant array (assign_array_of_const)
+					AL4.AL4_object.Object_assign_weak(ref ((C_Var)((C_Var)LD4.Obj).F_Items_.get_obj(D_k).Obj.write).F_Type_, ((C_Var)LD4.Obj).F_Type_.Obj);
 			}
 
 			for(int D_iterator5_ = ((C_Type)THIS.hard_link.Obj).F_Method.Count, D_i = 0;D_i < D_iterator5_; D_i++){

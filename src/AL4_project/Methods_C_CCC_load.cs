@@ -281,7 +281,7 @@ fo.Object_assign_weak(ref ((C_Assign)dd81.Obj.write).F_Function_,((C_CCC_load)TH
 break;
 case 16:
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Wait("=");
-((C_Fun)((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj.write).F_Modifiers.set_bool(C_Fun.Enum_modifiers.F_Native_code,true);
+((C_Fun)((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj.write).F_Modifiers.set_bool(2,true);
 ((C_Fun)((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj.write).F_Native_code= C_CCC_load.M_unquote_string(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Rest_of_line());
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj.write).F_Pos= ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Last()+1;
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Fin();

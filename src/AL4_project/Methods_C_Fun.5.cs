@@ -16,7 +16,7 @@ namespace AL4_project {
             var Lo_orig_case = C_Case.NoneObj_C_Case.hard_link; 
             var Lvalue_hard = C_Var.NoneObj_C_Var.hard_link; 
             try {
-                THIS.hard_link.Obj.write.F_failed_copy_expr = false;
+                ((C_Fun)THIS.hard_link.Obj.write).F_failed_copy_expr = false;
                 for (int index = X_Source.Count, Loop_to = index - 1, L = 0 ; L <= Loop_to; L++) {
                     AL4_object.Object_assign_hard(ref Lo_source, X_Source.get_obj(L).Obj);
                     if (( AL4_system.global_activity_counter--) < 0) { AL4_system.check_long_operation(); }
@@ -24,94 +24,94 @@ namespace AL4_project {
                     if (!AL4_system.Is_none(AL4_system.As_obj(Lo_source, C_Assign.NoneObj_C_Assign.hard_link))) {
                         AL4_object.Object_assign_hard(ref Lo_orig_assign, AL4_system.As_obj(Lo_source, C_Assign.NoneObj_C_Assign.hard_link).Obj);
                         AL4_object.Object_assign_hard(ref Lo_assign, C_Assign.New().Obj);
-                        Lo_assign.Obj.write.F_Line = X_Line;
-                        Lo_assign.Obj.write.F_Work = Lo_source.Obj.F_Work;
-                        AL4_object.Object_assign_weak(ref Lo_assign.Obj.write.F_Function_, THIS.hard_link.Obj); 
-                        Lo_assign.Obj.write.F_Level = THIS.hard_link.Obj.F_Current_level;
-                        Lo_assign.Obj.Do.CONSTRUCT();
-                        THIS.hard_link.Obj.F_Keep_statements.Add(Lo_assign);
-                        if ("RESULT".Equals(Lo_orig_assign.Obj.F_Dest.Obj.F_Var_arg.Obj.Do.M_Final_name())) {
-                            AL4_object.Object_assign_hard(ref Lo_assign.Obj.write.F_Dest, THIS.Do.M_copy_expr(THIS.hard_link.Obj.F_actual_result).Obj);
+                        ((C_Assign)Lo_assign.Obj.write).F_Line = X_Line;
+                        ((C_Assign)Lo_assign.Obj.write).F_Work = ((C_Statement)Lo_source.Obj).F_Work;
+                        AL4_object.Object_assign_weak(ref ((C_Assign)Lo_assign.Obj.write).F_Function_, THIS.hard_link.Obj); 
+                        ((C_Assign)Lo_assign.Obj.write).F_Level = ((C_Fun)THIS.hard_link.Obj).F_Current_level;
+                        ((C_Assign)Lo_assign.Obj).Do.CONSTRUCT();
+                        ((C_Fun)THIS.hard_link.Obj).F_Keep_statements.Add(Lo_assign);
+                        if ("RESULT".Equals(((C_Var)((C_Expr)((C_Assign)Lo_orig_assign.Obj).F_Dest.Obj).F_Var_arg.Obj).Do.M_Final_name())) {
+                            AL4_object.Object_assign_hard(ref ((C_Assign)Lo_assign.Obj.write).F_Dest, THIS.Do.M_copy_expr(((C_Fun)THIS.hard_link.Obj).F_actual_result).Obj);
                         } else {
-                            AL4_object.Object_assign_hard(ref Lo_assign.Obj.write.F_Dest, THIS.Do.M_copy_expr(Lo_orig_assign.Obj.F_Dest).Obj);
+                            AL4_object.Object_assign_hard(ref ((C_Assign)Lo_assign.Obj.write).F_Dest, THIS.Do.M_copy_expr(((C_Assign)Lo_orig_assign.Obj).F_Dest).Obj);
                         }
-                        if ((AL4_system.Is_none(Lo_assign.Obj.F_Dest) || (Lo_assign.Obj.F_Dest.Obj.F_Var_arg.Obj == C_Fun.M_comp(THIS.hard_link.Obj.F_Parse).Obj.F_NONE_c.Obj)) && (Lo_source.Obj.F_Work == 0 && AL4_system.ArrayContains(new byte[]{5, 7, 11}, Lo_orig_assign.Obj.F_Source.Obj.F_Operation))) {
+                        if ((AL4_system.Is_none(((C_Assign)Lo_assign.Obj).F_Dest) || (((C_Expr)((C_Assign)Lo_assign.Obj).F_Dest.Obj).F_Var_arg.Obj == ((C_Compiler)C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).F_Parse).Obj).F_NONE_c.Obj)) && (((C_Statement)Lo_source.Obj).F_Work == 0 && AL4_system.ArrayContains(new byte[]{5, 7, 11}, ((C_Expr)((C_Assign)Lo_orig_assign.Obj).F_Source.Obj).F_Operation))) {
                             continue;
                         } else {
-                            AL4_object.Object_assign_hard(ref Lo_assign.Obj.write.F_Source, THIS.Do.M_copy_expr(Lo_orig_assign.Obj.F_Source).Obj);
-                            if (!AL4_system.Is_none(Lo_orig_assign.Obj.F_Back_)) {
+                            AL4_object.Object_assign_hard(ref ((C_Assign)Lo_assign.Obj.write).F_Source, THIS.Do.M_copy_expr(((C_Assign)Lo_orig_assign.Obj).F_Source).Obj);
+                            if (!AL4_system.Is_none(((C_Assign)Lo_orig_assign.Obj).F_Back_)) {
                                 AL4_object.Object_assign_hard(ref Lo_assign_back, C_Assign.New().Obj);
-                                Lo_assign_back.Obj.write.F_Line = 0;
-                                AL4_object.Object_assign_weak(ref Lo_assign_back.Obj.write.F_Function_, THIS.hard_link.Obj); 
-                                Lo_assign_back.Obj.write.F_Level = THIS.hard_link.Obj.F_Current_level;
-                                Lo_assign_back.Obj.Do.CONSTRUCT();
-                                THIS.hard_link.Obj.F_Keep_statements.Add(Lo_assign_back);
-                                AL4_object.Object_assign_weak(ref Lo_assign.Obj.write.F_Back_, Lo_assign_back.Obj); 
-                                AL4_object.Object_assign_hard(ref AL4_system.As_obj(Lo_assign.Obj.F_Back_, C_Assign.NoneObj_C_Assign.hard_link).Obj.write.F_Dest, THIS.Do.M_copy_expr(AL4_system.As_obj(AL4_system.As_obj(Lo_source, C_Assign.NoneObj_C_Assign.hard_link).Obj.F_Back_, C_Assign.NoneObj_C_Assign.hard_link).Obj.F_Dest).Obj);
-                                AL4_object.Object_assign_hard(ref AL4_system.As_obj(Lo_assign.Obj.F_Back_, C_Assign.NoneObj_C_Assign.hard_link).Obj.write.F_Source, THIS.Do.M_copy_expr(AL4_system.As_obj(AL4_system.As_obj(Lo_source, C_Assign.NoneObj_C_Assign.hard_link).Obj.F_Back_, C_Assign.NoneObj_C_Assign.hard_link).Obj.F_Source).Obj);
+                                ((C_Assign)Lo_assign_back.Obj.write).F_Line = 0;
+                                AL4_object.Object_assign_weak(ref ((C_Assign)Lo_assign_back.Obj.write).F_Function_, THIS.hard_link.Obj); 
+                                ((C_Assign)Lo_assign_back.Obj.write).F_Level = ((C_Fun)THIS.hard_link.Obj).F_Current_level;
+                                ((C_Assign)Lo_assign_back.Obj).Do.CONSTRUCT();
+                                ((C_Fun)THIS.hard_link.Obj).F_Keep_statements.Add(Lo_assign_back);
+                                AL4_object.Object_assign_weak(ref ((C_Assign)Lo_assign.Obj.write).F_Back_, Lo_assign_back.Obj); 
+                                AL4_object.Object_assign_hard(ref ((C_Assign)AL4_system.As_obj(((C_Assign)Lo_assign.Obj).F_Back_, C_Assign.NoneObj_C_Assign.hard_link).Obj.write).F_Dest, THIS.Do.M_copy_expr(((C_Assign)AL4_system.As_obj(((C_Assign)AL4_system.As_obj(Lo_source, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Back_, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest).Obj);
+                                AL4_object.Object_assign_hard(ref ((C_Assign)AL4_system.As_obj(((C_Assign)Lo_assign.Obj).F_Back_, C_Assign.NoneObj_C_Assign.hard_link).Obj.write).F_Source, THIS.Do.M_copy_expr(((C_Assign)AL4_system.As_obj(((C_Assign)AL4_system.As_obj(Lo_source, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Back_, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source).Obj);
                             }
-                            if (Lo_orig_assign.Obj.F_Source.Obj.F_Before_assign_.Count > 0) {
-                                THIS.Do.M_copy_before_assign_statements(Lo_assign.Obj.F_Source, Lo_orig_assign.Obj.F_Source);
+                            if (((C_Expr)((C_Assign)Lo_orig_assign.Obj).F_Source.Obj).F_Before_assign_.Count > 0) {
+                                THIS.Do.M_copy_before_assign_statements(((C_Assign)Lo_assign.Obj).F_Source, ((C_Assign)Lo_orig_assign.Obj).F_Source);
                             }
                             AL4_object.Object_assign_hard(ref Lo_dest, Lo_assign.Obj);
                         }
                     }
                     if (!AL4_system.Is_none(AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link))) {
                         AL4_object.Object_assign_hard(ref Lo_orig_for, C_For.New().Obj);
-                        Lo_orig_for.Obj.write.F_Line = X_Line;
-                        Lo_orig_for.Obj.write.F_Work = Lo_source.Obj.F_Work;
-                        AL4_object.Object_assign_weak(ref Lo_orig_for.Obj.write.F_Function_, THIS.hard_link.Obj); 
-                        Lo_orig_for.Obj.write.F_Level = THIS.hard_link.Obj.F_Current_level;
-                        Lo_orig_for.Obj.write.F_Downto = AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj.F_Downto;
-                        Lo_orig_for.Obj.write.F_Total_FOR = AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj.F_Total_FOR;
-                        Lo_orig_for.Obj.write.F_Unroll = AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj.F_Unroll;
-                        Lo_orig_for.Obj.write.F_Unroll_factor = AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj.F_Unroll_factor;
-                        Lo_orig_for.Obj.Do.CONSTRUCT();
-                        THIS.hard_link.Obj.F_Keep_statements.Add(Lo_orig_for);
-                        if (!AL4_system.Is_none(AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj.F_Var)) {
-                            AL4_object.Object_assign_hard(ref Lo_orig_for.Obj.write.F_Var, AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj.F_Var.Obj.F_Corresponding_.Obj);
+                        ((C_For)Lo_orig_for.Obj.write).F_Line = X_Line;
+                        ((C_For)Lo_orig_for.Obj.write).F_Work = ((C_Statement)Lo_source.Obj).F_Work;
+                        AL4_object.Object_assign_weak(ref ((C_For)Lo_orig_for.Obj.write).F_Function_, THIS.hard_link.Obj); 
+                        ((C_For)Lo_orig_for.Obj.write).F_Level = ((C_Fun)THIS.hard_link.Obj).F_Current_level;
+                        ((C_For)Lo_orig_for.Obj.write).F_Downto = ((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Downto;
+                        ((C_For)Lo_orig_for.Obj.write).F_Total_FOR = ((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Total_FOR;
+                        ((C_For)Lo_orig_for.Obj.write).F_Unroll = ((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Unroll;
+                        ((C_For)Lo_orig_for.Obj.write).F_Unroll_factor = ((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Unroll_factor;
+                        ((C_For)Lo_orig_for.Obj).Do.CONSTRUCT();
+                        ((C_Fun)THIS.hard_link.Obj).F_Keep_statements.Add(Lo_orig_for);
+                        if (!AL4_system.Is_none(((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Var)) {
+                            AL4_object.Object_assign_hard(ref ((C_For)Lo_orig_for.Obj.write).F_Var, ((C_Var)((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Var.Obj).F_Corresponding_.Obj);
                         }
-                        if (!AL4_system.Is_none(AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj.F_Var) && AL4_system.Is_none(Lo_orig_for.Obj.F_Var)) {
-                            THIS.hard_link.Obj.F_Parse.Obj.Do.M_Err(AL4_system.Localize_str[336 + C_Fun.First_localize_item]);
+                        if (!AL4_system.Is_none(((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Var) && AL4_system.Is_none(((C_For)Lo_orig_for.Obj).F_Var)) {
+                            ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(AL4_system.Localize_str[336 + C_Fun.First_localize_item]);
                         }
-                        AL4_object.Object_assign_hard(ref Lo_orig_for.Obj.write.F_Array, THIS.Do.M_copy_expr(AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj.F_Array).Obj);
-                        AL4_object.Object_assign_hard(ref Lo_orig_for.Obj.write.F_Range1, THIS.Do.M_copy_expr(AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj.F_Range1).Obj);
-                        AL4_object.Object_assign_hard(ref Lo_orig_for.Obj.write.F_Range2, THIS.Do.M_copy_expr(AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj.F_Range2).Obj);
+                        AL4_object.Object_assign_hard(ref ((C_For)Lo_orig_for.Obj.write).F_Array, THIS.Do.M_copy_expr(((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Array).Obj);
+                        AL4_object.Object_assign_hard(ref ((C_For)Lo_orig_for.Obj.write).F_Range1, THIS.Do.M_copy_expr(((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Range1).Obj);
+                        AL4_object.Object_assign_hard(ref ((C_For)Lo_orig_for.Obj.write).F_Range2, THIS.Do.M_copy_expr(((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Range2).Obj);
                         AL4_object.Object_assign_hard(ref Lo_dest, Lo_orig_for.Obj);
                     }
                     if (!AL4_system.Is_none(AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link))) {
                         AL4_object.Object_assign_hard(ref Lo_orig_case, C_Case.New().Obj);
-                        Lo_orig_case.Obj.write.F_Line = 0;
-                        Lo_orig_case.Obj.write.F_Work = Lo_source.Obj.F_Work;
-                        Lo_orig_case.Obj.write.F_Top_case = AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj.F_Top_case;
-                        AL4_object.Object_assign_weak(ref Lo_orig_case.Obj.write.F_Function_, THIS.hard_link.Obj); 
-                        Lo_orig_case.Obj.write.F_Level = THIS.hard_link.Obj.F_Current_level;
-                        Lo_orig_case.Obj.Do.CONSTRUCT();
-                        THIS.hard_link.Obj.F_Keep_statements.Add(Lo_orig_case);
-                        AL4_object.Object_assign_hard(ref Lo_orig_case.Obj.write.F_Condition, THIS.Do.M_copy_expr(AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj.F_Condition).Obj);
-                        AL4_object.Object_assign_hard(ref Lo_orig_case.Obj.write.F_Range1, THIS.Do.M_copy_expr(AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj.F_Range1).Obj);
-                        AL4_object.Object_assign_hard(ref Lo_orig_case.Obj.write.F_Range2, THIS.Do.M_copy_expr(AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj.F_Range2).Obj);
-                        for (int index2 = AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj.F_Values.Count, Loop_to2 = index2 - 1, ix = 0; ix <= Loop_to2; ix++) {
-                            AL4_object.Object_assign_hard(ref Lvalue_hard, AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj.F_Values.get_obj(ix).Obj);
+                        ((C_Case)Lo_orig_case.Obj.write).F_Line = 0;
+                        ((C_Case)Lo_orig_case.Obj.write).F_Work = ((C_Statement)Lo_source.Obj).F_Work;
+                        ((C_Case)Lo_orig_case.Obj.write).F_Top_case = ((C_Case)AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj).F_Top_case;
+                        AL4_object.Object_assign_weak(ref ((C_Case)Lo_orig_case.Obj.write).F_Function_, THIS.hard_link.Obj); 
+                        ((C_Case)Lo_orig_case.Obj.write).F_Level = ((C_Fun)THIS.hard_link.Obj).F_Current_level;
+                        ((C_Case)Lo_orig_case.Obj).Do.CONSTRUCT();
+                        ((C_Fun)THIS.hard_link.Obj).F_Keep_statements.Add(Lo_orig_case);
+                        AL4_object.Object_assign_hard(ref ((C_Case)Lo_orig_case.Obj.write).F_Condition, THIS.Do.M_copy_expr(((C_Case)AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj).F_Condition).Obj);
+                        AL4_object.Object_assign_hard(ref ((C_Case)Lo_orig_case.Obj.write).F_Range1, THIS.Do.M_copy_expr(((C_Case)AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj).F_Range1).Obj);
+                        AL4_object.Object_assign_hard(ref ((C_Case)Lo_orig_case.Obj.write).F_Range2, THIS.Do.M_copy_expr(((C_Case)AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj).F_Range2).Obj);
+                        for (int index2 = ((C_Case)AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj).F_Values.Count, Loop_to2 = index2 - 1, ix = 0; ix <= Loop_to2; ix++) {
+                            AL4_object.Object_assign_hard(ref Lvalue_hard, ((C_Case)AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj).F_Values.get_obj(ix).Obj);
                             if (( AL4_system.global_activity_counter--) < 0) { AL4_system.check_long_operation(); }
-                            Lo_orig_case.Obj.write.F_Values.Add(Lvalue_hard);
+                            ((C_Case)Lo_orig_case.Obj.write).F_Values.Add(Lvalue_hard);
                         }
                         AL4_object.Object_assign_hard(ref Lo_dest, Lo_orig_case.Obj);
                     }
                     X_Dest.Add(Lo_dest);
-                    Lo_dest.Obj.write.F_Line = Lo_source.Obj.F_Line;
-                    Lo_dest.Obj.write.F_Inline_index = Lo_source.Obj.F_Inline_index;
-                    Lo_dest.Obj.write.F_Inline_index += ("i" + AL4_system.Str(THIS.hard_link.Obj.F_set_inline_index) + "_");
-                    if ((Lo_source.Obj.F_Block_.Count > 0)) {
-                        if (!THIS.Do.M_obtain_inlined_function_statements(Lo_dest.Obj.F_Block_, Lo_source.Obj.F_Block_, X_Line)) {
+                    ((C_Statement)Lo_dest.Obj.write).F_Line = ((C_Statement)Lo_source.Obj).F_Line;
+                    ((C_Statement)Lo_dest.Obj.write).F_Inline_index = ((C_Statement)Lo_source.Obj).F_Inline_index;
+                    ((C_Statement)Lo_dest.Obj.write).F_Inline_index += ("i" + AL4_system.Str(((C_Fun)THIS.hard_link.Obj).F_set_inline_index) + "_");
+                    if ((((C_Statement)Lo_source.Obj).F_Block_.Count > 0)) {
+                        if (!THIS.Do.M_obtain_inlined_function_statements(((C_Statement)Lo_dest.Obj).F_Block_, ((C_Statement)Lo_source.Obj).F_Block_, X_Line)) {
                             return Result__;
                         }
                     }
                     if (AL4_system.Is_none(Lo_dest)) {
-                        THIS.hard_link.Obj.F_Parse.Obj.Do.M_Err(AL4_system.Localize_str[337 + C_Fun.First_localize_item]);
+                        ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(AL4_system.Localize_str[337 + C_Fun.First_localize_item]);
                     }
                 }
-                Result__ = !THIS.hard_link.Obj.F_failed_copy_expr;
+                Result__ = !((C_Fun)THIS.hard_link.Obj).F_failed_copy_expr;
                 return Result__;
             }
             catch (OutOfMemoryException exc) {
@@ -132,13 +132,13 @@ namespace AL4_project {
         public virtual void M_copy_before_assign_statements(Ref_obj X_Dest, Ref_obj X_Source) {
             var Lo_before_copy = C_Statement.NoneObj_C_Statement.hard_link; 
             try {
-                for (int index = X_Source.Obj.F_Before_assign_.Count, Loop_to = index - 1, L = 0 ; L <= Loop_to; L++) {
-                    AL4_object.Object_assign_hard(ref Lo_before_copy, X_Source.Obj.F_Before_assign_.get_obj(L).Obj);
+                for (int index = ((C_Expr)X_Source.Obj).F_Before_assign_.Count, Loop_to = index - 1, L = 0 ; L <= Loop_to; L++) {
+                    AL4_object.Object_assign_hard(ref Lo_before_copy, ((C_Expr)X_Source.Obj).F_Before_assign_.get_obj(L).Obj);
                     if (( AL4_system.global_activity_counter--) < 0) { AL4_system.check_long_operation(); }
-                    if (!THIS.Do.M_obtain_inlined_function_statements(X_Dest.Obj.F_Before_assign_, X_Source.Obj.F_Before_assign_, L)) {
+                    if (!THIS.Do.M_obtain_inlined_function_statements(((C_Expr)X_Dest.Obj).F_Before_assign_, ((C_Expr)X_Source.Obj).F_Before_assign_, L)) {
                         return;
                     }
-                    if (THIS.hard_link.Obj.F_failed_copy_expr) {
+                    if (((C_Fun)THIS.hard_link.Obj).F_failed_copy_expr) {
                         return;
                     }
                 }
@@ -160,25 +160,25 @@ namespace AL4_project {
                     if (( AL4_system.global_activity_counter--) < 0) { AL4_system.check_long_operation(); }
                     if (!AL4_system.Is_none(AL4_system.As_obj(Lo_me, C_Assign.NoneObj_C_Assign.hard_link))) {
                         AL4_object.Object_assign_hard(ref Lo_assign, AL4_system.As_obj(Lo_me, C_Assign.NoneObj_C_Assign.hard_link).Obj);
-                        Result__ = THIS.Do.M_all_expr_in_import(Lo_assign.Obj.F_Source);
-                        Result__ = Result__ && THIS.Do.M_all_expr_in_import(Lo_assign.Obj.F_Dest);
+                        Result__ = THIS.Do.M_all_expr_in_import(((C_Assign)Lo_assign.Obj).F_Source);
+                        Result__ = Result__ && THIS.Do.M_all_expr_in_import(((C_Assign)Lo_assign.Obj).F_Dest);
                     } else if (!AL4_system.Is_none(AL4_system.As_obj(Lo_me, C_Case.NoneObj_C_Case.hard_link))) {
                         AL4_object.Object_assign_hard(ref Lo_case, AL4_system.As_obj(Lo_me, C_Case.NoneObj_C_Case.hard_link).Obj);
-                        Result__ = THIS.Do.M_all_expr_in_import(Lo_case.Obj.F_Condition);
-                        Result__ = Result__ && THIS.Do.M_all_expr_in_import(Lo_case.Obj.F_Range1);
-                        Result__ = Result__ && THIS.Do.M_all_expr_in_import(Lo_case.Obj.F_Range2);
-                        Result__ = Result__ && THIS.Do.M_all_expr_in_import(Lo_case.Obj.F_Formatted);
+                        Result__ = THIS.Do.M_all_expr_in_import(((C_Case)Lo_case.Obj).F_Condition);
+                        Result__ = Result__ && THIS.Do.M_all_expr_in_import(((C_Case)Lo_case.Obj).F_Range1);
+                        Result__ = Result__ && THIS.Do.M_all_expr_in_import(((C_Case)Lo_case.Obj).F_Range2);
+                        Result__ = Result__ && THIS.Do.M_all_expr_in_import(((C_Case)Lo_case.Obj).F_Formatted);
                     } else if (!AL4_system.Is_none(AL4_system.As_obj(Lo_me, C_For.NoneObj_C_For.hard_link))) {
                         AL4_object.Object_assign_hard(ref Lo_for, AL4_system.As_obj(Lo_me, C_For.NoneObj_C_For.hard_link).Obj);
-                        Result__ = THIS.Do.M_all_expr_in_import(Lo_for.Obj.F_Array);
-                        Result__ = Result__ && THIS.Do.M_all_expr_in_import(Lo_for.Obj.F_Range1);
-                        Result__ = Result__ && THIS.Do.M_all_expr_in_import(Lo_for.Obj.F_Range2);
+                        Result__ = THIS.Do.M_all_expr_in_import(((C_For)Lo_for.Obj).F_Array);
+                        Result__ = Result__ && THIS.Do.M_all_expr_in_import(((C_For)Lo_for.Obj).F_Range1);
+                        Result__ = Result__ && THIS.Do.M_all_expr_in_import(((C_For)Lo_for.Obj).F_Range2);
                     }
                     if (!Result__) {
                         return Result__;
                     }
-                    if ((Lo_me.Obj.F_Block_.Count > 0)) {
-                        if (!THIS.Do.M_all_called_functions_in_import(Lo_me.Obj.F_Block_)) {
+                    if ((((C_Statement)Lo_me.Obj).F_Block_.Count > 0)) {
+                        if (!THIS.Do.M_all_called_functions_in_import(((C_Statement)Lo_me.Obj).F_Block_)) {
                             Result__ = false;
                             return Result__;
                         }
@@ -206,27 +206,27 @@ namespace AL4_project {
                     Result__ = true;
                     return Result__;
                 }
-                Result__ = THIS.Do.M_all_expr_in_import(X_E.Obj.F_Arg1_);
-                Result__ = Result__ && THIS.Do.M_all_expr_in_import(X_E.Obj.F_Arg2_);
-                Result__ = Result__ && THIS.Do.M_all_expr_in_import(X_E.Obj.F_Arg3_);
-                Result__ = Result__ && THIS.Do.M_all_expr_in_import(X_E.Obj.F_This_);
-                Result__ = Result__ && THIS.Do.M_all_expr_in_import(X_E.Obj.F_Array_);
-                Result__ = Result__ && THIS.Do.M_all_expr_in_import(X_E.Obj.F_Owned_);
+                Result__ = THIS.Do.M_all_expr_in_import(((C_Expr)X_E.Obj).F_Arg1_);
+                Result__ = Result__ && THIS.Do.M_all_expr_in_import(((C_Expr)X_E.Obj).F_Arg2_);
+                Result__ = Result__ && THIS.Do.M_all_expr_in_import(((C_Expr)X_E.Obj).F_Arg3_);
+                Result__ = Result__ && THIS.Do.M_all_expr_in_import(((C_Expr)X_E.Obj).F_This_);
+                Result__ = Result__ && THIS.Do.M_all_expr_in_import(((C_Expr)X_E.Obj).F_Array_);
+                Result__ = Result__ && THIS.Do.M_all_expr_in_import(((C_Expr)X_E.Obj).F_Owned_);
                 if (!Result__) {
                     return Result__;
                 }
-                for (int index = X_E.Obj.F_Items_.Count, Loop_to = index - 1, L = 0 ; L <= Loop_to; L++) {
-                    AL4_object.Object_assign_hard(ref Lo_one, X_E.Obj.F_Items_.get_obj(L).Obj);
+                for (int index = ((C_Expr)X_E.Obj).F_Items_.Count, Loop_to = index - 1, L = 0 ; L <= Loop_to; L++) {
+                    AL4_object.Object_assign_hard(ref Lo_one, ((C_Expr)X_E.Obj).F_Items_.get_obj(L).Obj);
                     if (( AL4_system.global_activity_counter--) < 0) { AL4_system.check_long_operation(); }
                     if (!THIS.Do.M_all_expr_in_import(Lo_one)) {
                         Result__ = false;
                         return Result__;
                     }
                 }
-                if ((X_E.Obj.F_Operation != 2) || AL4_system.Is_none(X_E.Obj.F_Fun_.Obj.Do.M_Class())) {
+                if ((((C_Expr)X_E.Obj).F_Operation != 2) || AL4_system.Is_none(((C_Fun)((C_Expr)X_E.Obj).F_Fun_.Obj).Do.M_Class())) {
                     return Result__;
                 }
-                Result__ = C_Fun.M_comp(THIS.hard_link.Obj.F_Parse).Obj.F_Current_class.Obj.F_Import_.Contains(X_E.Obj.F_Fun_.Obj.Do.M_Class());
+                Result__ = ((C_Type)((C_Compiler)C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).F_Parse).Obj).F_Current_class.Obj).F_Import_.Contains(((C_Fun)((C_Expr)X_E.Obj).F_Fun_.Obj).Do.M_Class());
                 return Result__;
             }
             catch (TooDeepRecursionException exc) {
@@ -240,21 +240,21 @@ namespace AL4_project {
         }
         public virtual bool M_Has_side_effects() {
             var Result__ = false;
-            if (THIS.hard_link.Obj.F_checking_now) {
+            if (((C_Fun)THIS.hard_link.Obj).F_checking_now) {
                 Result__ = true;
                 return Result__;
             } else {
-                var last_checking_now = THIS.hard_link.Obj.F_checking_now;
+                var last_checking_now = ((C_Fun)THIS.hard_link.Obj).F_checking_now;
                 try {
-                    THIS.hard_link.Obj.write.F_checking_now = true;
-                    if (THIS.hard_link.Obj.F_has_side_effects) {
+                    ((C_Fun)THIS.hard_link.Obj.write).F_checking_now = true;
+                    if (((C_Fun)THIS.hard_link.Obj).F_has_side_effects) {
                         Result__ = true;
                         return Result__;
                     }
-                    Result__ = THIS.Do.M_Class().Obj.Do.M_Compiler().Obj.Do.M_Check_expressions_for_side_effects(THIS.hard_link, THIS.hard_link.Obj.F_Block);
-                    THIS.hard_link.Obj.write.F_has_side_effects = Result__; 
+                    Result__ = ((C_Compiler)((C_Type)THIS.Do.M_Class().Obj).Do.M_Compiler().Obj).Do.M_Check_expressions_for_side_effects(THIS.hard_link, ((C_Fun)THIS.hard_link.Obj).F_Block);
+                    ((C_Fun)THIS.hard_link.Obj.write).F_has_side_effects = Result__; 
                 } finally {
-                    THIS.hard_link.Obj.write.F_checking_now = last_checking_now; 
+                    ((C_Fun)THIS.hard_link.Obj.write).F_checking_now = last_checking_now; 
                 }
             }
             return Result__;

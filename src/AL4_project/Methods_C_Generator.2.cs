@@ -194,15 +194,15 @@ try
 {
 if ("{".Equals(AL4_system.Single_symbol(X_S, 0)))
 {
-AL4_object.Object_assign_hard(ref container, ((C_Type) ((C_Generator)THIS.hard_link.Obj).F_Comp.Obj.F_Current_class.Obj).Do.M_Find_type(X_S).Obj);
+AL4_object.Object_assign_hard(ref container, ((C_Type) ((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Current_class.Obj).Do.M_Find_type(X_S).Obj);
 if (AL4_system.Is_none(container))
 {
-((C_Generator)THIS.hard_link.Obj).F_Comp.Obj.Do.M_Error(AL4_system.Localize_str[23 + C_Generator.First_localize_item] + ": " + X_S);
+((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).Do.M_Error(AL4_system.Localize_str[23 + C_Generator.First_localize_item] + ": " + X_S);
 }
 
 if (((C_Type) container.Obj).F_Kind != 4)
 {
-((C_Generator)THIS.hard_link.Obj).F_Comp.Obj.Do.M_Error(AL4_system.Localize_str[24 + C_Generator.First_localize_item] + ": " + X_S);
+((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).Do.M_Error(AL4_system.Localize_str[24 + C_Generator.First_localize_item] + ": " + X_S);
 }
 
 _return_value = ((C_Type) container.Obj).F_Items.Count;
@@ -212,7 +212,7 @@ return _return_value;
 _return_value = C_Generator.M_int_from_str(X_S);
 if (_return_value <= 0)
 {
-((C_Generator)THIS.hard_link.Obj).F_Comp.Obj.Do.M_Error(AL4_system.Localize_str[25 + C_Generator.First_localize_item]);
+((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).Do.M_Error(AL4_system.Localize_str[25 + C_Generator.First_localize_item]);
 }
 
 return _return_value;
@@ -313,7 +313,7 @@ Method = C_String_functions.M_Trim(split.get_str(1));
 All = C_String_functions.M_Trim(split.get_str(0));
 split.Delete(1);
 split.Delete(0);
-if (!((C_Generator)THIS.hard_link.Obj).F_Comp.Obj.Do.M_Overridden(Method, All, split))
+if (!((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).Do.M_Overridden(Method, All, split))
 {
 code += ".";
 }
@@ -348,9 +348,9 @@ Ref_obj class_ = C_Type.NoneObj_C_Type.hard_link;
 
 try
 {
-for (int _lim = ((C_Generator)THIS.hard_link.Obj).F_Comp.Obj.F_All_classes.Count-1, i = 0; i <= _lim; i++)
+for (int _lim = ((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_All_classes.Count-1, i = 0; i <= _lim; i++)
 {
-AL4_object.Object_assign_hard(ref class_, ((C_Generator)THIS.hard_link.Obj).F_Comp.Obj.F_All_classes.get_obj(i).Obj);
+AL4_object.Object_assign_hard(ref class_, ((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_All_classes.get_obj(i).Obj);
 if (--AL4_system.global_activity_counter < 0)
 {
 AL4_system.check_long_operation();

@@ -7,22 +7,242 @@ namespace AL4_project
   {
     public virtual void M_collect_Ending()
     {
+      string F_S = "";
+      int F_I1 = 0;
+      bool F_In_history = false;
+      ((C_Type)THIS.hard_link.Obj.write).F_Ending_lines.Clear();
+      {F_I1 = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Line;
+      int forlimit = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Source.Count;
+      for (; F_I1 < forlimit; F_I1++) {
+        if (((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter-1)) < 0)
+        {AL4.AL4_system.check_long_operation();}
+        F_S = C_String_functions.M_TrimR(((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Source.get_str(F_I1));
+        // HISTORY section (handled by precompile_history) is not a part of DATA
+        if (C_String_functions.M_Starting(C_String_functions.M_Trim(F_S), "HISTORY"))
+        {
+          F_In_history = !"HISTORY ENDED".Equals(C_String_functions.M_Trim(F_S));
+          continue;
+        }
+        if (F_In_history)
+        continue;
+        ((C_Type)THIS.hard_link.Obj.write).F_Ending_lines.Add(F_S);
+      }/*for F_I1*/}
+      {int forlimit = ((C_Type)THIS.hard_link.Obj).F_Ending_lines.Count; for (int i = 0; i < forlimit; i++) {
+        if (((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter-1)) < 0)
+        {AL4.AL4_system.check_long_operation();}
+        if (((C_Type)THIS.hard_link.Obj).F_Ending_lines.Count == 0 || !"".Equals(C_String_functions.M_Trim(((C_Type)THIS.hard_link.Obj).F_Ending_lines.get_str(((C_Type)THIS.hard_link.Obj).F_Ending_lines.Count-1))))
+        break;
+        ((C_Type)THIS.hard_link.Obj.write).F_Ending_lines.Delete(((C_Type)THIS.hard_link.Obj).F_Ending_lines.Count-1);
+      }/*for i*/}
     }
 
     public virtual void M_precompile_base()
     {
+      string F_Base_n = "";
+      ((C_Type)THIS.hard_link.Obj.write).F_base_line = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Line;
+      ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait("CLASS");
+      ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol(":");
+      F_Base_n = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Scan_type();
+      if (!AL4.AL4_system.Single_symbol(F_Base_n, 1).Equals(C_String_functions.M_Upper(AL4.AL4_system.Single_symbol(F_Base_n, 1))))
+      ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err("" + AL4.AL4_system.Localize_str[44+C_Type.First_localize_item] + ": " + F_Base_n);
+      ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol(".");
+      ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Fin();
     }
 
     public virtual void M_precompile_const()
     {
+      string F_Type_n = "";
+      string F_S = "";
+      int F_I1 = 0;
+      Ref_obj F_Set = C_Type.NoneObj_C_Type.hard_link;
+      Ref_obj F_C = C_Var.NoneObj_C_Var.hard_link;
+      try
+      {
+        F_Type_n = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Scan_type();
+        if (((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol("{"))
+        {
+          // named set of constants: CONST INT {set_name} : ...
+          AL4.AL4_object.Object_assign_hard(ref F_Set, C_Type.New().Owned_by(THIS.hard_link).Obj);
+          AL4.AL4_object.Object_assign_weak(ref ((C_Type)F_Set.Obj.write).F_Base_, THIS.hard_link.Obj); /*weak*/
+          ((C_Type)F_Set.Obj.write).F_Line = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Line;
+          ((C_Type)F_Set.Obj.write).F_Original_type_index = -1;
+          ((C_Type)F_Set.Obj).Do.CONSTRUCT();
+          ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Scan_names(((C_Type)F_Set.Obj).F_Names, "");
+          {int forlimit = ((C_Type)F_Set.Obj).F_Names.Count; for (int i = 0; i < forlimit; i++) {
+            F_S = ((C_Type)F_Set.Obj).F_Names.get_str(i);
+            if (((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter-1)) < 0)
+            {AL4.AL4_system.check_long_operation();}
+            ((C_Type)F_Set.Obj.write).F_Names.set_str(i, "{" + F_S + "}");
+          }/*for i*/}
+          ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait("}");
+          THIS.Do.M_check_new_set_of_const(F_Set);
+          ((C_Type)THIS.hard_link.Obj.write).F_Sets_constants_.Add(F_Set);
+        }
+        ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait(":");
+        if (((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_End_of_line())
+        ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Fin();
+
+        {F_I1 = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Line;
+        int forlimit = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Source.Count;
+        for (; F_I1 < forlimit; F_I1++) {
+          if (((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter-1)) < 0)
+          {AL4.AL4_system.check_long_operation();}
+          AL4.AL4_object.Object_assign_hard(ref F_C, C_Var.New().Obj);
+          ((C_Var)F_C.Obj.write).F_Type_n = F_Type_n;
+          AL4.AL4_object.Object_assign_weak(ref ((C_Var)F_C.Obj.write).F_In_type_, THIS.hard_link.Obj); /*weak*/
+          ((C_Var)F_C.Obj.write).F_Line = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Line;
+          ((C_Var)F_C.Obj.write).F_Is_const = true;
+          ((C_Var)F_C.Obj).Do.CONSTRUCT();
+          ((C_Type)THIS.hard_link.Obj).F_Const.Add(F_C);
+          if (!AL4.AL4_system.Is_none(F_Set))
+          ((C_Type)F_Set.Obj).F_Items.Add(F_C);
+          ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Scan_names(((C_Var)F_C.Obj).F_Names, "");
+          {int forlimit1 = ((C_Var)F_C.Obj).F_Names.Count; for (int j = 0; j < forlimit1; j++) {
+            F_S = ((C_Var)F_C.Obj).F_Names.get_str(j);
+            if (((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter-1)) < 0)
+            {AL4.AL4_system.check_long_operation();}
+            if (!F_S.Equals(C_String_functions.M_Upper(F_S)))
+            ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err("" + AL4.AL4_system.Localize_str[45+C_Type.First_localize_item] + ": " + F_S);
+          }/*for j*/}
+          ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Check_names(((C_Var)F_C.Obj).F_Names);
+          ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Check_reserved(((C_Var)F_C.Obj).F_Names);
+          THIS.Do.M_check_names_uniq(((C_Var)F_C.Obj).F_Names, ((C_Type)THIS.hard_link.Obj).F_all_field_fun, true);
+
+          if (((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol("["))
+          {
+            ((C_Var)F_C.Obj.write).F_Is_array = true;
+            if (((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol("*"))
+            {
+              ((C_Var)F_C.Obj.write).F_Is_fixed = true;
+              ((C_Var)F_C.Obj.write).F_Size_n = "*";
+            }
+            else
+            if (!((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Next_symbol("]"))
+            {
+              ((C_Var)F_C.Obj.write).F_Is_fixed = true;
+              if ("0123456789".Contains(((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Next_char()))
+              ((C_Var)F_C.Obj.write).F_Size_value = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Number();
+              if (((C_Var)F_C.Obj).F_Size_value <= 0)
+              {
+                ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err("" + AL4.AL4_system.Localize_str[46+C_Type.First_localize_item] + "");
+                ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Skip_to("]");
+              }
+              ((C_Var)F_C.Obj.write).F_Size_n = AL4.AL4_system.Str(((C_Var)F_C.Obj).F_Size_value);
+            }
+            ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait("]");
+          }
+          ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait("=");
+          if (((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Next_symbol("["))
+          {
+            ((C_Var)F_C.Obj.write).F_Is_array = true;
+            ((C_Var)F_C.Obj.write).F_Constant_value = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Scan_array();
+            THIS.Do.M_assign_array_of_const(F_C);
+          }
+          else
+          ((C_Var)F_C.Obj.write).F_Constant_value = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Scan_expr();
+          THIS.Do.M_check_constant_not_duplicated(F_C);
+          if (!((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol(","))
+          break;
+          if (((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_End_of_line())
+          ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Fin();
+        }/*for F_I1*/}
+        if (!((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol("."))
+        ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait(";");
+        ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Fin();
+
+      } catch (System.OutOfMemoryException Ex) {AL4.AL4_system.Any_exception(Ex); if (AL4.AL4_system.Recursion_counter > 1) {throw;} return;
+      } finally {F_Set.Ref_dec_hard(); F_C.Ref_dec_hard();
+      }
     }
 
     public virtual void M_assign_array_of_const(Ref_obj X_c)
     {
+      Ref_obj F_Item = C_Var.NoneObj_C_Var.hard_link;
+      int F_I1 = 0;
+      int F_Line_ = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Line;
+      int F_Pos_ = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Pos;
+      string F_S_line = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Source.get_str(F_Line_);
+      try
+      {
+        // the items are scanned from the text of the array constant "[item, item, ...]"
+        ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj.write).F_Source.set_str(F_Line_, ((C_Var)X_c.Obj).F_Constant_value);
+        ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj.write).F_Pos = 0;
+        ((C_Var)X_c.Obj.write).F_Items_.Clear();
+        ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait("[");
+        {F_I1 = 0;
+        int forlimit = ((C_Var)X_c.Obj).F_Constant_value.Length;
+        for (; F_I1 < forlimit; F_I1++) {
+          if (((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter-1)) < 0)
+          {AL4.AL4_system.check_long_operation();}
+          if (((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Next_symbol("]"))
+          break;
+          AL4.AL4_object.Object_assign_hard(ref F_Item, C_Var.New().Owned_by(X_c).Obj);
+          ((C_Var)F_Item.Obj.write).F_Line = ((C_Var)X_c.Obj).F_Line;
+          ((C_Var)F_Item.Obj.write).F_Type_n = ((C_Var)X_c.Obj).F_Type_n;
+          AL4.AL4_object.Object_assign_weak(ref ((C_Var)F_Item.Obj.write).F_Type_, ((C_Var)X_c.Obj).F_Type_.Obj); /*weak*/
+          AL4.AL4_object.Object_assign_weak(ref ((C_Var)F_Item.Obj.write).F_In_type_, THIS.hard_link.Obj); /*weak*/
+          ((C_Var)F_Item.Obj.write).F_Is_const = true;
+          ((C_Var)F_Item.Obj.write).F_Constant_value = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Scan_expr();
+          ((C_Var)F_Item.Obj).Do.CONSTRUCT();
+          ((C_Var)X_c.Obj.write).F_Items_.Add(F_Item);
+          if (!((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol(","))
+          break;
+        }/*for F_I1*/}
+        ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait("]");
+        if (((C_Var)X_c.Obj).F_Is_fixed && "*".Equals(((C_Var)X_c.Obj).F_Size_n))
+        {
+          ((C_Var)X_c.Obj.write).F_Size_value = ((C_Var)X_c.Obj).F_Items_.Count;
+          ((C_Var)X_c.Obj.write).F_Size_n = AL4.AL4_system.Str(((C_Var)X_c.Obj).F_Size_value);
+        }
+        else if (((C_Var)X_c.Obj).F_Is_fixed && ((C_Var)X_c.Obj).F_Size_value != ((C_Var)X_c.Obj).F_Items_.Count)
+        {
+          ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj.write).F_Source.set_str(F_Line_, F_S_line);
+          ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err("" + AL4.AL4_system.Localize_str[47+C_Type.First_localize_item] + ": " + ((C_Var)X_c.Obj).Do.M_Whole_name() + " (" + AL4.AL4_system.Str(((C_Var)X_c.Obj).F_Items_.Count) + " / " + ((C_Var)X_c.Obj).F_Size_n + ")");
+        }
+
+      } catch (System.OutOfMemoryException Ex) {AL4.AL4_system.Any_exception(Ex); if (AL4.AL4_system.Recursion_counter > 1) {throw;} return;
+      } finally {F_Item.Ref_dec_hard();
+        ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj.write).F_Source.set_str(F_Line_, F_S_line);
+        ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj.write).F_Line = F_Line_;
+        ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj.write).F_Pos = F_Pos_;
+      }
     }
 
     public virtual void M_check_constant_not_duplicated(Ref_obj X_C)
     {
+      Ref_obj F_K = C_Var.NoneObj_C_Var.hard_link;
+      Ref_obj F_Old = C_Var.NoneObj_C_Var.hard_link;
+      string F_Name = "";
+      try
+      {
+        {int forlimit = ((C_Type)THIS.hard_link.Obj).F_Const.Count; for (int i = 0; i < forlimit; i++) {
+          AL4.AL4_object.Object_assign_hard(ref F_K, ((C_Type)THIS.hard_link.Obj).F_Const.get_obj(i).Obj);
+          if (((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter-1)) < 0)
+          {AL4.AL4_system.check_long_operation();}
+          if (F_K.Obj == X_C.Obj || !C_Type.M_surnamed(((C_Var)X_C.Obj).F_Names, ((C_Var)F_K.Obj).F_Names))
+          continue;
+          if (((C_Var)F_K.Obj).F_Constant_value.Equals(((C_Var)X_C.Obj).F_Constant_value))
+          ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err("" + AL4.AL4_system.Localize_str[48+C_Type.First_localize_item] + ": " + ((C_Var)X_C.Obj).Do.M_Whole_name());
+          else
+          ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err("" + AL4.AL4_system.Localize_str[48+C_Type.First_localize_item] + ": " + ((C_Var)X_C.Obj).Do.M_Whole_name() + " " + AL4.AL4_system.Localize_str[49+C_Type.First_localize_item] + " " + ((C_Var)X_C.Obj).F_Constant_value + ", " + AL4.AL4_system.Localize_str[50+C_Type.First_localize_item] + " " + ((C_Var)F_K.Obj).F_Constant_value);
+          return;
+        }/*for i*/}
+        if (AL4.AL4_system.Is_none(((C_Type)THIS.hard_link.Obj).F_Base_))
+        return;
+        {int forlimit = ((C_Var)X_C.Obj).F_Names.Count; for (int i = 0; i < forlimit; i++) {
+          F_Name = ((C_Var)X_C.Obj).F_Names.get_str(i);
+          if (((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter-1)) < 0)
+          {AL4.AL4_system.check_long_operation();}
+          AL4.AL4_object.Object_assign_hard(ref F_Old, ((C_Type)((C_Type)THIS.hard_link.Obj).F_Base_.Obj).Do.M_Search_const(F_Name, false).Obj);
+          if (!AL4.AL4_system.Is_none(F_Old) && !C_String_functions.M_Upper(C_Text_parser.M_Whole_name_of(((C_Var)X_C.Obj).F_Names)).Contains("AGAIN"))
+          {
+            ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err("" + AL4.AL4_system.Localize_str[51+C_Type.First_localize_item] + " " + ((C_Var)X_C.Obj).Do.M_Whole_name() + " " + AL4.AL4_system.Localize_str[52+C_Type.First_localize_item] + "");
+            return;
+          }
+        }/*for i*/}
+
+      } finally {F_K.Ref_dec_hard(); F_Old.Ref_dec_hard();
+      }
     }
 
     public virtual Ref_obj M_Find_set_of_constants(string X_Name)

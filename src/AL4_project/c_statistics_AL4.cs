@@ -43,9 +43,9 @@ namespace AL4_project
 
  public static Ref_obj New_owned(Ref_obj owner)
     {
-    Ref_obj New = New();
-    New.Obj.Owned_by(owner);
-    return New;
+    Ref_obj Result = New();
+    Result.Obj.Owned_by(owner);
+    return Result;
     }
 
    public static int First_localize_item=0;

@@ -126,7 +126,7 @@ public class Methods_C_CCC_save:Methods_AL4_object
                L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" "+AL4_system.Str(((C_Var)L_v.Obj).F_Total_i));
                if (((C_Var)L_v.Obj).F_Is_fixed)
                {
-                  if (!(AL4_system.Is_none(((C_Var)L_v.Obj).F_Size_type_)) && ((C_Type)((C_Var)L_v.Obj).F_Size_type_.Obj).F_Kind!=C_Type.E_kind_type.Un_none)
+                  if (!(AL4_system.Is_none(((C_Var)L_v.Obj).F_Size_type_)) && ((C_Type)((C_Var)L_v.Obj).F_Size_type_.Obj).F_Kind==4)
                      L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" ["+((C_Type)((C_Var)L_v.Obj).F_Size_type_.Obj).Do.M_Whole_name()+"]");
                   else if (!"".Equals(((C_Var)L_v.Obj).F_Size_n))
                      L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" ["+((C_Var)L_v.Obj).F_Size_n+"]");
@@ -155,7 +155,7 @@ public class Methods_C_CCC_save:Methods_AL4_object
                L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" "+AL4_system.Str(((C_Var)L_v.Obj).F_Total_i));
                if (((C_Var)L_v.Obj).F_Is_fixed)
                {
-                  if (!(AL4_system.Is_none(((C_Var)L_v.Obj).F_Size_type_)) && ((C_Type)((C_Var)L_v.Obj).F_Size_type_.Obj).F_Kind!=C_Type.E_kind_type.Un_none)
+                  if (!(AL4_system.Is_none(((C_Var)L_v.Obj).F_Size_type_)) && ((C_Type)((C_Var)L_v.Obj).F_Size_type_.Obj).F_Kind==4)
                      L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" ["+((C_Type)((C_Var)L_v.Obj).F_Size_type_.Obj).Do.M_Whole_name()+"]");
                   else if (!"".Equals(((C_Var)L_v.Obj).F_Size_n))
                      L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" ["+((C_Var)L_v.Obj).F_Size_n+"]");
@@ -204,7 +204,7 @@ public class Methods_C_CCC_save:Methods_AL4_object
                L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" "+AL4_system.Str(((C_Var)L_v.Obj).F_Total_i));
                if (((C_Var)L_v.Obj).F_Is_fixed)
                {
-                  if (!(AL4_system.Is_none(((C_Var)L_v.Obj).F_Size_type_)) && ((C_Type)((C_Var)L_v.Obj).F_Size_type_.Obj).F_Kind!=C_Type.E_kind_type.Un_none)
+                  if (!(AL4_system.Is_none(((C_Var)L_v.Obj).F_Size_type_)) && ((C_Type)((C_Var)L_v.Obj).F_Size_type_.Obj).F_Kind==4)
                      L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" ["+((C_Type)((C_Var)L_v.Obj).F_Size_type_.Obj).Do.M_Whole_name()+"]");
                   else if (!"".Equals(((C_Var)L_v.Obj).F_Size_n))
                      L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" ["+((C_Var)L_v.Obj).F_Size_n+"]");
@@ -282,7 +282,7 @@ public class Methods_C_CCC_save:Methods_AL4_object
                if (((C_Fun)L_f.Obj).F_Is_test)
                   continue;
                
-               if (((C_Fun)L_f.Obj).F_Modifiers.get_bool((int)C_Fun.Et_modifiers.Md_fun))
+               if (((C_Fun)L_f.Obj).F_Modifiers.get_bool(3))
                   L_ccc.Add("FUN");
                else if (((C_Fun)L_f.Obj).F_Is_operator)
                   L_ccc.Add("operator");
@@ -333,17 +333,17 @@ public class Methods_C_CCC_save:Methods_AL4_object
                if (!(AL4_system.Is_none(((C_Fun)L_f.Obj).F_Result)))
                   L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+"==>");
                
-               if (((C_Fun)L_f.Obj).F_Modifiers.get_bool((int)C_Fun.Et_modifiers.Md_public)
+               if (((C_Fun)L_f.Obj).F_Modifiers.get_bool(10)
                      && !AL4_system.Single_symbol(((C_Fun)L_f.Obj).F_Names.get_str(0), 0).Equals(C_String_functions.M_Upper(AL4_system.Single_symbol(((C_Fun)L_f.Obj).F_Names.get_str(0), 0))))
                   L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" [PUBLIC]");
-               if (((C_Fun)L_f.Obj).F_Modifiers.get_bool((int)C_Fun.Et_modifiers.Md_recursive))
+               if (((C_Fun)L_f.Obj).F_Modifiers.get_bool(0))
                   L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" [RECURSIVE]");
-               if (((C_Fun)L_f.Obj).F_Modifiers.get_bool((int)C_Fun.Et_modifiers.Md_native) 
+               if (((C_Fun)L_f.Obj).F_Modifiers.get_bool(2) 
                      && "".Equals(((C_Fun)L_f.Obj).F_Native_code))
                   ((C_Fun)L_f.Obj.write).F_Native_code=" ";
-               if (((C_Fun)L_f.Obj).F_Modifiers.get_bool((int)C_Fun.Et_modifiers.Md_new))
+               if (((C_Fun)L_f.Obj).F_Modifiers.get_bool(1))
                   L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" [NEW]");
-               if (((C_Fun)L_f.Obj).F_Modifiers.get_bool((int)C_Fun.Et_modifiers.Md_field_trap) && !AL4_system.Is_none(((C_Fun)L_f.Obj).F_Trap_field))
+               if (((C_Fun)L_f.Obj).F_Modifiers.get_bool(18) && !AL4_system.Is_none(((C_Fun)L_f.Obj).F_Trap_field))
                {
                   L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" [TRAP");
                   if (L_f.Obj==((C_Var)((C_Fun)L_f.Obj).F_Trap_field.Obj).F_Trap_read_.Obj)
@@ -354,9 +354,9 @@ public class Methods_C_CCC_save:Methods_AL4_object
                      L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+",ADD");
                   L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+"] field="+THIS.Do.M_ref_to_var(((C_Fun)L_f.Obj).F_Trap_field));
                }
-               if (((C_Fun)L_f.Obj).F_Modifiers.get_bool((int)C_Fun.Et_modifiers.Md_push))
+               if (((C_Fun)L_f.Obj).F_Modifiers.get_bool(11))
                   L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" [PUSH]");
-               if (((C_Fun)L_f.Obj).F_Modifiers.get_bool((int)C_Fun.Et_modifiers.Md_pop))
+               if (((C_Fun)L_f.Obj).F_Modifiers.get_bool(12))
                   L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" [POP]");
                
                if (((C_Fun)L_f.Obj).F_Overloaded_.Count>0)
@@ -451,7 +451,7 @@ public class Methods_C_CCC_save:Methods_AL4_object
                L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" "+AL4_system.Str(((C_Var)L_v.Obj).F_Total_i));
                if (((C_Var)L_v.Obj).F_Is_fixed)
                {
-                  if (!(AL4_system.Is_none(((C_Var)L_v.Obj).F_Size_type_)) && ((C_Type)((C_Var)L_v.Obj).F_Size_type_.Obj).F_Kind!=C_Type.E_kind_type.Un_none)
+                  if (!(AL4_system.Is_none(((C_Var)L_v.Obj).F_Size_type_)) && ((C_Type)((C_Var)L_v.Obj).F_Size_type_.Obj).F_Kind==4)
                      L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" ["+((C_Type)((C_Var)L_v.Obj).F_Size_type_.Obj).Do.M_Whole_name()+"]");
                   else if (!"".Equals(((C_Var)L_v.Obj).F_Size_n))
                      L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" ["+((C_Var)L_v.Obj).F_Size_n+"]");
@@ -462,7 +462,7 @@ public class Methods_C_CCC_save:Methods_AL4_object
                   L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" []");
                
                if (!(AL4_system.Is_none(((C_Var)L_v.Obj).F_Initial_)))
-                  THIS.Do.M_save_expr("initial", (Ref_obj)((C_Var)L_v.Obj).F_Initial_, (ArrayStr)L_ccc, "\t");
+                  THIS.Do.M_save_expr("initial=", (Ref_obj)((C_Var)L_v.Obj).F_Initial_, (ArrayStr)L_ccc, "\t");
             }
             L_ccc.Add(";");
          }
@@ -489,7 +489,7 @@ public class Methods_C_CCC_save:Methods_AL4_object
                if (((C_Fun)L_f.Obj).F_Is_test)
                   continue;
                
-               if (((C_Fun)L_f.Obj).F_Modifiers.get_bool((int)C_Fun.Et_modifiers.Md_fun))
+               if (((C_Fun)L_f.Obj).F_Modifiers.get_bool(3))
                   L_ccc.Add("FUN");
                else if (((C_Fun)L_f.Obj).F_Is_operator)
                   L_ccc.Add("operator");
@@ -518,7 +518,7 @@ public class Methods_C_CCC_save:Methods_AL4_object
                }
                if (!(AL4_system.Is_none(((C_Fun)L_f.Obj).F_Ancestor_)))
                   L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" ancestor_="+THIS.Do.M_ref_to_fun(((C_Fun)L_f.Obj).F_Ancestor_));
-               if (((C_Fun)L_f.Obj).F_Modifiers.get_bool((int)C_Fun.Et_modifiers.Md_push) && !(AL4_system.Is_none(((C_Fun)L_f.Obj).F_Pop_method_)))
+               if (((C_Fun)L_f.Obj).F_Modifiers.get_bool(11) && !(AL4_system.Is_none(((C_Fun)L_f.Obj).F_Pop_method_)))
                   L_ccc.Add(" pop="+THIS.Do.M_ref_to_fun(((C_Fun)L_f.Obj).F_Pop_method_));
                
                if (((C_Fun)L_f.Obj).F_Param.Count>0)
@@ -537,7 +537,7 @@ public class Methods_C_CCC_save:Methods_AL4_object
                      L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" "+AL4_system.Str(((C_Var)L_v.Obj).F_Total_i));
                      if (((C_Var)L_v.Obj).F_Is_fixed)
                      {
-                        if (!(AL4_system.Is_none(((C_Var)L_v.Obj).F_Size_type_)) && ((C_Type)((C_Var)L_v.Obj).F_Size_type_.Obj).F_Kind!=C_Type.E_kind_type.Un_none)
+                        if (!(AL4_system.Is_none(((C_Var)L_v.Obj).F_Size_type_)) && ((C_Type)((C_Var)L_v.Obj).F_Size_type_.Obj).F_Kind==4)
                            L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" ["+((C_Type)((C_Var)L_v.Obj).F_Size_type_.Obj).Do.M_Whole_name()+"]");
                         else if (!"".Equals(((C_Var)L_v.Obj).F_Size_n))
                            L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" ["+((C_Var)L_v.Obj).F_Size_n+"]");
@@ -558,7 +558,7 @@ public class Methods_C_CCC_save:Methods_AL4_object
                   L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" "+AL4_system.Str(((C_Var)((C_Fun)L_f.Obj).F_Result.Obj).F_Total_i));
                   if (((C_Var)((C_Fun)L_f.Obj).F_Result.Obj).F_Is_fixed)
                   {
-                     if (!(AL4_system.Is_none(((C_Var)((C_Fun)L_f.Obj).F_Result.Obj).F_Size_type_)) && ((C_Type)((C_Var)((C_Fun)L_f.Obj).F_Result.Obj).F_Size_type_.Obj).F_Kind!=C_Type.E_kind_type.Un_none)
+                     if (!(AL4_system.Is_none(((C_Var)((C_Fun)L_f.Obj).F_Result.Obj).F_Size_type_)) && ((C_Type)((C_Var)((C_Fun)L_f.Obj).F_Result.Obj).F_Size_type_.Obj).F_Kind==4)
                         L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" ["+((C_Type)((C_Var)((C_Fun)L_f.Obj).F_Result.Obj).F_Size_type_.Obj).Do.M_Whole_name()+"]");
                      else if (!"".Equals(((C_Var)((C_Fun)L_f.Obj).F_Result.Obj).F_Size_n))
                         L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" ["+((C_Var)((C_Fun)L_f.Obj).F_Result.Obj).F_Size_n+"]");
@@ -596,7 +596,7 @@ public class Methods_C_CCC_save:Methods_AL4_object
                      L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" "+AL4_system.Str(((C_Var)L_v.Obj).F_Total_i));
                      if (((C_Var)L_v.Obj).F_Is_fixed)
                      {
-                        if (!(AL4_system.Is_none(((C_Var)L_v.Obj).F_Size_type_)) && ((C_Type)((C_Var)L_v.Obj).F_Size_type_.Obj).F_Kind!=C_Type.E_kind_type.Un_none)
+                        if (!(AL4_system.Is_none(((C_Var)L_v.Obj).F_Size_type_)) && ((C_Type)((C_Var)L_v.Obj).F_Size_type_.Obj).F_Kind==4)
                            L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" ["+((C_Type)((C_Var)L_v.Obj).F_Size_type_.Obj).Do.M_Whole_name()+"]");
                         else if (!"".Equals(((C_Var)L_v.Obj).F_Size_n))
                            L_ccc.set_str(L_ccc.Count-1, L_ccc.get_str(L_ccc.Count-1)+" ["+((C_Var)L_v.Obj).F_Size_n+"]");
@@ -716,14 +716,16 @@ public class Methods_C_CCC_save:Methods_AL4_object
                if (((C_Assign)AL4_system.As_obj(L_st, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Intersect)
                   X_ccc.set_str(X_ccc.Count-1, X_ccc.get_str(X_ccc.Count-1)+" [INTERSECT]");
 
-               switch ((C_Statement.E_work)((C_Statement)L_st.Obj).F_Work)
+               switch (((C_Statement)L_st.Obj).F_Work)
                {
-               case C_Statement.E_work.La_assign:// C_Assign
-               case C_Statement.E_work.La_inverse_assign:
-               case C_Statement.E_work.La_assign_to_none:
-               case C_Statement.E_work.La_inverse_assign_none:
-               case C_Statement.E_work.La_localization:
-               case C_Statement.E_work.Lm_after_intersection:
+               case 0:// C_Assign
+               case 1:
+               case 2:
+               case 3:
+               case 6:
+               case 10:
+               case 14:
+               case 15:
                   AL4.AL4_object.Object_assign_hard(ref L_as, AL4_system.As_obj(L_st, C_Assign.NoneObj_C_Assign.hard_link).Obj);
                   THIS.Do.M_save_expr("dst=", (Ref_obj)((C_Assign)L_as.Obj).F_Dest, (ArrayStr)X_ccc, X_Prefix+"\t");
                   THIS.Do.M_save_expr("src=", (Ref_obj)((C_Assign)L_as.Obj).F_Source, (ArrayStr)X_ccc, X_Prefix+"\t");
@@ -737,10 +739,10 @@ public class Methods_C_CCC_save:Methods_AL4_object
                      X_ccc.Add(X_Prefix+":end: "+AL4_system.Str(X_level+1));
                   }
                   break;
-               case C_Statement.E_work.Lc_case:// C_Case
-               case C_Statement.E_work.Lc_case_i:
-               case C_Statement.E_work.Lt_try_case:
-               case C_Statement.E_work.Lt_final_case:
+               case 7:// C_Case
+               case 8:
+               case 11:
+               case 13:
                   AL4.AL4_object.Object_assign_hard(ref L_ca, AL4_system.As_obj(L_st, C_Case.NoneObj_C_Case.hard_link).Obj);
                   if (((C_Case)L_ca.Obj).F_Top_case)
                      X_ccc.set_str(X_ccc.Count-1, X_ccc.get_str(X_ccc.Count-1)+" top=yes");
@@ -764,14 +766,14 @@ public class Methods_C_CCC_save:Methods_AL4_object
                      X_ccc.Add(X_Prefix+";");
                   }
                   break;
-               case C_Statement.E_work.Lt_for:// C_For
-               case C_Statement.E_work.Lt_while:
-               case C_Statement.E_work.Lt_for_virt_array:
+               case 9:// C_For
+               case 4:
+               case 5:
                   AL4.AL4_object.Object_assign_hard(ref L_fo, AL4_system.As_obj(L_st, C_For.NoneObj_C_For.hard_link).Obj);
                   if (!(AL4_system.Is_none(((C_For)L_fo.Obj).F_Var)))
                      X_ccc.set_str(X_ccc.Count-1, X_ccc.get_str(X_ccc.Count-1)+" var="+THIS.Do.M_ref_to_var(((C_For)L_fo.Obj).F_Var));
                   if (((C_For)L_fo.Obj).F_Infinite)
-                     X_ccc.set_str(X_ccc.Count-1, X_ccc.get_str(X_ccc.Count-1)+" infinite=yes");
+                     X_ccc.Add(X_Prefix+"infinite=yes");
                   THIS.Do.M_save_expr("array=", (Ref_obj)((C_For)L_fo.Obj).F_Array, (ArrayStr)X_ccc, X_Prefix+"\t");
                   THIS.Do.M_save_expr("range1=", (Ref_obj)((C_For)L_fo.Obj).F_Range1, (ArrayStr)X_ccc, X_Prefix+"\t");
                   THIS.Do.M_save_expr("range2=", (Ref_obj)((C_For)L_fo.Obj).F_Range2, (ArrayStr)X_ccc, X_Prefix+"\t");
@@ -790,8 +792,7 @@ public class Methods_C_CCC_save:Methods_AL4_object
                   if (((C_For)L_fo.Obj).F_Unroll)
                      X_ccc.Add(X_Prefix+"unroll="+AL4_system.Str(((C_For)L_fo.Obj).F_Unroll_factor));
                   break;
-               case C_Statement.E_work.Lc_native:// native code
-                  X_ccc.Add("native:");
+               case 12:// native code
                   L_ar_s.Delete_range(0, Int32.MaxValue);
                   C_String_functions.M_Split(L_ar_s, ((C_Fun)((C_CCC_save)THIS.hard_link.Obj).F_Current_f.Obj).F_Native_code, "\n");
                   for (int I2 = 0, Cnt2 = L_ar_s.Count; I2<Cnt2; I2++)
@@ -802,9 +803,8 @@ public class Methods_C_CCC_save:Methods_AL4_object
                      
                      if (C_String_functions.M_Ending(L_s, "\r"))
                         L_s = AL4_system.Substring(L_s, 0, L_s.Length-1-1);
-                     X_ccc.Add("="+L_s);
+                     X_ccc.Add("="+C_CCC_save.M_quoted_str(L_s));
                   }
-                  X_ccc.Add(";");
                   break;
                }
 
@@ -868,7 +868,7 @@ public class Methods_C_CCC_save:Methods_AL4_object
          
          X_ccc.Add(X_Prefix+X_Name);
          X_ccc.set_str(X_ccc.Count-1, X_ccc.get_str(X_ccc.Count-1)+C_Expr.Names_E_operation[(int)((C_Expr)X_E.Obj).F_Operation]);
-         if(((C_Expr)X_E.Obj).F_Operation == (int)C_Expr.Et_operation.Op_binary)
+         if(((C_Expr)X_E.Obj).F_Operation == 1)
             X_ccc.set_str(X_ccc.Count-1, X_ccc.get_str(X_ccc.Count-1)+" "+C_Expr.Names_E_bin[(int)((C_Expr)X_E.Obj).F_Sign]);
          if (((C_Expr)X_E.Obj).F_Is_param)
             X_ccc.set_str(X_ccc.Count-1, X_ccc.get_str(X_ccc.Count-1)+" "+"Is_param"+"="+"yes");
@@ -923,7 +923,7 @@ public class Methods_C_CCC_save:Methods_AL4_object
          this.THIS.Do.M_save_expr("Array_=", ((C_Expr)X_E.Obj).F_Array_, X_ccc, X_Prefix+"\t");
          this.THIS.Do.M_save_expr("Owned_=", ((C_Expr)X_E.Obj).F_Owned_, X_ccc, X_Prefix+"\t");
          
-         if (((C_Expr)X_E.Obj).F_Is_const && ((C_Expr)X_E.Obj).F_Operation!=(int)C_Expr.Et_operation.Op_new_object)
+         if (((C_Expr)X_E.Obj).F_Is_const && ((C_Expr)X_E.Obj).F_Operation!=8)
             X_ccc.Add(X_Prefix+"Is_const=yes"+" #"+AL4_system.Str(((C_Expr)X_E.Obj).F_Total_const));
          if (((C_Expr)X_E.Obj).F_Calculated)
             X_ccc.Add(X_Prefix+"Calculated=yes");
@@ -1024,23 +1024,23 @@ public class Methods_C_CCC_save:Methods_AL4_object
         if (((C_Var)X_V.Obj).F_Is_const)
         {
             L_s="const("+C_Type.Names_E_kind_type[(int)((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind]+",";
-            if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==C_Type.E_kind_type.Ke_string)
+            if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==3)
                L_s=L_s+C_CCC_save.M_quoted_str(((C_Var)X_V.Obj).F_Str_c);
-            else if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==C_Type.E_kind_type.Ke_boolean)
+            else if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==0)
                L_s=L_s+AL4_system.Str(((C_Var)X_V.Obj).F_Bool_c);
-            else if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==C_Type.E_kind_type.Ke_real)
+            else if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==2)
            {
               if(double.IsNaN( ((C_Var)X_V.Obj).F_Real_c ))
                  L_s=L_s+"NaN";
               else
                  L_s=L_s+AL4_system.Str(((C_Var)X_V.Obj).F_Real_c);
            }
-            else if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==C_Type.E_kind_type.Ke_nothing)
+            else if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==5)
                L_s+="NONE";
             else
                L_s=L_s+AL4_system.Str(((C_Var)X_V.Obj).F_Int_c);
             
-            if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==C_Type.E_kind_type.Ke_enum)
+            if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==4)
                L_s = L_s+","+((C_Type)((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Base_.Obj).Do.M_Whole_name()+"."+((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).Do.M_Whole_name()+"#"+AL4_system.Str(((C_Type)((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Base_.Obj).F_Enums_.IndexOf(((C_Var)X_V.Obj).F_Type_));
             
             L_s += ")";
@@ -1081,7 +1081,7 @@ public class Methods_C_CCC_save:Methods_AL4_object
             L_s = "$local."+L_s+"#"+AL4_system.Str(((C_Fun)((C_CCC_save)THIS.hard_link.Obj).F_Current_f.Obj).F_Local_var.IndexOf(X_V));
          }
          else
-         if (((C_Type)((C_Var)X_V.Obj).F_In_type_.Obj).F_Kind==C_Type.E_kind_type.Ke_nothing)
+         if (((C_Type)((C_Var)X_V.Obj).F_In_type_.Obj).F_Kind==5)
          {
             L_s = ((C_Type)((C_Var)X_V.Obj).F_In_type_.Obj).Do.M_Whole_name()+"."+L_s;
             L_i = ((C_Type)((C_Var)X_V.Obj).F_In_type_.Obj).F_Field.IndexOf(X_V);
@@ -1089,7 +1089,7 @@ public class Methods_C_CCC_save:Methods_AL4_object
                L_s = L_s+"#"+AL4_system.Str(L_i);
          }
          else
-         if (((C_Type)((C_Var)X_V.Obj).F_In_type_.Obj).F_Kind==C_Type.E_kind_type.Ke_publ_none)
+         if (((C_Type)((C_Var)X_V.Obj).F_In_type_.Obj).F_Kind==7)
          {
             L_s_nat = L_s;
             L_s = ((C_Type)((C_Type)((C_Var)X_V.Obj).F_In_type_.Obj).F_In_class_.Obj).Do.M_Whole_name();

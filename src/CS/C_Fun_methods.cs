@@ -457,13 +457,85 @@ public partial class Methods_C_Fun : Methods_AL4_object {
       l_par.Ref_dec_hard();
       }
     }
-    public virtual void M_Assign_check_compat(Ref_obj X_L, Ref_obj X_Right)
-    {
+  public virtual void M_Assign_check_compat(Ref_obj X_L, Ref_obj X_Right)
+    { // checks that the value X_Right can be assigned to the destination X_L
+      Ref_obj l_L_type = C_Type.NoneObj_C_Type.hard_link;
+      Ref_obj l_R_type = C_Type.NoneObj_C_Type.hard_link;
+      try {
+      if (Is_none(X_L)) {((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(
+      Localize_str[301 + C_Fun.First_localize_item]); return;}
+      if (THIS.Do.M_Check_compat(X_L, X_Right)) return;
+      AL4.AL4_object.Object_assign_hard(ref l_L_type, (((C_Expr)(X_L.Obj)).Do.M_Type_expr()).Obj);
+      AL4.AL4_object.Object_assign_hard(ref l_R_type, (((C_Expr)(X_Right.Obj)).Do.M_Type_expr()).Obj);
+      ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(Localize_str[302 +
+      C_Fun.First_localize_item]+" ("+Localize_str[303 + C_Fun.First_localize_item]+" "+
+      ((C_Type)(l_L_type.Obj)).Do.M_Whole_name()+Localize_str[304 + C_Fun.First_localize_item]+" "+
+      ((C_Type)(l_R_type.Obj)).Do.M_Whole_name()+")");
+      }
+      finally {
+      l_L_type.Ref_dec_hard();
+      l_R_type.Ref_dec_hard();
+      }
     }
-    public virtual void M_Append_check_compat(Ref_obj X_L, Ref_obj X_R, String X_Op)
-    {
+  public virtual void M_Append_check_compat(Ref_obj X_L, Ref_obj X_R, String X_Op)
+    { // checks that the item X_R can be added (X_Op = "<<", ">>", "Insert") to the array X_L,
+      // or (X_Op = "") can be compared with its items
+      Ref_obj l_L_type = C_Type.NoneObj_C_Type.hard_link;
+      Ref_obj l_R_type = C_Type.NoneObj_C_Type.hard_link;
+      bool l_OK = false;
+      try {
+      if (!("".Equals(X_Op)) && !(((C_Expr)(X_L.Obj)).Do.M_Is_array())) {
+      ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(Localize_str[306 +
+      C_Fun.First_localize_item]); return;}
+      if ("".Equals(X_Op) && ((C_Expr)(X_L.Obj)).Do.M_Is_array()) {
+      ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(Localize_str[309 +
+      C_Fun.First_localize_item]); return;}
+      if (((C_Expr)(X_R.Obj)).Do.M_Is_array()) {
+      ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(Localize_str[307 +
+      C_Fun.First_localize_item]); return;}
+      AL4.AL4_object.Object_assign_hard(ref l_L_type, (((C_Expr)(X_L.Obj)).Do.M_Type_expr()).Obj);
+      AL4.AL4_object.Object_assign_hard(ref l_R_type, (((C_Expr)(X_R.Obj)).Do.M_Type_expr()).Obj);
+      l_OK = THIS.Do.M_Check_types_compat(l_L_type, l_R_type);
+      l_OK = l_OK || ((C_Type)(l_L_type.Obj)).F_Kind==5 && (object)((C_Expr)(X_R.Obj)).F_Var_arg.Obj==(object)(
+      (C_Compiler) C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).F_Parse).Obj).F_NONE_c.Obj;
+      if (!(l_OK)) {((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(
+      ((C_Type)(l_L_type.Obj)).Do.M_Whole_name()+", "+((C_Type)(l_R_type.Obj)).Do.M_Whole_name()+
+      Localize_str[308 + C_Fun.First_localize_item]); return;}
+      if ("".Equals(X_Op) || !(((C_Expr)(X_R.Obj)).Do.M_Is_new())) return;
+      if (((C_Expr)(X_L.Obj)).Do.M_Is_weak()) {((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).
+      Do.M_Err(Localize_str[294 + C_Fun.First_localize_item]); return;}
+      if (((C_Type)(l_R_type.Obj)).F_Kind!=7 && Is_none(((C_Expr)(X_R.Obj)).F_Owned_) &&
+      THIS.Do.M_is_local_var_only(X_L)) ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).
+      Do.M_Err(Localize_str[296 + C_Fun.First_localize_item]);
+      }
+      finally {
+      l_L_type.Ref_dec_hard();
+      l_R_type.Ref_dec_hard();
+      }
     }
-    public virtual void M_Call_method_wait(Ref_obj X_M)
-    {
+  public virtual void M_Call_method_wait(Ref_obj X_M)
+    { // after a call of X_M having the modifier WAIT(...) one of the functions listed there
+      // must be called later in this function: the list is added to the waited ones
+      Ref_obj l_fun = C_Fun.NoneObj_C_Fun.hard_link;
+      try {
+      if (((C_Fun)X_M.Obj).F_Wait_names_f.Count==0) return;
+      ((C_Fun)THIS.hard_link.Obj.write).F_Waiting_.Add(C_Fun.NoneObj_C_Fun.hard_link);
+      ((C_Fun)THIS.hard_link.Obj.write).F_Lines_waiting.Add(((C_Parser)((C_Fun)THIS.
+      hard_link.Obj).F_Parse.Obj).F_Line);
+      {int L_result_0 = ((C_Fun)X_M.Obj).F_Wait_names_f.Count;
+      int L_result_1 = 0;
+      for (; L_result_1<L_result_0; L_result_1 ++) {
+      if ((global_activity_counter=global_activity_counter-1)<0)
+      check_long_operation();
+      AL4.AL4_object.Object_assign_hard(ref l_fun, ((C_Type)(((C_Fun)X_M.Obj).Do.M_Class().
+      Obj)).Do.M_Find_fun(((C_Fun)X_M.Obj).F_Wait_names_f.get_str(L_result_1), true).Obj);
+      if (Is_none(l_fun)) continue;
+      ((C_Fun)THIS.hard_link.Obj.write).F_Waiting_.Add(l_fun);
+      ((C_Fun)THIS.hard_link.Obj.write).F_Lines_waiting.Add(((C_Parser)((C_Fun)THIS.
+      hard_link.Obj).F_Parse.Obj).F_Line);}}
+      }
+      finally {
+      l_fun.Ref_dec_hard();
+      }
     }
 }}

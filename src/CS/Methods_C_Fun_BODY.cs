@@ -9,7 +9,7 @@ AL4.Ref_obj OBJ1 = C_Fun.NoneObj_C_Fun.hard_link;
 try
 {//Try-Finally
 THIS.Do.M_Check_recursive();
-AL4.Arr_Ref_C_Fun_index ARR0 = ((C_Fun)THIS.hard_link.Obj).F_Call_functions_;
+AL4.ArrayObjHard ARR0 = ((C_Fun)THIS.hard_link.Obj).F_Call_functions_;
 int COUNT2 = ARR0.Count;
 for ( int I = 0; I < COUNT2; I++ ) {
 //Ref arr
@@ -31,7 +31,7 @@ AL4.Ref_obj OBJ1 = C_Fun.NoneObj_C_Fun.hard_link;
 string V_from = "";
 try
 {//Try-Finally
-AL4.Arr_Ref_C_Fun_index ARR0 = ((C_Fun)X_F.Obj).F_Call_functions_;
+AL4.ArrayObjHard ARR0 = ((C_Fun)X_F.Obj).F_Call_functions_;
 int COUNT2 = ARR0.Count;
 for ( int I = 0; I < COUNT2; I++ ) {
 //Ref arr
@@ -64,7 +64,7 @@ public virtual void M_Check_weak_arrays_passing(){
 AL4.Ref_obj OBJ0 = C_Var.NoneObj_C_Var.hard_link;
 try
 {//Try-Finally
-AL4.Arr_Ref_C_Var ARR1 = ((C_Fun)THIS.hard_link.Obj).F_Weak_arrays_passing;
+AL4.ArrayObjHard ARR1 = ((C_Fun)THIS.hard_link.Obj).F_Weak_arrays_passing;
 int COUNT3 = ARR1.Count;
 for ( int I = 0; I < COUNT3; I++ ) {
 //Ref arr
@@ -111,7 +111,7 @@ return R;}
 if ( ((C_Var)((C_Fun)X_F.Obj).F_Param.get_obj( X_P ).Obj).F_Used_to_add_to ){
 R = true; 
 return R;}
-AL4.Arr_Ref_C_Var ARR3 = ((C_Var)((C_Fun)X_F.Obj).F_Param.get_obj( X_P ).Obj).F_Passed_to_other_;
+AL4.ArrayObjHard ARR3 = ((C_Var)((C_Fun)X_F.Obj).F_Param.get_obj( X_P ).Obj).F_Passed_to_other_;
 int COUNT4 = ARR3.Count;
 for ( int I = 0; I < COUNT4; I++ ) {
 //Ref arr
@@ -146,8 +146,16 @@ bool R = false;
 R = ((C_Compiler)C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).F_Parse).Obj).Do.M_Should_optimize(X_Flag);
 return R;
 }
-public virtual void M_Calls_fun(AL4.Ref_obj X_F)
-{
+public virtual void M_Calls_fun(AL4.Ref_obj X_F){
+//< Records that the function calls X_F (call graph used to detect recursion and for optimizations).
+string V_from = "";
+if ( AL4.AL4_system.Is_none(X_F) ){
+return;}
+if ( !((C_Fun)THIS.hard_link.Obj).F_Call_functions_.Contains(X_F) ){
+((C_Fun)THIS.hard_link.Obj.write).F_Call_functions_.Add( X_F );
+V_from = ((C_Type)THIS.Do.M_Class().Obj).Do.M_Whole_name();
+V_from = V_from +"."+ ((C_Fun)THIS.hard_link.Obj).F_Names.get_str( 0 );
+((C_Fun)THIS.hard_link.Obj.write).F_Call_from.Add( V_from );}
 }
 }
 }

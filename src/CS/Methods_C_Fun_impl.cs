@@ -363,8 +363,171 @@ namespace AL4_project
 				Cl.Ref_dec_hard();
 			}
 		}
+
+
 		public virtual void M_compile_function()
-	{
-	}
+		{
+			// compiles the body of the function: from the position following ':' of its header up to the final '.'
+			Ref_obj Ccomp = C_Compiler.NoneObj_C_Compiler.hard_link;
+			Ref_obj Keep_fun = C_Fun.NoneObj_C_Fun.hard_link;
+			Ref_obj Anc = C_Fun.NoneObj_C_Fun.hard_link;
+			Ref_obj P = C_Var.NoneObj_C_Var.hard_link;
+			Ref_obj Anc_p = C_Var.NoneObj_C_Var.hard_link;
+			string Line = "";
+			bool Native_only = false;
+			int I = 0;
+			THIS.hard_link.Count += 2;
+			try
+			{
+				AL4_object.Object_assign_hard(ref Ccomp, C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).F_Parse).Obj);
+				AL4_object.Object_assign_hard(ref Keep_fun, ((C_Compiler)Ccomp.Obj).F_Current_fun.Obj);
+				try
+				{
+					AL4_object.Object_assign_hard(ref ((C_Compiler)Ccomp.Obj.write).F_Current_fun, THIS.hard_link.Obj);
+					((C_Fun)THIS.hard_link.Obj).F_Nesting.Clear();
+					((C_Fun)THIS.hard_link.Obj.write).F_nesting_level = 0;
+					((C_Fun)THIS.hard_link.Obj.write).F_Current_level = 0;
+					// parameters and RESULT are seen in the body as its local variables
+					for (int Total = ((C_Fun)THIS.hard_link.Obj).F_Param.Count, K = 0; K < Total; K++)
+					{
+						if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
+						if (!((C_Fun)THIS.hard_link.Obj).F_Local_var.Contains(((C_Fun)THIS.hard_link.Obj).F_Param.get_obj(K)))
+						{
+							((C_Fun)THIS.hard_link.Obj.write).F_Local_var.Add(((C_Fun)THIS.hard_link.Obj).F_Param.get_obj(K));
+						}
+					}
+					if (!AL4_system.Is_none(((C_Fun)THIS.hard_link.Obj).F_Result) && !((C_Fun)THIS.hard_link.Obj).F_Local_var.Contains(((C_Fun)THIS.hard_link.Obj).F_Result))
+					{
+						((C_Fun)THIS.hard_link.Obj.write).F_Local_var.Add(((C_Fun)THIS.hard_link.Obj).F_Result);
+					}
+					((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Line = ((C_Fun)THIS.hard_link.Obj).F_Line_start;
+					((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Pos = ((C_Fun)THIS.hard_link.Obj).F_Pos_start;
+					// header checks
+					Line = AL4_system.Substring(((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Source.get_str(((C_Fun)THIS.hard_link.Obj).F_Line_start), 0, ((C_Fun)THIS.hard_link.Obj).F_Pos_start - 1);
+					System.Console.WriteLine("DBG[" + Line.Replace("\r","\\r").Replace("\n","\\n") + "] pos=" + ((C_Fun)THIS.hard_link.Obj).F_Pos_start + " full=[" + ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Source.get_str(((C_Fun)THIS.hard_link.Obj).F_Line_start).Replace("\r","\\r").Replace("\n","\\n") + "]");
+					if (Line.Contains("\n") && !":".Equals(C_String_functions.M_Trim(AL4_system.Substring(Line, Line.LastIndexOf("\n") + 1, Line.Length - 1))))
+					{
+						THIS.Do.M_warn(AL4_system.Localize_str[108+C_Fun.First_localize_item]);
+					}
+					if (((C_Fun)THIS.hard_link.Obj).F_Modifiers.get_bool(2))
+					{
+						if (!AL4_system.Is_none(((C_Fun)THIS.hard_link.Obj).F_Result) && ((C_Type)((C_Var)((C_Fun)THIS.hard_link.Obj).F_Result.Obj).F_Type_.Obj).F_Kind == 7)
+						{
+							THIS.Do.M_err(AL4_system.Localize_str[87+C_Fun.First_localize_item]);
+						}
+						for (int Total = ((C_Fun)THIS.hard_link.Obj).F_Param.Count, K = 0; K < Total; K++)
+						{
+							AL4_object.Object_assign_hard(ref P, ((C_Fun)THIS.hard_link.Obj).F_Param.get_obj(K).Obj);
+							if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
+							if (((C_Type)((C_Var)P.Obj).F_Type_.Obj).F_Kind == 7)
+							{
+								THIS.Do.M_err(AL4_system.Localize_str[90+C_Fun.First_localize_item]+": "+((C_Var)P.Obj).Do.M_Whole_name());
+							}
+						}
+					}
+					if (((C_Fun)THIS.hard_link.Obj).F_Modifiers.get_bool(1))
+					{
+						if (AL4_system.Is_none(((C_Fun)THIS.hard_link.Obj).F_Result) || ((C_Type)((C_Var)((C_Fun)THIS.hard_link.Obj).F_Result.Obj).F_Type_.Obj).F_Kind != 5)
+						{
+							THIS.Do.M_err(AL4_system.Localize_str[89+C_Fun.First_localize_item]);
+						}
+					}
+					AL4_object.Object_assign_hard(ref Anc, ((C_Fun)THIS.hard_link.Obj).F_Ancestor_.Obj);
+					if (!AL4_system.Is_none(Anc))
+					{
+						if (AL4_system.Is_none(((C_Fun)THIS.hard_link.Obj).F_Result) != AL4_system.Is_none(((C_Fun)Anc.Obj).F_Result) || !AL4_system.Is_none(((C_Fun)THIS.hard_link.Obj).F_Result) && !THIS.Do.M_Variables_compat(((C_Fun)Anc.Obj).F_Result, ((C_Fun)THIS.hard_link.Obj).F_Result))
+						{
+							THIS.Do.M_err(AL4_system.Localize_str[88+C_Fun.First_localize_item]);
+						}
+						for (I = 0; I < ((C_Fun)THIS.hard_link.Obj).F_Param.Count && I < ((C_Fun)Anc.Obj).F_Param.Count; I++)
+						{
+							if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
+							AL4_object.Object_assign_hard(ref P, ((C_Fun)THIS.hard_link.Obj).F_Param.get_obj(I).Obj);
+							AL4_object.Object_assign_hard(ref Anc_p, ((C_Fun)Anc.Obj).F_Param.get_obj(I).Obj);
+							if (!THIS.Do.M_Variables_compat(P, Anc_p))
+							{
+								THIS.Do.M_err(AL4_system.Localize_str[91+C_Fun.First_localize_item]+" "+((C_Var)P.Obj).Do.M_Whole_name()+" "+AL4_system.Localize_str[92+C_Fun.First_localize_item]+" "+((C_Var)P.Obj).F_Type_n+" "+AL4_system.Localize_str[93+C_Fun.First_localize_item]+" "+((C_Var)Anc_p.Obj).Do.M_Whole_name()+" "+AL4_system.Localize_str[94+C_Fun.First_localize_item]+" "+((C_Var)Anc_p.Obj).F_Type_n);
+							}
+						}
+					}
+					// body: a native function can consist of a native code string only
+					if (((C_Fun)THIS.hard_link.Obj).F_Modifiers.get_bool(2))
+					{
+						for (I = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Line; I < ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Source.Count; I++)
+						{
+							if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
+							((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Skip_sp();
+							if (!((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_End_of_line())
+							{
+								break;
+							}
+							((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Fin();
+						}
+						Native_only = AL4_system.ArrayContains(new string[] {"\"", "#", "@"}, ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Next_char());
+					}
+					if (Native_only)
+					{
+						THIS.Do.M_compile_native_function();
+					}
+					else
+					{
+						((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Line = ((C_Fun)THIS.hard_link.Obj).F_Line_start;
+						((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Pos = ((C_Fun)THIS.hard_link.Obj).F_Pos_start;
+						THIS.Do.M_compile_block(((C_Fun)THIS.hard_link.Obj).F_Block);
+						if (((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol("NATIVE"))
+						{
+							((C_Fun)THIS.hard_link.Obj.write).F_Line_native = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Line;
+							if ("".Equals(((C_Fun)THIS.hard_link.Obj).F_Native_code))
+							{
+								((C_Fun)THIS.hard_link.Obj.write).F_Native_code = THIS.Do.M_Scan_string_const(12);
+							}
+							THIS.Do.M_Interprete_native_code(Ccomp);
+						}
+						if (((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_End_of_line())
+						{
+							((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Fin();
+						}
+						((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait(".");
+					}
+					if (((C_Fun)THIS.hard_link.Obj).F_Modifiers.get_bool(2) && ((C_Fun)THIS.hard_link.Obj).F_Has_return)
+					{
+						THIS.Do.M_err(AL4_system.Localize_str[115+C_Fun.First_localize_item]);
+					}
+					THIS.Do.M_check_all_assignments_to_RESULT_are_last();
+					THIS.Do.M_unique_final_names();
+					// checks on the whole function, reported at its header
+					((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Line = ((C_Fun)THIS.hard_link.Obj).F_Line_start;
+					if (THIS.hard_link.Obj != ((C_Type)THIS.Do.M_Class().Obj).F_Construct.Obj && THIS.hard_link.Obj != ((C_Type)THIS.Do.M_Class().Obj).F_Destruct.Obj)
+					{
+						if (!AL4_system.Is_none(Anc) && !((C_Fun)THIS.hard_link.Obj).F_Calls_base && !((C_Fun)THIS.hard_link.Obj).F_Modifiers.get_bool(4) && THIS.Do.M_Has_non_abstract_ancestor())
+						{
+							THIS.Do.M_err(AL4_system.Localize_str[105+C_Fun.First_localize_item]+" "+THIS.Do.M_Whole_name()+" "+AL4_system.Localize_str[106+C_Fun.First_localize_item]+" "+((C_Type)((C_Fun)Anc.Obj).Do.M_Class().Obj).Do.M_Whole_name()+"."+((C_Fun)Anc.Obj).Do.M_Whole_name()+" "+AL4_system.Localize_str[107+C_Fun.First_localize_item]);
+						}
+						if (!((C_Fun)THIS.hard_link.Obj).F_Modifiers.get_bool(3) && !((C_Fun)THIS.hard_link.Obj).F_Modifiers.get_bool(2) && !((C_Fun)THIS.hard_link.Obj).F_This_used && AL4_system.Is_none(Anc) && !((C_Fun)THIS.hard_link.Obj).F_Overridden && !((C_Fun)THIS.hard_link.Obj).F_Is_test && !C_String_functions.M_Upper(((C_Fun)THIS.hard_link.Obj).F_Names.get_str(((C_Fun)THIS.hard_link.Obj).F_Names.Count - 1)).Contains("PROTOTYPE"))
+						{
+							THIS.Do.M_warn(AL4_system.Localize_str[103+C_Fun.First_localize_item]+" "+AL4_system.Localize_str[104+C_Fun.First_localize_item]);
+						}
+					}
+				}
+				finally
+				{
+					AL4_object.Object_assign_hard(ref ((C_Compiler)Ccomp.Obj.write).F_Current_fun, Keep_fun.Obj);
+				}
+			}
+			catch (System.OutOfMemoryException a)
+			{
+				AL4_system.Any_exception(a);
+				if (AL4_system.Recursion_counter>1) throw;
+			}
+			finally
+			{
+				THIS.hard_link.Ref_dec_hard();
+				Ccomp.Ref_dec_hard();
+				Keep_fun.Ref_dec_hard();
+				Anc.Ref_dec_hard();
+				P.Ref_dec_hard();
+				Anc_p.Ref_dec_hard();
+			}
+		}
 	}
 }

@@ -80,7 +80,7 @@ namespace AL4_project {
                 ((C_Text_parser) ((C_CCC_load) THIS.hard_link.Obj).F_ccc.Obj).Do.M_Skip_sp();
                 options = C_String_functions.M_Trim(
                         ((C_Text_parser) ((C_CCC_load) THIS.hard_link.Obj).F_ccc.Obj).Do.M_Rest_of_line());
-                if	(!(((C_Compiler) ((C_CCC_load) THIS.hard_link.Obj).F_Compiler_.Obj).F_Optimizations.Equals(options))) {
+                if	(!(("op=" + ((C_Compiler) ((C_CCC_load) THIS.hard_link.Obj).F_Compiler_.Obj).F_Optimizations).Equals(options))) {
                     return false;
                 }
                 ((C_Text_parser) ((C_CCC_load) THIS.hard_link.Obj).F_ccc.Obj.write).F_Pos = 

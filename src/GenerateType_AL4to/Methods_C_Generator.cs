@@ -7,6 +7,8 @@ using AL4;
 using File = System.IO.File;
 using Thread = System.Threading.Thread;
 using System.Linq;
+using static AL4.AL4_system;
+using static AL4.AL4_object;
 namespace AL4_project{  //Start_of_namespace
 using i8=System.SByte;
 using i16=System.Int16;
@@ -23,15 +25,15 @@ using Stopwatch=System.Diagnostics.Stopwatch;
 public partial class Methods_C_Generator : Methods_AL4_object {
 public virtual void   M_generate_constant_array(Ref_obj/*C_Var*/X_C)
 {
- Ref_obj X_const=C_Var.NoneObj_C_Var.hard_link;String S=MKS("");
+ Ref_obj X_const=C_Var.NoneObj_C_Var.hard_link;String S=("");
 try
 {
-((C_Generator)THIS.hard_link.Obj.write).F_o.Add(MKS(""));
-((C_Generator)THIS.hard_link.Obj.write).F_o.Add( MKS(
+((C_Generator)THIS.hard_link.Obj.write).F_o.Add((""));
+((C_Generator)THIS.hard_link.Obj.write).F_o.Add( (
               C_Generator.M_sp(8)+"public static "+C_Generator.M_type_gen(((C_Var)X_C.Obj).F_Type_,"")+"[] "+((C_Var)X_C.Obj).Do.M_Final_name()+" = {" )
                  );
 
-((C_Generator)THIS.hard_link.Obj.write).F_o.Add(MKS(C_Generator.M_sp(12)));
+((C_Generator)THIS.hard_link.Obj.write).F_o.Add((C_Generator.M_sp(12)));
 
 
 int items_count;int i;
@@ -47,7 +49,7 @@ if(((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Ob
 +S.Length)>=79
 )
 
-      ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(MKS(C_Generator.M_sp(12)));
+      ((C_Generator)THIS.hard_link.Obj.write).F_o.Add((C_Generator.M_sp(12)));
 
  ((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count-1,((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count-1)+S+", ");
 
@@ -69,7 +71,7 @@ public virtual void   M_generate_method(Ref_obj/*C_Fun*/X_F)
 int original_nr_lines_gen=0;bool is_there_something_to_delete=false;
 int i,j;
 
- String S=MKS( "");
+ String S=( "");
 THIS.hard_link.Count+=2;
 try{
 if(Is_none(X_F))return;
@@ -97,17 +99,17 @@ if((global_activity_counter-=1)<0)check_long_operation();
 
 if(i>=2)break;
 S=C_String_functions.M_Trim(((C_Generator)THIS.hard_link.Obj).F_o.get_str(j));
-if(AL4_system.ArrayContains(STRS("//try","//finally"),S) )
+if(AL4_system.ArrayContains(new string[]{"//try","//finally"},S) )
 if(is_there_something_to_delete)
    {
-   ((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(j,C_String_functions.M_Replace(((C_Generator)THIS.hard_link.Obj).F_o.get_str(j),MKS("//"),MKS("")));
+   ((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(j,C_String_functions.M_Replace(((C_Generator)THIS.hard_link.Obj).F_o.get_str(j),("//"),("")));
    i=i+1;
    }else{
        ((C_Generator)THIS.hard_link.Obj).F_o.Delete(j);
        i=i+1;
-       if(LS_bool( "//finally",S)
-   && LS_bool( "} //end of finally",C_String_functions.M_Trim(((C_Generator)THIS.hard_link.Obj).F_o.get_str(j+1)) )
-   &&LS_bool( "{ //begin finally2",C_String_functions.M_Trim(((C_Generator)THIS.hard_link.Obj).F_o.get_str(j)) ))
+       if("//finally".Equals(S)
+   && "} //end of finally".Equals(C_String_functions.M_Trim(((C_Generator)THIS.hard_link.Obj).F_o.get_str(j+1)) )
+   &&"{ //begin finally2".Equals(C_String_functions.M_Trim(((C_Generator)THIS.hard_link.Obj).F_o.get_str(j)) ))
       {
 
       ((C_Generator)THIS.hard_link.Obj).F_o.Delete(j+1);

@@ -183,12 +183,12 @@ namespace AL4_project
             {
                 Object_assign_hard_noincref(ref X_Str, C_File_stream.M_Read_file_stream(X_Path).Obj);
                 X_Bytes.Delete_range(0, Int32.MaxValue);
-                for (X_I=0; X_I<=AL4_system.RealAsInt(((C_File_stream)X_Str.Obj).Do.M_Size())-1; X_I++) {if ((global_activity_counter=global_activity_counter-1)<0) {AL4_system.check_long_operation();};
+                for (X_I=0; X_I<=AL4_system.RealAsInt(((C_File_stream)X_Str.Obj).Do.M_Size())-1; X_I++) {if ((AL4_system.global_activity_counter=AL4_system.global_activity_counter-1)<0) {AL4_system.check_long_operation();};
                     X_Bytes.Add(0);
                 };
                 ((C_File_stream)X_Str.Obj).Do.M_Read_bytes(FixAByte.new_FixAByte(_tempcontextStack9, X_Bytes, 0, X_Bytes.Count-1));
                 X_Ou.Add("public static byte[] App_icon = new byte[]{  ");
-                for (X_I=0; X_I<=X_Bytes.Count-1; X_I++) {if ((global_activity_counter=global_activity_counter-1)<0) {AL4_system.check_long_operation();};
+                for (X_I=0; X_I<=X_Bytes.Count-1; X_I++) {if ((AL4_system.global_activity_counter=AL4_system.global_activity_counter-1)<0) {AL4_system.check_long_operation();};
                     X_Itemb=X_Bytes.get_byte(X_I);
                     if (X_Ou.get_str(X_Ou.Count-1).Length>70) {
                         X_Ou.Add(""+'\x09');
@@ -295,7 +295,7 @@ namespace AL4_project
         public static Int32 M_Calc_hash32(string X_Name)
         {
             Int32 X_Res = 0; Int32 X_I = 0;
-            for (X_I=0; X_I<=X_Name.Length-1; X_I++) {if ((global_activity_counter=global_activity_counter-1)<0) {AL4_system.check_long_operation();};
+            for (X_I=0; X_I<=X_Name.Length-1; X_I++) {if ((AL4_system.global_activity_counter=AL4_system.global_activity_counter-1)<0) {AL4_system.check_long_operation();};
                 X_Res=AL4_system.RotateLeft(X_Res, 32)^C_String_functions.M_Ord(AL4_system.Single_symbol(X_Name,X_I));
             };
             return X_Res;
@@ -304,7 +304,7 @@ namespace AL4_project
         public static Int32 M_Calc_hash12(string X_Name)
         {
             Int32 X_Res = 0; Int32 X_I = 0;
-            for (X_I=0; X_I<=X_Name.Length-1; X_I++) {if ((global_activity_counter=global_activity_counter-1)<0) {AL4_system.check_long_operation();};
+            for (X_I=0; X_I<=X_Name.Length-1; X_I++) {if ((AL4_system.global_activity_counter=AL4_system.global_activity_counter-1)<0) {AL4_system.check_long_operation();};
                 X_Res=AL4_system.RotateLeft(X_Res, 12)^C_String_functions.M_Ord(AL4_system.Single_symbol(X_Name,X_I));
             };
             return X_Res;
@@ -343,8 +343,8 @@ namespace AL4_project
             try
             {
                 if (((C_Case)THIS.hard_link.Obj).F_Int_values.Count>0){return;};
-                for (int X_temp = ((C_Case)THIS.hard_link.Obj).F_Values.Count, X_I=0; X_I<X_temp; X_I++) {if ((global_activity_counter=global_activity_counter-1)<0) {AL4_system.check_long_operation();};
-                    Object_assign_hard(ref X_Var, ((C_Case)THIS.hard_link.Obj).F_Values.get_obj(X_I).Obj);
+                for (int X_temp = ((C_Case)THIS.hard_link.Obj).F_Values.Count, X_I=0; X_I<X_temp; X_I++) {if ((AL4_system.global_activity_counter=AL4_system.global_activity_counter-1)<0) {AL4_system.check_long_operation();};
+                    AL4_object.Object_assign_hard(ref X_Var, ((C_Case)THIS.hard_link.Obj).F_Values.get_obj(X_I).Obj);
                     if (((C_Var)X_Var.Obj).F_Is_const) {
                         ((C_Case)THIS.hard_link.Obj.write).F_Int_values.Add(((C_Var)X_Var.Obj).F_Int_c);
                     };
@@ -366,8 +366,8 @@ namespace AL4_project
             try
             {
                 if (((C_Case)THIS.hard_link.Obj).F_Str_values.Count>0){return;};
-                for (int X_temp = ((C_Case)THIS.hard_link.Obj).F_Values.Count, X_I=0; X_I<X_temp; X_I++) {if ((global_activity_counter=global_activity_counter-1)<0) {AL4_system.check_long_operation();};
-                    Object_assign_hard(ref X_Var, ((C_Case)THIS.hard_link.Obj).F_Values.get_obj(X_I).Obj);
+                for (int X_temp = ((C_Case)THIS.hard_link.Obj).F_Values.Count, X_I=0; X_I<X_temp; X_I++) {if ((AL4_system.global_activity_counter=AL4_system.global_activity_counter-1)<0) {AL4_system.check_long_operation();};
+                    AL4_object.Object_assign_hard(ref X_Var, ((C_Case)THIS.hard_link.Obj).F_Values.get_obj(X_I).Obj);
                     if (((C_Var)X_Var.Obj).F_Is_const) {
                         ((C_Case)THIS.hard_link.Obj.write).F_Str_values.Add(((C_Var)X_Var.Obj).F_Str_c);
                     };
@@ -390,11 +390,11 @@ namespace AL4_project
             }
             finally
             {
-                Object_assign_hard(ref THIS.F_Condition,C_Expr.NoneObj_C_Expr);
+                AL4_object.Object_assign_hard(ref THIS.F_Condition,C_Expr.NoneObj_C_Expr);
                 THIS.F_Values.Clear();
-                Object_assign_hard(ref THIS.F_Range1,C_Expr.NoneObj_C_Expr);
-                Object_assign_hard(ref THIS.F_Range2,C_Expr.NoneObj_C_Expr);
-                Object_assign_hard(ref THIS.F_Formatted,C_Expr.NoneObj_C_Expr);
+                AL4_object.Object_assign_hard(ref THIS.F_Range1,C_Expr.NoneObj_C_Expr);
+                AL4_object.Object_assign_hard(ref THIS.F_Range2,C_Expr.NoneObj_C_Expr);
+                AL4_object.Object_assign_hard(ref THIS.F_Formatted,C_Expr.NoneObj_C_Expr);
                 THIS.F_Int_values.Clear();
                 THIS.F_Str_values.Clear();
                 base.DESTRUCT();

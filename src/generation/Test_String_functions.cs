@@ -92,7 +92,7 @@ return Result;
 public static string M_Path_sep()
 {
 string Result = "";
-Result = "\\";
+Result = System.IO.Path.DirectorySeparatorChar.ToString(); // "\\" on Windows
 return Result;
 }
 public static string M_Remove_trailing(string X_S,string X_T)

@@ -15,9 +15,9 @@ private const byte KIND_BOOLEAN = 0;
 private const byte KIND_INTEGER = 1;
 private const byte KIND_REAL = 2;
 private const byte KIND_STRING = 3;
-private const byte KIND_BYTE = 4;
+private const byte KIND_BYTE = 6;
 private const byte KIND_OBJECT = 5;
-private const byte KIND_ENUM = 6;
+private const byte KIND_ENUM = 4;
 private const byte KIND_STRUCTURE = 7;
 
 //Redeclare--------------------------------------------------------------

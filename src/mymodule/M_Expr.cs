@@ -4,10 +4,10 @@ namespace AL4_project
 {
     public partial class C_Expr : AL4.AL4_object
     {
-        public static int First_localize_item;
+        public static int First_localize_item = 413;
         public static C_Expr NoneObj_C_Expr, DummyObj_C_Expr;
-        public static string[] Names_E_operation;
-        public static string[] Names_E_bin;
+        public static string[] Names_E_operation = new string[]{"'NOP'", "'BINARY'", "'CALL'", "'CALL_BASE'", "'CALL_SYSTEM'", "'VAR'", "'INDEX'", "'FIELD'", "'NEW_OBJECT'", "'ARRAY'", "'TYPECAST'", "'CONST'", "'TO_REAL'", "'BIT_NOT'", "'NOT'", "'MINUS'"};
+        public static string[] Names_E_bin = new string[]{"'PLUS'", "'MINUS'", "'MUL'", "'DIV'", "'MOD'", "'BIT_AND'", "'BIT_OR'", "'BIT_XOR'", "'AND'", "'OR'", "'EQ'", "'LT'", "'GT'", "'NE'", "'LE'", "'GE'", "'IN'", "'NOT_IN'", "'LIKE'", "'NOT_LIKE'", "'STR_PLUS'"};
 
         public byte F_Operation;
         public AL4.Ref_obj F_Arg1_;
@@ -37,7 +37,7 @@ namespace AL4_project
         public int F_Localize_i;
         public bool F_Pass_by_ref;
         public bool F_Is_star_operation;
-        public static AL4.FixAStr DATA;
+        public static AL4.FixAStr DATA = new AL4.FixAStr(new string[]{""});
         public new C_Expr Write
         {
             get { return (C_Expr)write; }
@@ -151,13 +151,13 @@ namespace AL4_project
                         ((C_Parser)X_Parse.Obj.write).F_Pos = Save_pos_typed_error;
                     }
                 }
-                if (X_K == 1 && ((C_Type)((C_Expr)Result.Obj).Do.M_Type_expr().Obj).F_Kind == (byte)K_type.T_ANY)
+                if (X_K == 1 && ((C_Type)((C_Expr)Result.Obj).Do.M_Type_expr().Obj).F_Kind == (byte)6)
                 {
                     return Result;
                 }
-                else if (X_K == 2 && ((C_Type)((C_Expr)Result.Obj).Do.M_Type_expr().Obj).F_Kind == (byte)K_type.T_INT)
+                else if (X_K == 2 && ((C_Type)((C_Expr)Result.Obj).Do.M_Type_expr().Obj).F_Kind == (byte)1)
                 {
-                    if (((C_Expr)Result.Obj).F_Operation == (byte)S_operation.SO_CONSTANT)
+                    if (((C_Expr)Result.Obj).F_Operation == (byte)11)
                     {
                         ((C_Var)((C_Expr)Result.Obj).F_Var_arg.Obj.write).F_Real_c = ((C_Var)((C_Expr)Result.Obj).F_Var_arg.Obj).F_Int_c;
                         AL4_object.Object_assign_weak(ref ((C_Var)((C_Expr)Result.Obj).F_Var_arg.Obj.write).F_Type_, ((C_Compiler)((C_Parser)X_Parse.Obj).Do.M_Compiler().Obj).F_TYPE_REAL.Obj);
@@ -221,7 +221,7 @@ namespace AL4_project
                     Da_operations.Delete_range(0, int.MaxValue);
                     ((C_Parser)X_Parse.Obj).Do.M_Skip_sp();
                     if (('"' + "#").Contains(((C_Parser)X_Parse.Obj).Do.M_Next_char()))
-                        Is_simple_string = false;
+                        Is_simple_string = true;
                     i2 = ((C_Parser)X_Parse.Obj).F_Pos;
                     n3 = ((C_Parser)X_Parse.Obj).Do.M_Last() + 1;
                     for (i = i2; i < n3; i++)
@@ -248,9 +248,9 @@ namespace AL4_project
                         if (((C_Parser)X_Parse.Obj).Do.M_End_of_expr())
                             break;
                         Da_operations.Add(((C_Parser)X_Parse.Obj).Do.M_Binary_op());
-                        if (AL4_system.ArrayContains(new byte[] { ((byte)S_operation.SO_EQU), ((byte)S_operation.SO_IN), ((byte)S_operation.SO_NOT_IN) }, Da_operations.get_byte(Da_operations.Count - 1)))
-                            ((C_Type)((C_Compiler)M_comp(X_Parse).Obj).F_Current_class.Obj).Do.M_Detect((byte)CL_detect.CL_Has_equ);
-                        else if (AL4_system.ArrayContains(new byte[] { ((byte)S_operation.SO_AND), ((byte)S_operation.SO_OR) }, Da_operations.get_byte(Da_operations.Count - 1)))
+                        if (AL4_system.ArrayContains(new byte[] { 5, 6, 7 }, Da_operations.get_byte(Da_operations.Count - 1)))
+                            ((C_Type)((C_Compiler)M_comp(X_Parse).Obj).F_Current_class.Obj).Do.M_Detect(3);
+                        else if (AL4_system.ArrayContains(new byte[] { 8, 9 }, Da_operations.get_byte(Da_operations.Count - 1)))
                             ((C_Compiler)M_comp(X_Parse).Obj.write).F_And_or_operations_present = true;
                     }
                     if (Da_operands.Count == 0)
@@ -267,7 +267,7 @@ namespace AL4_project
                         {
                             if ((--AL4_system.global_activity_counter) < 0)
                                 AL4_system.check_long_operation();
-                            if (Da_operations.get_byte(i) != ((byte)S_operation.SO_STRPLUS))
+                            if (Da_operations.get_byte(i) != ((byte)20))
                                 Is_simple_string = false;
                         }
                     }
@@ -279,12 +279,12 @@ namespace AL4_project
                         {
                             if ((--AL4_system.global_activity_counter) < 0)
                                 AL4_system.check_long_operation();
-                            if (((byte)Da_operations.get_byte(i)) == ((byte)S_operation.SO_STRPLUS) && ((C_Type)((C_Expr)Da_operands.get_obj(i).Obj).Do.M_Type_expr().Obj).F_Kind != ((byte)K_type.T_STR))
+                            if (((byte)Da_operations.get_byte(i)) == ((byte)20) && ((C_Type)((C_Expr)Da_operands.get_obj(i).Obj).Do.M_Type_expr().Obj).F_Kind != ((byte)3))
                             {
                                 Da_operands.set_obj(i, M_apply_S(Da_operands.get_obj(i), X_Parse));
                                 Da_operands.get_obj(i).Ref_dec_hard();
                             }
-                            if (((byte)Da_operations.get_byte(i)) == ((byte)S_operation.SO_STRPLUS) && ((C_Type)((C_Expr)Da_operands.get_obj(i + 1).Obj).Do.M_Type_expr().Obj).F_Kind != ((byte)K_type.T_STR))
+                            if (((byte)Da_operations.get_byte(i)) == ((byte)20) && ((C_Type)((C_Expr)Da_operands.get_obj(i + 1).Obj).Do.M_Type_expr().Obj).F_Kind != ((byte)3))
                             {
                                 Da_operands.set_obj(i + 1, M_apply_S(Da_operands.get_obj(i + 1), X_Parse));
                                 Da_operands.get_obj(i + 1).Ref_dec_hard();
@@ -300,7 +300,7 @@ namespace AL4_project
                     if (Da_operands.Count >= 2)
                         ((C_Parser)X_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[10 + First_localize_item]);
                     AL4_object.Object_assign_hard(ref Result, Da_operands.get_obj(0).Obj);
-                    if (((C_Expr)(Result.Obj)).F_Operation == (byte)S_operation.SO_BINARY)
+                    if (((C_Expr)(Result.Obj)).F_Operation == (byte)1)
                         AL4_object.Object_assign_weak(ref ((C_Expr)Result.Obj.write).F_Type_obj_, ((C_Expr)Result.Obj).Do.M_calculate_type(M_comp(X_Parse)).Obj);
                 }
                 finally { ((C_Parser)X_Parse.Obj.write).F_Ending_incl = Save_ending; }
@@ -358,21 +358,21 @@ namespace AL4_project
                 try
                 {
                     ((C_Compiler)M_comp(X_Parse).Obj.write).F_Suppress_err = true;
-                    if (((C_Type)((C_Expr)(X_E.Obj)).Do.M_Type_expr().Obj).F_Kind == ((byte)K_type.T_ENUM))
+                    if (((C_Type)((C_Expr)(X_E.Obj)).Do.M_Type_expr().Obj).F_Kind == ((byte)4))
                     {
-                        AL4.AL4_object.Object_assign_hard(ref Calc_fun, ((C_Type)((C_Expr)X_E.Obj).Do.M_Type_expr().Obj).Do.M_Search_fun("Str", ((byte)K_system_function.SYSFU_BOOLSTR), true).Obj);
+                        AL4.AL4_object.Object_assign_hard(ref Calc_fun, ((C_Type)((C_Expr)X_E.Obj).Do.M_Type_expr().Obj).Do.M_Search_fun("Str", 5, true).Obj);
                         if (AL4.AL4_system.Is_none(Calc_fun))
-                            AL4.AL4_object.Object_assign_hard(ref Calc_fun, ((C_Type)((C_Expr)X_E.Obj).Do.M_Type_expr().Obj).Do.M_Search_fun("Str", ((byte)K_system_function.SYSFU_SFORMAT), true).Obj);
+                            AL4.AL4_object.Object_assign_hard(ref Calc_fun, ((C_Type)((C_Expr)X_E.Obj).Do.M_Type_expr().Obj).Do.M_Search_fun("Str", 13, true).Obj);
                     }
-                    else if (((C_Type)((C_Expr)X_E.Obj).Do.M_Type_expr().Obj).F_Kind == ((byte)K_type.T_INST))
+                    else if (((C_Type)((C_Expr)X_E.Obj).Do.M_Type_expr().Obj).F_Kind == ((byte)7))
                     {
-                        AL4.AL4_object.Object_assign_hard(ref Calc_fun, ((C_Type)((C_Type)((C_Expr)X_E.Obj).Do.M_Type_expr().Obj).F_In_class_.Obj).Do.M_Search_fun("Str", ((byte)K_system_function.SYSFU_PART_OF_STR), true).Obj);
+                        AL4.AL4_object.Object_assign_hard(ref Calc_fun, ((C_Type)((C_Type)((C_Expr)X_E.Obj).Do.M_Type_expr().Obj).F_In_class_.Obj).Do.M_Search_fun("Str", 5, true).Obj);
                         if (AL4.AL4_system.Is_none(Calc_fun))
-                            AL4.AL4_object.Object_assign_hard(ref Calc_fun, ((C_Type)((C_Expr)X_E.Obj).Do.M_Type_expr().Obj).Do.M_Search_fun("Str", ((byte)K_system_function.SYSFU_SFORMAT), true).Obj);
+                            AL4.AL4_object.Object_assign_hard(ref Calc_fun, ((C_Type)((C_Expr)X_E.Obj).Do.M_Type_expr().Obj).Do.M_Search_fun("Str", 13, true).Obj);
                     }
                     if (AL4_system.Is_none(Calc_fun))
                     {
-                        AL4.AL4_object.Object_assign_hard(ref Calc_fun, ((C_Type)((C_Compiler)M_comp(X_Parse).Obj).F_Current_class.Obj).Do.M_Search_fun("Str", ((byte)K_system_function.SYSFU_SFORMAT), true).Obj);
+                        AL4.AL4_object.Object_assign_hard(ref Calc_fun, ((C_Type)((C_Compiler)M_comp(X_Parse).Obj).F_Current_class.Obj).Do.M_Search_fun("Str", 13, true).Obj);
                         if (((C_Type)((C_Var)((C_Fun)Calc_fun.Obj).F_Param.get_obj(0).Obj).F_Type_.Obj).F_Kind != ((C_Type)((C_Expr)X_E.Obj).Do.M_Type_expr().Obj).F_Kind)
                             AL4.AL4_object.Object_assign_hard(ref Calc_fun, C_Fun.NoneObj_C_Fun.hard_link.Obj);
                     }
@@ -380,18 +380,18 @@ namespace AL4_project
                     {
                         switch (((C_Type)((C_Expr)X_E.Obj).Do.M_Type_expr().Obj).F_Kind)
                         {
-                            case ((byte)K_type.T_INST): break;
-                            case ((byte)K_type.T_INT):
-                            case ((byte)K_type.T_ANY):
+                            case ((byte)7): break;
+                            case ((byte)1):
+                            case ((byte)4):
                                 AL4.AL4_object.Object_assign_hard(ref Calc_fun, ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Str.Obj);
                                 break;
-                            case ((byte)K_type.T_REAL):
+                            case ((byte)2):
                                 AL4.AL4_object.Object_assign_hard(ref Calc_fun, ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_RealStr.Obj);
                                 break;
-                            case ((byte)K_type.T_BOOL):
+                            case ((byte)0):
                                 AL4.AL4_object.Object_assign_hard(ref Calc_fun, ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_BoolStr.Obj);
                                 break;
-                            case ((byte)K_type.T_BYTE):
+                            case ((byte)6):
                                 AL4.AL4_object.Object_assign_hard(ref Calc_fun, ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Str.Obj);
                                 break;
                             default:
@@ -406,7 +406,7 @@ namespace AL4_project
                         return Result;
                     }
                     AL4.AL4_object.Object_assign_hard(ref After_S, C_Expr.New().Obj);
-                    ((C_Expr)After_S.Obj.write).F_Operation = (byte)S_operation.SO_CALL;
+                    ((C_Expr)After_S.Obj.write).F_Operation = (byte)2;
                     AL4.AL4_object.Object_assign_weak(ref ((C_Expr)After_S.Obj.write).F_Fun_, Calc_fun.Obj);
                     ((C_Expr)After_S.Obj).F_Items_.Add(X_E);
                     ((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).F_All_expr.Add(After_S);
@@ -499,7 +499,7 @@ namespace AL4_project
                     if (AL4_system.Is_none(Var_arg))
                         ((C_Parser)X_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[13 + First_localize_item] + ": " + s);
                     AL4_object.Object_assign_hard(ref Expr, C_Expr.New().Obj);
-                    ((C_Expr)Expr.Obj.write).F_Operation = (byte)S_operation.SO_FIELD;
+                    ((C_Expr)Expr.Obj.write).F_Operation = (byte)7;
                     AL4_object.Object_assign_weak(ref ((C_Expr)Expr.Obj.write).F_Arg1_, ((C_Fun)Fun.Obj).F_Last_arg.Obj);
                     AL4_object.Object_assign_hard(ref ((C_Expr)Expr.Obj.write).F_Var_arg, Var_arg.Obj);
                 }

@@ -67,7 +67,7 @@ namespace AL4_project {
                             X_V.Add(L_v);
                             break;}
                           
-                          case "constr_real": 
+                          case "const_real": 
                             {
                             global::AL4.AL4_object.Object_assign_hard(
                               ref L_v,C_Var.New().Obj);
@@ -169,7 +169,7 @@ namespace AL4_project {
                 C_String_functions.M_Split(L_ss, X_S, " ");{
                 switch(global::AL4.AL4_system.Substring(L_ss.get_str(0),
                   1, L_ss.get_str(0).Length - 1 - 1)) {
-                  case "UNKNOWN": 
+                  case "NOP": 
                     L_op = 0;
                     break;
                   
@@ -177,15 +177,15 @@ namespace AL4_project {
                     L_op = 1;
                     break;
                   
-                  case "FUN": 
+                  case "CALL": 
                     L_op = 2;
                     break;
                   
-                  case "BASE_FUN": 
+                  case "CALL_BASE": 
                     L_op = 3;
                     break;
                   
-                  case "SYSTEM_FUN": 
+                  case "CALL_SYSTEM": 
                     L_op = 4;
                     break;
                   
@@ -197,7 +197,7 @@ namespace AL4_project {
                     L_op = 6;
                     break;
                   
-                  case "INT2REAL": 
+                  case "TO_REAL": 
                     L_op = 12;
                     break;
                   
@@ -205,11 +205,11 @@ namespace AL4_project {
                     L_op = 7;
                     break;
                   
-                  case "NEW_OBJ": 
+                  case "NEW_OBJECT": 
                     L_op = 8;
                     break;
                   
-                  case "NOT_B": 
+                  case "BIT_NOT": 
                     L_op = 13;
                     break;
                   
@@ -217,7 +217,7 @@ namespace AL4_project {
                     L_op = 14;
                     break;
                   
-                  case "NEG": 
+                  case "MINUS": 
                     L_op = 15;
                     break;
                   
@@ -225,7 +225,7 @@ namespace AL4_project {
                     L_op = 9;
                     break;
                   
-                  case "AS": 
+                  case "TYPECAST": 
                     L_op = 10;
                     break;
                   
@@ -244,7 +244,7 @@ namespace AL4_project {
                       L_sign = 1;
                       break;
                     
-                    case "MULT": 
+                    case "MUL": 
                       L_sign = 2;
                       break;
                     
@@ -252,11 +252,11 @@ namespace AL4_project {
                       L_sign = 3;
                       break;
                     
-                    case "REST": 
+                    case "MOD": 
                       L_sign = 4;
                       break;
                     
-                    case "AND_B": 
+                    case "BIT_AND": 
                       L_sign = 5;
                       break;
                     
@@ -264,7 +264,7 @@ namespace AL4_project {
                       L_sign = 8;
                       break;
                     
-                    case "OR_B": 
+                    case "BIT_OR": 
                       L_sign = 6;
                       break;
                     
@@ -272,31 +272,31 @@ namespace AL4_project {
                       L_sign = 9;
                       break;
                     
-                    case "XOR_B": 
+                    case "BIT_XOR": 
                       L_sign = 7;
                       break;
                     
-                    case "EQUAL": 
+                    case "EQ": 
                       L_sign = 10;
                       break;
                     
-                    case "LESS": 
+                    case "LT": 
                       L_sign = 11;
                       break;
                     
-                    case "LESS_OR_EQ": 
+                    case "LE": 
                       L_sign = 14;
                       break;
                     
-                    case "GREATER": 
+                    case "GT": 
                       L_sign = 12;
                       break;
                     
-                    case "GREATER_OR_EQ": 
+                    case "GE": 
                       L_sign = 15;
                       break;
                     
-                    case "NOT_EQ": 
+                    case "NE": 
                       L_sign = 13;
                       break;
                     
@@ -308,7 +308,15 @@ namespace AL4_project {
                       L_sign = 17;
                       break;
                     
-                    case "CONCAT": 
+                    case "LIKE": 
+                      L_sign = 18;
+                      break;
+                    
+                    case "NOT_LIKE": 
+                      L_sign = 19;
+                      break;
+                    
+                    case "STR_PLUS": 
                       L_sign = 20;
                       break;
                     }}

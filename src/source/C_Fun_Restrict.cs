@@ -274,7 +274,7 @@ namespace AL4_project
 						   + " "
 						   + AL4_system.Localize_str[59 + C_Fun.First_localize_item]
 						   + " "
-						   +  C_Type.Names_E_kind_type[ (int)b.Obj.F_Type_.Obj.F_Kind ] //RESTRICT_FLD_RESTRICT_FLD_RESTRICT_FLD_RESTRICT_FIELD_INDEX_RESTRICT_FLD_TAG_SYMBOL 
+						   +  C_Type.Names_E_kind_type[ (int)((C_Type)((C_Var)b.Obj).F_Type_.Obj).F_Kind ] //RESTRICT_FLD_RESTRICT_FLD_RESTRICT_FLD_RESTRICT_FIELD_INDEX_RESTRICT_FLD_TAG_SYMBOL 
 						   );  //RESTRICT_FLD_RESTRICT_FLD_RESTRICT_FLD_RESTRICT_FIELD_INDEX_RESTRICT_FLD_TAG_SYMBOL_RESTRICT_W_FLD 
 					}
 				}

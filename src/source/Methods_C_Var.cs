@@ -24,14 +24,14 @@ namespace AL4_project
 	string V_L="";
 	try
 	{
-		if (THIS.hard_link.Obj.F_Names_low.Count>0)
+		if (((C_Var)THIS.hard_link.Obj).F_Names_low.Count>0)
 			return;
-		for (int X_End=THIS.hard_link.Obj.F_Names.Count, X_1=0;X_1<X_End;X_1++)
+		for (int X_End=((C_Var)THIS.hard_link.Obj).F_Names.Count, X_1=0;X_1<X_End;X_1++)
 		{
-			V_L=THIS.hard_link.Obj.F_Names.get_str(X_1);
+			V_L=((C_Var)THIS.hard_link.Obj).F_Names.get_str(X_1);
 			if ((AL4.AL4_system.global_activity_counter--)<0)
 				AL4.AL4_system.check_long_operation ();
-			THIS.hard_link.Obj.write.F_Names_low.Add(C_String_functions.M_Lower(V_L));
+			((C_Var)THIS.hard_link.Obj.write).F_Names_low.Add(C_String_functions.M_Lower(V_L));
 		}
 	}
 	catch (OutOfMemoryException e){AL4_system.Any_exception(e);if (AL4_system.Recursion_counter>1)throw;}
@@ -47,25 +47,25 @@ namespace AL4_project
 	public virtual string M_Whole_name ()
 	{
 	string Result="";
-		if ((THIS.hard_link.Obj.F_whole_name).Equals("")==false)
+		if ((((C_Var)THIS.hard_link.Obj).F_whole_name).Equals("")==false)
 		{
-			Result=THIS.hard_link.Obj.F_whole_name;
+			Result=((C_Var)THIS.hard_link.Obj).F_whole_name;
 			return(Result);
 		}
-		THIS.hard_link.Obj.write.F_whole_name=C_Text_parser.M_Whole_name_of(THIS.hard_link.Obj.F_Names);
-		Result=THIS.hard_link.Obj.F_whole_name;
+		((C_Var)THIS.hard_link.Obj.write).F_whole_name=C_Text_parser.M_Whole_name_of(((C_Var)THIS.hard_link.Obj).F_Names);
+		Result=((C_Var)THIS.hard_link.Obj).F_whole_name;
 		return(Result);
 	}
 
 	public override void CONSTRUCT ()
 	{
 	base.CONSTRUCT ();
-		THIS.hard_link.Obj.write.F_Total_i=THIS.Do.M_comp().Obj.F_Total_var;
-		THIS.Do.M_comp().Obj.write.F_Total_var=THIS.Do.M_comp().Obj.F_Total_var+1;
-		if (false==AL4_system.Is_none(THIS.hard_link.Obj.F_In_fun_) && 
-			THIS.hard_link.Obj.F_In_fun_.Obj.F_Compiling_like)
+		((C_Var)THIS.hard_link.Obj.write).F_Total_i=((C_Compiler)THIS.Do.M_comp().Obj).F_Total_var;
+		((C_Compiler)THIS.Do.M_comp().Obj.write).F_Total_var=((C_Compiler)THIS.Do.M_comp().Obj).F_Total_var+1;
+		if (false==AL4_system.Is_none(((C_Var)THIS.hard_link.Obj).F_In_fun_) && 
+			((C_Fun)((C_Var)THIS.hard_link.Obj).F_In_fun_.Obj).F_Compiling_like)
 		{
-			THIS.hard_link.Obj.write.F_From_LIKE=true;
+			((C_Var)THIS.hard_link.Obj.write).F_From_LIKE=true;
 		}
 	}
 
@@ -74,19 +74,19 @@ namespace AL4_project
 	public virtual AL4.Ref_obj M_Parse ()
 	{
 	AL4.Ref_obj Result=C_Parser.NoneObj_C_Parser.hard_link;
-		if (THIS.hard_link.Obj.F_In_type_.Obj.F_Kind==5)
+		if (((C_Type)((C_Var)THIS.hard_link.Obj).F_In_type_.Obj).F_Kind==5)
 		{
-			AL4_object.Object_assign_hard(ref Result, THIS.hard_link.Obj.F_In_type_.Obj.F_Parse.Obj);
+			AL4_object.Object_assign_hard(ref Result, ((C_Type)((C_Var)THIS.hard_link.Obj).F_In_type_.Obj).F_Parse.Obj);
 		}
 		else
 		{
-		if (THIS.hard_link.Obj.F_In_type_.Obj.F_Kind==C_Type.C_Type_method)
+		if (((C_Type)((C_Var)THIS.hard_link.Obj).F_In_type_.Obj).F_Kind==7)
 		{
-			AL4_object.Object_assign_hard(ref Result, ((C_Type)THIS.hard_link.Obj.F_In_type_.Obj.F_In_class_.Obj).F_Parse.Obj);
+			AL4_object.Object_assign_hard(ref Result, ((C_Type)((C_Type)((C_Var)THIS.hard_link.Obj).F_In_type_.Obj).F_In_class_.Obj).F_Parse.Obj);
 		}
 		else
 		{
-			AL4_object.Object_assign_hard(ref Result, THIS.hard_link.Obj.F_In_fun_.Obj.F_Parse.Obj);
+			AL4_object.Object_assign_hard(ref Result, ((C_Fun)((C_Var)THIS.hard_link.Obj).F_In_fun_.Obj).F_Parse.Obj);
 		}
 		}
 		return(Result);
@@ -97,7 +97,7 @@ namespace AL4_project
 	public virtual AL4.Ref_obj M_comp ()
 	{
 	AL4.Ref_obj Result=C_Compiler.NoneObj_C_Compiler.hard_link;
-		AL4_object.Object_assign_hard(ref Result, AL4_system.As_obj(THIS.Do.M_Parse().Obj.F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj);
+		AL4_object.Object_assign_hard(ref Result, AL4_system.As_obj(((C_Parser)THIS.Do.M_Parse().Obj).F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj);
 		return(Result);
 	}
 
@@ -106,7 +106,7 @@ namespace AL4_project
 	public virtual bool M_Is_pub ()
 	{
 	bool Result=false;
-		Result=AL4_system.Single_symbol(C_String_functions.M_Upper(THIS.hard_link.Obj.F_Names.get_str(0)), 0).Equals(AL4_system.Single_symbol(THIS.hard_link.Obj.F_Names.get_str(0), 0));
+		Result=AL4_system.Single_symbol(C_String_functions.M_Upper(((C_Var)THIS.hard_link.Obj).F_Names.get_str(0)), 0).Equals(AL4_system.Single_symbol(((C_Var)THIS.hard_link.Obj).F_Names.get_str(0), 0));
 		return(Result);
 	}
 
@@ -115,7 +115,7 @@ namespace AL4_project
 	public virtual bool M_Is_weak ()
 	{
 	bool Result=false;
-		Result="_".Equals(AL4_system.Single_symbol(THIS.hard_link.Obj.F_Names.get_str(0), THIS.hard_link.Obj.F_Names.get_str(0).Length-1));
+		Result="_".Equals(AL4_system.Single_symbol(((C_Var)THIS.hard_link.Obj).F_Names.get_str(0), ((C_Var)THIS.hard_link.Obj).F_Names.get_str(0).Length-1));
 		return(Result);
 	}
 
@@ -126,11 +126,11 @@ namespace AL4_project
 	public virtual int M_Provide_size_value ()
 	{
 	int Result=0;
-		if (THIS.hard_link.Obj.F_Size_value==0)
+		if (((C_Var)THIS.hard_link.Obj).F_Size_value==0)
 		{
-			THIS.hard_link.Obj.write.F_Size_value=THIS.Do.M_calculate_size_value(THIS.hard_link.Obj.F_Size_n);
+			((C_Var)THIS.hard_link.Obj.write).F_Size_value=THIS.Do.M_calculate_size_value(((C_Var)THIS.hard_link.Obj).F_Size_n);
 		}
-		Result=THIS.hard_link.Obj.F_Size_value;
+		Result=((C_Var)THIS.hard_link.Obj).F_Size_value;
 		return(Result);
 	}
 
@@ -146,17 +146,17 @@ namespace AL4_project
 		if ("{".Equals(AL4_system.Single_symbol(X_S, 0))) //{class_name}
 		{
 			AL4_object.Object_assign_hard(ref V_T, C_Type.NoneObj_C_Type.hard_link.Obj);
-			AL4_object.Object_assign_hard(ref V_T, THIS.hard_link.Obj.F_In_type_.Obj); //var type or function type
-			if (V_T.Obj.F_Kind==C_Type.C_Type_method)
-				AL4_object.Object_assign_hard(ref V_T, V_T.Obj.F_In_class_.Obj);
-			AL4_object.Object_assign_hard(ref V_Typ, V_T.Obj.Do.M_Find_type(X_S).Obj);
+			AL4_object.Object_assign_hard(ref V_T, ((C_Var)THIS.hard_link.Obj).F_In_type_.Obj); //var type or function type
+			if (((C_Type)V_T.Obj).F_Kind==7)
+				AL4_object.Object_assign_hard(ref V_T, ((C_Type)V_T.Obj).F_In_class_.Obj);
+			AL4_object.Object_assign_hard(ref V_Typ, ((C_Type)V_T.Obj).Do.M_Find_type(X_S).Obj);
 			if (AL4_system.Is_none(V_Typ))
 			{
-				V_T.Obj.F_Parse.Obj.Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item]+": "+X_S);
+				((C_Parser)((C_Type)V_T.Obj).F_Parse.Obj).Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item]+": "+X_S);
 			}
-			if (V_Typ.Obj.F_Kind!=4)
+			if (((C_Type)V_Typ.Obj).F_Kind!=4)
 			{
-				V_T.Obj.F_Parse.Obj.Do.M_Err(AL4_system.Localize_str[1+C_Var.First_localize_item]+": "+X_S);
+				((C_Parser)((C_Type)V_T.Obj).F_Parse.Obj).Do.M_Err(AL4_system.Localize_str[1+C_Var.First_localize_item]+": "+X_S);
 			}
 			Result=((C_Type)V_Typ.Obj).F_Items.Count;
 			return(Result);
@@ -165,10 +165,10 @@ namespace AL4_project
 		Result=C_Fun.M_ToInt(X_S);
 		if (Result<=0)
 		{
-			AL4_object.Object_assign_hard(ref V_T, THIS.hard_link.Obj.F_In_type_.Obj);
-			if (V_T.Obj.F_Kind==C_Type.C_Type_method)
-				AL4_object.Object_assign_hard(ref V_T, V_T.Obj.F_In_class_.Obj);
-			V_T.Obj.F_Parse.Obj.Do.M_Err(AL4_system.Localize_str[2+C_Var.First_localize_item]);
+			AL4_object.Object_assign_hard(ref V_T, ((C_Var)THIS.hard_link.Obj).F_In_type_.Obj);
+			if (((C_Type)V_T.Obj).F_Kind==7)
+				AL4_object.Object_assign_hard(ref V_T, ((C_Type)V_T.Obj).F_In_class_.Obj);
+			((C_Parser)((C_Type)V_T.Obj).F_Parse.Obj).Do.M_Err(AL4_system.Localize_str[2+C_Var.First_localize_item]);
 		}
 		return(Result);
 	}
@@ -184,13 +184,13 @@ namespace AL4_project
 	public virtual string M_Final_name ()
 	{
 	string Result="";
-		Result=THIS.hard_link.Obj.F_fFinal_name;
+		Result=((C_Var)THIS.hard_link.Obj).F_fFinal_name;
 		return(Result);
 	}
 
 	public virtual void M_Set_final_name (string X_New)
 	{
-		THIS.hard_link.Obj.write.F_fFinal_name=X_New;
+		((C_Var)THIS.hard_link.Obj.write).F_fFinal_name=X_New;
 	}
 
 	public virtual void M_Handle_modifier ()
@@ -201,7 +201,7 @@ namespace AL4_project
 	int V_Start_pos=0;
 	try
 	{
-		V_Word=C_String_functions.M_Upper(THIS.Do.M_Parse().Obj.Do.M_Ident());
+		V_Word=C_String_functions.M_Upper(((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Ident());
 switch (V_Word) {
 case "INIT":
 case "INITIALIZY":
@@ -227,46 +227,46 @@ case "ABANDONED":
 	V_No=6;
 break;
 default:
-	THIS.Do.M_comp().Obj.Do.M_Error("Unknown variable modifier: "+V_Word);
+	((C_Compiler)THIS.Do.M_comp().Obj).Do.M_Error("Unknown variable modifier: "+V_Word);
 	return;
 }
-		THIS.hard_link.Obj.write.F_Modifier.set_bool(V_No, true);
+		((C_Var)THIS.hard_link.Obj.write).F_Modifier.set_bool(V_No, true);
 		if (AL4_system.ArrayContains(new byte[]{2, 5, 6}, V_No) && 
-			AL4_system.Is_none(THIS.hard_link.Obj.F_In_type_))
+			AL4_system.Is_none(((C_Var)THIS.hard_link.Obj).F_In_type_))
 		{
-			THIS.Do.M_Parse().Obj.Do.M_Err(V_Word+" "+AL4_system.Localize_str[C_Var.First_localize_item+3]);
+			((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(V_Word+" "+AL4_system.Localize_str[C_Var.First_localize_item+3]);
 		}
 		//Can't check the type here, because class variable declaration might precede the class declaration
 switch (V_No) {
 case 2:
-		THIS.Do.M_Parse().Obj.Do.M_Wait("(");
-		V_Word=THIS.Do.M_Parse().Obj.Do.M_Ident();
-		THIS.hard_link.Obj.write.F_Trap_fun.Add(V_Word);
-		if (THIS.Do.M_Parse().Obj.Do.M_Symbol(","))
+		((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Wait("(");
+		V_Word=((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Ident();
+		((C_Var)THIS.hard_link.Obj.write).F_Trap_fun.Add(V_Word);
+		if (((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Symbol(","))
 		{
-			V_Word=THIS.Do.M_Parse().Obj.Do.M_Ident();
-			THIS.hard_link.Obj.write.F_Trap_fun.Add(V_Word);
+			V_Word=((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Ident();
+			((C_Var)THIS.hard_link.Obj.write).F_Trap_fun.Add(V_Word);
 		}
-		THIS.Do.M_Parse().Obj.Do.M_Wait(")");
+		((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Wait(")");
 break;
 case 3:
-		if (THIS.hard_link.Obj.F_Is_fixed==false)
+		if (((C_Var)THIS.hard_link.Obj).F_Is_fixed==false)
 		{
-			THIS.Do.M_Parse().Obj.Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item+4]);
+			((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item+4]);
 		}
 break;
 case 5:
 case 6:
-		THIS.Do.M_Parse().Obj.Do.M_Wait("(");
-		THIS.Do.M_Parse().Obj.Do.M_Wait("'");
-		V_Start_pos=THIS.Do.M_Parse().Obj.F_Pos;
-		THIS.Do.M_Parse().Obj.Do.M_Skip_to("'");
-		THIS.hard_link.Obj.write.F_Deprecate=AL4_system.Substring(THIS.Do.M_Parse().Obj.F_Source.get_str(THIS.Do.M_Parse().Obj.F_Line), V_Start_pos, THIS.Do.M_Parse().Obj.F_Pos-1);
-		THIS.Do.M_Parse().Obj.Do.M_Wait("'");
-		THIS.Do.M_Parse().Obj.Do.M_Wait(")");
-		if (THIS.hard_link.Obj.F_Modifier.get_bool(6) && THIS.hard_link.Obj.F_Modifier.get_bool(5))
+		((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Wait("(");
+		((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Wait("'");
+		V_Start_pos=((C_Parser)THIS.Do.M_Parse().Obj).F_Pos;
+		((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Skip_to("'");
+		((C_Var)THIS.hard_link.Obj.write).F_Deprecate=AL4_system.Substring(((C_Parser)THIS.Do.M_Parse().Obj).F_Source.get_str(((C_Parser)THIS.Do.M_Parse().Obj).F_Line), V_Start_pos, ((C_Parser)THIS.Do.M_Parse().Obj).F_Pos-1);
+		((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Wait("'");
+		((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Wait(")");
+		if (((C_Var)THIS.hard_link.Obj).F_Modifier.get_bool(6) && ((C_Var)THIS.hard_link.Obj).F_Modifier.get_bool(5))
 		{
-			THIS.Do.M_Parse().Obj.Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item+5]);
+			((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item+5]);
 		}
 break;
 default:
@@ -287,90 +287,90 @@ break;
 	AL4.Ref_obj V_Add=C_Fun.NoneObj_C_Fun.hard_link;
 	try
 	{
-		if (THIS.hard_link.Obj.F_Trap_fun.Count==0)
+		if (((C_Var)THIS.hard_link.Obj).F_Trap_fun.Count==0)
 			return;
 		//Provide only if needed
-		if (false==AL4_system.Is_none(THIS.hard_link.Obj.F_Trap_read_) || 
-			false==AL4_system.Is_none(THIS.hard_link.Obj.F_Trap_write_) || 
-			false==AL4_system.Is_none(THIS.hard_link.Obj.F_Trap_add_))
+		if (false==AL4_system.Is_none(((C_Var)THIS.hard_link.Obj).F_Trap_read_) || 
+			false==AL4_system.Is_none(((C_Var)THIS.hard_link.Obj).F_Trap_write_) || 
+			false==AL4_system.Is_none(((C_Var)THIS.hard_link.Obj).F_Trap_add_))
 			return;
 		AL4.Ref_obj X_Store_current_class=C_Type.NoneObj_C_Type.hard_link;
-		AL4_object.Object_assign_hard(ref X_Store_current_class, THIS.Do.M_comp().Obj.F_Current_class.Obj);
+		AL4_object.Object_assign_hard(ref X_Store_current_class, ((C_Compiler)THIS.Do.M_comp().Obj).F_Current_class.Obj);
 		try
 		{
-		AL4_object.Object_assign_hard(ref THIS.Do.M_comp().Obj.write.F_Current_class, THIS.hard_link.Obj.F_In_type_.Obj);
-		int X_Store_pos=THIS.Do.M_Parse().Obj.F_Line;
+		AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.Do.M_comp().Obj.write).F_Current_class, ((C_Var)THIS.hard_link.Obj).F_In_type_.Obj);
+		int X_Store_pos=((C_Parser)THIS.Do.M_Parse().Obj).F_Line;
 		try
 		{
-			THIS.Do.M_Parse().Obj.write.F_Line=THIS.hard_link.Obj.F_Line;
-		AL4_object.Object_assign_hard(ref V_Class, THIS.hard_link.Obj.F_In_type_.Obj);
-		if (V_Class.Obj.F_Kind==C_Type.C_Type_method)
-			AL4_object.Object_assign_hard(ref V_Class, V_Class.Obj.F_In_class_.Obj);
-		for (int X_End=THIS.hard_link.Obj.F_Trap_fun.Count, X_1=0;X_1<X_End;X_1++)
+			((C_Parser)THIS.Do.M_Parse().Obj.write).F_Line=((C_Var)THIS.hard_link.Obj).F_Line;
+		AL4_object.Object_assign_hard(ref V_Class, ((C_Var)THIS.hard_link.Obj).F_In_type_.Obj);
+		if (((C_Type)V_Class.Obj).F_Kind==7)
+			AL4_object.Object_assign_hard(ref V_Class, ((C_Type)V_Class.Obj).F_In_class_.Obj);
+		for (int X_End=((C_Var)THIS.hard_link.Obj).F_Trap_fun.Count, X_1=0;X_1<X_End;X_1++)
 		{
-			V_T=THIS.hard_link.Obj.F_Trap_fun.get_str(X_1);
+			V_T=((C_Var)THIS.hard_link.Obj).F_Trap_fun.get_str(X_1);
 			if ((AL4.AL4_system.global_activity_counter--)<0)
 				AL4.AL4_system.check_long_operation ();
 			AL4.Ref_obj X_Store_current_fun=C_Fun.NoneObj_C_Fun.hard_link;
-			AL4_object.Object_assign_hard(ref X_Store_current_fun, THIS.Do.M_comp().Obj.F_Current_fun.Obj);
+			AL4_object.Object_assign_hard(ref X_Store_current_fun, ((C_Compiler)THIS.Do.M_comp().Obj).F_Current_fun.Obj);
 			try
 			{
-				AL4_object.Object_assign_hard(ref THIS.Do.M_comp().Obj.write.F_Current_fun, C_Fun.NoneObj_C_Fun.hard_link.Obj);
-				AL4_object.Object_assign_hard(ref V_Trp, V_Class.Obj.Do.M_Find_fun(V_T, false).Obj);
-				if (V_Trp.Obj.F_Modifiers.get_bool(18)==false)
+				AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.Do.M_comp().Obj.write).F_Current_fun, C_Fun.NoneObj_C_Fun.hard_link.Obj);
+				AL4_object.Object_assign_hard(ref V_Trp, ((C_Type)V_Class.Obj).Do.M_Find_fun(V_T, false).Obj);
+				if (((C_Fun)V_Trp.Obj).F_Modifiers.get_bool(18)==false)
 				{
-					THIS.Do.M_Parse().Obj.Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item+6]);
+					((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item+6]);
 				}
 			}
 			finally
 			{
-				AL4_object.Object_assign_hard(ref THIS.Do.M_comp().Obj.write.F_Current_fun, X_Store_current_fun.Obj);
+				AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.Do.M_comp().Obj.write).F_Current_fun, X_Store_current_fun.Obj);
 			}
 			AL4.Ref_obj X_Store_current_class2=C_Type.NoneObj_C_Type.hard_link;
-			AL4_object.Object_assign_hard(ref X_Store_current_class2, THIS.Do.M_comp().Obj.F_Current_class.Obj);
+			AL4_object.Object_assign_hard(ref X_Store_current_class2, ((C_Compiler)THIS.Do.M_comp().Obj).F_Current_class.Obj);
 			try
 			{
-				AL4_object.Object_assign_hard(ref THIS.Do.M_comp().Obj.write.F_Current_class, V_Class.Obj);
-			int X_Store_line2=THIS.Do.M_Parse().Obj.F_Line;
+				AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.Do.M_comp().Obj.write).F_Current_class, V_Class.Obj);
+			int X_Store_line2=((C_Parser)THIS.Do.M_Parse().Obj).F_Line;
 			try
 			{
-				THIS.Do.M_Parse().Obj.write.F_Line=THIS.hard_link.Obj.F_Line;
+				((C_Parser)THIS.Do.M_Parse().Obj.write).F_Line=((C_Var)THIS.hard_link.Obj).F_Line;
 			if (((C_Fun)V_Trp.Obj).Do.M_Class().Obj!=V_Class.Obj)
 			{
-				THIS.Do.M_Parse().Obj.Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item+7]);
+				((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item+7]);
 			}
 			if (((C_Fun)V_Trp.Obj).F_Modifiers.get_bool(3))
 			{
-				THIS.Do.M_Parse().Obj.Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item+8]);
+				((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item+8]);
 			}
 			AL4_object.Object_assign_hard(ref V_Read, C_Fun.NoneObj_C_Fun.hard_link.Obj);
 			AL4_object.Object_assign_hard(ref V_Write, C_Fun.NoneObj_C_Fun.hard_link.Obj);
 			AL4_object.Object_assign_hard(ref V_Add, C_Fun.NoneObj_C_Fun.hard_link.Obj);
-			if (THIS.hard_link.Obj.F_Is_array && V_Trp.Obj.F_Param.Count==1 && ((C_Fun)V_Trp.Obj).F_Param.get_obj(0).Obj.F_Type_.Obj.F_Kind==C_Type.C_Type_block)
+			if (((C_Var)THIS.hard_link.Obj).F_Is_array && ((C_Fun)V_Trp.Obj).F_Param.Count==1 && ((C_Type)((C_Var)((C_Fun)V_Trp.Obj).F_Param.get_obj(0).Obj).F_Type_.Obj).F_Kind==1)
 			{
 				AL4_object.Object_assign_hard(ref V_Read, V_Trp.Obj);
 			}
 			else
 			{
-			if (THIS.hard_link.Obj.F_Is_array && V_Trp.Obj.F_Param.Count==2 && ((C_Fun)V_Trp.Obj).F_Param.get_obj(0).Obj.F_Type_.Obj.F_Kind==C_Type.C_Type_block && ((C_Fun)V_Trp.Obj).F_Param.get_obj(1).Obj.F_Type_.Obj==THIS.hard_link.Obj.F_Type_.Obj)
+			if (((C_Var)THIS.hard_link.Obj).F_Is_array && ((C_Fun)V_Trp.Obj).F_Param.Count==2 && ((C_Type)((C_Var)((C_Fun)V_Trp.Obj).F_Param.get_obj(0).Obj).F_Type_.Obj).F_Kind==1 && ((C_Var)((C_Fun)V_Trp.Obj).F_Param.get_obj(1).Obj).F_Type_.Obj==((C_Var)THIS.hard_link.Obj).F_Type_.Obj)
 			{
 				AL4_object.Object_assign_hard(ref V_Write, V_Trp.Obj);
 			}
 			else
 			{
-			if (THIS.hard_link.Obj.F_Is_array==false && V_Trp.Obj.F_Param.Count==0)
+			if (((C_Var)THIS.hard_link.Obj).F_Is_array==false && ((C_Fun)V_Trp.Obj).F_Param.Count==0)
 			{
 				AL4_object.Object_assign_hard(ref V_Read, V_Trp.Obj);
 			}
 			else
 			{
-			if (THIS.hard_link.Obj.F_Is_array==false && V_Trp.Obj.F_Param.Count==1 && ((C_Fun)V_Trp.Obj).F_Param.get_obj(0).Obj.F_Type_.Obj==THIS.hard_link.Obj.F_Type_.Obj)
+			if (((C_Var)THIS.hard_link.Obj).F_Is_array==false && ((C_Fun)V_Trp.Obj).F_Param.Count==1 && ((C_Var)((C_Fun)V_Trp.Obj).F_Param.get_obj(0).Obj).F_Type_.Obj==((C_Var)THIS.hard_link.Obj).F_Type_.Obj)
 			{
 				AL4_object.Object_assign_hard(ref V_Write, V_Trp.Obj);
 			}
 			else
 			{
-			if (THIS.hard_link.Obj.F_Is_array && V_Trp.Obj.F_Param.Count==2 && ((C_Fun)V_Trp.Obj).F_Param.get_obj(0).Obj.F_Type_.Obj.F_Kind==C_Type.C_Type_integer && ((C_Fun)V_Trp.Obj).F_Param.get_obj(1).Obj.F_Type_.Obj.F_Kind==C_Type.C_Type_block)
+			if (((C_Var)THIS.hard_link.Obj).F_Is_array && ((C_Fun)V_Trp.Obj).F_Param.Count==2 && ((C_Type)((C_Var)((C_Fun)V_Trp.Obj).F_Param.get_obj(0).Obj).F_Type_.Obj).F_Kind==0 && ((C_Type)((C_Var)((C_Fun)V_Trp.Obj).F_Param.get_obj(1).Obj).F_Type_.Obj).F_Kind==1)
 			{
 				AL4_object.Object_assign_hard(ref V_Add, V_Trp.Obj);
 			}
@@ -380,25 +380,25 @@ break;
 			}
 			if (AL4_system.Is_none(V_Write) && AL4_system.Is_none(V_Add) && AL4_system.Is_none(V_Read))
 			{
-				if (THIS.hard_link.Obj.F_Is_array)
+				if (((C_Var)THIS.hard_link.Obj).F_Is_array)
 				{
-					THIS.Do.M_Parse().Obj.Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item+9]);
+					((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item+9]);
 				}
 				else
 				{
-					THIS.Do.M_Parse().Obj.Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item+10]);
+					((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item+10]);
 				}
 			}
 			if (AL4_system.Is_none(V_Read)==false)
 			{
-				if (false==AL4_system.Is_none(THIS.hard_link.Obj.F_Trap_read_))
+				if (false==AL4_system.Is_none(((C_Var)THIS.hard_link.Obj).F_Trap_read_))
 				{
-					THIS.Do.M_Parse().Obj.Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item+11]+" "+THIS.hard_link.Obj.F_Names.get_str(0));
+					((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item+11]+" "+((C_Var)THIS.hard_link.Obj).F_Names.get_str(0));
 				}
-				AL4_object.Object_assign_weak(ref THIS.hard_link.Obj.write.F_Trap_read_, V_Read.Obj);
-				if (THIS.Do.M_comp().Obj.F_Debugging)
+				AL4_object.Object_assign_weak(ref ((C_Var)THIS.hard_link.Obj.write).F_Trap_read_, V_Read.Obj);
+				if (((C_Compiler)THIS.Do.M_comp().Obj).F_Debugging)
 				{
-					THIS.hard_link.Obj.F_Trap_read_.Obj.write.F_Usage_count=THIS.hard_link.Obj.F_Trap_read_.Obj.F_Usage_count+1;
+					((C_Fun)((C_Var)THIS.hard_link.Obj).F_Trap_read_.Obj.write).F_Usage_count=((C_Fun)((C_Var)THIS.hard_link.Obj).F_Trap_read_.Obj).F_Usage_count+1;
 				}
 				AL4_object.Object_assign_hard(ref V_Chosen, V_Read.Obj);
 			}
@@ -406,14 +406,14 @@ break;
 			{
 			if (AL4_system.Is_none(V_Write)==false)
 			{
-				if (false==AL4_system.Is_none(THIS.hard_link.Obj.F_Trap_write_))
+				if (false==AL4_system.Is_none(((C_Var)THIS.hard_link.Obj).F_Trap_write_))
 				{
-					THIS.Do.M_Parse().Obj.Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item+12]+" "+THIS.hard_link.Obj.F_Names.get_str(0));
+					((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item+12]+" "+((C_Var)THIS.hard_link.Obj).F_Names.get_str(0));
 				}
-				AL4_object.Object_assign_weak(ref THIS.hard_link.Obj.write.F_Trap_write_, V_Write.Obj);
-				if (THIS.Do.M_comp().Obj.F_Debugging)
+				AL4_object.Object_assign_weak(ref ((C_Var)THIS.hard_link.Obj.write).F_Trap_write_, V_Write.Obj);
+				if (((C_Compiler)THIS.Do.M_comp().Obj).F_Debugging)
 				{
-					THIS.hard_link.Obj.F_Trap_write_.Obj.write.F_Usage_count=THIS.hard_link.Obj.F_Trap_write_.Obj.F_Usage_count+1;
+					((C_Fun)((C_Var)THIS.hard_link.Obj).F_Trap_write_.Obj.write).F_Usage_count=((C_Fun)((C_Var)THIS.hard_link.Obj).F_Trap_write_.Obj).F_Usage_count+1;
 				}
 				AL4_object.Object_assign_hard(ref V_Chosen, V_Write.Obj);
 			}
@@ -421,44 +421,44 @@ break;
 			{
 			if (AL4_system.Is_none(V_Add)==false)
 			{
-				if (false==AL4_system.Is_none(THIS.hard_link.Obj.F_Trap_add_))
+				if (false==AL4_system.Is_none(((C_Var)THIS.hard_link.Obj).F_Trap_add_))
 				{
-					THIS.Do.M_Parse().Obj.Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item+13]+" "+THIS.hard_link.Obj.F_Names.get_str(0));
+					((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item+13]+" "+((C_Var)THIS.hard_link.Obj).F_Names.get_str(0));
 				}
-				AL4_object.Object_assign_weak(ref THIS.hard_link.Obj.write.F_Trap_add_, V_Add.Obj);
-				if (THIS.Do.M_comp().Obj.F_Debugging)
+				AL4_object.Object_assign_weak(ref ((C_Var)THIS.hard_link.Obj.write).F_Trap_add_, V_Add.Obj);
+				if (((C_Compiler)THIS.Do.M_comp().Obj).F_Debugging)
 				{
-					THIS.hard_link.Obj.F_Trap_add_.Obj.write.F_Usage_count=THIS.hard_link.Obj.F_Trap_add_.Obj.F_Usage_count+1;
+					((C_Fun)((C_Var)THIS.hard_link.Obj).F_Trap_add_.Obj.write).F_Usage_count=((C_Fun)((C_Var)THIS.hard_link.Obj).F_Trap_add_.Obj).F_Usage_count+1;
 				}
 				AL4_object.Object_assign_hard(ref V_Chosen, V_Add.Obj);
 			}
 			}
 			}
-			if (((C_Fun)V_Chosen.Obj).F_Trap_field.Obj!=THIS.hard_link.Obj && AL4_system.Is_none(V_Chosen.Obj.F_Trap_field)==false)
+			if (((C_Fun)V_Chosen.Obj).F_Trap_field.Obj!=THIS.hard_link.Obj && AL4_system.Is_none(((C_Fun)V_Chosen.Obj).F_Trap_field)==false)
 			{
-				THIS.Do.M_Parse().Obj.Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item+14]);
+				((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(AL4_system.Localize_str[C_Var.First_localize_item+14]);
 			}
-			AL4_object.Object_assign_hard(ref V_Chosen.Obj.write.F_Trap_field, THIS.hard_link.Obj);
+			AL4_object.Object_assign_hard(ref ((C_Fun)V_Chosen.Obj.write).F_Trap_field, THIS.hard_link.Obj);
 			}
 			finally
 			{
-				THIS.Do.M_Parse().Obj.write.F_Line=X_Store_line2;
+				((C_Parser)THIS.Do.M_Parse().Obj.write).F_Line=X_Store_line2;
 			}
 			}
 			finally
 			{
-				AL4_object.Object_assign_hard(ref THIS.Do.M_comp().Obj.write.F_Current_class, X_Store_current_class2.Obj);
+				AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.Do.M_comp().Obj.write).F_Current_class, X_Store_current_class2.Obj);
 			}
 		}
 		}
 		finally
 		{
-			THIS.Do.M_Parse().Obj.write.F_Line=X_Store_pos;
+			((C_Parser)THIS.Do.M_Parse().Obj.write).F_Line=X_Store_pos;
 		}
 		}
 		finally
 		{
-			AL4_object.Object_assign_hard(ref THIS.Do.M_comp().Obj.write.F_Current_class, X_Store_current_class.Obj);
+			AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.Do.M_comp().Obj.write).F_Current_class, X_Store_current_class.Obj);
 		}
 	}
 	finally

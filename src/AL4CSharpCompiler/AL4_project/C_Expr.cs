@@ -25,17 +25,17 @@ namespace AL4_project
             int limit;
             try
             {
-                if (!(new byte[]{(byte)(E_type.CLASS),(byte)(E_type.ENTITY)}).Contains(((C_Type)(X_T.Obj)).F_Kind))
+                if (!(new byte[]{(byte)(5),(byte)(7)}).Contains(((C_Type)(X_T.Obj)).F_Kind))
                 { ((C_Parser)(X_Parse.Obj)).Do.M_Err(AL4_system.Localize_str[130+First_localize_item]
                      + ": " + ((C_Parser)(X_Parse.Obj)).Do.M_Next20()); }
-                if (((C_Type)(X_T.Obj)).F_Modifiers.get_bool((int)F_Modifiers_for_type.ABSTRACT) && !X_Base 
+                if (((C_Type)(X_T.Obj)).F_Modifiers.get_bool(0) && !X_Base 
                          && !((C_Fun)(((C_Compiler)(M_comp(X_Parse).Obj)).F_Current_fun.Obj)).F_Is_test)
                 { ((C_Parser)(X_Parse.Obj)).Do.M_Err(AL4_system.Localize_str[131+First_localize_item]
                      + ": " + ((C_Type)(X_T.Obj)).Do.M_Whole_name()); }
                 init.Delete_range(0, int.MaxValue);
                 init2.Delete_range(0, int.MaxValue);
                 Object_assign_hard(ref result, New().Obj);
-                ((C_Expr)(result.Obj.write)).F_Operation = (byte)(E_operation.NEW_OBJ);
+                ((C_Expr)(result.Obj.write)).F_Operation = (byte)(8);
                 Object_assign_weak(ref ((C_Expr)(result.Obj.write)).F_Type_obj_, X_T.Obj);
                 ((C_Expr)(result.Obj.write)).F_At_line = ((C_Parser)(X_Parse.Obj)).F_Line;
                 ((C_Expr)(result.Obj.write)).F_At_pos = ((C_Parser)(X_Parse.Obj)).F_Pos;
@@ -62,10 +62,10 @@ namespace AL4_project
                         name = ((C_Parser)(X_Parse.Obj)).Do.M_Ident();
                         Object_assign_hard(ref field, ((C_Type)(X_T.Obj)).Do.M_Find_field(name).Obj);
                         Object_assign_hard(ref type, ((C_Var)(field.Obj)).F_Type_.Obj);
-                        if (((C_Type)(type.Obj)).F_Kind == (byte)(E_type.DICT)) {
+                        if (((C_Type)(type.Obj)).F_Kind == (byte)(4)) {
                             Object_assign_hard(ref type, ((C_Type)(type.Obj)).F_Base_.Obj);}
                         Object_assign_hard(ref type2, ((C_Compiler)(M_comp(X_Parse).Obj)).F_Current_class.Obj);
-                        if (((C_Type)(type.Obj)).F_Kind == (byte)(E_type.CLASS)
+                        if (((C_Type)(type.Obj)).F_Kind == (byte)(5)
                          && !((C_Type)(type.Obj)).F_Names.Contains("{}")
                          && (type.Obj != type2.Obj) 
                          && !((C_Type)(type2.Obj)).F_Import_.Contains(type)
@@ -80,7 +80,7 @@ namespace AL4_project
                                                            + " " + ((C_Type)(type.Obj)).Do.M_Whole_name()
                                                            + " " + AL4_system.Localize_str[134 + First_localize_item]);
                         }
-                        else if (((C_Type)(type.Obj)).F_Kind == (byte)(E_type.CLASS)
+                        else if (((C_Type)(type.Obj)).F_Kind == (byte)(5)
                          && (type.Obj != type2.Obj)
                          && !((C_Type)(type2.Obj)).F_Used_imports_.Contains(type))
                         {
@@ -120,7 +120,7 @@ namespace AL4_project
                     Object_assign_hard(ref fv, ((C_Type)(sup_type.Obj)).F_Field.get_obj(start).Obj);
                     if((AL4_system.global_activity_counter = AL4_system.global_activity_counter - 1) < 0)
                     { AL4_system.check_long_operation();}
-                        if (((C_Var)(fv.Obj)).F_Modifier.get_bool((int)(E_modifier.CLONE)))
+                        if (((C_Var)(fv.Obj)).F_Modifier.get_bool(1))
                             init.Add(fv);
                     }
                     for (var_2 = ((C_Type)(sup_type.Obj)).F_Init.Count, start = 0;start < var_2; start++)
@@ -194,7 +194,7 @@ namespace AL4_project
                 {
                 start = ((C_Parser)(X_Parse.Obj)).F_Pos;
                     Object_assign_hard(ref obj, New().Owned_by(X_Obj).Obj);
-                    ((C_Expr)(obj.Obj.write)).F_Operation = (byte)(E_operation.FIELD);
+                    ((C_Expr)(obj.Obj.write)).F_Operation = (byte)(7);
                     Object_assign_hard(ref ((C_Expr)(obj.Obj.write)).F_Var_arg, X_F.Obj);
                     ((C_Expr)(obj.Obj.write)).F_At_line = ((C_Parser)(X_Parse.Obj)).F_Line;
                     ((C_Expr)(obj.Obj.write)).F_At_pos = start;
@@ -204,7 +204,7 @@ namespace AL4_project
                         if (!(((C_Parser)(X_Parse.Obj)).Do.M_Symbol("]")))
                         {
                             Object_assign_hard(ref obj_t1, New().Owned_by(X_Obj).Obj);
-                            ((C_Expr)(obj_t1.Obj.write)).F_Operation = (byte)(E_operation.INDEX);
+                            ((C_Expr)(obj_t1.Obj.write)).F_Operation = (byte)(6);
                             Object_assign_weak(ref ((C_Expr)(obj_t1.Obj.write)).F_Arg1_, obj.Obj);
                             ((C_Expr)(obj_t1.Obj.write)).F_At_line = ((C_Parser)(X_Parse.Obj)).F_Line;
                             ((C_Expr)(obj_t1.Obj.write)).F_At_pos = ((C_Parser)(X_Parse.Obj)).F_Pos;
@@ -230,7 +230,7 @@ namespace AL4_project
                     { priv = !((C_Type)(((C_Compiler)(M_comp(X_Parse).Obj)).F_Current_class.Obj)).Do.M_Is_descend(((C_Expr)(X_Obj.Obj)).Do.M_Type_expr(), M_comp(X_Parse)); }
                     if (priv)
                     { ((C_Parser)(X_Parse.Obj)).Do.M_Err(AL4_system.Localize_str[142 + First_localize_item] + " " + ((C_Var)(X_F.Obj)).F_Names.get_str(((C_Var)(X_F.Obj)).F_Names.Count - 1)); }
-                    prot = !(((C_Var)(X_F.Obj)).F_Modifier.get_bool((int)(E_modifier.CLONE))) && ((C_Var)(X_F.Obj)).F_Modifier.get_bool((int)(E_modifier.PROT));
+                    prot = !(((C_Var)(X_F.Obj)).F_Modifier.get_bool(1)) && ((C_Var)(X_F.Obj)).F_Modifier.get_bool(0);
                     prot = prot && !(((C_Compiler)(M_comp(X_Parse).Obj)).F_Current_class.Obj == ((C_Var)(X_F.Obj)).F_In_type_.Obj);
                     prot = prot && !(((C_Type)(((C_Compiler)(M_comp(X_Parse).Obj)).F_Current_class.Obj)).Do.M_Is_descend(((C_Expr)(X_Obj.Obj)).Do.M_Type_expr(), M_comp(X_Parse)));
                     if (prot)
@@ -269,7 +269,7 @@ namespace AL4_project
             try
             {
                 Object_assign_hard(ref array, New().Obj);
-                ((C_Expr)(array.Obj.write)).F_Operation = (byte)(E_operation.ARRAY);
+                ((C_Expr)(array.Obj.write)).F_Operation = (byte)(9);
                 ((C_Expr)(array.Obj.write)).F_At_line = ((C_Parser)(X_Parse.Obj)).F_Line;
                 ((C_Expr)(array.Obj.write)).F_At_pos = ((C_Parser)(X_Parse.Obj)).F_Pos;
                 ((C_Parser)(X_Parse.Obj)).Do.M_Wait("[");
@@ -282,7 +282,7 @@ namespace AL4_project
                         Object_assign_hard_noincref(ref obj, M_Recognize(X_Parse).Obj);
                         ((C_Fun)(((C_Compiler)(M_comp(X_Parse).Obj)).F_Current_fun.Obj)).F_All_expr.Add(obj);
                         ((C_Expr)(array.Obj.write)).F_Items_.Add(obj);
-                        if (((C_Expr)(obj.Obj)).F_Operation != (byte)(E_operation.CONST))
+                        if (((C_Expr)(obj.Obj)).F_Operation != (byte)(11))
                         { ((C_Parser)(X_Parse.Obj)).Do.M_Err(AL4_system.Localize_str[144+First_localize_item]); }
                         M_check_compat_items(array, X_Parse );
                         if(!((C_Parser)(X_Parse.Obj)).Do.M_Symbol(","))
@@ -322,24 +322,24 @@ namespace AL4_project
                     {
                         switch (((C_Type)(((C_Expr)(((C_Expr)(X_A.Obj)).F_Items_.get_obj(0).Obj)).Do.M_Type_expr().Obj)).F_Kind)
                         {
-                        case (byte)(E_type.STR):
-                        case (byte)(E_type.ERR):
-                        case (byte)(E_type.DICT):
+                        case (byte)(3):
+                        case (byte)(6):
+                        case (byte)(4):
                             compat = ((C_Expr)(item.Obj)).Do.M_Type_expr().Obj == ((C_Expr)(((C_Expr)(X_A.Obj)).F_Items_.get_obj(0).Obj)).Do.M_Type_expr().Obj;
                             break;
-                        case (byte)(E_type.INT):
-                        case (byte)(E_type.REAL):
-                            compat = (new byte[]{(byte)(E_type.INT),(byte)(E_type.REAL)}).Contains(((C_Type)(((C_Expr)(item.Obj)).Do.M_Type_expr().Obj)).F_Kind);
+                        case (byte)(1):
+                        case (byte)(2):
+                            compat = (new byte[]{(byte)(1),(byte)(2)}).Contains(((C_Type)(((C_Expr)(item.Obj)).Do.M_Type_expr().Obj)).F_Kind);
                             Object_assign_weak(ref ((C_Expr)(X_A.Obj.write)).F_Type_obj_, M_int_or_real(((C_Expr)(X_A.Obj)).F_Type_obj_, ((C_Expr)(item.Obj)).Do.M_Type_expr()).Obj);
                             break;
-                        case (byte)(E_type.BOOL):
-                            compat = ((C_Type)(((C_Expr)(item.Obj)).Do.M_Type_expr().Obj)).F_Kind == (byte)(E_type.BOOL);
+                        case (byte)(0):
+                            compat = ((C_Type)(((C_Expr)(item.Obj)).Do.M_Type_expr().Obj)).F_Kind == (byte)(0);
                             break;
-                        case (byte)(E_type.CLASS):
+                        case (byte)(5):
                             compat = (((C_Type)(((C_Expr)(item.Obj)).Do.M_Type_expr().Obj)).Do.M_Is_descend(((C_Expr)(X_A.Obj)).F_Type_obj_, M_comp(X_Parse))) 
                                     || ((C_Expr)(X_A.Obj)).F_Type_obj_.Obj == ((C_Expr)(item.Obj)).Do.M_Type_expr().Obj;
                             break;
-                        case (byte)(E_type.ENTITY):
+                        case (byte)(7):
                             compat = ((C_Expr)(item.Obj)).Do.M_Type_expr().Obj == ((C_Expr)(((C_Expr)(X_A.Obj)).F_Items_.get_obj(0).Obj)).Do.M_Type_expr().Obj;
                             break;
                         }
@@ -366,7 +366,7 @@ namespace AL4_project
         public static Ref_obj M_int_or_real(Ref_obj X_T1,  Ref_obj X_T2)
         {
             Ref_obj result = C_Type.NoneObj_C_Type.hard_link;
-            if (((C_Type)(X_T2.Obj)).F_Kind == (byte)(E_type.REAL))
+            if (((C_Type)(X_T2.Obj)).F_Kind == (byte)(2))
             { Object_assign_hard(ref result, X_T2.Obj); }
             else
             { Object_assign_hard(ref result, X_T1.Obj); }
@@ -376,7 +376,7 @@ namespace AL4_project
         {
             Ref_obj result = NoneObj_C_Expr.hard_link;
             Object_assign_hard(ref result, New().Owned_by(((C_Compiler)(M_comp(X_Parse).Obj)).F_Current_fun).Obj);
-                    ((C_Expr)(result.Obj.write)).F_Operation = (byte)(E_operation.CONST);
+                    ((C_Expr)(result.Obj.write)).F_Operation = (byte)(11);
                 Object_assign_hard(ref ((C_Expr)(result.Obj.write)).F_Var_arg, C_Var.New().Obj);
                     ((C_Var)(((C_Expr)(result.Obj)).F_Var_arg.Obj.write)).F_Line = (-3);
                 Object_assign_weak(ref ((C_Var)(((C_Expr)(result.Obj)).F_Var_arg.Obj.write)).F_Type_, ((C_Compiler)(M_comp(X_Parse).Obj)).F_TYPE_STR.Obj);

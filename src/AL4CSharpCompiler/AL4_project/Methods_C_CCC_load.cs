@@ -48,16 +48,16 @@ namespace AL4_project {
             string s = "";
             X_names.Clear();
             // ewentualny prefix i postfix; zwykłe nazwy nie mają ani prefixu, ani postfixu
-            if (THIS.F_ccc.Do.M_Symbol("{")) {
+            if (((C_Text_parser)THIS.F_ccc.Obj).Do.M_Symbol("{")) {
                 prefix = "{";
                 postfix = "}";
             }
-            else if (THIS.F_ccc.Do.M_Symbol("'")) {
+            else if (((C_Text_parser)THIS.F_ccc.Obj).Do.M_Symbol("'")) {
                 prefix = "'";
                 postfix = "'";
             }
-            THIS.F_ccc.Do.M_Scan_names(X_names, "");
-            if (!"".Equals(postfix)) THIS.F_ccc.Do.M_Wait(postfix);
+            ((C_Text_parser)THIS.F_ccc.Obj).Do.M_Scan_names(X_names, "");
+            if (!"".Equals(postfix)) ((C_Text_parser)THIS.F_ccc.Obj).Do.M_Wait(postfix);
             for (int i = 0; i <= X_names.Count - 1; i++) {
                 // zabezpieczenie przed zbyt długim czasem pracy
                 if (AL4.AL4_system.global_activity_counter-- < 0) {
@@ -68,8 +68,8 @@ namespace AL4_project {
             }
             // ewentualne końcowe policzenie ostatniej nazwy wyliczeniowej
             // dotyczy enumów i structure'ów
-            if (X_want_final && THIS.F_ccc.Do.M_Symbol("final=")) {
-                Result = THIS.F_ccc.Do.M_Ident();
+            if (X_want_final && ((C_Text_parser)THIS.F_ccc.Obj).Do.M_Symbol("final=")) {
+                Result = ((C_Text_parser)THIS.F_ccc.Obj).Do.M_Ident();
             }
             return Result;
         }

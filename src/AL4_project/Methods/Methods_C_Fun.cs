@@ -317,15 +317,65 @@ assignment.Ref_dec_hard();
 call_item.Ref_dec_hard();
 }
 }
- public virtual void M_disallow_new_operations(Ref_obj X_E)
-{
+ public virtual void M_disallow_new_operations(Ref_obj X_E) {
+// new objects (and structures returned by functions) left in a branch condition after extracting are not allowed
+if (AL4_system.Recursion_counter > AL4_system.Max_recursion_deep) throw new TooDeepRecursionException();
+AL4_system.Recursion_counter++;
+Ref_obj sub_item = C_Expr.NoneObj_C_Expr.hard_link;
+try {
+if (AL4_system.Is_none(X_E)) return;
+byte[] call_operations = {2, 4, 3};
+if (((C_Expr)X_E.Obj).F_Operation == 8 || AL4_system.ArrayContains(call_operations, ((C_Expr)X_E.Obj).F_Operation) && ((C_Type)((C_Expr)X_E.Obj).Do.M_Type_expr().Obj).F_Kind == 7 && !((C_Expr)X_E.Obj).Do.M_Is_array()) {
+THIS.Do.M_err(AL4_system.Localize_str[289 + C_Fun.First_localize_item]);
+return;
 }
-public virtual void M_Call_method_write(Ref_obj X_M)
-{
+THIS.Do.M_disallow_new_operations(((C_Expr)X_E.Obj).F_Arg1_);
+THIS.Do.M_disallow_new_operations(((C_Expr)X_E.Obj).F_Arg2_);
+THIS.Do.M_disallow_new_operations(((C_Expr)X_E.Obj).F_Arg3_);
+THIS.Do.M_disallow_new_operations(((C_Expr)X_E.Obj).F_This_);
+int items_count = ((C_Expr)X_E.Obj).F_Items_.Count;
+for (int items_index = 0; items_index < items_count; items_index++) {
+AL4_object.Object_assign_hard(ref sub_item, ((C_Expr)X_E.Obj).F_Items_.get_obj(items_index).Obj);
+if ((AL4_system.global_activity_counter = AL4_system.global_activity_counter - 1) < 0) AL4_system.check_long_operation();
+THIS.Do.M_disallow_new_operations(sub_item);
 }
-public virtual Ref_obj M_search_write(Ref_obj X_W)
-{
+}catch(TooDeepRecursionException ex) {
+AL4_system.Any_exception(ex);
+if (AL4_system.Recursion_counter > 1) throw;
+}
+finally {
+AL4_system.Recursion_counter--;
+sub_item.Ref_dec_hard();
+}
+}
+public virtual void M_Call_method_write(Ref_obj X_M) {
+// a statement Dest << Item calls the method Write(STR) of the destination object: check the method and register the call
+if (AL4_system.Is_none(X_M)) return;
+if (((C_Fun)X_M.Obj).F_Modifiers.get_bool(3)) {
+THIS.Do.M_err(AL4_system.Localize_str[290 + C_Fun.First_localize_item]);
+}
+else if (((C_Fun)X_M.Obj).F_Param.Count != 1 || !AL4_system.Is_none(((C_Fun)X_M.Obj).F_Result) || ((C_Var)((C_Fun)X_M.Obj).F_Param.get_obj(0).Obj).F_Is_array || ((C_Type)((C_Var)((C_Fun)X_M.Obj).F_Param.get_obj(0).Obj).F_Type_.Obj).F_Kind != 3) {
+THIS.Do.M_err(AL4_system.Localize_str[291 + C_Fun.First_localize_item]);
+}
+((C_Fun)X_M.Obj).Do.M_Warn_about_deprecated();
+((C_Fun)X_M.Obj.write).F_Usage_count = ((C_Fun)X_M.Obj).F_Usage_count + 1;
+((C_Fun)X_M.Obj.write).F_Count_ref = ((C_Fun)X_M.Obj).F_Count_ref + 1;
+THIS.Do.M_Calls_fun(X_M);
+}
+public virtual Ref_obj M_search_write(Ref_obj X_W) {
+// finds the method Write of the class X_W (the destination of <<)
+Ref_obj write_fun = C_Fun.NoneObj_C_Fun.hard_link;
+try {
+AL4_object.Object_assign_hard(ref write_fun, ((C_Type)X_W.Obj).Do.M_Search_fun("Write", 4, false).Obj);
+if (AL4_system.Is_none(write_fun)) {
+THIS.Do.M_err(AL4_system.Localize_str[297 + C_Fun.First_localize_item] + " " + ((C_Type)X_W.Obj).Do.M_Whole_name() + " " + AL4_system.Localize_str[298 + C_Fun.First_localize_item]);
+}
+return write_fun;
+}catch(System.OutOfMemoryException ex) {
+AL4_system.Any_exception(ex);
+if (AL4_system.Recursion_counter > 1) throw;
 return C_Fun.NoneObj_C_Fun.hard_link;
+}
 }
 }
 }

@@ -121,20 +121,20 @@ namespace AL4_project {
 					W_T_1 = ((C_Expr)X_V.Obj).Do.M_Type_expr();
 					W_Sw_4 = ((C_Type)W_T_1.Obj).F_Kind;
 					switch(W_Sw_4) { 
-						case (int)C_Type.E_kind_type.T_BOOL:
+						case 0:
 							AL4.AL4_object.Object_assign_hard(ref W_Result, ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_BoolStr.Obj);
 							break;
-						case (int)C_Type.E_kind_type.T_INT:
-						case (int)C_Type.E_kind_type.T_BYTE:
+						case 1:
+						case 6:
 							AL4.AL4_object.Object_assign_hard(ref W_Result, ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Str.Obj);
 							break;
-						case (int)C_Type.E_kind_type.T_REAL:
+						case 2:
 							AL4.AL4_object.Object_assign_hard(ref W_Result, ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_RealStr.Obj);
 							break;
-						case (int)C_Type.E_kind_type.T_STRING:
-						case (int)C_Type.E_kind_type.T_ENUM:
-						case (int)C_Type.E_kind_type.T_KEYF:
-						case (int)C_Type.E_kind_type.T_TEXT:
+						case 3:
+						case 4:
+						case 5:
+						case 7:
 							((C_Parser)X_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[First_localize_item+119]+" "+C_Type.Names_E_kind_type[(int)((C_Type)W_T_1.Obj).F_Kind]);
 							break;
 					}
@@ -144,20 +144,20 @@ namespace AL4_project {
 					W_T_2 = ((C_Expr)X_V.Obj).Do.M_Type_expr();
 					W_Sw_11 = ((C_Type)W_T_2.Obj).F_Kind;
 					switch(W_Sw_11) { 
-						case (int)C_Type.E_kind_type.T_STRING:
+						case 3:
 							AL4.AL4_object.Object_assign_hard(ref W_Result, ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_StrInt.Obj);
 							break;
-						case (int)C_Type.E_kind_type.T_REAL:
+						case 2:
 							AL4.AL4_object.Object_assign_hard(ref W_Result, ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_RealInt.Obj);
 							break;
-						case (int)C_Type.E_kind_type.T_ENUM:
+						case 4:
 							AL4.AL4_object.Object_assign_hard(ref W_Result, ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_EnumInt.Obj);
 							break;
-						case (int)C_Type.E_kind_type.T_BOOL:
-						case (int)C_Type.E_kind_type.T_INT:
-						case (int)C_Type.E_kind_type.T_KEYF:
-						case (int)C_Type.E_kind_type.T_BYTE:
-						case (int)C_Type.E_kind_type.T_TEXT:
+						case 0:
+						case 1:
+						case 5:
+						case 6:
+						case 7:
 							((C_Parser)X_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[First_localize_item+120]);
 							break;
 					}
@@ -246,7 +246,7 @@ namespace AL4_project {
 				case 8:
 					W_Sw_14 = ((C_Type)((C_Expr)X_V.Obj).Do.M_Type_expr().Obj).F_Kind;
 					switch(W_Sw_14) { 
-						case (int)C_Type.E_kind_type.T_TEXT:
+						case 7:
 							AL4.AL4_object.Object_assign_hard(ref W_Result, ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Clone.Obj);
 							break;
 					}
@@ -255,7 +255,7 @@ namespace AL4_project {
 				case 9:
 					W_Sw_15 = ((C_Type)((C_Expr)X_V.Obj).Do.M_Type_expr().Obj).F_Kind;
 					switch(W_Sw_15) { 
-						case (int)C_Type.E_kind_type.T_TEXT:
+						case 7:
 							AL4.AL4_object.Object_assign_hard(ref W_Result, ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Dismiss.Obj);
 							break;
 					}
@@ -293,7 +293,7 @@ namespace AL4_project {
 			
 			if(W_Imported == false) ((C_Parser)X_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[First_localize_item+123]);
 			AL4.AL4_object.Object_assign_hard(ref W_Expr_T, ((C_Expr)X_V.Obj).Do.M_Type_expr().Obj);
-			W_Type_OK = (((C_Type)W_Expr_T.Obj).F_Kind == (int)C_Type.E_kind_type.T_STRING);
+			W_Type_OK = (((C_Type)W_Expr_T.Obj).F_Kind == 3);
 			W_Type_OK = W_Type_OK && ((C_Expr)X_V.Obj).Do.M_Is_constant_expr();
 			W_Type_OK = W_Type_OK && !((C_Expr)X_V.Obj).Do.M_Is_array();
 			if(W_Type_OK == false) ((C_Parser)X_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[First_localize_item+124]+" "+C_Type.Names_E_kind_type[(int)((C_Type)W_Expr_T.Obj).F_Kind]);
@@ -320,14 +320,14 @@ namespace AL4_project {
 			((C_Parser)X_Parse.Obj).Do.M_Wait("*");
 			AL4.AL4_object.Object_assign_hard(ref W_Array_item, ((C_Compiler)M_comp(X_Parse).Obj).F_Current_array.Obj);
 			if(AL4.AL4_system.Is_none(W_Array_item) == true) ((C_Parser)X_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[First_localize_item+128]);
-			if(((C_Expr)W_Array_item.Obj).F_Operation == (int)C_Expr.E_operation.OPR_ARRAY) ((C_Parser)X_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[First_localize_item+129]);
+			if(((C_Expr)W_Array_item.Obj).F_Operation == 2) ((C_Parser)X_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[First_localize_item+129]);
 			AL4.AL4_object.Object_assign_hard(ref W_Call_SYSFUN_Count, New().Owned_by(((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun).Obj);
-			((C_Expr)W_Call_SYSFUN_Count.Obj.write).F_Operation = (int)C_Expr.E_operation.OPR_RFUN;
+			((C_Expr)W_Call_SYSFUN_Count.Obj.write).F_Operation = 4;
 			AL4.AL4_object.Object_assign_weak(ref ((C_Expr)W_Call_SYSFUN_Count.Obj.write).F_Fun_, ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Count.Obj);
 			((C_Expr)W_Call_SYSFUN_Count.Obj.write).F_Items_.Add(W_Array_item);
 			if(((C_Expr)W_Array_item.Obj).Do.M_Is_array() == false) AL4.AL4_object.Object_assign_weak(ref ((C_Expr)W_Call_SYSFUN_Count.Obj.write).F_Fun_, ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Len.Obj);
 			AL4.AL4_object.Object_assign_hard(ref W_Result, New().Obj);
-			((C_Expr)W_Result.Obj.write).F_Operation = (int)C_Expr.E_operation.OPR_MINUS;
+			((C_Expr)W_Result.Obj.write).F_Operation = 1;
 			((C_Expr)W_Result.Obj.write).F_Sign = 1;
 			AL4.AL4_object.Object_assign_weak(ref ((C_Expr)W_Result.Obj.write).F_Arg1_, W_Call_SYSFUN_Count.Obj);
 			((C_Expr)W_Result.Obj.write).F_At_line = ((C_Parser)X_Parse.Obj).F_Line;
@@ -335,7 +335,7 @@ namespace AL4_project {
 			AL4.AL4_object.Object_assign_weak(ref ((C_Expr)W_Result.Obj.write).F_Type_obj_, ((C_Compiler)M_comp(X_Parse).Obj).F_TYPE_INT.Obj);
 			((C_Expr)W_Result.Obj.write).F_Is_star_operation = true;
 			AL4.AL4_object.Object_assign_weak(ref ((C_Expr)W_Result.Obj.write).F_Arg2_, New().Owned_by(W_Result).Obj);
-			((C_Expr)((C_Expr)W_Result.Obj).F_Arg2_.Obj.write).F_Operation = (int)C_Expr.E_operation.OPR_VAR;
+			((C_Expr)((C_Expr)W_Result.Obj).F_Arg2_.Obj.write).F_Operation = 11;
 			AL4.AL4_object.Object_assign_hard(ref ((C_Expr)((C_Expr)W_Result.Obj).F_Arg2_.Obj.write).F_Var_arg, ((C_Compiler)M_comp(X_Parse).Obj).F_N1_c.Obj);
 			return W_Result;
 		} 		catch(System.OutOfMemoryException W_Exception) { 

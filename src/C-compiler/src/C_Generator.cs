@@ -3,7 +3,7 @@ namespace AL4_project
 {
 public partial class C_Generator : AL4.AL4_object 
 {
-public static int First_localize_item;
+public static int First_localize_item = 900;
 public C_Generator Write { get { return (C_Generator)write; } set { write = value; } }
 public DynAByte F_Rtti_all_types;
 public Ref_obj F_Comp;
@@ -468,6 +468,7 @@ public static string M_find_csc_compiler()
    string s = "";
    try
    {
+   if(!System.OperatingSystem.IsWindows()) return "mcs"; // Linux: Mono's C# compiler (Debian's mono-mcs) stands for csc.exe
    lg = C_String_functions.M_Trailing_slash(C_System_functions.M_Get_windows_dir());
    path = lg + "Microsoft.NET\\Framework\\";
    m_filter.Delete_range(0,int.MaxValue);

@@ -308,7 +308,7 @@ public partial class Methods_C_Generator : AL4.Methods_AL4_object {
        if (0 > --AL4.AL4_system.global_activity_counter){ AL4.AL4_system.check_long_operation();}
 
       if ((((C_Type)((C_Var)R_VR3.Obj).F_Type_.Obj).F_Kind ==
-           C_Type.C_TYPE_structure &&
+           7 &&
           (C_Type)((C_Var)R_VR3.Obj).F_Type_.Obj !=
            (C_Type)X_Obj.get_obj(X_Index).Obj &&
           X_Obj.Contains(((C_Var)R_VR3.Obj).F_Type_)))
@@ -456,19 +456,18 @@ public partial class Methods_C_Generator : AL4.Methods_AL4_object {
 
       switch( ((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind )
       {
-        case C_Type.C_TYPE_String:
+        case 3:
           ((C_Generator)THIS.write).F_o.set_str(
              ((C_Generator)THIS).F_o.Count-1,
              ((C_Generator)THIS).F_o.get_str(((C_Generator)THIS).F_o.Count-1)
              + " = " + '\"' + '\"' + ";");
         break;
-        case C_Type.C_TYPE_integer:
-        case C_Type.C_TYPE_long:
-        case C_Type.C_TYPE_real:
-        case C_Type.C_TYPE_byte:
-        case C_Type.C_TYPE_Enumeration:
-        case C_Type.C_TYPE_boolean:
-        case C_Type.C_TYPE_structure:
+        case 1:
+        case 2:
+        case 6:
+        case 4:
+        case 0:
+        case 7:
         ((C_Generator)THIS.write).F_o.set_str(
              ((C_Generator)THIS).F_o.Count-1,
              ((C_Generator)THIS).F_o.get_str(((C_Generator)THIS).F_o.Count-1)

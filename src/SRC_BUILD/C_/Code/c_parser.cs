@@ -353,7 +353,7 @@ namespace AL4_project
                                 V_Terminator = true;
                                 V_F = V_F + V_S.Length - 1;
                             }
-                            for( V_I=X_P; V_I < V_F+1; V_I++) 
+                            for( V_I=(V_J == X_L ? X_P : 0); V_I < V_F+1; V_I++) 
                             {
                                 if (--AL4_system.global_activity_counter < 0)
                                 {
@@ -400,7 +400,7 @@ namespace AL4_project
                                 V_Terminator = true;
                                 V_F = V_F + V_S.Length - 1;
                             }
-                            for( V_I=X_P; V_I < V_F+1; V_I++) 
+                            for( V_I=(V_J == X_L ? X_P : 0); V_I < V_F+1; V_I++) 
                             {
                                 if (--AL4_system.global_activity_counter < 0)
                                 {

@@ -307,7 +307,7 @@ namespace AL4_project {
                     switch (opText) {
                         case "+=": case "-=": case "*=": case "/=": case "%=":
                         case "&=": case "|=": case "^=": case "&&=": case "||=":
-                            AL4.AL4_object.Object_assign_hard_noincref(ref ((C_Assign)assign.Obj.write).F_Source, THIS.Do.M_binary(X_Left, Array.IndexOf(compoundOps, opText), source).Obj);
+                            AL4.AL4_object.Object_assign_hard_noincref(ref ((C_Assign)assign.Obj.write).F_Source, THIS.Do.M_binary(X_Left, (byte)Array.IndexOf(compoundOps, opText), source).Obj);
                             break;
                         case "=":
                             if (!AL4.AL4_system.Is_none(X_Left)
@@ -405,12 +405,66 @@ namespace AL4_project {
                 innerSource.Ref_dec_hard();
             }
         }
-            public virtual void M_right_side_is_new_object(Ref_obj X_Left, Ref_obj X_R, int X_Pos_r)
-        {
+        public virtual void M_right_side_is_new_object(AL4.Ref_obj X_Left, AL4.Ref_obj X_R, int X_Pos_r){
+            // X_Left = new object (or a structure) created in the right side X_R, which starts at the position X_Pos_r
+            int savedPos = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Pos;
+            try {
+                ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Pos = X_Pos_r;
+                if (((C_Expr)X_Left.Obj).Do.M_Is_weak()) {
+                    if (((C_Type)((C_Expr)X_R.Obj).Do.M_Type_expr().Obj).F_Kind == 7) {
+                        THIS.Do.M_err(AL4.AL4_system.Localize_str[292 + C_Fun.First_localize_item]);
+                    }
+                    else {
+                        THIS.Do.M_err(AL4.AL4_system.Localize_str[293 + C_Fun.First_localize_item]);
+                    }
+                }
+                else if (((C_Type)((C_Expr)X_R.Obj).Do.M_Type_expr().Obj).F_Kind != 7
+                    && AL4.AL4_system.Is_none(((C_Expr)X_R.Obj).F_Owned_)
+                    && AL4.AL4_system.Is_none(((C_Expr)X_R.Obj).F_Array_)
+                    && THIS.Do.M_is_local_var_only(X_Left)) {
+                    THIS.Do.M_err(AL4.AL4_system.Localize_str[295 + C_Fun.First_localize_item]);
+                }
+            }
+            finally {
+                ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Pos = savedPos;
+            }
         }
-        public virtual Ref_obj M_binary(Ref_obj X_L, byte X_B, Ref_obj X_R)
-        {
-            return C_Expr.NoneObj_C_Expr.hard_link;
+        public virtual AL4.Ref_obj M_binary(AL4.Ref_obj X_L, byte X_B, AL4.Ref_obj X_R){
+            // builds the expression X_L op X_R for a compound assignment X_L op= X_R (X_B is the sign of the operation)
+            AL4.Ref_obj result = C_Expr.NoneObj_C_Expr.hard_link;
+            AL4.Ref_obj leftType = C_Type.NoneObj_C_Type.hard_link;
+            AL4.Ref_obj rightType = C_Type.NoneObj_C_Type.hard_link;
+            try {
+                AL4.AL4_object.Object_assign_hard(ref result, C_Expr.New().Obj);
+                ((C_Expr)result.Obj.write).F_Operation = 1;
+                ((C_Expr)result.Obj.write).F_Sign = X_B;
+                AL4.AL4_object.Object_assign_weak(ref ((C_Expr)result.Obj.write).F_Arg1_, X_L.Obj);
+                AL4.AL4_object.Object_assign_weak(ref ((C_Expr)result.Obj.write).F_Arg2_, X_R.Obj);
+                ((C_Expr)result.Obj.write).F_At_line = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Line;
+                ((C_Expr)result.Obj.write).F_At_pos = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Pos;
+                ((C_Fun)THIS.hard_link.Obj).F_All_expr.Add(result);
+                AL4.AL4_object.Object_assign_hard(ref leftType, ((C_Expr)X_L.Obj).Do.M_Type_expr().Obj);
+                AL4.AL4_object.Object_assign_hard(ref rightType, ((C_Expr)X_R.Obj).Do.M_Type_expr().Obj);
+                AL4.AL4_object.Object_assign_weak(ref ((C_Expr)result.Obj.write).F_Type_obj_, leftType.Obj);
+                if (((C_Expr)X_L.Obj).Do.M_Is_array() || ((C_Expr)X_R.Obj).Do.M_Is_array()) {
+                    THIS.Do.M_err(AL4.AL4_system.Localize_str[299 + C_Fun.First_localize_item]);
+                }
+                else if (!THIS.Do.M_Check_types_compat(leftType, rightType)) {
+                    THIS.Do.M_err(AL4.AL4_system.Localize_str[300 + C_Fun.First_localize_item] + ": " + ((C_Type)leftType.Obj).Do.M_Whole_name() + ", " + ((C_Type)rightType.Obj).Do.M_Whole_name());
+                }
+                return result;
+            }
+            catch (System.OutOfMemoryException ex) {
+                AL4.AL4_system.Any_exception(ex);
+                if (AL4.AL4_system.Recursion_counter > 1) {
+                    throw;
+                }
+                return C_Expr.NoneObj_C_Expr.hard_link;
+            }
+            finally {
+                leftType.Ref_dec_hard();
+                rightType.Ref_dec_hard();
+            }
         }
     }
 }

@@ -141,6 +141,8 @@ namespace AL4_project
                     THIS.Do.M_interprete_attributes_of_class();
                     (THIS.F_Parse.Obj as C_Parser).Do.M_Wait("]");
                     (THIS.F_Parse.Obj as C_Parser).Do.M_Fin();
+                    if (!"".Equals((THIS.F_Parse.Obj as C_Parser).F_Syntax_name))
+                        (THIS.F_Parse.Obj as C_Parser).Do.M_Convert_from_pascal();
                 }
                 (THIS.F_Parse.Obj as C_Parser).Do.M_Wait("CLASS");
                 (THIS.hard_link.Obj.write as C_Type).F_Line_class = (THIS.F_Parse.Obj as C_Parser).F_Line;
