@@ -724,7 +724,7 @@ public virtual Boolean M_system_function_param(AL4.Ref_obj X_System_f,AL4.Ref_ob
             ((C_Fun) X_F.Obj).F_All_expr.Add(X_X);
             AL4.AL4_object.Object_assign_hard(ref X_Sort, C_Expr.New().Obj);
             ((C_Expr) X_Sort.Obj.write).F_Operation = 5;
-            AL4.AL4_object.Object_assign_hard(ref ((C_Expr) X_Sort.Obj.write).F_Var_arg, ((C_Fun) X_System_f.Obj).F_Param.get_obj(0).Obj);
+            AL4.AL4_object.Object_assign_hard(ref ((C_Expr) X_Sort.Obj.write).F_Var_arg, ((C_Fun) X_System_f.Obj).F_Param.get_obj(1).Obj);
             ((C_Fun) X_F.Obj).F_All_expr.Add(X_Sort);
             AL4.AL4_object.Object_assign_weak(ref ((C_Var) ((C_Expr) X_Sort.Obj).F_Var_arg.Obj.write).F_Type_, ((C_Expr) X_E.Obj).Do.M_Type_expr().Obj);
             ((C_Fun) X_F.Obj).Do.M_Append_check_compat(X_Sort, X_X, "");

@@ -401,7 +401,7 @@ namespace AL4_project
                     THIS.Do.M_pascal_block_code("until");
                     ex1 = THIS.Do.M_scan_expression();
                         ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent +
-                            "CASE " + ex1 + " ? BREAK var ;");
+                            "CASE " + ex1 + " ? BREAK " + loc1 + " ;");
                 }
                 finally
                 {

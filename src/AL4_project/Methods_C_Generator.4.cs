@@ -109,7 +109,7 @@ namespace AL4_project
                     if ((object)((C_Expr)((C_Assign)X_A.Obj).F_Source.Obj).F_Var_arg.Obj == (object)((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_NONE_c.Obj)
                     { Source_str = C_Generator.M_gen_none_val(((C_Expr)((C_Assign)X_A.Obj).F_Dest.Obj).Do.M_Type_expr()); }
                     else { Source_str = C_Generator.M_remove_br(THIS.Do.M_gen_expr(((C_Assign)X_A.Obj).F_Source)); }
-                    if (((C_Type)((C_Expr)((C_Assign)X_A.Obj).F_Dest.Obj).Do.M_Type_expr().Obj).F_Kind == 6) // BYTE { Source_str = "(byte)(" + C_Generator.M_remove_br(Source_str) + ")"; }
+                    if (((C_Type)((C_Expr)((C_Assign)X_A.Obj).F_Dest.Obj).Do.M_Type_expr().Obj).F_Kind == 6 /*BYTE*/) { Source_str = "(byte)(" + C_Generator.M_remove_br(Source_str) + ")"; }
                     Append = Append + "(" + Source_str + ");"; Res += Append; return Res;
                 }
                 // string append, or char append

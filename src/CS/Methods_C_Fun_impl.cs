@@ -379,6 +379,10 @@ namespace AL4_project
 			THIS.hard_link.Count += 2;
 			try
 			{
+				if (((C_Fun)THIS.hard_link.Obj).F_Line_start < 0)
+				{
+					return; // created by the compiler (e.g. CONSTRUCT for constant initialisers): no body in the source
+				}
 				AL4_object.Object_assign_hard(ref Ccomp, C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).F_Parse).Obj);
 				AL4_object.Object_assign_hard(ref Keep_fun, ((C_Compiler)Ccomp.Obj).F_Current_fun.Obj);
 				try
@@ -403,8 +407,7 @@ namespace AL4_project
 					((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Line = ((C_Fun)THIS.hard_link.Obj).F_Line_start;
 					((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Pos = ((C_Fun)THIS.hard_link.Obj).F_Pos_start;
 					// header checks
-					Line = AL4_system.Substring(((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Source.get_str(((C_Fun)THIS.hard_link.Obj).F_Line_start), 0, ((C_Fun)THIS.hard_link.Obj).F_Pos_start - 1);
-					System.Console.WriteLine("DBG[" + Line.Replace("\r","\\r").Replace("\n","\\n") + "] pos=" + ((C_Fun)THIS.hard_link.Obj).F_Pos_start + " full=[" + ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Source.get_str(((C_Fun)THIS.hard_link.Obj).F_Line_start).Replace("\r","\\r").Replace("\n","\\n") + "]");
+					Line = C_String_functions.M_TrimR(AL4_system.Substring(((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Source.get_str(((C_Fun)THIS.hard_link.Obj).F_Line_start), 0, ((C_Fun)THIS.hard_link.Obj).F_Pos_start - 1));
 					if (Line.Contains("\n") && !":".Equals(C_String_functions.M_Trim(AL4_system.Substring(Line, Line.LastIndexOf("\n") + 1, Line.Length - 1))))
 					{
 						THIS.Do.M_warn(AL4_system.Localize_str[108+C_Fun.First_localize_item]);

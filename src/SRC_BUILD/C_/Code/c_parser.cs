@@ -373,7 +373,7 @@ namespace AL4_project
                     V_F = AL4_system.Find_str(X_M.get_str(X_L),V_S);
                     if (V_F > 0)
                     {
-                        for( V_I=X_P; V_I < V_F+1; V_I++) 
+                        for( V_I=X_P; V_I < V_F+V_S.Length; V_I++) 
                         {
                             if (--AL4_system.global_activity_counter < 0)
                             {

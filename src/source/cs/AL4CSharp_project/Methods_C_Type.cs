@@ -213,6 +213,7 @@ namespace AL4_project
                         AL4.AL4_object.Object_assign_weak(ref (THIS.hard_link.Obj.write as C_Type).F_Translated_to_, c.Obj);
                         AL4.AL4_object.Object_assign_weak(ref (THIS.hard_link.Obj.write as C_Type).F_Base_, c.Obj);
                         (c.Obj.write as C_Type).F_Has_descendant = true;
+                        (c.Obj.write as C_Type).F_Not_for_test = true;
                     }
                     else if (C_String_functions.M_Starting(id, "SEAL"))
                         THIS.Do.M_err((System.String) AL4.AL4_system.Localize_str[1 + C_Type.First_localize_item]);
