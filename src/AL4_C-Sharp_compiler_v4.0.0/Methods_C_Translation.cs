@@ -6,9 +6,11 @@ namespace AL4_project {
   // loaded into AL4_system.Localize_str by C_Localize_str.M_Localize(lang, "K", ...)); execute turns each
   // line into canonical AL-IV.
   public class Methods_C_Translation : Methods_AL4_object {
-    // the canonical keywords, as built in, before any localization replaces them
+    // the canonical keywords, as built in
     static readonly string[] Canonical_strings = (string[]) AL4_system.Localize_str.Clone();
     static readonly string[] Canonical_names = (string[]) AL4_system.Localize_name.Clone();
+    // taken when the classes are initialized at the start, before a "K" localization replaces them
+    static Methods_C_Translation() { }
     public C_Translation THIS { get { return (C_Translation) This_obj; } }
     public Methods_C_Translation(C_Translation obj_this) { This_obj = obj_this; }
     public Methods_C_Translation() { }

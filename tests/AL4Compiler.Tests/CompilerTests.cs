@@ -1,25 +1,30 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using Xunit;
 
 // Runs the built compiler (AL4Compiler.dll beside the tests) as the README does, on the programs in tests/programs.
+// The compiler's folder holds "test" in its path, so it stops after writing the C# (it does not call the C# compiler).
 public class CompilerTests
 {
     static string Programs => Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../programs"));
 
-    static string Run(string workDir, params string[] args)
+    static string Run(string workDir, Dictionary<string, string> env, params string[] args)
     {
         var psi = new ProcessStartInfo("dotnet") { WorkingDirectory = workDir, RedirectStandardOutput = true,
             RedirectStandardError = true, RedirectStandardInput = true, UseShellExecute = false };
         psi.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "AL4Compiler.dll"));
         foreach (var a in args) psi.ArgumentList.Add(a);
+        if (env != null) foreach (var e in env) psi.Environment[e.Key] = e.Value;
         using var p = Process.Start(psi);
         p.StandardInput.Close();
         string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
         Assert.True(p.WaitForExit(120000), "the compiler did not end");
         return output;
     }
+
+    static string Run(string workDir, params string[] args) => Run(workDir, null, args);
 
     static string NewDir()
     {
@@ -28,12 +33,35 @@ public class CompilerTests
         return dir;
     }
 
+    static string Compile(string program, params string[] options)
+    {
+        string dst = NewDir();
+        var args = new List<string> { Path.Combine(Programs, program), "/dst", dst, "/okok" };
+        args.AddRange(options);
+        return Run(dst, args.ToArray());
+    }
+
+    // files in the compiler's own folder: its language configuration and .lng files
+    static void WithLanguageFiles(Action test, params (string name, string text)[] files)
+    {
+        string dir = AppContext.BaseDirectory;
+        File.WriteAllText(Path.Combine(dir, "Compiler_language.cfg"), "# languages\n");
+        foreach (var f in files) File.WriteAllText(Path.Combine(dir, f.name), f.text);
+        try { test(); }
+        finally
+        {
+            File.Delete(Path.Combine(dir, "Compiler_language.cfg"));
+            foreach (var f in Directory.GetFiles(dir, "*.lng")) File.Delete(f);
+        }
+    }
+
     [Fact]
     public void Without_a_source_file_it_prints_the_usage_and_ends()
     {
         string output = Run(NewDir());
-        Assert.Contains("AL/4", output);
+        Assert.Contains("AL/4 to C# compiler", output);
         Assert.Contains("There are no source files specified", output);
+        Assert.Contains("Usage: AL4Compiler", output);
     }
 
     [Fact]
@@ -41,21 +69,90 @@ public class CompilerTests
     {
         string dst = NewDir();
         string output = Run(dst, Path.Combine(Programs, "Hello_world.AL4"), "/dst", dst, "/okok");
-        string cs = Path.Combine(dst, "C_Hello_world.cs");
-        Assert.True(File.Exists(cs), output);
-        string code = File.ReadAllText(cs);
-        Assert.Contains("class C_Hello_world", code);
-        Assert.Contains("Hello, World!", code);
-        Assert.Contains("static void Main", code);
+        string code = File.ReadAllText(Path.Combine(dst, "C_Hello_world.cs"));
+        Assert.Contains("public class C_Hello_world", code);
+        Assert.Contains("static void Main(string[] args)", code);
+        Assert.Contains("AL4_system.Write(\"Hello, World!\" + (char)13 + (char)10);", code);
+        Assert.Contains("\"{Hello_world}.Main\"", File.ReadAllText(Path.Combine(dst, "Hello_world_project.cs")));
+        Assert.DoesNotContain("ERROR", output);
     }
 
     [Fact]
-    public void A_class_without_Main_is_reported_and_no_CSharp_is_written()
+    public void A_class_without_Main_is_reported_with_its_line_and_no_CSharp_is_written()
     {
         string dst = NewDir();
         string output = Run(dst, Path.Combine(Programs, "No_main.AL4"), "/dst", dst, "/okok");
-        Assert.Contains("Function Main is not present in class", output);
+        Assert.Contains("ERROR {No_main} 3: Function Main is not present in class", output);
         Assert.Contains("Function Main is not present in class", File.ReadAllText(Path.Combine(dst, "Compiler_messages.html")));
         Assert.Empty(Directory.GetFiles(dst, "*.cs"));
+    }
+
+    [Fact]
+    public void An_options_file_section_gives_the_source_and_the_destination()
+    {
+        string dst = NewDir();
+        string output = Run(NewDir(), new Dictionary<string, string> { ["AL4_TEST_DST"] = dst },
+            "/[release]", "/@", Path.Combine(Programs, "Release.opt"), "/okok");
+        Assert.True(File.Exists(Path.Combine(dst, "C_Hello_world.cs")), output);
+        Assert.DoesNotContain("Destination:", output); // /v stands in the [debug] section only
+    }
+
+    [Fact]
+    public void A_second_compilation_loads_the_class_from_its_ccc_file()
+    {
+        string dst = NewDir();
+        string first = Run(dst, Path.Combine(Programs, "Hello_world.AL4"), "/dst", dst, "/okok");
+        Assert.True(File.Exists(Path.Combine(dst, "Hello_world.ccc")), first);
+        string second = Run(dst, Path.Combine(Programs, "Hello_world.AL4"), "/dst", dst, "/okok");
+        Assert.Contains("CCC loading: " + Path.Combine(dst, "Hello_world.ccc"), second);
+        Assert.Contains("Hello, World!", File.ReadAllText(Path.Combine(dst, "C_Hello_world.cs")));
+    }
+
+    [Fact]
+    public void Messages_are_localized_from_the_language_files()
+    {
+        WithLanguageFiles(() =>
+        {
+            File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "Compiler_language.cfg"), "xx\n");
+            string output = Compile("No_main.AL4");
+            Assert.Contains("Localizing compiler messages, language xx", output);
+            Assert.Contains("Keine Funktion Main in der Klasse{No_main}", output);
+            Assert.Contains("Emain=Function Main is not present in class", File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Default_.lng")));
+        }, ("Messages_xx.lng", "[{Compiler}]\nEmain=Keine Funktion Main in der Klasse\n"));
+    }
+
+    [Fact]
+    public void National_keywords_are_translated_to_canonical_AL4()
+    {
+        WithLanguageFiles(() =>
+        {
+            string dir = NewDir();
+            File.Copy(Path.Combine(Programs, "Hallo.AL4"), Path.Combine(dir, "Hallo.AL4"));
+            string output = Run(dir, Path.Combine(dir, "Hallo.AL4"), "/dst", dir, "/okok");
+            string canonical = File.ReadAllText(Path.Combine(dir, "Hallo.AL4.canonical"));
+            Assert.Contains("CLASS {Hallo}, UNTESTED :", canonical);
+            Assert.Contains("FUNCTION Main|_program :", canonical);
+            Assert.Contains("<< \"Hallo, Welt! KLASSE\" #NL", canonical); // strings keep their words
+            Assert.Contains("\"Hallo, Welt! KLASSE\"", File.ReadAllText(Path.Combine(dir, "C_Hallo.cs")));
+        }, ("Keywords_xx.lng", "[{Translation_to_canonical_keyword}]\nKclass=KLASSE\nKfunction=FUNKTION\nKuntested=UNGETESTET\nKend=ENDE\n"));
+    }
+
+    [Fact]
+    public void A_Pascal_source_is_converted_and_compiled()
+    {
+        string dst = NewDir();
+        string output = Run(dst, Path.Combine(Programs, "Pasdemo.AL4"), "/dst", dst, "/okok");
+        string code = File.ReadAllText(Path.Combine(dst, "C_Pasdemo.cs"));
+        Assert.Contains("M_say_hello_text(\"Hello from Pascal\");", code); // the procedure call of the main begin..end
+    }
+
+    [Fact]
+    public void Classes_with_tests_are_generated_into_the_TEST_folder_first()
+    {
+        string dst = NewDir();
+        string output = Run(dst, Path.Combine(Programs, "Hello_tested.AL4"), "/dst", dst, "/okok");
+        string test = Path.Combine(dst, "TEST$");
+        Assert.Contains("Do_tests", File.ReadAllText(Path.Combine(test, "C_Greeting_texts.cs")));
+        Assert.Contains("Greeting_texts.Do_tests();", File.ReadAllText(Path.Combine(test, "C_Hello_tested.cs")));
     }
 }
