@@ -144,7 +144,7 @@ namespace AL4_project {
 
                 if (X_Redirect == 0) {
                     /*This variant always opens a cmd window */
-                    L_p.StartInfo = new System.Diagnostics.ProcessStartInfo("cmd.exe", "/c " + (X_App + " " + X_Param).TrimEnd());
+                    L_p.StartInfo = new System.Diagnostics.ProcessStartInfo((System.OperatingSystem.IsWindows() ? "" : System.AppContext.BaseDirectory) + "cmd.exe", "/c " + (X_App + " " + X_Param).TrimEnd()); // Linux: stubs/cmd.exe beside the program
                     L_p.StartInfo.UseShellExecute = true;
                     L_p.Start();
                     L_p.WaitForExit();
