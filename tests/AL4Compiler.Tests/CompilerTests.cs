@@ -9,12 +9,16 @@ using Xunit;
 public class CompilerTests
 {
     static string Programs => Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../programs"));
+    static string Repository => Path.GetFullPath(Path.Combine(Programs, "../.."));
 
-    static string Run(string workDir, Dictionary<string, string> env, params string[] args)
+    static string Run(string workDir, Dictionary<string, string> env, params string[] args) =>
+        RunFrom(AppContext.BaseDirectory, workDir, env, args);
+
+    static string RunFrom(string compilerDir, string workDir, Dictionary<string, string> env, params string[] args)
     {
         var psi = new ProcessStartInfo("dotnet") { WorkingDirectory = workDir, RedirectStandardOutput = true,
             RedirectStandardError = true, RedirectStandardInput = true, UseShellExecute = false };
-        psi.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "AL4Compiler.dll"));
+        psi.ArgumentList.Add(Path.Combine(compilerDir, "AL4Compiler.dll"));
         foreach (var a in args) psi.ArgumentList.Add(a);
         if (env != null) foreach (var e in env) psi.Environment[e.Key] = e.Value;
         using var p = Process.Start(psi);
@@ -154,5 +158,24 @@ public class CompilerTests
         string test = Path.Combine(dst, "TEST$");
         Assert.Contains("Do_tests", File.ReadAllText(Path.Combine(test, "C_Greeting_texts.cs")));
         Assert.Contains("Greeting_texts.Do_tests();", File.ReadAllText(Path.Combine(test, "C_Hello_tested.cs")));
+    }
+
+    [Fact]
+    public void With_the_runtime_the_tests_run_then_the_program_is_built_and_run()
+    {
+        // a copy of the compiler in a folder without "test" in its path builds with the C# compiler (mcs here)
+        string compiler = Path.Combine(Path.GetTempPath(), "al4compiler_" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(compiler);
+        foreach (var f in new[] { "AL4Compiler.dll", "AL4Compiler.runtimeconfig.json", "cmd.exe" })
+            File.Copy(Path.Combine(AppContext.BaseDirectory, f), Path.Combine(compiler, f));
+        File.SetUnixFileMode(Path.Combine(compiler, "cmd.exe"), (UnixFileMode)0x1ED); // rwxr-xr-x
+        string dst = NewDir();
+        string output = RunFrom(compiler, dst, new Dictionary<string, string> { ["AL4"] = Repository },
+            "/@", Path.Combine(Repository, "AL4_runtime.opt"), Path.Combine(Programs, "Hello_tested.AL4"), "/dst", dst, "/r", "/okok");
+        Assert.Contains("Class {Greeting_texts} was tested on 100 %", output);
+        Assert.StartsWith("C_Greeting_texts ", File.ReadAllText(Path.Combine(dst, "TEST$", "Testing_done.txt")));
+        Assert.Contains("Size of executable:", output);
+        Assert.Contains("Hello, World!", output);
+        Assert.True(File.Exists(Path.Combine(dst, "Hello_tested.exe")), output);
     }
 }
