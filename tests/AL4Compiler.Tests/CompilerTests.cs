@@ -81,14 +81,27 @@ public class CompilerTests
         Assert.DoesNotContain("ERROR", output);
     }
 
-    [Fact]
-    public void A_class_without_Main_is_reported_with_its_line_and_no_CSharp_is_written()
+    [Theory]
+    [InlineData("No_main.AL4", "ERROR {No_main} 3: Function Main is not present in class")]
+    [InlineData("Unknown_name.AL4", "ERROR {Unknown_name} 4: Name not defined: Not_declared_anywhere")]
+    public void A_mistake_is_reported_with_its_line_and_no_CSharp_is_written(string program, string message)
     {
         string dst = NewDir();
-        string output = Run(dst, Path.Combine(Programs, "No_main.AL4"), "/dst", dst, "/okok");
-        Assert.Contains("ERROR {No_main} 3: Function Main is not present in class", output);
-        Assert.Contains("Function Main is not present in class", File.ReadAllText(Path.Combine(dst, "Compiler_messages.html")));
+        string output = Run(dst, Path.Combine(Programs, program), "/dst", dst, "/okok");
+        Assert.Contains(message, output);
+        Assert.Contains(message.Substring(message.IndexOf(": ") + 2), File.ReadAllText(Path.Combine(dst, "Compiler_messages.html")));
         Assert.Empty(Directory.GetFiles(dst, "*.cs"));
+    }
+
+    [Fact]
+    public void An_unused_function_is_removed_by_the_optimisations()
+    {
+        string dst = NewDir();
+        string output = Run(dst, Path.Combine(Programs, "Unused.AL4"), "/dst", dst, "/vv", "/okok");
+        Assert.Contains("removing function: {Unused}.Never|_called_function (rule: R1", output);
+        string code = File.ReadAllText(Path.Combine(dst, "C_Unused.cs"));
+        Assert.Contains("\"main\"", code);
+        Assert.DoesNotContain("\"never\"", code);
     }
 
     [Fact]
