@@ -404,6 +404,17 @@ namespace AL4_project
 					{
 						((C_Fun)THIS.hard_link.Obj.write).F_Local_var.Add(((C_Fun)THIS.hard_link.Obj).F_Result);
 					}
+					// a method sees its object as the local THIS (as C_CCC_load restores "$local.THIS")
+					if (!((C_Fun)THIS.hard_link.Obj).F_Modifiers.get_bool(3) && AL4_system.Is_none(((C_Fun)THIS.hard_link.Obj).Do.M_Find_local_var("THIS", true)))
+					{
+						Ref_obj This_var = C_Var.New().Owned_by(THIS.hard_link);
+						AL4_object.Object_assign_weak(ref ((C_Var)This_var.Obj.write).F_Type_, THIS.Do.M_Class().Obj);
+						((C_Var)This_var.Obj.write).F_Constant_value = "this";
+						((C_Var)This_var.Obj.write).F_Names.Add("THIS");
+						((C_Var)This_var.Obj).Do.CONSTRUCT();
+						((C_Var)This_var.Obj).Do.M_Set_final_name("this");
+						((C_Fun)THIS.hard_link.Obj.write).F_Local_var.Add(This_var);
+					}
 					((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Line = ((C_Fun)THIS.hard_link.Obj).F_Line_start;
 					((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Pos = ((C_Fun)THIS.hard_link.Obj).F_Pos_start;
 					// header checks
