@@ -391,7 +391,7 @@ namespace AL4_project
 					((C_Fun)THIS.hard_link.Obj).F_Nesting.Clear();
 					((C_Fun)THIS.hard_link.Obj.write).F_nesting_level = 0;
 					((C_Fun)THIS.hard_link.Obj.write).F_Current_level = 0;
-					// parameters and RESULT are seen in the body as its local variables
+					// parameters, RESULT and a STORE parameter are seen in the body as its local variables
 					for (int Total = ((C_Fun)THIS.hard_link.Obj).F_Param.Count, K = 0; K < Total; K++)
 					{
 						if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
@@ -403,6 +403,10 @@ namespace AL4_project
 					if (!AL4_system.Is_none(((C_Fun)THIS.hard_link.Obj).F_Result) && !((C_Fun)THIS.hard_link.Obj).F_Local_var.Contains(((C_Fun)THIS.hard_link.Obj).F_Result))
 					{
 						((C_Fun)THIS.hard_link.Obj.write).F_Local_var.Add(((C_Fun)THIS.hard_link.Obj).F_Result);
+					}
+					if (!AL4_system.Is_none(((C_Fun)THIS.hard_link.Obj).F_Stored_param) && !((C_Fun)THIS.hard_link.Obj).F_Local_var.Contains(((C_Fun)THIS.hard_link.Obj).F_Stored_param))
+					{
+						((C_Fun)THIS.hard_link.Obj.write).F_Local_var.Add(((C_Fun)THIS.hard_link.Obj).F_Stored_param);
 					}
 					// a method sees its object as the local THIS (as C_CCC_load restores "$local.THIS")
 					if (!((C_Fun)THIS.hard_link.Obj).F_Modifiers.get_bool(3) && AL4_system.Is_none(((C_Fun)THIS.hard_link.Obj).Do.M_Find_local_var("THIS", true)))

@@ -272,6 +272,7 @@ namespace AL4_project
                 try
                 {
                     ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj.write).F_Source.set_str(((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Line, ((C_Var)X_c.Obj).F_Constant_value);
+                    ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Reset_cache_last_pos(); // the line's length changed
                     ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj.write).F_Pos = 0;
                     if (((C_Type)((C_Var)X_c.Obj).F_Type_.Obj).F_Kind == 2)
                     {
@@ -288,7 +289,7 @@ namespace AL4_project
                     ((C_Var)X_c.Obj.write).F_Real_c = ((C_Var)((C_Expr)((C_Var)X_c.Obj).F_Initial_.Obj).F_Var_arg.Obj).F_Real_c;
                     ((C_Var)X_c.Obj.write).F_Str_c = ((C_Var)((C_Expr)((C_Var)X_c.Obj).F_Initial_.Obj).F_Var_arg.Obj).F_Str_c;
                 }
-                finally { ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj.write).F_Source.set_str(((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Line, S_Line); }
+                finally { ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj.write).F_Source.set_str(((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Line, S_Line); ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Reset_cache_last_pos(); }
             }
             catch (System.OutOfMemoryException E) { AL4_system.Any_exception(E); if (AL4_system.Recursion_counter > 1) { throw; } return; }
             finally { THIS.hard_link.Ref_dec_hard(); }

@@ -120,7 +120,7 @@ if((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_coun
 AL4.AL4_system.check_long_operation();
 }
 if(((C_Statement) local_s.Obj).F_Work == 15) continue;
-if(((((C_Statement) local_s.Obj).F_Work == 0 && ((C_Expr) ((C_Assign) AL4.AL4_system.As_obj(local_s, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Operation == 5) && ((C_Expr) ((C_Assign) AL4.AL4_system.As_obj(local_s, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Var_arg.Obj == ((C_Fun) THIS.hard_link.Obj).F_Result.Obj) && ((C_Expr) ((C_Assign) AL4.AL4_system.As_obj(local_s, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Operation == 11) {
+if(local_i5 == local_lim6 - 1 && ((((C_Statement) local_s.Obj).F_Work == 0 && ((C_Expr) ((C_Assign) AL4.AL4_system.As_obj(local_s, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Operation == 5) && ((C_Expr) ((C_Assign) AL4.AL4_system.As_obj(local_s, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Var_arg.Obj == ((C_Fun) THIS.hard_link.Obj).F_Result.Obj) && ((C_Expr) ((C_Assign) AL4.AL4_system.As_obj(local_s, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Operation == 11) {
 AL4.AL4_object.Object_assign_hard(ref local_RESULT, ((C_Assign) AL4.AL4_system.As_obj(local_s, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj);
 return local_RESULT;
 }
