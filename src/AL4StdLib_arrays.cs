@@ -38,6 +38,18 @@ namespace AL4
     {
        return IndexOf(value) >= 0;
     }
+    public void Remove(string value)
+    { int index = IndexOf(value);
+      if (index >= 0)
+        Delete(index);
+    }
+    public void Swap(int i, int j)
+    { if ((uint)i >= Count || (uint)j >= Count)
+        return;
+      string value_i = get_str(i);
+      set_str(i, get_str(j));
+      set_str(j, value_i);
+    }
 
     public class Enumerator_str
     {
@@ -290,6 +302,18 @@ public class FixAStr: ArrayStr
     {
        return IndexOf(value) >= 0;
     }
+    public void Remove(byte value)
+    { int index = IndexOf(value);
+      if (index >= 0)
+        Delete(index);
+    }
+    public void Swap(int i, int j)
+    { if ((uint)i >= Count || (uint)j >= Count)
+        return;
+      byte value_i = get_byte(i);
+      set_byte(i, get_byte(j));
+      set_byte(j, value_i);
+    }
 
     public void ToBytes(byte[] Dest, int Dest_index, int Count_bytes)
     {
@@ -535,6 +559,18 @@ public class FixAByte: ArrayByte
     {
        return IndexOf(value) >= 0;
     }
+    public void Remove(bool value)
+    { int index = IndexOf(value);
+      if (index >= 0)
+        Delete(index);
+    }
+    public void Swap(int i, int j)
+    { if ((uint)i >= Count || (uint)j >= Count)
+        return;
+      bool value_i = get_bool(i);
+      set_bool(i, get_bool(j));
+      set_bool(j, value_i);
+    }
 
  }// end of class ArrayBool
 
@@ -740,6 +776,18 @@ public class FixABool: ArrayBool
     public bool Contains(double value)
     {
        return IndexOf(value) >= 0;
+    }
+    public void Remove(double value)
+    { int index = IndexOf(value);
+      if (index >= 0)
+        Delete(index);
+    }
+    public void Swap(int i, int j)
+    { if ((uint)i >= Count || (uint)j >= Count)
+        return;
+      double value_i = get_real(i);
+      set_real(i, get_real(j));
+      set_real(j, value_i);
     }
 
  }// end of class ArrayReal
@@ -993,6 +1041,13 @@ public class FixAInt: ArrayInt
             return i - Starting;
        return -1; // so not found
     }
+  public override void Swap(int i, int j)
+   { if ((uint)i >= Count || (uint)j >= Count)
+      return;
+     int value_i = get_int(i);
+     set_int(i, get_int(j));
+     set_int(j, value_i);
+   }
 
   public override void Clear()
    { if (!Is_range)

@@ -109,8 +109,11 @@ namespace AL4_project
                     if ((object)((C_Expr)((C_Assign)X_A.Obj).F_Source.Obj).F_Var_arg.Obj == (object)((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_NONE_c.Obj)
                     { Source_str = C_Generator.M_gen_none_val(((C_Expr)((C_Assign)X_A.Obj).F_Dest.Obj).Do.M_Type_expr()); }
                     else { Source_str = C_Generator.M_remove_br(THIS.Do.M_gen_expr(((C_Assign)X_A.Obj).F_Source)); }
-                    if (((C_Type)((C_Expr)((C_Assign)X_A.Obj).F_Dest.Obj).Do.M_Type_expr().Obj).F_Kind == 6 /*BYTE*/) { Source_str = "(byte)(" + C_Generator.M_remove_br(Source_str) + ")"; }
-                    Append = Append + "(" + Source_str + ");"; Res += Append; return Res;
+                    if (((C_Type)((C_Expr)((C_Assign)X_A.Obj).F_Dest.Obj).Do.M_Type_expr().Obj).F_Kind == 6 /*BYTE*/) { Source_str = "unchecked((byte)(" + C_Generator.M_remove_br(Source_str) + "))"; }
+                    Append = Append + "(" + Source_str + ");";
+                    // as for set_obj in M_generate_assign: the object returned by a function call already holds its reference
+                    if (((C_Expr)((C_Assign)X_A.Obj).F_Source.Obj).F_Operation == 2 && AL4_system.ArrayContains(new byte[] { 5, 7 }, ((C_Type)((C_Expr)((C_Assign)X_A.Obj).F_Dest.Obj).Do.M_Type_expr().Obj).F_Kind) && !((C_Expr)((C_Assign)X_A.Obj).F_Dest.Obj).Do.M_Is_weak()) { Append = Append + "\r\n" + ((C_Generator)THIS.hard_link.Obj).F_spaces + THIS.Do.M_gen_expr(((C_Assign)X_A.Obj).F_Dest) + ".get_obj(" + THIS.Do.M_gen_expr(((C_Assign)X_A.Obj).F_Dest) + ".Count - 1).Ref_dec_hard();"; }
+                    Res += Append; return Res;
                 }
                 // string append, or char append
                 if (((C_Generator)THIS.hard_link.Obj).F_close_br) { Append = " " + C_Generator.M_remove_br(THIS.Do.M_gen_expr(((C_Assign)X_A.Obj).F_Dest));

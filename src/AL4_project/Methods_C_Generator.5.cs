@@ -157,7 +157,7 @@ case 14:
 R_Result = "!"+THIS.Do.M_gen_expr(((AL4_project.C_Expr)(X_E.Obj)).F_Arg1_);
 break;
 case 15:
-R_Result = "-"+THIS.Do.M_gen_expr(((AL4_project.C_Expr)(X_E.Obj)).F_Arg1_);
+R_Result = "- "+THIS.Do.M_gen_expr(((AL4_project.C_Expr)(X_E.Obj)).F_Arg1_);
 break;
 case 0:
 ((AL4_project.C_Compiler)(((AL4_project.C_Generator)(THIS.hard_link.Obj)).F_Comp.Obj)).Do.M_Error(AL4.AL4_system.Localize_str[31+AL4_project.C_Generator.First_localize_item]);
@@ -509,7 +509,7 @@ else if(((AL4_project.C_Expr)(v_arg.Obj)).F_Operation==6&&!AL4.AL4_system.Is_non
 R_Result = R_Result+THIS.Do.M_gen_index(v_arg)+",";
 }
 else if(!((AL4_project.C_Expr)(v_arg.Obj)).Do.M_Is_array()&&((AL4_project.C_Type)(((AL4_project.C_Var)(((AL4_project.C_Fun)(((AL4_project.C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Param.get_obj(tr_vr_3).Obj)).F_Type_.Obj)).F_Kind==6) {
-R_Result = R_Result+"(byte)("+AL4_project.C_Generator.M_remove_br(THIS.Do.M_gen_expr(v_arg))+"),";
+R_Result = R_Result+"unchecked((byte)("+AL4_project.C_Generator.M_remove_br(THIS.Do.M_gen_expr(v_arg))+")),";
 }
 else {
 R_Result = R_Result+AL4_project.C_Generator.M_remove_br(THIS.Do.M_gen_expr(v_arg))+",";

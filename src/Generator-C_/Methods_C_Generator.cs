@@ -68,8 +68,6 @@ _loc_0_v = THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Array);
 (((C_Generator)THIS.hard_link.Obj).F_spaces + "int count" + _loc_0_id + " = " + _loc_0_v + ".Count;");
 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add
 (((C_Generator)THIS.hard_link.Obj).F_spaces + "for (int " + _loc_0_idx + " = 0; " + _loc_0_idx + " < count" + _loc_0_id + " - " + AL4_system.Str(((C_For)X_F.Obj).F_Unroll_factor) + ";) {");
-((C_Generator)THIS.hard_link.Obj.write).F_o.Add
-(((C_Generator)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4) + "last_idx" + _loc_0_id + " = " + _loc_0_idx + ";");
 }
 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4) + "if (--AL4_system.global_activity_counter < 0)");
 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(8) + "AL4_system.check_long_operation();");
@@ -86,9 +84,9 @@ if (!AL4_system.Is_none(((C_For)X_F.Obj).F_Array))
 {
 if (AL4_system.ArrayContains(new byte[]{ 5, 7 },
 ((C_Type)((C_Expr)((C_For)X_F.Obj).F_Array.Obj).Do.M_Type_expr().Obj).F_Kind)) ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "AL4_object.Object_assign_hard(ref " + _loc_0_i + ", "
-+ THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Array) + "[" + _loc_0_idx + " + " + AL4_system.Str(i3) + "].Obj);");
++ THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Array) + ".get_obj(" + _loc_0_idx + ").Obj);");
 else ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4) + _loc_0_i + " = "
-+ THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Array) + "[" + _loc_0_idx + " + " + AL4_system.Str(i3) + "];");
++ THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Array) + "[" + _loc_0_idx + "];");
 }
 ((C_For)X_F.Obj.write).F_Continue_label = "Cont_" + AL4_system.Str(((C_For)X_F.Obj).F_Total_stmt) + "_" + AL4_system.Str(i3);
 if ("BA".Contains(((C_Generator)THIS.hard_link.Obj).F_use_profiler)&&
@@ -97,7 +95,7 @@ if ("BA".Contains(((C_Generator)THIS.hard_link.Obj).F_use_profiler)&&
 _loc_0_v = ((C_Generator)THIS.hard_link.Obj).F_spaces;
 try
 {
-((C_Generator)THIS.hard_link.Obj.write).F_spaces = ((C_Generator)THIS.hard_link.Obj).F_spaces + "/ **/";
+((C_Generator)THIS.hard_link.Obj.write).F_spaces = ((C_Generator)THIS.hard_link.Obj).F_spaces + "  /**/";
 _s = THIS.Do.M_make_cnt(((C_For)X_F.Obj).F_Line);
 }
 finally { ((C_Generator)THIS.hard_link.Obj.write).F_spaces = _loc_0_v; }
@@ -124,6 +122,7 @@ finally
 {
 ((C_Generator)THIS.hard_link.Obj.write).F_list_temps_used = _loc_0_Temp23;
 }
+if (AL4_system.Is_none(((C_For)X_F.Obj).F_Range1)) ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4) + "last_idx" + _loc_0_id + " = " + _loc_0_idx + ";");
 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "}");
 //======== move iterator at AL4-end
 bool _loc_0_Temp24 = ((C_Generator)THIS.hard_link.Obj).F_list_temps_used;
@@ -146,7 +145,7 @@ if (((C_For)X_F.Obj).F_Downto)
 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "for (int " + _loc_0_idx + " = last_idx" + _loc_0_id + "; " + _loc_0_idx +  " < count" + _loc_0_id + "; " + _loc_0_idx + "++) {");
 if (AL4_system.ArrayContains(new byte[]{ 5, 7 },
 ((C_Type)((C_Expr)((C_For)X_F.Obj).F_Array.Obj).Do.M_Type_expr().Obj).F_Kind)) ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4) + "AL4_object.Object_assign_hard(ref " + _loc_0_i + ", "
-+ THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Array) + "[" + _loc_0_idx + "].Obj);");
++ THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Array) + ".get_obj(" + _loc_0_idx + ").Obj);");
 else ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4) + _loc_0_i + " = "
 + THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Array) + "[" + _loc_0_idx + "];");
 }

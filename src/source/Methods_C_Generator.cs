@@ -47,7 +47,10 @@ public partial class Methods_C_Generator:Methods_AL4_object{
                         }
                         list.set_str(list.Count-1,list.get_str(list.Count-1)+",");
                     }
-                    list.set_str(list.Count-1,AL4_system.Substring(list.get_str(list.Count-1),0,list.get_str(list.Count-1).Length-1-1)+")");
+                    if(",".Equals(AL4_system.Single_symbol(list.get_str(list.Count-1),list.get_str(list.Count-1).Length-1))){
+                        list.set_str(list.Count-1,AL4_system.Substring(list.get_str(list.Count-1),0,list.get_str(list.Count-1).Length-1-1));
+                    }
+                    list.set_str(list.Count-1,list.get_str(list.Count-1)+")");
                     if(!AL4_system.Is_none(((C_Fun)(x.Obj)).F_Result)){
                         list.set_str(list.Count-1,list.get_str(list.Count-1)+"==>"+C_Generator.M_type_represent(((C_Var)(((C_Fun)(x.Obj)).F_Result.Obj)).F_Type_));
                     }

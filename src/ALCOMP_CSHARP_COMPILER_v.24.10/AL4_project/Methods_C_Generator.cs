@@ -302,7 +302,7 @@ if (!AL4_system.Is_none(((C_Assign)X_A.Obj).F_Source)) {
 		//BLOCK org.Dest_type.Kind set[6,4].
 		byte[] V_byte_kinds = new byte[2] { 6/*length:6*/, 4/*length:4*/ };
 		if (AL4_system.ArrayContains(V_byte_kinds, ((C_Type)V_dest_type.Obj).F_Kind)) {
-			V_val = "(byte)(" + V_val + ")";
+			V_val = "unchecked((byte)(" + V_val + "))";
 		}
 
 		//ENDBLOCK

@@ -199,7 +199,7 @@ public static bool M_Create_project(Ref_obj X_G, Ref_obj X_C)
    {
       name = ((C_Compiler)X_C.Obj).F_Defined_name.get_str(num_1gr);
       if((AL4_system.global_activity_counter = AL4_system.global_activity_counter - 1) < 0) AL4_system.check_long_operation();
-      if(!AL4_system.ArrayContains(new string[] {"$ICON","$VISUAL","$ALLTESTS","$NOTESTS","$COMPILER","$CCC","$PROFILER","$LOG_RESET","$LOG_METHODS","$x64","$REPORT_LEAKS","$Title","$Description","$Configuration","$Company","$ProductName","$Copyright","$Trademark","$Version","$FileVersion","$INTERPRETER","$INC","$INCREMENTAL","$NOLONGOP","$NO_STMT_NUM","$NO_SIDE_EFFECTS","$Visual"},name))
+      if(!AL4_system.ArrayContains(new string[] {"$ICON","$VISUAL","$ALLTESTS","$NOTESTS","$COMPILER","$CCC","$PROFILER","$LOG_RESET","$LOG_METHODS","$DO_NOT_LOG","$x64","$REPORT_LEAKS","$Title","$Description","$Configuration","$Company","$ProductName","$Copyright","$Trademark","$Version","$FileVersion","$INTERPRETER","$INC","$INCREMENTAL","$NOLONGOP","$NO_STMT_NUM","$NO_SIDE_EFFECTS","$Visual"},name))
       {
          ((C_Compiler)X_C.Obj).Do.M_Error("Unknown option: " + name);
       }

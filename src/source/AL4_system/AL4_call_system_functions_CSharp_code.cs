@@ -490,6 +490,14 @@ namespace AL4
             test_assert_failed_text.Add(text_if_failed);
         }
         public static void Profiler_save_reset() {
+            // every generated class with $PROFILER has Collect_cnt: it adds its counters to the list and resets them
+            List<string> all_cnts = new List<string>();
+            foreach (Type T in System.Reflection.Assembly.GetEntryAssembly().GetTypes())
+            {
+                System.Reflection.MethodInfo M = T.GetMethod("Collect_cnt", new Type[] { typeof(List<string>) });
+                if (M != null && M.IsStatic) M.Invoke(null, new object[] { all_cnts });
+            }
+            if (all_cnts.Count > 0) File.AppendAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Profiler.txt"), all_cnts);
         }
 
         public static void Write_direct(string S)
@@ -502,7 +510,7 @@ namespace AL4
             if (Need_console)
             {
                 Need_console = false;
-                AllocConsole();
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT) AllocConsole(); // Windows only (Linux: the console is there)
             }
             Redirect_write(S);
         }
@@ -525,6 +533,32 @@ namespace AL4
                 file.Close();
             }
             catch(Exception E) { Any_exception(E); }
+        }
+    }
+
+    // $LOG_METHODS: the generated methods call log_method at their start (reset_logging in the $LOG_RESET method,
+    // disable_log(+1/-1) around methods of $DO_NOT_LOG classes); Main calls log_method("") at its end
+    public class AL4_log_methods
+    {
+        static int disabled = 0;
+        static StreamWriter log_file = null;
+        public static void log_method(string Method)
+        {
+            if (disabled > 0) return;
+            if (log_file == null)
+                log_file = new StreamWriter(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log_methods.txt"));
+            if (Method == "") { log_file.Close(); log_file = null; return; }
+            log_file.WriteLine(Method);
+            log_file.Flush();
+        }
+        public static void reset_logging()
+        {
+            if (log_file != null) log_file.Close();
+            log_file = null;
+        }
+        public static void disable_log(int Delta)
+        {
+            disabled += Delta;
         }
     }
 }

@@ -467,6 +467,7 @@ public partial class Methods_C_Generator : AL4.Methods_AL4_object {
         case 6:
         case 4:
         case 0:
+        case 5:
         case 7:
         ((C_Generator)THIS.write).F_o.set_str(
              ((C_Generator)THIS).F_o.Count-1,

@@ -173,6 +173,8 @@ namespace AL4_project {
 									+" "+((C_Generator)THIS.hard_link.Obj).F_use_profiler+", "+global::AL4.AL4_system.Localize_str[9
 									+C_Generator.First_localize_item]);
 							} // if
+							// the generator checks the first letter: "BA" (branches) and "LA" (loops) contain it
+							((C_Generator)THIS.hard_link.Obj.write).F_use_profiler=AL4.AL4_system.Single_symbol(((C_Generator)THIS.hard_link.Obj).F_use_profiler,0);
 						} // if
 					} // if
 					// create project file
