@@ -174,7 +174,7 @@ public class CompilerTests
     }
 
     [Fact]
-    public void With_the_runtime_the_tests_run_then_the_program_is_built_and_run()
+    public void With_the_runtime_the_tests_run_then_the_program_is_built_run_and_checked_for_leaks()
     {
         // a copy of the compiler in a folder without "test" in its path builds with the C# compiler (mcs here)
         string compiler = Path.Combine(Path.GetTempPath(), "al4compiler_" + Guid.NewGuid().ToString("N"));
@@ -184,11 +184,12 @@ public class CompilerTests
         File.SetUnixFileMode(Path.Combine(compiler, "cmd.exe"), (UnixFileMode)0x1ED); // rwxr-xr-x
         string dst = NewDir();
         string output = RunFrom(compiler, dst, new Dictionary<string, string> { ["AL4"] = Repository },
-            "/@", Path.Combine(Repository, "AL4_runtime.opt"), Path.Combine(Programs, "Hello_tested.AL4"), "/dst", dst, "/r", "/okok");
+            "/@", Path.Combine(Repository, "AL4_runtime.opt"), Path.Combine(Programs, "Hello_tested.AL4"), "/dst", dst, "/$REPORT_LEAKS", "/r", "/okok");
         Assert.Contains("Class {Greeting_texts} was tested on 100 %", output);
         Assert.StartsWith("C_Greeting_texts ", File.ReadAllText(Path.Combine(dst, "TEST$", "Testing_done.txt")));
         Assert.Contains("Size of executable:", output);
         Assert.Contains("Hello, World!", output);
+        Assert.Contains("There were not leaks detected", output); // the built program's Report_leaks.txt
         Assert.True(File.Exists(Path.Combine(dst, "Hello_tested.exe")), output);
     }
 }
