@@ -192,4 +192,15 @@ public class CompilerTests
         Assert.Contains("There were not leaks detected", output); // the built program's Report_leaks.txt
         Assert.True(File.Exists(Path.Combine(dst, "Hello_tested.exe")), output);
     }
+
+    [Fact]
+    public void Table_statements_give_SQL_text_and_a_row_is_read_into_a_structure()
+    {
+        string dst = NewDir();
+        string output = Run(dst, Path.Combine(Programs, "Tables.AL4"), "/dst", dst, "/okok");
+        string code = File.ReadAllText(Path.Combine(dst, "C_Tables.cs"));
+        Assert.Contains("\"DELETE FROM PERSONS \" + (\"\" + (char)13 + (char)10 + \"WHERE \") + ((\"AGE\" + \" < \"", code);
+        Assert.Contains("Do.M_CStr(\"Name\",ref ", code); // the row read: {DB}.CStr of the column
+        Assert.True(File.Exists(Path.Combine(dst, "C_DB.cs")), output);
+    }
 }

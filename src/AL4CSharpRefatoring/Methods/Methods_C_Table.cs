@@ -160,7 +160,7 @@ public virtual string M_Actual_field_name(string X_Name, AL4.Ref_obj X_Parse) {
 	}
 	}
 	if ( ! ("".Equals(RESULT)) ) {
-	RESULT = X_Name;
+	RESULT = ((C_Var)C_var_.Obj).F_Names.get_str(0);
 	return RESULT;
 	};
 	}
@@ -781,6 +781,7 @@ public virtual void M_Translate_read_from_db(AL4.Ref_obj X_Left, AL4.Ref_obj X_R
 	((C_Expr)C_expr_.Obj.write).F_Operation = 5;
 	AL4.AL4_object.Object_assign_hard(ref ((C_Expr)C_expr_.Obj.write).F_Var_arg, C_var_.Obj);
 	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_);
+	THIS.Do.M_Translate_read_from_db(C_expr_, X_Right, X_Block);
 	if ( ((C_Type)((C_Var)C_var_.Obj).F_Type_.Obj).F_Kind == 7 ) {
 	AL4.AL4_object.Object_assign_hard(ref C_expr_5, C_expr_.Obj);
 	AL4.AL4_object.Object_assign_hard(ref C_expr_, C_Expr.New().Obj);

@@ -2153,10 +2153,11 @@ namespace AL4_project
                             dred_fun = "";
                         }
                         qualifier = "";
+                        AL4.AL4_object.Object_assign_hard(ref R_joined, R_table.Obj);
                         if (G_join.Count > 1)
                         {
                             qualifier = M_wait_alias(X_Parse, G_join);
-                            AL4.AL4_object.Object_assign_hard(ref R_table, M_joined_table(qualifier, G_join, G_table).Obj);
+                            AL4.AL4_object.Object_assign_hard(ref R_joined, M_joined_table(qualifier, G_join, G_table).Obj);
                             qualifier_aa = qualifier + ".";
                         }
                         if (((C_Parser)X_Parse.Obj).Do.M_Symbol("*") == true)
@@ -2167,8 +2168,8 @@ namespace AL4_project
                         else
                         {
                             STR1 = ((C_Parser)X_Parse.Obj).Do.M_Ident();
-                            ((C_Type)((C_Table)R_table.Obj).F_Base_.Obj).Do.M_Find_field(STR1);
-                            AL4.AL4_object.Object_assign_hard_noincref(ref R_agg, C_Expr.M_New_str(X_Parse, oper_call + "(" + dred_fun + qualifier_aa + ((C_Table)R_table.Obj).Do.M_Actual_field_name(STR1, X_Parse) + ")").Obj);
+                            ((C_Type)((C_Table)R_joined.Obj).F_Base_.Obj).Do.M_Find_field(STR1);
+                            AL4.AL4_object.Object_assign_hard_noincref(ref R_agg, C_Expr.M_New_str(X_Parse, oper_call + "(" + dred_fun + qualifier_aa + ((C_Table)R_joined.Obj).Do.M_Actual_field_name(STR1, X_Parse) + ")").Obj);
                             ((C_Fun)R_fun.Obj).F_All_expr.Add(R_agg);
                         }
                         ((C_Parser)X_Parse.Obj).Do.M_Wait(")");
