@@ -66,7 +66,7 @@ namespace AL4_project {
                         AL4.AL4_object.Object_assign_hard(ref ((C_Type)(object)THIS.Do.M_class().Obj.write).F_Construct, fun.Obj);
                         break;
                     case "DESTRUCT":
-                        ((C_Fun)(object)fun.Obj.write).F_Names.Add("DESTRUCT");
+                        ((C_Fun)(object)fun.Obj.write).F_Names.Add("_Destruct");
                         ((C_Fun)(object)fun.Obj.write).F_Final_name = "DESTRUCT";
                         AL4.AL4_object.Object_assign_hard(ref ((C_Type)(object)THIS.Do.M_class().Obj.write).F_Destruct, fun.Obj);
                         break;
@@ -229,7 +229,7 @@ namespace AL4_project {
                     }
                 } else {
                     AL4.AL4_object.Object_assign_hard(ref fun, ((C_Type)(object)THIS.Do.M_class().Obj).F_Method.get_obj(((C_CCC_load)(object)THIS.hard_link.Obj).F_cur_fun).Obj);
-                    if ("OVERRIDE".Equals(((C_Text_parser)(object)((C_CCC_load)(object)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Ident()) || ((object)((C_Type)(object)THIS.Do.M_class().Obj).F_Construct.Obj == (object)fun.Obj || (object)((C_Type)(object)THIS.Do.M_class().Obj).F_Destruct.Obj == (object)fun.Obj) && !AL4.AL4_system.Is_none(((C_Type)(object)THIS.Do.M_class().Obj).F_Base_)) {
+                    if ("OVERRIDE".Equals(((C_Text_parser)(object)((C_CCC_load)(object)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Ident()) || ((object)((C_Type)(object)THIS.Do.M_class().Obj).F_Construct.Obj == (object)fun.Obj || (object)((C_Type)(object)THIS.Do.M_class().Obj).F_Destruct.Obj == (object)fun.Obj) && ((C_Text_parser)(object)((C_CCC_load)(object)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Rest_of_line().Contains(" ancestor_=")) {
                         AL4.AL4_object.Object_assign_weak(ref ((C_Fun)(object)fun.Obj.write).F_Ancestor_, THIS.Do.M_restore_base_fun(THIS.Do.M_class(), ((C_Fun)(object)fun.Obj).F_A_Name_0).Obj);
                     }
                     ((C_Text_parser)(object)((C_CCC_load)(object)THIS.hard_link.Obj).F_ccc.Obj.write).F_Pos = ((C_Text_parser)(object)((C_CCC_load)(object)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Last() + 1;
@@ -342,6 +342,10 @@ namespace AL4_project {
                         local.F_Is_fixed = !AL4.AL4_system.ArrayContains(open_local_dims, dims);
                         ((C_Var)(object)local_var.Obj.write).F_Size_n = AL4.AL4_system.Substring(dims, 1, dims.Length - 1 - 1);
                         ((C_Var)(object)local_var.Obj.write).F_Size_value = AL4.AL4_system.Int(AL4.AL4_system.Substring(dims, 1, dims.Length - 1 - 1));
+                        if ("{".Equals(AL4.AL4_system.Single_symbol(((C_Var)(object)local_var.Obj).F_Size_n, 0))) {
+                            AL4.AL4_object.Object_assign_weak(ref ((C_Var)(object)local_var.Obj.write).F_Size_type_, C_CCC_load.M_Find_type_enum(THIS.Do.M_class(), ((C_Var)(object)local_var.Obj).F_Size_n, true).Obj);
+                            ((C_Var)(object)local_var.Obj.write).F_Size_value = ((C_Type)(object)((C_Var)(object)local_var.Obj).F_Size_type_.Obj).F_Items.Count;
+                        }
                         ((C_Var)(object)local_var.Obj).Do.CONSTRUCT();
                         ((C_Fun)(object)fun.Obj).F_Local_var.Add(local_var);
                         ((C_Var)(object)local_var.Obj.write).F_Total_i = total_i;

@@ -339,6 +339,8 @@ int j106= j98;
 switch(j106){
 case 0:
 fo.Object_assign_hard(ref ((C_Assign)dd81.Obj.write).F_Dest,THIS.Do.M_restore_expr(j96).Obj);
+if(((C_Expr)((C_Assign)dd81.Obj).F_Dest.Obj).F_Operation==5||((C_Expr)((C_Assign)dd81.Obj).F_Dest.Obj).F_Operation==7)
+((C_Var)((C_Expr)((C_Assign)dd81.Obj).F_Dest.Obj).F_Var_arg.Obj.write).F_Assigned=true;
 break;
 case 1:
 fo.Object_assign_hard(ref ((C_Assign)dd81.Obj.write).F_Source,THIS.Do.M_restore_expr(j96).Obj);

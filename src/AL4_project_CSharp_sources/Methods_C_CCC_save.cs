@@ -184,6 +184,8 @@ public class Methods_C_CCC_save:Methods_AL4_object
                               AL4_system.Str(((C_Var)L_v.Obj).F_Int_c));
                      break;
                }
+               for (int I2 = 0, Cnt2 = ((C_Var)L_v.Obj).F_Items_.Count; I2<Cnt2; I2++)
+                  L_ccc.Add("\t\titem="+THIS.Do.M_ref_to_var(((C_Var)L_v.Obj).F_Items_.get_obj(I2)));
             }
             L_ccc.Add(";");
          }
@@ -1021,6 +1023,8 @@ public class Methods_C_CCC_save:Methods_AL4_object
       
       try
       {
+        if (((C_Var)X_V.Obj).F_Is_const && ((C_Var)X_V.Obj).F_Is_array && !AL4_system.Is_none(((C_Var)X_V.Obj).F_In_type_))
+            return ((C_Type)((C_Var)X_V.Obj).F_In_type_.Obj).Do.M_Whole_name()+".const."+((C_Var)X_V.Obj).Do.M_Whole_name()+"#"+AL4_system.Str(((C_Type)((C_Var)X_V.Obj).F_In_type_.Obj).F_Const.IndexOf(X_V));
         if (((C_Var)X_V.Obj).F_Is_const)
         {
             L_s="const("+C_Type.Names_E_kind_type[(int)((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind]+",";

@@ -153,7 +153,7 @@ namespace AL4_project
 						// {MyClass}myfun_class#0
 						C_String_functions.M_Split(parts, X_S, ".");
 						AL4_object.Object_assign_hard(ref cls, THIS.Do.M_Find_class(parts.get_str(0)).Obj);
-						AL4_object.Object_assign_hard(ref Result, ((C_Type)cls.Obj).F_Field.get_obj(C_CCC_load.M_ending_number(X_S)).Obj);
+						AL4_object.Object_assign_hard(ref Result, ("const".Equals(parts.get_str(1)) ? ((C_Type)cls.Obj).F_Const : ((C_Type)cls.Obj).F_Field).get_obj(C_CCC_load.M_ending_number(X_S)).Obj);
 						;
 						break;
 				}

@@ -857,6 +857,7 @@ public virtual void M_Translate_read_from_db(AL4.Ref_obj X_Left, AL4.Ref_obj X_R
 	((C_Expr)C_expr_13.Obj.write).F_Operation = 11;
 	AL4.AL4_object.Object_assign_hard(ref ((C_Expr)C_expr_13.Obj.write).F_Var_arg, C_Var.New().Obj);
 	((C_Var)((C_Expr)C_expr_13.Obj).F_Var_arg.Obj.write).F_Str_c = S2;
+	((C_Var)((C_Expr)C_expr_13.Obj).F_Var_arg.Obj.write).F_Is_const = true;
 	((C_Var)((C_Expr)C_expr_13.Obj).F_Var_arg.Obj.write).F_Line = 0;
 	AL4.AL4_object.Object_assign_weak(ref ((C_Var)((C_Expr)C_expr_13.Obj).F_Var_arg.Obj.write).F_Type_, ((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_TYPE_STR.Obj);
 	((C_Var)((C_Expr)C_expr_13.Obj).F_Var_arg.Obj).Do.CONSTRUCT();
@@ -865,6 +866,7 @@ public virtual void M_Translate_read_from_db(AL4.Ref_obj X_Left, AL4.Ref_obj X_R
 	S12 = "Stored_" + AL4.AL4_system.Str(((C_Type)((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_Current_class.Obj).F_Count_stored);
 	AL4.AL4_object.Object_assign_hard(ref V_Stored_tf, C_Var.New().Obj);
 	((C_Var)V_Stored_tf.Obj.write).F_Names.Add(S12);
+	AL4.AL4_object.Object_assign_weak(ref ((C_Var)V_Stored_tf.Obj.write).F_In_type_, ((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_Current_class.Obj);
 	((C_Var)V_Stored_tf.Obj.write).F_Line = 0;
 	AL4.AL4_object.Object_assign_weak(ref ((C_Var)V_Stored_tf.Obj.write).F_Type_, ((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_TYPE_INT.Obj);
 	AL4.AL4_object.Object_assign_weak(ref ((C_Var)V_Stored_tf.Obj.write).F_Initial_, ((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).Do.M_EM1().Obj);

@@ -286,6 +286,7 @@ int line_w = 0;
 AL4.Ref_obj/* C_Var */ X_w = C_Var.NoneObj_C_Var.hard_link;
 string ln_w = "";
 int old_w = 0;
+string dims_w = "";
 try {
 try {
 ((C_Text_parser) ((C_CCC_load) THIS.hard_link.Obj).F_ccc.Obj).Do.M_Symbol("constants:");
@@ -310,13 +311,18 @@ str_n_w = THIS.Do.M_read_name(n_w, true);
 line_w = 0;
 ((C_Text_parser) ((C_CCC_load) THIS.hard_link.Obj).F_ccc.Obj).Do.M_Integer();
 ((C_Text_parser) ((C_CCC_load) THIS.hard_link.Obj).F_ccc.Obj).Do.M_Skip_sp();
+dims_w = "";
 if ("[".Equals(((C_Text_parser) ((C_CCC_load) THIS.hard_link.Obj).F_ccc.Obj).Do.M_Next_char())) {
-((C_Text_parser) ((C_CCC_load) THIS.hard_link.Obj).F_ccc.Obj).Do.M_Rest_of_line();
+dims_w = ((C_Text_parser) ((C_CCC_load) THIS.hard_link.Obj).F_ccc.Obj).Do.M_Skip_to(" ");
 }
 AL4.AL4_object.Object_assign_hard(ref X_w, C_Var.New().Obj);
 ((C_Var) X_w.Obj.write).F_Line = line_w;
 AL4.AL4_object.Object_assign_weak(ref ((C_Var) X_w.Obj.write).F_In_type_, THIS.Do.M_class().Obj);
 ((C_Var) X_w.Obj.write).F_Is_const = true;
+((C_Var) X_w.Obj.write).F_Is_array = ! "".Equals(dims_w);
+((C_Var) X_w.Obj.write).F_Is_fixed = ! AL4.AL4_system.ArrayContains(new string[]{"", "[]"}, dims_w);
+((C_Var) X_w.Obj.write).F_Size_n = AL4.AL4_system.Substring(dims_w, 1, (dims_w.Length - 1) - 1);
+((C_Var) X_w.Obj.write).F_Size_value = AL4.AL4_system.Int(((C_Var) X_w.Obj).F_Size_n);
 ((C_Var) X_w.Obj).Do.CONSTRUCT();
 ((C_Type) THIS.Do.M_class().Obj).F_Const.Add(X_w);
 ((C_Var) X_w.Obj).Do.M_Set_final_name(str_n_w);
@@ -348,7 +354,7 @@ AL4.AL4_object.Object_assign_weak(ref ((C_Var) X_w.Obj.write).F_Type_, ((C_Compi
 else {
 AL4.AL4_object.Object_assign_weak(ref ((C_Var) X_w.Obj.write).F_Type_, THIS.Do.M_restore_type(t_w).Obj);
 }
-switch ("(\'BOOL\')".Equals(t_w) ? 0 : "(\'REAL\')".Equals(t_w) ? 1 : "(\'STR\')".Equals(t_w) ? 2 : - 1) {
+switch ("(\'BOOL\')".Equals(t_w) ? 0 : "(\'REAL\')".Equals(t_w) ? 1 : "(\'STR\')".Equals(t_w) ? 2 : C_String_functions.M_Starting(t_w, "(\'ENUM\'") ? 3 : - 1) {
 case 0: 
 AL4.AL4_object.Object_assign_weak(ref ((C_Var) X_w.Obj.write).F_Type_, ((C_Compiler) ((C_CCC_load) THIS.hard_link.Obj).F_Compiler_.Obj).F_TYPE_BOOL.Obj);
 break;
@@ -357,6 +363,9 @@ AL4.AL4_object.Object_assign_weak(ref ((C_Var) X_w.Obj.write).F_Type_, ((C_Compi
 break;
 case 2: 
 AL4.AL4_object.Object_assign_weak(ref ((C_Var) X_w.Obj.write).F_Type_, ((C_Compiler) ((C_CCC_load) THIS.hard_link.Obj).F_Compiler_.Obj).F_TYPE_STR.Obj);
+break;
+case 3: 
+AL4.AL4_object.Object_assign_weak(ref ((C_Var) X_w.Obj.write).F_Type_, THIS.Do.M_restore_type(t_w).Obj);
 break;
 default:
 AL4.AL4_object.Object_assign_weak(ref ((C_Var) X_w.Obj.write).F_Type_, ((C_Compiler) ((C_CCC_load) THIS.hard_link.Obj).F_Compiler_.Obj).F_TYPE_INT.Obj);
@@ -378,6 +387,16 @@ break;
 default:
 ((C_Var) X_w.Obj.write).F_Int_c = ((C_Text_parser) ((C_CCC_load) THIS.hard_link.Obj).F_ccc.Obj).Do.M_Integer();
 break;
+}
+for (old_w = ((C_Text_parser) ((C_CCC_load) THIS.hard_link.Obj).F_ccc.Obj).F_Line; ((C_Var) X_w.Obj).F_Is_array; old_w = ((C_Text_parser) ((C_CCC_load) THIS.hard_link.Obj).F_ccc.Obj).F_Line) {
+((C_Text_parser) ((C_CCC_load) THIS.hard_link.Obj).F_ccc.Obj).Do.M_Fin();
+if (! ((C_Text_parser) ((C_CCC_load) THIS.hard_link.Obj).F_ccc.Obj).Do.M_Symbol("item=")) {
+((C_Text_parser) ((C_CCC_load) THIS.hard_link.Obj).F_ccc.Obj.write).F_Line = old_w;
+((C_Text_parser) ((C_CCC_load) THIS.hard_link.Obj).F_ccc.Obj.write).F_Pos = ((C_Text_parser) ((C_CCC_load) THIS.hard_link.Obj).F_ccc.Obj).Do.M_Last() + 1;
+break;
+}
+((C_Var) X_w.Obj.write).F_Items_.Add(THIS.Do.M_restore_var(((C_Text_parser) ((C_CCC_load) THIS.hard_link.Obj).F_ccc.Obj).Do.M_Rest_of_line()));
+((C_Text_parser) ((C_CCC_load) THIS.hard_link.Obj).F_ccc.Obj.write).F_Pos = ((C_Text_parser) ((C_CCC_load) THIS.hard_link.Obj).F_ccc.Obj).Do.M_Last() + 1;
 }
 }
 }
