@@ -6,8 +6,15 @@ using Xunit;
 
 // Runs the built compiler (AL4Compiler.dll beside the tests) as the README does, on the programs in tests/programs.
 // The compiler's folder holds "test" in its path, so it stops after writing the C# (it does not call the C# compiler).
-public class CompilerTests
+public class CompilerTests : IDisposable
 {
+    readonly List<string> folders = new List<string>();
+
+    public void Dispose()
+    {
+        foreach (var dir in folders) Directory.Delete(dir, true);
+    }
+
     static string Programs => Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../programs"));
     static string Repository => Path.GetFullPath(Path.Combine(Programs, "../.."));
 
@@ -30,14 +37,15 @@ public class CompilerTests
 
     static string Run(string workDir, params string[] args) => Run(workDir, null, args);
 
-    static string NewDir()
+    string NewDir(string prefix = "al4test_")
     {
-        string dir = Path.Combine(Path.GetTempPath(), "al4test_" + Guid.NewGuid().ToString("N"));
+        string dir = Path.Combine(Path.GetTempPath(), prefix + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
+        folders.Add(dir);
         return dir;
     }
 
-    static string Compile(string program, params string[] options)
+    string Compile(string program, params string[] options)
     {
         string dst = NewDir();
         var args = new List<string> { Path.Combine(Programs, program), "/dst", dst, "/okok" };
@@ -177,8 +185,7 @@ public class CompilerTests
     public void With_the_runtime_the_tests_run_then_the_program_is_built_run_and_checked_for_leaks()
     {
         // a copy of the compiler in a folder without "test" in its path builds with the C# compiler (mcs here)
-        string compiler = Path.Combine(Path.GetTempPath(), "al4compiler_" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(compiler);
+        string compiler = NewDir("al4compiler_");
         foreach (var f in new[] { "AL4Compiler.dll", "AL4Compiler.runtimeconfig.json", "cmd.exe" })
             File.Copy(Path.Combine(AppContext.BaseDirectory, f), Path.Combine(compiler, f));
         File.SetUnixFileMode(Path.Combine(compiler, "cmd.exe"), (UnixFileMode)0x1ED); // rwxr-xr-x
