@@ -591,7 +591,7 @@ public virtual Boolean M_system_function_param(AL4.Ref_obj X_System_f,AL4.Ref_ob
    case 3:
      if (((C_Expr) X_E.Obj).Do.M_Is_fixed() && !((C_Expr) X_E.Obj).Do.M_Is_temp_fixed() && !((C_Var) ((C_Expr) X_E.Obj).F_Var_arg.Obj).F_Is_param && !"*".Equals(((C_Var) ((C_Expr) X_E.Obj).F_Var_arg.Obj).F_Size_n)) {
          if (AL4.AL4_system.Is_none(((C_Expr) X_E.Obj).F_Var_arg)) ((C_Parser) X_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[111 + C_Expr.First_localize_item]);
-         X_Size = ((C_Var) ((C_Expr) X_E.Obj).F_Var_arg.Obj).F_Size_value;
+         X_Size = ((C_Var) ((C_Expr) X_E.Obj).F_Var_arg.Obj).Do.M_Provide_size_value();
          ((C_Expr) X_Call.Obj.write).F_Operation = 11;
          AL4.AL4_object.Object_assign_weak(ref ((C_Expr) X_Call.Obj.write).F_Fun_, C_Fun.NoneObj_C_Fun.hard_link.Obj);
          AL4.AL4_object.Object_assign_hard(ref ((C_Expr) X_Call.Obj.write).F_Var_arg, C_Var.New().Obj);

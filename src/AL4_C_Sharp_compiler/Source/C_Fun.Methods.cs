@@ -71,6 +71,7 @@ namespace AL4_project
                         ((C_Var) Var.Obj.write).F_Is_fixed = true;
                         ((C_Var) Var.Obj.write).F_Size_n = ((C_Parser) ((C_Fun) THIS.hard_link.Obj).F_Parse.Obj).Do.M_Scan_type();
                         AL4_object.Object_assign_weak(ref ((C_Var) Var.Obj.write).F_Size_type_, ((C_Type) ((C_Parser) ((C_Fun) THIS.hard_link.Obj).F_Parse.Obj).F_Class_.Obj).Do.M_Find_type(((C_Var) Var.Obj).F_Size_n).Obj);
+                        ((C_Var) Var.Obj.write).F_Size_value = ((C_Type) ((C_Var) Var.Obj).F_Size_type_.Obj).F_Items.Count;
                         ((C_Type) ((C_Compiler) C_Fun.M_comp(((C_Fun) THIS.hard_link.Obj).F_Parse).Obj).F_Current_class.Obj).Do.M_Can_be_imported(((C_Var) Var.Obj).F_Size_type_, ((C_Var) Var.Obj).F_Size_n);
                     }
                     ((C_Parser) ((C_Fun) THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait("]");
