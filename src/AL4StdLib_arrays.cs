@@ -264,6 +264,9 @@ public class FixAStr: ArrayStr
     ret.Count_items = this.Count;
     return ret;
   }
+   public void Nullify()
+   { for (int i = 0; i < Count; i++) set_str(i, "");
+   }
 }// end of class FixAStr
 
 
@@ -521,6 +524,9 @@ public class FixAByte: ArrayByte
     ret.Count_items = this.Count;
     return ret;
   }
+   public void Nullify()
+   { for (int i = 0; i < Count; i++) set_byte(i, 0);
+   }
 }// end of class FixAByte
 
 
@@ -739,6 +745,9 @@ public class FixABool: ArrayBool
     ret.Count_items = this.Count;
     return ret;
   }
+   public void Nullify()
+   { for (int i = 0; i < Count; i++) set_bool(i, false);
+   }
 }// end of class FixABool
 
 
@@ -957,6 +966,9 @@ public class FixAReal: ArrayReal
     ret.Count_items = this.Count;
     return ret;
   }
+   public void Nullify()
+   { for (int i = 0; i < Count; i++) set_real(i, 0);
+   }
 }// end of class FixAReal
 
 
@@ -1063,6 +1075,9 @@ public class FixAInt: ArrayInt
     ret.Count_items = this.Count;
     return ret;
   }
+   public void Nullify()
+   { for (int i = 0; i < Count; i++) set_int(i, 0);
+   }
 }// end of class FixAInt
 
 

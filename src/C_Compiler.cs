@@ -48,7 +48,7 @@ namespace AL4_project
 		public bool F_Do_not_save_unlocalized = false;
 		public bool F_Do_not_show_platform_dependent = false;
 		public bool F_Do_not_stop = false;
-		public int F_Max_count_call_replacements = 0;
+		public int F_Max_count_call_replacements = -2;
 		public Ref_obj F_TYPE_BOOL;
 		public Ref_obj F_TYPE_BYTE;
 		public Ref_obj F_TYPE_INT;
@@ -235,7 +235,7 @@ namespace AL4_project
 			Result.F_Do_not_save_unlocalized = false;
 			Result.F_Do_not_show_platform_dependent = false;
 			Result.F_Do_not_stop = false;
-			Result.F_Max_count_call_replacements = 0;
+			Result.F_Max_count_call_replacements = -2;
 			Result.F_TYPE_BOOL = (Ref_obj)(C_Type.NoneObj_C_Type.hard_link);
 			Result.F_TYPE_BYTE = (Ref_obj)(C_Type.NoneObj_C_Type.hard_link);
 			Result.F_TYPE_INT = (Ref_obj)(C_Type.NoneObj_C_Type.hard_link);

@@ -318,6 +318,7 @@ namespace AL4_project {
 							&& (int)(((C_Compiler)(THIS.hard_link.Obj)).F_Count_R4) < (int)(THIS.Do.M_Maximum_op("R4"))  // optimization by removing classes
 							&& ((int)(((C_Compiler)(THIS.hard_link.Obj)).F_Count_R0) + (int)(((C_Compiler)(THIS.hard_link.Obj)).F_Count_R1) + (int)(((C_Compiler)(THIS.hard_link.Obj)).F_Count_R2) + (int)(((C_Compiler)(THIS.hard_link.Obj)).F_Count_R3) + (int)(((C_Compiler)(THIS.hard_link.Obj)).F_Count_R4)) < (int)(THIS.Do.M_Maximum_op("R"))  // maximal total optimizations
 							 && ((C_Type)(I_X_C.Obj)).F_Structures_.Count == (int)(0)
+							 && ((C_Type)(I_X_C.Obj)).F_Const.Count == (int)(0)  // its constants are named C_X.K_...
 							 ) {
 							THIS.Do.M_Console_color((int)(12));
 							AL4.AL4_system.Write(" removing unused class: "+((C_Type)(I_X_C.Obj)).Do.M_Whole_name()+"\r\n");  // wiki report class removing

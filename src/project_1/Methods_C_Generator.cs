@@ -201,7 +201,7 @@ public virtual string M_gen_index(Ref_obj X_E) {
 		}
 		if (((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Is_const) 		{
 				X_index_type = C_Generator.M_type_gen(((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Type_, "");
-				return Result + "AL4_system.Array_item_" + X_index_type + "(" 
+				return Result + "AL4_system.Array_item_" + X_index_type + "(" + ((C_Type)((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_In_type_.Obj).F_Final_name + "."
 				+ ((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).F_Var_arg.Obj).Do.M_Final_name() + ", " 
 				+ AL4_system.Str(((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Size_value) 
 				+ ", " + THIS.Do.M_gen_expr(((C_Expr)X_E.Obj).F_Arg2_) + ")";

@@ -168,7 +168,8 @@ public class CompilerTests : IDisposable
         string dst = NewDir();
         string output = Run(dst, Path.Combine(Programs, "Pasdemo.AL4"), "/dst", dst, "/okok");
         string code = File.ReadAllText(Path.Combine(dst, "C_Pasdemo.cs"));
-        Assert.Contains("M_say_hello_text(\"Hello from Pascal\");", code); // the procedure call of the main begin..end
+        Assert.Contains("void M_say_hello_text(", code); // the procedure, called (or inlined) by the main begin..end
+        Assert.Contains("\"Hello from Pascal\"", code);
     }
 
     [Fact]

@@ -193,7 +193,7 @@ namespace AL4_project
 						((C_Statement)LV_Assign2.Obj).Do.CONSTRUCT();
 						X_Block.Add(LV_Assign2);
 					}
-					((C_Assign)AL4_system.As_obj(X_Block.get_obj(X_Block.Count - 1), C_Assign.NoneObj_C_Assign.hard_link).Obj.write).F_Is_decl = true;
+					((C_Assign)AL4_system.As_obj(X_Block.get_obj(X_Block.Count - 1), C_Assign.NoneObj_C_Assign.hard_link).Obj.write).F_Is_decl = LV_New_var_declared;
 				} finally {
 					((C_Fun)THIS.hard_link.Obj.write).F_Fix_last_dest = LC_STATE7_solve_flag;
 				}

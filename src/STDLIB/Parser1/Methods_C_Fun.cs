@@ -136,6 +136,8 @@ AL4.AL4_object.Object_assign_hard(ref copyVar, C_Var.New().Obj);
 AL4.AL4_object.Object_assign_weak(ref ((C_Var)(copyVar.Obj.write)).F_Type_, ((C_Var)(localVar.Obj)).F_Type_.Obj);
 ((C_Var)(copyVar.Obj.write)).F_Is_array = ((C_Var)(localVar.Obj)).F_Is_array;
 ((C_Var)(copyVar.Obj.write)).F_Is_fixed = ((C_Var)(localVar.Obj)).F_Is_fixed;
+AL4.AL4_object.Object_assign_weak(ref ((C_Var)(copyVar.Obj.write)).F_Size_type_, ((C_Var)(localVar.Obj)).F_Size_type_.Obj);
+((C_Var)(copyVar.Obj.write)).F_Size_value = ((C_Var)(localVar.Obj)).F_Size_value;
 AL4.AL4_object.Object_assign_weak(ref ((C_Var)(copyVar.Obj.write)).F_In_fun_, THIS.hard_link.Obj);
 ((C_Var)(copyVar.Obj.write)).F_Is_loop = ((C_Var)(localVar.Obj)).F_Is_loop;
 ((C_Var)(copyVar.Obj.write)).F_Really_temp = true;
