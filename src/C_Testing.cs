@@ -112,6 +112,10 @@ namespace AL4_project {
         L_T.Ref_dec_hard();
       }
     }
+    // "<final name> <hash> <size> ": the start of the record of X_Class as its source stands now
+    public static string M_record_of(Ref_obj X_Class) {
+      return ((C_Type) X_Class.Obj).F_Final_name + " " + AL4_system.Str(M_hash_calc(X_Class)) + " " + AL4_system.Str(M_size_calc(X_Class)) + " ";
+    }
     // hash of the class source text
     public static int M_hash_calc(Ref_obj X_Class) {
       return C_Calc_hash.M_Calc_hash32(C_Text_file.M_Load_text(((C_Type) X_Class.Obj).F_Path));
@@ -124,7 +128,7 @@ namespace AL4_project {
       Ref_obj L_T = M_open(((C_Type) X_Class.Obj).Do.M_comp());
       try {
         ((C_Testing) L_T.Obj).Do.M_forget(X_Class);
-        ((C_Testing) L_T.Obj).F_Records.Add(((C_Type) X_Class.Obj).F_Final_name + " " + AL4_system.Str(M_hash_calc(X_Class)) + " " + AL4_system.Str(M_size_calc(X_Class)) + " " + AL4_system.Str(X_Percent));
+        ((C_Testing) L_T.Obj).F_Records.Add(M_record_of(X_Class) + AL4_system.Str(X_Percent));
         ((C_Testing) L_T.Obj).Do.M_save();
       }
       finally {
@@ -165,7 +169,7 @@ namespace AL4_project {
     }
     // index of the record of X_Class with its source unchanged, or -1
     public virtual int M_find(Ref_obj X_Class) {
-      string L_Rec = ((C_Type) X_Class.Obj).F_Final_name + " " + AL4_system.Str(C_Testing.M_hash_calc(X_Class)) + " " + AL4_system.Str(C_Testing.M_size_calc(X_Class)) + " ";
+      string L_Rec = C_Testing.M_record_of(X_Class);
       for (int L_I = 0; L_I < THIS.F_Records.Count; L_I++) {
         if (THIS.F_Records.get_str(L_I).StartsWith(L_Rec)) {
           return L_I;

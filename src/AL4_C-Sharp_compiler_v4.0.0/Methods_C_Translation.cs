@@ -74,22 +74,21 @@ namespace AL4_project {
       THIS.F_Having_spaces.Add(L_Nat.Contains(" "));
       THIS.F_Having_special_symbols.Add(M_has_special_symbols(L_Nat));
     }
-    // the keywords: K-entries before the modifiers (ABANDONED..WAIT), and the .functions and #constants after them
-    public virtual void M_Fill_dictionary_keywords() {
+    // the K-entries of the modifiers (ABANDONED..WAIT) when X_Modifiers, else the keywords before them and the
+    // .functions and #constants after them
+    void M_fill(bool X_Modifiers) {
       bool L_Modifiers = false;
       for (int L_I = C_Translation.First_localize_item; L_I < Canonical_names.Length && !Canonical_names[L_I].StartsWith("["); L_I++) {
         if (Canonical_names[L_I] == "Kabandoned") L_Modifiers = true;
         if (Canonical_strings[L_I].StartsWith(".") || Canonical_strings[L_I].StartsWith("#")) L_Modifiers = false;
-        if (Canonical_names[L_I].StartsWith("K") && !L_Modifiers) M_add(L_I);
+        if (Canonical_names[L_I].StartsWith("K") && L_Modifiers == X_Modifiers) M_add(L_I);
       }
     }
+    public virtual void M_Fill_dictionary_keywords() {
+      M_fill(false);
+    }
     public virtual void M_Fill_dictionary_modifiers() {
-      bool L_Modifiers = false;
-      for (int L_I = C_Translation.First_localize_item; L_I < Canonical_names.Length && !Canonical_names[L_I].StartsWith("["); L_I++) {
-        if (Canonical_names[L_I] == "Kabandoned") L_Modifiers = true;
-        if (Canonical_strings[L_I].StartsWith(".") || Canonical_strings[L_I].StartsWith("#")) L_Modifiers = false;
-        if (L_Modifiers) M_add(L_I);
-      }
+      M_fill(true);
     }
     public virtual void M_check_duplicated_keywords() {
       for (int L_I = 0; L_I < THIS.F_National_keyw.Count; L_I++) {
