@@ -124,7 +124,12 @@ namespace AL4_project {
     public static int M_size_calc(Ref_obj X_Class) {
       return C_Text_file.M_Load_text(((C_Type) X_Class.Obj).F_Path).Length;
     }
+    // a class is recorded only when its tests passed: no error was reported while they were analysed
     public static void M_Testing_done(Ref_obj X_Class, double X_Percent) {
+      if (((C_Compiler) ((C_Type) X_Class.Obj).Do.M_comp().Obj).F_Errors_count > 0) {
+        M_Testing_failed(X_Class);
+        return;
+      }
       Ref_obj L_T = M_open(((C_Type) X_Class.Obj).Do.M_comp());
       try {
         ((C_Testing) L_T.Obj).Do.M_forget(X_Class);

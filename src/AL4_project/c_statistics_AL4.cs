@@ -101,7 +101,7 @@ namespace AL4_project
     {AL4_system.Write("Total time compiling and testing: "+AL4_system.Str(AL4_system.Safe_div_int(F_Diff1,1000))+"."+C_Compiler.M_StrZ(AL4_system.Safe_rest(F_Diff1,1000),3)+" sec"+(char)13+(char)10);
     }
 
-  if(F_Diff2 >= 0)
+  if(F_Diff2 >= 0 && !AL4_system.Is_none(((C_Compiler)X_C.Obj).F_Time_start1))
     {AL4_system.Write("Time compiling and building only: "+AL4_system.Str(AL4_system.Safe_div_int(F_Diff2,1000))+"."+C_Compiler.M_StrZ(AL4_system.Safe_rest(F_Diff2,1000),3)+" sec"+(char)13+(char)10);
     }
 

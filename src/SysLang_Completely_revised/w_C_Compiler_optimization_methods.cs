@@ -414,7 +414,7 @@ namespace AL4_project {
 					{
 						AL4.AL4_object.Object_assign_hard(ref I_X_M, ((C_Type)(I_X_C.Obj)).F_Method.get_obj((int)(S_41)).Obj);
 						if ((AL4.AL4_system.global_activity_counter -= 1) < 0) AL4.AL4_system.check_long_operation();
-						if (C_String_functions.M_Trim(X_Method).Equals(((C_Fun)(I_X_M.Obj)).F_Names.get_str((int)(0)))) {
+						if (C_String_functions.M_Trim(X_Method).Equals(((C_Fun)(I_X_M.Obj)).F_Names.get_str((int)(0))) || C_String_functions.M_Trim(X_Method).Equals(((C_Fun)(((C_Fun)(I_X_M.Obj)).F_Ancestor_.Obj)).F_Names.get_str((int)(0)))) { // an OVERRIDE can name its ancestor by another of its names
 							R = true;
 							return R;
 						}

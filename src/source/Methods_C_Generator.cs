@@ -164,7 +164,7 @@ public partial class Methods_C_Generator:Methods_AL4_object{
     public virtual void M_add_app_icon(){
         string path=null;
         path=((C_Compiler)(((C_Generator)(THIS.hard_link.Obj)).F_Comp.Obj)).F_Defined_value.get_str(((C_Compiler)(((C_Generator)(THIS.hard_link.Obj)).F_Comp.Obj)).F_Defined_name.IndexOf("$ICON"));
-        if(!path.Contains(":")){
+        if(!path.Contains(":") && !path.StartsWith(C_String_functions.M_Path_sep())){
             path=C_String_functions.M_Trailing_slash(((C_Compiler)(((C_Generator)(THIS.hard_link.Obj)).F_Comp.Obj)).F_Source_paths.get_str(0))+path;
         }
         if(!C_File_path.M_Exists(path)){

@@ -113,6 +113,15 @@ public class CompilerTests : IDisposable
     }
 
     [Fact]
+    public void A_base_method_that_an_override_replaces_is_kept_by_the_optimisations()
+    {
+        string dst = NewDir();
+        string output = Run(dst, Path.Combine(Programs, "Shapes_demo.AL4"), "/dst", dst, "/okok");
+        Assert.Contains("public override int M_Area()", File.ReadAllText(Path.Combine(dst, "C_Square_shape.cs")));
+        Assert.Contains("int M_Area()", File.ReadAllText(Path.Combine(dst, "C_Shape_base.cs"))); // its override names it Area_value
+    }
+
+    [Fact]
     public void An_options_file_section_gives_the_source_and_the_destination()
     {
         string dst = NewDir();
@@ -182,19 +191,29 @@ public class CompilerTests : IDisposable
         Assert.Contains("Greeting_texts.Do_tests();", File.ReadAllText(Path.Combine(test, "C_Hello_tested.cs")));
     }
 
-    [Fact]
-    public void With_the_runtime_the_tests_run_then_the_program_is_built_run_and_checked_for_leaks()
+    // a copy of the compiler in a folder without "test" in its path builds with the C# compiler (mcs here)
+    string CompilerCopy()
     {
-        // a copy of the compiler in a folder without "test" in its path builds with the C# compiler (mcs here)
         string compiler = NewDir("al4compiler_");
         foreach (var f in new[] { "AL4Compiler.dll", "AL4Compiler.runtimeconfig.json", "cmd.exe" })
             File.Copy(Path.Combine(AppContext.BaseDirectory, f), Path.Combine(compiler, f));
         File.SetUnixFileMode(Path.Combine(compiler, "cmd.exe"), (UnixFileMode)0x1ED); // rwxr-xr-x
+        return compiler;
+    }
+
+    [Fact]
+    public void With_the_runtime_the_tests_run_and_are_reported_then_the_program_is_built_run_and_checked_for_leaks()
+    {
+        string compiler = CompilerCopy();
         string dst = NewDir();
-        string output = RunFrom(compiler, dst, new Dictionary<string, string> { ["AL4"] = Repository },
+        string output = RunFrom(compiler, dst, new Dictionary<string, string> { ["AL4"] = Repository, ["AL4_TEST_REPORT"] = Path.Combine(Repository, "stubs") },
             "/@", Path.Combine(Repository, "AL4_runtime.opt"), Path.Combine(Programs, "Hello_tested.AL4"), "/dst", dst, "/$REPORT_LEAKS", "/r", "/okok");
         Assert.Contains("Class {Greeting_texts} was tested on 100 %", output);
         Assert.StartsWith("C_Greeting_texts ", File.ReadAllText(Path.Combine(dst, "TEST$", "Testing_done.txt")));
+        Assert.Contains("<td>{Greeting_texts}</td>", File.ReadAllText(Path.Combine(dst, "TEST$", "index.html"))); // stubs/Test_report
+        Assert.DoesNotContain("was not found", output);
+        Assert.DoesNotContain("2147483", output); // the test build has no time of its own build
+        Assert.Contains("Time compiling and building only:", output);
         Assert.Contains("Size of executable:", output);
         Assert.Contains("Hello, World!", output);
         Assert.Contains("There were not leaks detected", output); // the built program's Report_leaks.txt
@@ -202,10 +221,39 @@ public class CompilerTests : IDisposable
     }
 
     [Fact]
+    public void A_class_whose_test_failed_is_tested_again_on_the_next_compile()
+    {
+        string compiler = CompilerCopy();
+        string dst = NewDir();
+        for (int i = 0; i < 2; i++)
+        {
+            string output = RunFrom(compiler, dst, new Dictionary<string, string> { ["AL4"] = Repository },
+                "/@", Path.Combine(Repository, "AL4_runtime.opt"), Path.Combine(Programs, "Failing_tested.AL4"), "/dst", dst, "/r", "/okok");
+            Assert.Contains("ERROR {Wrong_sum} 7: Assertion failed", output);
+            Assert.False(File.Exists(Path.Combine(dst, "Failing_tested.exe")), output);
+        }
+    }
+
+    [Fact]
+    public void An_icon_and_a_binary_file_named_by_absolute_paths_are_taken()
+    {
+        string dir = NewDir();
+        byte[] bytes = { 0, 0, 1, 0, 0xFF, 0x0D, 0x0A, 0x1A };
+        File.WriteAllBytes(Path.Combine(dir, "app.ico"), bytes);
+        File.WriteAllBytes(Path.Combine(dir, "data.bin"), bytes);
+        string dst = NewDir();
+        string output = Run(dst, Path.Combine(Programs, "Hello_world.AL4"), "/dst", dst, "/$ICON=" + Path.Combine(dir, "app.ico"),
+            "/copy", "-binary", Path.Combine(dir, "data.bin"), "/okok");
+        Assert.DoesNotContain("ERROR", output);
+        Assert.Contains("App_icon = new byte[]{  0x00, 0x00, 0x01, 0x00, 0xFF,", File.ReadAllText(Path.Combine(dst, "Hello_world_project.cs")));
+        Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(dst, "data.bin")));
+    }
+
+    [Fact]
     public void Table_statements_give_SQL_text_and_a_row_is_read_into_a_structure()
     {
         string dst = NewDir();
-        string output = Run(dst, Path.Combine(Programs, "Tables.AL4"), "/dst", dst, "/okok");
+        string output = Run(dst, Path.Combine(Programs, "Tables.AL4"), "/dst", dst, "/src", Path.Combine(Repository, "stubs", "AL4_library"), "/okok");
         string code = File.ReadAllText(Path.Combine(dst, "C_Tables.cs"));
         Assert.Contains("\"DELETE FROM PERSONS \" + (\"\" + (char)13 + (char)10 + \"WHERE \") + ((\"AGE\" + \" < \"", code);
         Assert.Contains("Do.M_CStr(\"Name\",ref ", code); // the row read: {DB}.CStr of the column

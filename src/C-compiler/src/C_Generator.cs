@@ -260,7 +260,7 @@ public static bool M_Create_project(Ref_obj X_G, Ref_obj X_C)
    if(((C_Compiler)X_C.Obj).F_Defined_name.Contains("$ICON"))
    {
       icon = ((C_Compiler)X_C.Obj).F_Defined_value.get_str(((C_Compiler)X_C.Obj).F_Defined_name.IndexOf("$ICON"));
-      if(!icon.Contains(":"))
+      if(!icon.Contains(":") && !icon.StartsWith(C_String_functions.M_Path_sep()))
       {
          icon = C_String_functions.M_Trailing_slash(((C_Compiler)X_C.Obj).F_Source_paths.get_str(0)) + icon;
       }

@@ -260,8 +260,8 @@ namespace AL4_project {
 							).F_All_classes.Contains(((C_Compiler)((C_Generator)THIS.hard_link.Obj
 							).F_Comp.Obj).F_Copy_for_class.get_obj(tv4))) {
 							if(C_String_functions.M_Starting(X_Src,"<bin>")) {
-								X_Src_dst=AL4.AL4_system.Substring(X_Src,"<bin>".Length,X_Src.Length
-									 - 1);
+								X_Src_dst=C_File_path.M_Extract_file_name(AL4.AL4_system.Substring(X_Src,"<bin>".Length,X_Src.Length
+									 - 1));
 							} else {
 								X_Src_dst=C_File_path.M_Extract_file_name(X_Src);
 							} // if
