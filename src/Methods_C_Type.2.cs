@@ -27,7 +27,7 @@ string v_unused410 = "";
 Ref_obj v_out_ = C_Type.NoneObj_C_Type.hard_link;
 this.THIS.hard_link.Count += 2;
 try {
-        if ((THIS.F_Compiled)) {;
+        if ((THIS.F_Compiled) || THIS.F_Is_translation) {;
         return;
         }
         ((C_Type)(object)THIS.hard_link.Obj.write).F_Compiled = true;

@@ -259,4 +259,19 @@ public class CompilerTests : IDisposable
         Assert.Contains("Do.M_CStr(\"Name\",ref ", code); // the row read: {DB}.CStr of the column
         Assert.True(File.Exists(Path.Combine(dst, "C_DB.cs")), output);
     }
+
+    [Fact]
+    public void A_translation_class_gives_national_names_to_the_members_of_its_class()
+    {
+        string dst = NewDir();
+        string output = Run(dst, Path.Combine(Programs, "Zaehl_demo.AL4"), "/dst", dst, "/okok");
+        Assert.DoesNotContain("ERROR", output);
+        string again = Run(dst, Path.Combine(Programs, "Zaehl_demo.AL4"), "/dst", dst, "/okok"); // {Counter_box} from its .ccc
+        Assert.Contains("CCC loading: " + Path.Combine(dst, "Counter_box.ccc"), again);
+        Assert.DoesNotContain("ERROR", again);
+        string code = File.ReadAllText(Path.Combine(dst, "C_Zaehl_demo.cs"));
+        Assert.Contains("((C_Counter_box)(X_zaehler.Obj)).Do.M_Add(3);", code); // Addiere_wert: {Counter_box}.Add
+        Assert.Contains("((C_Counter_box)X_zaehler.Obj).F_Total", code); // Summe_gesamt: {Counter_box}.Total
+        Assert.False(File.Exists(Path.Combine(dst, "C_Zaehler.cs")), output);
+    }
 }

@@ -68,9 +68,12 @@ Fun_name_ = ".";
 else {
 Fun_name_ = (X_Parse.Obj as C_Parser).Do.M_Ident();
 }
+Object_assign_hard(ref (Type2_), (X_V.Obj as AL4_project.C_Expr).Do.M_Type_expr().Obj);
+for (N_ = 0; N_ < (Comp_.Obj as AL4_project.C_Type).F_Import_.Count; N_ ++)
+if (((Comp_.Obj as AL4_project.C_Type).F_Import_.get_obj(N_).Obj as AL4_project.C_Type).F_Is_translation && ((Comp_.Obj as AL4_project.C_Type).F_Import_.get_obj(N_).Obj as AL4_project.C_Type).F_Base_.Obj == Type2_.Obj) Object_assign_hard(ref (Type2_), (Comp_.Obj as AL4_project.C_Type).F_Import_.get_obj(N_).Obj);
 if (!(X_V.Obj as AL4_project.C_Expr).Do.M_Is_array() && AL4.AL4_system.Is_none(Fun_))
 {
-Object_assign_hard(ref (Var_), ((X_V.Obj as AL4_project.C_Expr).Do.M_Type_expr().Obj as AL4_project.C_Type).Do.M_Search_field(Fun_name_).Obj);
+Object_assign_hard(ref (Var_), (Type2_.Obj as AL4_project.C_Type).Do.M_Search_field(Fun_name_).Obj);
 if ((Var_.Obj as AL4_project.C_Var).F_In_type_.Obj != (X_V.Obj as AL4_project.C_Expr).Do.M_Type_expr().Obj && !((X_V.Obj as AL4_project.C_Expr).Do.M_Type_expr().Obj as AL4_project.C_Type).Do.M_Is_descend((Var_.Obj as AL4_project.C_Var).F_In_type_,M_comp(X_Parse))) {
 Object_assign_hard(ref (Var_), AL4_project.C_Var.NoneObj_C_Var.hard_link.Obj);
 }
@@ -90,7 +93,7 @@ Object_assign_hard(ref ((Result_.Obj.write as AL4_project.C_Expr).F_Var_arg), Va
 return Result_;
 }
 if (((X_V.Obj as AL4_project.C_Expr).Do.M_Type_expr().Obj as AL4_project.C_Type).F_Kind==5) {
-Object_assign_hard(ref (Fun_), ((X_V.Obj as AL4_project.C_Expr).Do.M_Type_expr().Obj as AL4_project.C_Type).Do.M_Search_fun(Fun_name_,6,true).Obj);
+Object_assign_hard(ref (Fun_), (Type2_.Obj as AL4_project.C_Type).Do.M_Search_fun(Fun_name_,6,true).Obj);
 }
 if (AL4.AL4_system.Is_none(Fun_)) {
 Object_assign_hard(ref (Type2_), (X_V.Obj as AL4_project.C_Expr).Do.M_Type_expr().Obj);
@@ -131,7 +134,7 @@ Mess_ = (AL4.AL4_system.Localize_str[101 + First_localize_item]+": ")+((Fun_.Obj
 Mess_ = (Mess_+"."+(Fun_.Obj as AL4_project.C_Fun).Do.M_Whole_name());
 (X_Parse.Obj as C_Parser).Do.M_Err(Mess_);
 }
-if (!AL4.AL4_system.Is_none((Fun_.Obj as AL4_project.C_Fun).Do.M_Class()) && !((Fun_.Obj as AL4_project.C_Fun).Do.M_Class().Obj as AL4_project.C_Type).F_Names.Contains("{}") && (Fun_.Obj as AL4_project.C_Fun).Do.M_Class().Obj != Comp_.Obj && !(Comp_.Obj as AL4_project.C_Type).F_Import_.Contains((Fun_.Obj as AL4_project.C_Fun).Do.M_Class()) && !(Comp_.Obj as AL4_project.C_Type).F_Debug_import_.Contains((Fun_.Obj as AL4_project.C_Fun).Do.M_Class())
+if (!AL4.AL4_system.Is_none((Fun_.Obj as AL4_project.C_Fun).Do.M_Class()) && !((Fun_.Obj as AL4_project.C_Fun).Do.M_Class().Obj as AL4_project.C_Type).F_Names.Contains("{}") && (Fun_.Obj as AL4_project.C_Fun).Do.M_Class().Obj != Comp_.Obj && !(Comp_.Obj as AL4_project.C_Type).Do.M_Importing((Fun_.Obj as AL4_project.C_Fun).Do.M_Class()) && !(Comp_.Obj as AL4_project.C_Type).F_Debug_import_.Contains((Fun_.Obj as AL4_project.C_Fun).Do.M_Class())
  && (((M_comp(X_Parse).Obj as C_Compiler).F_Current_fun.Obj as AL4_project.C_Fun).F_Is_test==false || !((Comp_.Obj as AL4_project.C_Type).F_Test_import_.Contains((Fun_.Obj as AL4_project.C_Fun).Do.M_Class()))))
 {
 Mess_ = ((AL4.AL4_system.Localize_str[102 + First_localize_item]+" ")+(Fun_.Obj as AL4_project.C_Fun).Do.M_Whole_name()+" ");

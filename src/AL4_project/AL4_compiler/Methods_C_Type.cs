@@ -64,7 +64,7 @@ public virtual void M_Precompile() {
             AL4_object.Object_assign_hard(ref savedClass, ((C_Compiler)THIS.Do.M_comp().Obj).F_Current_class.Obj);
             try {
                 AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.Do.M_comp().Obj.write).F_Current_class, THIS.hard_link.Obj);
-                if ( !(AL4_system.Is_none(((C_Type)THIS.hard_link.Obj).F_Base_)) &&  !(((C_Type)((C_Type)THIS.hard_link.Obj).F_Base_.Obj).F_Is_precompiled) ) {
+                if ( !(AL4_system.Is_none(((C_Type)THIS.hard_link.Obj).F_Base_)) &&  !(((C_Type)((C_Type)THIS.hard_link.Obj).F_Base_.Obj).F_Is_precompiled) && !(((C_Type)((C_Type)THIS.hard_link.Obj).F_Base_.Obj).F_Compiled) ) {
                     ((C_Type)((C_Type)THIS.hard_link.Obj).F_Base_.Obj).Do.M_Precompile();
                 }
                 if (((C_Type)THIS.hard_link.Obj).F_Is_precompiled) { return; }
