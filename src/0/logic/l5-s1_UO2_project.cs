@@ -78,6 +78,7 @@ else
 for ( int I = 0 ; I < S . Length ; I ++ )
   if ( S [ I ] == '\\' )
     { S = S . Substring ( I + 1 , S . Length - I - 1 ) ; break ; }
+if ( Read_only || ! Can_create ) return Curr . OpenSubKey ( S , ! Read_only ) ;
 return Curr . CreateSubKey ( S ) ;
 }
 
@@ -184,6 +185,7 @@ public static void Values_list ( int Handle , ArrayStr List )
 List . Clear ( ) ;
 AL4_configuration Selected = All_configs [ Handle ] ;
 RegistryKey Curr = Selected . create_key ( Selected . Key_name ) ;
+if ( Curr == null ) return ;
 String [ ] All_items = Curr . GetValueNames ( ) ;
 foreach ( String Item in All_items )
   List . Add ( Item ) ;
@@ -194,6 +196,7 @@ public static void Subkeys_list ( int Handle , ArrayStr List )
 List . Clear ( ) ;
 AL4_configuration Selected = All_configs [ Handle ] ;
 RegistryKey Curr = Selected . create_key ( Selected . Key_name ) ;
+if ( Curr == null ) return ;
 String [ ] All_items = Curr . GetSubKeyNames ( ) ;
 foreach ( String Item in All_items )
   List . Add ( Item ) ;
@@ -671,8 +674,8 @@ public static string Do_oem_to_string ( string Oem )
 { // ANSI is Encoding.Default, Console is OEMCodePage
 Encoding Arg_ansi = Encoding . GetEncoding ( CultureInfo . CurrentCulture . TextInfo . OEMCodePage ) ;
 Encoding Arg_unicode = Encoding . Unicode ;
-byte [ ] U = Arg_ansi . GetBytes ( Oem ) ;
-string Result = Arg_unicode . GetString ( U ) ;
+byte [ ] U = Array . ConvertAll ( Oem . ToCharArray ( ) , C => ( byte ) C ) ;
+string Result = Arg_ansi . GetString ( U ) ;
 return Result ;
 }
 }
