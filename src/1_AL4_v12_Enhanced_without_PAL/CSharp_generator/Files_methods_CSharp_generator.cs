@@ -158,7 +158,7 @@ namespace AL4_project
                                 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(C_Generator.M_sp(20)+"case 4:");
                                 if (((C_Var)VAR.Obj).F_Is_array)
                                 {
-                                    ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(C_Generator.M_sp(24)+"return "+((C_Var)VAR.Obj).Do.M_Final_name()+".Count;");
+                                    ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(C_Generator.M_sp(24)+"return "+((C_Generator)THIS.hard_link.Obj).F_RTTI_prefix+((C_Var)VAR.Obj).Do.M_Final_name()+".Count;");
                                 }
                                 else
                                 {
