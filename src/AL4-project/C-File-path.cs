@@ -273,7 +273,7 @@ namespace AL4_project {
             if (!System.IO.File.Exists(X_Path)) return;
             
             // if destination exists, we must remove it first because Move fails if dest exists
-            if (System.IO.File.Exists(X_New)) {
+            if (System.IO.File.Exists(X_New) && !string.Equals(System.IO.Path.GetFullPath(X_New), System.IO.Path.GetFullPath(X_Path), System.OperatingSystem.IsWindows() ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal)) {
                 System.IO.File.Delete(X_New);
             }
             
@@ -316,11 +316,10 @@ namespace AL4_project {
     }
     
     public static void M_do_copy_file(string X_S, string X_D) {
-        // Delete the destination, then copy:
+        // Copy, overwriting the destination:
         
         try {
-            System.IO.File.Delete(X_D);
-            System.IO.File.Copy(X_S, X_D);
+            System.IO.File.Copy(X_S, X_D, true);
         }
         catch {
         }
