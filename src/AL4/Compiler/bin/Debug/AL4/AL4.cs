@@ -437,7 +437,7 @@ namespace AL4_project
 					{
 						AL4.AL4_system.check_long_operation();
 					}
-					if ((((C_Type)t2.Obj).Do.M_Is_descend(THIS.hard_link, compiler)) || (THIS.Do.M_Is_descend(t2, compiler)))
+					if (!(AL4.AL4_system.Is_none(((C_Type)t2.Obj).F_Destruct)) && ((((C_Type)t2.Obj).Do.M_Is_descend(THIS.hard_link, compiler)) || (THIS.Do.M_Is_descend(t2, compiler))))
 					{
 						R_Result = true ;
 						return R_Result;
