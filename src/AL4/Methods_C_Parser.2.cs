@@ -318,7 +318,7 @@ namespace AL4_project
                 String loopName = _compound;
                 if("true".Equals(ex1))
                     ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + 
-                    "FOR, INFINITE :");
+                    "FOR " + _compound + " IN [1 TO MAX_INT-1] :");
                 else
                     ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent +
                         "FOR " + _compound + " IN [1 TO MAX_INT-1] :");
