@@ -381,7 +381,7 @@ namespace AL4_project
                                     result = result + C_String_functions.M_Bytes_to_utf8(((AL4.ArrayByte)AL4.FixAByte.new_FixAByte(m_temp_lst_temp_, ((AL4.ArrayByte)m_buffer), ((int)0), ((int)(m_buffer.Count - 1)))));
                                 else
                                     result = result + C_String_functions.M_Bytes_to_utf7(((AL4.ArrayByte)AL4.FixAByte.new_FixAByte(m_temp_lst_temp_, ((AL4.ArrayByte)m_buffer), ((int)0), ((int)(m_buffer.Count - 1)))));
-                                if (result.Length >= X_Len || THIS.Do.M_Ended())
+                                if (result.Length >= X_Len || THIS.Do.M_ended_wo_line_buf())
                                     return result;
                             }
                         }
@@ -436,6 +436,13 @@ namespace AL4_project
                     m_c = X_Buffer.get_byte(X_Buffer.Count - 1);
                     if ((m_c & 128) == 0)
                         return;
+                    m_i = X_Buffer.Count - 1;
+                    while (m_i > 0 && m_i > X_Buffer.Count - 4 && (X_Buffer.get_byte(m_i) & 192) == 128)
+                        m_i--;
+                    m_c = X_Buffer.get_byte(m_i);
+                    if ((m_c & 192) != 192)
+                        return;
+                    m_c = AL4.AL4_system.ShiftLeft(m_c, X_Buffer.Count - 1 - m_i);
                     {
                         int _ = 2;
                         int FOR_end = 7 + 1;
