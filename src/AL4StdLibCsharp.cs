@@ -480,7 +480,7 @@ public class ArrayAny
          public void  Repeat(int to_index, ArrayObjHard Source, int from_start, int from_end, int count_repeat)
           {
            for(int j = 0; j < count_repeat; j++)
-            { for(int i = from_start; i < from_end; i++)
+            { for(int i = from_start; i <= from_end; i++)
               {
                 if (to_index >= Count)
                     return;
@@ -781,8 +781,8 @@ public class FixAObj: ArrayObjHard
      return;
      Ref_obj value_i = BaseList.Base[Starting + i];
      Ref_obj value_j = BaseList.Base[Starting + j];
-     BaseList.set_obj(Starting + i, value_j);
-     BaseList.set_obj(Starting + j, value_i);
+     BaseList.Base[Starting + i] = value_j;
+     BaseList.Base[Starting + j] = value_i;
 
    }
    public static CacheOfArrays cache_FixAObj = new CacheOfArrays(); // cache of dismissed arrays
@@ -800,7 +800,7 @@ public class FixAObj: ArrayObjHard
      ret.BaseList = base_list;
      if (From_idx < 0) From_idx = 0;
      if (From_idx > base_list.Count) From_idx = base_list.Count;
-     if (To_idx > base_list.Count) To_idx = base_list.Count;
+     if (To_idx >= base_list.Count) To_idx = base_list.Count - 1;
      ret.Starting = From_idx;
      ret.Count_items = To_idx - From_idx + 1;
      if (List_temps != null)
@@ -821,8 +821,8 @@ public class FixAObj: ArrayObjHard
      }
      ret.BaseList = base_list.BaseList;
      if (From_idx < 0) From_idx = 0;
-     if (From_idx > base_list.Starting + base_list.Count) From_idx = base_list.Starting + base_list.Count;
-     if (To_idx > base_list.Starting + base_list.Count) To_idx = base_list.Starting + base_list.Count;
+     if (From_idx > base_list.Count) From_idx = base_list.Count;
+     if (To_idx >= base_list.Count) To_idx = base_list.Count - 1;
      ret.Starting = From_idx + base_list.Starting;
      ret.Count_items = To_idx - From_idx + 1; // +1 because the included both ends
      if (List_temps != null)
