@@ -56,7 +56,7 @@ if (((C_Statement)X_A_st_0.Obj).F_Block_.Count > 0)
 {
 THIS.Do.M_Optimize_now(((C_Statement)X_A_st_0.Obj).F_Block_, X_Level_op + 1);
 }
-if (!((C_Case)AL4.AL4_system.As_obj(X_A_st_0, C_Case.NoneObj_C_Case.hard_link).Obj).F_Top_case)
+if (((C_Statement)X_A_st_0.Obj).F_Work != 7 || ((C_Case)AL4.AL4_system.As_obj(X_A_st_0, C_Case.NoneObj_C_Case.hard_link).Obj).F_Top_case)
 {
 AL4.AL4_object.Object_assign_hard(ref X_A_st2_0, X_B.get_obj(X_i_0 + 1).Obj);
 int  X_j1_0 = X_i_0 + 2;
