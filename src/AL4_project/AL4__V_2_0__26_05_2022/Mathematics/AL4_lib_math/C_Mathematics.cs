@@ -945,7 +945,7 @@ return Result;
     public static double M_Arcsinh(double X_X)
 {
 double Result=0;
-  try   {  Result = Math.Log(X_X + Math.Sqrt(X_X*X_X + 1));  }
+  try   {  Result = X_X < 0 ? -Math.Log(-X_X + Math.Sqrt(X_X*X_X + 1)) : Math.Log(X_X + Math.Sqrt(X_X*X_X + 1));  }
   catch(Exception error)
   {
   AL4_system.Any_exception(error);
@@ -1031,12 +1031,12 @@ return Result;
    for(int X_q = 2, _to = X_Exp, _step = 1; X_q<=_to; X_q+=_step) 
    {
      if( (--AL4_system.global_activity_counter) < 0) AL4_system.check_long_operation();
-     Result = Result * base_value; 
-     if(C_Mathematics.M_Is_negative(Result))
+     if(C_Mathematics.M_Is_negative(Result) || (long)Result * base_value > Int32.MaxValue)
      {
        Result = Int32.MaxValue;
        break;
      }
+     Result = Result * base_value; 
    }
   
  if(negative_pow)
@@ -1506,13 +1506,13 @@ return Result;
 
    if(X_Decimal_digits >= 0 )
    {
-   if("13579".Contains(AL4_system.Single_symbol(Result, i + 2)))
+   if("123456789".Contains(AL4_system.Single_symbol(Result, i + 2)))
    {　Result = sign + C_Mathematics.M_increment(AL4_system.Substring(Result, 0, i));　}
    else 
    {　Result = sign + AL4_system.Substring(Result, 0, i);　}
    　return Result;
     }
-   if("56789".Contains(AL4_system.Single_symbol(Result, i + 2)))
+   if("123456789".Contains(AL4_system.Single_symbol(Result, i + 2)))
    {　Result = sign + C_Mathematics.M_increment(AL4_system.Substring(Result, 0, i));　}
    else 
    {　Result = sign + AL4_system.Substring(Result, 0, i);　}
