@@ -410,7 +410,7 @@ namespace AL4_project
               }
               start = AL4_system.RealAsInt( ((THIS).Do.M_Position()) );
               line_end = -1;
-              if ((i = start) <= ( ( ((C_Memory_stream)((THIS).hard_link.Obj)).F_Memory.Count - 1) ))
+              if ((i = start) <= ( ( ((C_Memory_stream)((THIS).hard_link.Obj)).F_current_size - 1) ))
                   do {
                     if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
                     switch (((C_Memory_stream)((THIS).hard_link.Obj)).F_Memory.get_byte(i))
@@ -430,7 +430,7 @@ namespace AL4_project
                         
                     }
                   }
-                  while (line_end < 0 && ++i <= ( (((C_Memory_stream)((THIS).hard_link.Obj)).F_Memory.Count - 1) ));
+                  while (line_end < 0 && ++i <= ( (((C_Memory_stream)((THIS).hard_link.Obj)).F_current_size - 1) ));
               if (line_end < 0)
               {
                 line_end = AL4_system.RealAsInt( ((THIS).Do.M_Size()) );
