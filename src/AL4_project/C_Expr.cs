@@ -270,6 +270,7 @@ namespace AL4_project
 					V_ok = V_ok && !((C_Expr)V_a3.Obj).Do.M_Is_array();
 					V_ok = V_ok && AL4.AL4_system.ArrayContains<byte>(new byte[] { (byte)1, (byte)6 }, ((C_Type)V_t2.Obj).F_Kind);
 					V_ok = V_ok && AL4.AL4_system.ArrayContains<byte>(new byte[] { (byte)1, (byte)6 }, ((C_Type)V_t3.Obj).F_Kind);
+					AL4.AL4_object.Object_assign_hard(ref V_f, ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Swap.Obj);
 					AL4.AL4_object.Object_assign_hard(ref V_x, New().Obj);
 					((C_Expr)V_x.Obj.write).F_Operation = (byte)2;
 					AL4.AL4_object.Object_assign_weak(ref ((C_Expr)V_x.Obj.write).F_Fun_, V_f.Obj);
@@ -278,6 +279,7 @@ namespace AL4_project
 					((C_Expr)V_x.Obj.write).F_Items_.Add(V_a1);
 					((C_Expr)V_x.Obj.write).F_Items_.Add(V_a2);
 					((C_Expr)V_x.Obj.write).F_Items_.Add(V_a3);
+					((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).F_All_expr.Add(V_x);
 				}
 				if (!AL4.AL4_system.Is_none(V_x) && !V_ok)
 				{
