@@ -161,7 +161,6 @@ AL4_object.Object_assign_weak(ref ((C_Expr)((C_Assign)assign.Obj).F_Source.Obj.w
 AL4_object.Object_assign_weak(ref ((C_Expr)((C_Assign)assign.Obj).F_Source.Obj.write).F_This_, X_Left.Obj);
 ((C_Expr)((C_Assign)assign.Obj).F_Source.Obj.write).F_Items_.Add(item);
 THIS.Do.M_Call_method_write(write_fun);
-return;
 }
 else if (((C_Type)((C_Expr)X_Left.Obj).Do.M_Type_expr().Obj).F_Kind != 3)
 THIS.Do.M_err(AL4_system.Localize_str[288 + C_Fun.First_localize_item]);
