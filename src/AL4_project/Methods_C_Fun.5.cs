@@ -16,6 +16,7 @@ namespace AL4_project {
             var Lo_orig_case = C_Case.NoneObj_C_Case.hard_link; 
             var Lvalue_hard = C_Var.NoneObj_C_Var.hard_link; 
             try {
+                var Lo_prev_failed = ((C_Fun)THIS.hard_link.Obj).F_failed_copy_expr;
                 ((C_Fun)THIS.hard_link.Obj.write).F_failed_copy_expr = false;
                 for (int index = X_Source.Count, Loop_to = index - 1, L = 0 ; L <= Loop_to; L++) {
                     AL4_object.Object_assign_hard(ref Lo_source, X_Source.get_obj(L).Obj);
@@ -112,6 +113,9 @@ namespace AL4_project {
                     }
                 }
                 Result__ = !((C_Fun)THIS.hard_link.Obj).F_failed_copy_expr;
+                if (Lo_prev_failed) {
+                    ((C_Fun)THIS.hard_link.Obj.write).F_failed_copy_expr = true;
+                }
                 return Result__;
             }
             catch (OutOfMemoryException exc) {
@@ -141,6 +145,7 @@ namespace AL4_project {
                     if (((C_Fun)THIS.hard_link.Obj).F_failed_copy_expr) {
                         return;
                     }
+                    break;
                 }
             } finally {
                 Lo_before_copy.Ref_dec_hard(); 
