@@ -135,7 +135,7 @@ namespace AL4_project
                 { ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + THIS.Do.M_gen_expr(((C_Assign)X_A.Obj).F_Dest) + " = AL4_system.Null_to_EOF(Console.ReadLine());"); return; } // Char read is only 1 character. Null will be EOF (-1).
                 Tmp_name = "tmp" + AL4_system.Str(((C_Assign)X_A.Obj).F_Line);
                 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "string " + Tmp_name + ";");
-                ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "AL4_system.Null_to_EOF(Console.ReadLine(" + Tmp_name + "));");
+                ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + Tmp_name + " = AL4_system.Null_to_EOF(Console.ReadLine());");
                 bool Tmp_left = ((C_Generator)THIS.hard_link.Obj).F_is_left_side;
                 try { ((C_Generator)THIS.hard_link.Obj.write).F_is_left_side = true;
                     ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + THIS.Do.M_gen_expr(((C_Assign)X_A.Obj).F_Dest)); // x =
