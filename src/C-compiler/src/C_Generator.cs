@@ -455,7 +455,7 @@ public static bool M_errors_in(string X_S)
 public static bool M_is_letter_digit_underline(string X_S)
 {
    bool result = false;
-   result = "abcdefghijklmnopqrstuvwxyz0123456789_".Contains(X_S);
+   result = !"".Equals(X_S) && "abcdefghijklmnopqrstuvwxyz0123456789_".Contains(X_S);
    return result;
 }
 
