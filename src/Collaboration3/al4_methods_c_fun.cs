@@ -167,6 +167,7 @@ AL4.AL4_object.Object_assign_hard(ref ((C_Assign)X_R.Obj.write).F_Source, C_Expr
 THIS.Do.M_check_destination_was_simple(X_D);
 return;
 }
+AL4.AL4_object.Object_assign_hard(ref ((C_Assign)X_R.Obj.write).F_Dest, X_S.Obj);
 AL4.AL4_object.Object_assign_hard(ref ((C_Assign)X_R.Obj.write).F_Source, X_D.Obj);
  break;
 case 2:
