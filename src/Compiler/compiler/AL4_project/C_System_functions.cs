@@ -154,8 +154,9 @@ namespace AL4_project {
                     L_p.StartInfo.RedirectStandardOutput = ((X_Redirect & 1) != 0);
                     L_p.StartInfo.RedirectStandardError = ((X_Redirect & 2) != 0);
                     L_p.Start();
+                    System.Threading.Tasks.Task<String> L_out = ((X_Redirect & 1) != 0) ? L_p.StandardOutput.ReadToEndAsync() : null;
                     if ((X_Redirect & 2) != 0 && !L_p.StandardError.EndOfStream) { L_Result += L_p.StandardError.ReadToEnd(); }
-                    if ((X_Redirect & 1) != 0 && !L_p.StandardOutput.EndOfStream) { L_Result += L_p.StandardOutput.ReadToEnd(); }
+                    if (L_out != null) { L_Result += L_out.Result; }
                     L_p.WaitForExit();
                 }
             } catch (Exception X_ex) {
@@ -249,7 +250,7 @@ namespace AL4_project {
             M_do_Copy_bytes(X_Dest, X_Source);
         }
         public static void M_do_Copy_bytes(ArrayByte X_Dest, ArrayByte X_Source) {
-            for (int L1_i = 0; L1_i < X_Source.Count; L1_i ++) {X_Dest.set_byte(L1_i, X_Source.get_byte(L1_i));}
+            for (int L1_i = 0; L1_i < X_Source.Count && L1_i < X_Dest.Count; L1_i ++) {X_Dest.set_byte(L1_i, X_Source.get_byte(L1_i));}
         }
         public static void M_Copy_int(ArrayInt X_Dest, ArrayInt X_Source) {
             int L_Max = 0;
@@ -258,7 +259,7 @@ namespace AL4_project {
             M_do_Copy_int(X_Dest, X_Source);
         }
         public static void M_do_Copy_int(ArrayInt X_Dest, ArrayInt X_Source) {
-            for (int L1_i = 0; L1_i < X_Source.Count; L1_i ++) {X_Dest.set_int(L1_i, X_Source.get_int(L1_i));}
+            for (int L1_i = 0; L1_i < X_Source.Count && L1_i < X_Dest.Count; L1_i ++) {X_Dest.set_int(L1_i, X_Source.get_int(L1_i));}
         }
         public static void M_Fill_bytes(ArrayByte X_Dest, byte X_Value) {
             for (int L1_i = 0; L1_i < X_Dest.Count; L1_i ++) {X_Dest.set_byte(L1_i, X_Value);}
