@@ -291,7 +291,7 @@ public virtual Boolean M_has_clone_in_chain() {
            X_Is = true;
            return X_Is;
        }
-       X_Is = ((C_Expr) X_Item.Obj).Do.M_has_clone_in_chain();
+       X_Is = X_Is || ((C_Expr) X_Item.Obj).Do.M_has_clone_in_chain();
    }
    return X_Is;
    } catch (AL4.TooDeepRecursionException X_err) {
