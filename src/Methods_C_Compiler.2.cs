@@ -188,6 +188,7 @@ if ( ((C_Parser)V_Parser.Obj).Do.M_Symbol("=")){
 break;}
 if ( ((C_Parser)V_Parser.Obj).Do.M_Symbol(".")){
 ((C_Compiler)this.THIS.hard_link.Obj.write).F_Defined_name.set_str(((C_Compiler)this.THIS).F_Defined_name.Count - 1, ((C_Compiler)this.THIS).F_Defined_name.get_str(((C_Compiler)this.THIS).F_Defined_name.Count - 1) + "." + ((C_Parser)V_Parser.Obj).Do.M_Ident());
+((C_Compiler)this.THIS.hard_link.Obj.write).F_Defined_value.Add("");
 break;}
 ((C_Compiler)this.THIS.hard_link.Obj.write).F_Defined_value.Add("");
 break;
