@@ -61,6 +61,7 @@ namespace AL4_project
                         }
                         else if (THIS.Do.M_Next_symbol("(*$"))
                         {
+                            ((C_Parser)THIS.write).F_Pos = THIS.Do.M_Last() + 1;
                         }
                         else if (Hidden_condition < 0)
                         {
@@ -418,7 +419,7 @@ namespace AL4_project
                         }
                         else if (THIS.F_delphi2al4 && C_String_functions.M_Starting(LLeft_value, "push("))
                         {
-                            Params_str2 = Substring(LLeft_value, Find_str(LLeft_value, "(") + 1, LLeft_value.Length - 1);
+                            Params_str2 = Substring(LLeft_value, Find_str(LLeft_value, "(") + 1, LLeft_value.Length - 1 - 1);
 
                             if (Params_str2.Contains(","))
                             {
@@ -446,7 +447,7 @@ namespace AL4_project
                         }
                         else
                         {
-                            ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_indent + LLeft_value);
+                            ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + LLeft_value);
                         }
                     }
                     else if (THIS.Do.M_End_of_line())
