@@ -262,7 +262,7 @@ try{
             AL4.AL4_system.check_long_operation();
           }
           AL4.AL4_object.Object_assign_hard(ref R_par_15, /* call_object */ C_Var.New().Obj); // auto release obj by X_Set_none
-          AL4.AL4_object.Object_assign_weak(ref ((C_Var) R_par_15.Obj.write).F_In_fun_, R_fun_7.Obj);
+          AL4.AL4_object.Object_assign_weak(ref ((C_Var) R_par_15.Obj.write).F_In_fun_, R_fun_22.Obj);
           ((C_Var) R_par_15.Obj.write).F_Line = ((C_Var) R_par_18.Obj).F_Line;
           ((C_Var) R_par_15.Obj.write).F_Type_n = ((C_Var) R_par_18.Obj).F_Type_n;
           AL4.AL4_object.Object_assign_weak(ref ((C_Var) R_par_15.Obj.write).F_Type_, ((C_Var) R_par_18.Obj).F_Type_.Obj);
