@@ -124,7 +124,7 @@ if (R.Count > 1)
 {
 this.THIS.Do.M_Err(AL4_system.Localize_str[56 + C_Parser.First_localize_item]);
 }
-Result = R.get_str(0) + ".ShiftL(" + this.THIS.Do.M_scan_operand_expression() + ")";
+Result = R.get_str(0) + ".ShiftR(" + this.THIS.Do.M_scan_operand_expression() + ")";
 return Result;
 }
 else if (this.THIS.Do.M_token("as"))
