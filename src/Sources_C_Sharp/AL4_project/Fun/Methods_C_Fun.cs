@@ -25,7 +25,8 @@ namespace AL4_project {
                 try {
                     C_Expr left = (C_Expr)X_Left.Obj;
                     ((C_Fun)THIS.hard_link.Obj.write).F_has_assignments_to_fields =
-                        left.F_Operation == 7
+                        ((C_Fun)THIS.hard_link.Obj).F_has_assignments_to_fields
+                        || left.F_Operation == 7
                         || (left.F_Operation == 6 && ((C_Expr)left.F_Arg1_.Obj).F_Operation == 7)
                         || (left.F_Operation == 5 && ((C_Type)((C_Var)left.F_Var_arg.Obj).F_In_type_.Obj).F_Kind == 5);
                     ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Skip_sp();
