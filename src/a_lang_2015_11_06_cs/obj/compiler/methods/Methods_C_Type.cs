@@ -331,6 +331,10 @@ public partial class Methods_C_Type : AL4.Methods_AL4_object {
                 if (! AL4.AL4_system.Is_none(X_B) && ((C_Fun) fun_obj.Obj).F_Param.Count == 1) {
                     continue;
                 }
+                if (AL4.AL4_system.Is_none(X_B) && ((C_Fun) fun_obj.Obj).F_Param.Count == 1) {
+                    AL4.AL4_object.Object_assign_hard(ref result_obj, fun_obj.Obj);
+                    return result_obj;
+                }
                 AL4.AL4_object.Object_assign_hard(ref expr_b, C_Expr.New().Obj);
                 ((C_Expr) expr_b.Obj.write).F_Operation = 5;
                 AL4.AL4_object.Object_assign_hard(ref ((C_Expr) expr_b.Obj.write).F_Var_arg, ((C_Fun) fun_obj.Obj).F_Param.get_obj(1).Obj);
