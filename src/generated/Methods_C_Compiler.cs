@@ -13,7 +13,7 @@ namespace AL4_project
 			X_func_count = ((C_Compiler)THIS.hard_link.Obj).F_All_classes.Count;
 			X_func_count = X_func_count + 1;
 			X_i = X_we_change;
-			for ( ; X_i < X_func_count; X_i++)
+			for ( ; ; X_i++)
 			{
 				if(--AL4.AL4_system.global_activity_counter<0)
 					AL4.AL4_system.check_long_operation();
