@@ -519,7 +519,11 @@ for(int Kr_5=Kr_3,Kr_6=Kr_4, Kr_7=Kr_6-Kr_5,i = Kr_5;i < Kr_6;i++)
 if(--AL4.AL4_system.global_activity_counter < 0)
 AL4.AL4_system.check_long_operation();
 Kr_2 = Result;
-Result = M_Replace(Result,X_F,X_T);
+Kr_1 = M_Find_from(Result,Kr_1,X_F);
+if(Kr_1 < 0)
+return Result;
+Result = AL4.AL4_system.Substring(Result,0,Kr_1-1)+X_T+AL4.AL4_system.Substring(Result,Kr_1+X_F.Length,Result.Length-1);
+Kr_1 = X_T.Contains(X_F) ? Kr_1+X_T.Length : 0;
 if(Kr_2.Equals(Result))
 return Result;
 }
@@ -538,7 +542,11 @@ for(int Kr_5=Kr_3,Kr_6=Kr_4, Kr_7=Kr_6-Kr_5,i = Kr_5;i < Kr_6;i++)
 if(--AL4.AL4_system.global_activity_counter < 0)
 AL4.AL4_system.check_long_operation();
 Kr_2 = Result;
-Result = M_Replace_no_case(Result,X_F,X_T);
+Kr_1 = M_Find_from(M_Lower(Result),Kr_1,M_Lower(X_F));
+if(Kr_1 < 0)
+return Result;
+Result = AL4.AL4_system.Substring(Result,0,Kr_1-1)+X_T+AL4.AL4_system.Substring(Result,Kr_1+X_F.Length,Result.Length-1);
+Kr_1 = M_Lower(X_T).Contains(M_Lower(X_F)) ? Kr_1+X_T.Length : 0;
 if(Kr_2.Equals(Result))
 return Result;
 }
@@ -607,7 +615,7 @@ Result = Result*16+M_Ord(AL4.AL4_system.Single_symbol(X_S,i))-M_Ord("0");
 }
 else if("ABCDEF".Contains(M_Upper(AL4.AL4_system.Single_symbol(X_S,i))))
 {
-Result = Result*16+M_Ord(AL4.AL4_system.Single_symbol(X_S,i))-M_Ord("A")+10;
+Result = Result*16+M_Ord(M_Upper(AL4.AL4_system.Single_symbol(X_S,i)))-M_Ord("A")+10;
 }
 else
 {
