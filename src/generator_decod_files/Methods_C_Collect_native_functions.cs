@@ -842,7 +842,7 @@ try
       break;
       case KIND_REAL:
       //line  309
-      accessor = "set_real";
+      accessor = "real";
       //line  310
       array_type = "ArrayReal";
       //line  311
@@ -852,7 +852,7 @@ try
       break;
       case KIND_STRING:
       //line  314
-      accessor = "set_str";
+      accessor = "str";
       //line  315
       array_type = "ArrayStr";
       //line  316
