@@ -1099,7 +1099,10 @@ namespace AL4_project
                         ((C_Fun)R_fun.Obj).F_All_expr.Add(R_name);
                     }
                     ((C_Expr)X_St.Obj.write).F_Items_.Add(R_name);
-                    sep = ", ";
+                    if (AL4.AL4_system.Is_none(G_content.get_obj(I)) == false)
+                    {
+                        sep = ", ";
+                    }
                 }
                 AL4.AL4_object.Object_assign_hard_noincref(ref R_fin, C_Expr.M_New_str(X_Parse, " ) values(").Obj);
                 ((C_Fun)R_fun.Obj).F_All_expr.Add(R_fin);
@@ -1127,7 +1130,10 @@ namespace AL4_project
                         ((C_Fun)R_fun.Obj).F_All_expr.Add(R_space);
                         ((C_Expr)X_St.Obj.write).F_Items_.Add(R_space);
                     }
-                    sep = ", ";
+                    if (AL4.AL4_system.Is_none(R_item) == false)
+                    {
+                        sep = ", ";
+                    }
                 }
                 AL4.AL4_object.Object_assign_hard_noincref(ref R_fin, C_Expr.M_New_str(X_Parse, ")").Obj);
                 ((C_Fun)R_fun.Obj).F_All_expr.Add(R_fin);
@@ -1465,12 +1471,21 @@ namespace AL4_project
                         AL4.AL4_system.check_long_operation();
                     }
 
-                    AL4.AL4_object.Object_assign_hard_noincref(ref R_name,
-                        C_Expr.M_New_str(X_Parse, sep + ((C_Table)R_table.Obj).Do.M_Actual_field_name(((C_Var)R_var.Obj).F_Names.get_str(0), X_Parse) + " = ").Obj);
-                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_name);
-                    ((C_Expr)X_St.Obj.write).F_Items_.Add(R_name);
-                    ((C_Expr)X_St.Obj.write).F_Items_.Add(G_content.get_obj(I));
-                    sep = ", ";
+                    if (AL4.AL4_system.Is_none(G_content.get_obj(I)) == false)
+                    {
+                        AL4.AL4_object.Object_assign_hard_noincref(ref R_name,
+                            C_Expr.M_New_str(X_Parse, sep + ((C_Table)R_table.Obj).Do.M_Actual_field_name(((C_Var)R_var.Obj).F_Names.get_str(0), X_Parse) + " = ").Obj);
+                        ((C_Fun)R_fun.Obj).F_All_expr.Add(R_name);
+                        ((C_Expr)X_St.Obj.write).F_Items_.Add(R_name);
+                        ((C_Expr)X_St.Obj.write).F_Items_.Add(G_content.get_obj(I));
+                        sep = ", ";
+                    }
+                    else
+                    {
+                        AL4.AL4_object.Object_assign_hard_noincref(ref R_name, C_Expr.M_New_str(X_Parse, ((C_Var)R_var.Obj).F_Str_c).Obj);
+                        ((C_Fun)R_fun.Obj).F_All_expr.Add(R_name);
+                        ((C_Expr)X_St.Obj.write).F_Items_.Add(R_name);
+                    }
                 }
                 if (AL4.AL4_system.Is_none(R_from) == false)
                 {
@@ -1490,7 +1505,7 @@ namespace AL4_project
                     ((C_Fun)R_fun.Obj).F_All_expr.Add(R_skip);
                     ((C_Expr)X_St.Obj.write).F_Items_.Add(R_skip);
                 }
-                if (G_ta_.Count == 0 && AL4.AL4_system.Is_none(R_skip) == true)
+                if (G_ta_.Count <= 1 && AL4.AL4_system.Is_none(R_skip) == true)
                 {
                     ((C_Parser)X_Parse.Obj).Do.M_Err(
                         AL4.AL4_system.Localize_str[First_localize_item + 33]);
