@@ -254,7 +254,7 @@ namespace AL4
         public static string Str(double x)
         {
             string s = x.ToString().Replace(',', '.'); // decimal comma of some locales is replaced with a dot
-            if (!"-+0123456789.".Contains(s[0])) // handle +-INF / NAN constants
+            if (Double.IsInfinity(x) || Double.IsNaN(x)) // handle +-INF / NAN constants
             {
                 if (Double.IsNegativeInfinity(x)) return "-INF";
                 if (Double.IsPositiveInfinity(x)) return "+INF";
@@ -420,6 +420,7 @@ namespace AL4
                     start_dir = start_dir.Substring(0, i);
             }
             start_dir = Path.GetDirectoryName(start_dir);
+            if (string.IsNullOrEmpty(start_dir)) start_dir = AppDomain.CurrentDomain.BaseDirectory;
             if (start_dir[start_dir.Length - 1] != '\\')
                 start_dir += '\\';
             return start_dir;
