@@ -98,7 +98,8 @@ THIS.F_nesting_for.Remove(X_F);
               }
               else if (!AL4_system.Is_none(((C_For)X_F.Obj).F_Array))
               {
-                Tempstr3 = Tempstr3+C_Generator.M_remove_br(THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Range2))+ 
+                Tempstr3 = Tempstr3+C_Generator.M_min_max("imin",C_Generator.M_remove_br(THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Range2)),
+                THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Array)+".Count-1")+
                 "; to"+Temp_I+"++;";
                 ((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+Tempstr3);
                 ((C_Generator)THIS.write).F_o.Add(THIS.F_spaces+"for (int "+Temp_J+" = from"+Temp_I
