@@ -135,6 +135,9 @@ AL4.AL4_system.check_long_operation();
 ((C_Var) X_w.Obj.write).F_Names.Add(ln_w);
 }
 }
+else {
+AL4.AL4_object.Object_assign_hard(ref X_w, ((C_Type) c_w.Obj).F_Field.get_obj(cycle_2).Obj);
+}
 if (! ((C_CCC_load) THIS.hard_link.Obj).F_implementing_part) {
 if (C_String_functions.M_Starting(t_w, "(\'CLASS\'")) {
 AL4.AL4_object.Object_assign_weak(ref ((C_Var) X_w.Obj.write).F_Type_, ((C_Compiler) AL4.AL4_system.As_obj(((C_Parser) ((C_Type) THIS.Do.M_class().Obj).F_Parse.Obj).F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj).F_TYPE_OBJ.Obj);
