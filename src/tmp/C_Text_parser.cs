@@ -1014,7 +1014,7 @@ return Result;
 
 public virtual bool M_End_of_source () {
 bool Result = false;
-Result = (bool)((((C_Text_parser)(THIS.hard_link.Obj)).F_Line >= ((C_Text_parser)(THIS.hard_link.Obj)).F_Source.Count)||(((((((C_Text_parser)(THIS.hard_link.Obj)).F_Line == ((C_Text_parser)(THIS.hard_link.Obj)).F_Source.Count - 1))&&((((C_Text_parser)(THIS.hard_link.Obj)).F_Line >= ((C_Text_parser)(THIS.hard_link.Obj)).F_Source.Count)))||((((C_Text_parser)(THIS.hard_link.Obj)).F_Pos < (THIS.Do.M_Last()))==false))));
+Result = (bool)((((C_Text_parser)(THIS.hard_link.Obj)).F_Line >= ((C_Text_parser)(THIS.hard_link.Obj)).F_Source.Count)||((((C_Text_parser)(THIS.hard_link.Obj)).F_Line == ((C_Text_parser)(THIS.hard_link.Obj)).F_Source.Count - 1)&&((((C_Text_parser)(THIS.hard_link.Obj)).F_Pos < (THIS.Do.M_Last()))==false)));
 return Result;
 }
 
