@@ -179,6 +179,9 @@ public class CompilerTests : IDisposable
         string code = File.ReadAllText(Path.Combine(dst, "C_Pasdemo.cs"));
         Assert.Contains("void M_say_hello_text(", code); // the procedure, called (or inlined) by the main begin..end
         Assert.Contains("\"Hello from Pascal\"", code);
+        output = Run(dst, Path.Combine(Programs, "Passhift.AL4"), "/dst", dst, "/okok"); // an unknown directive, shr
+        Assert.DoesNotContain("ERROR", output);
+        Assert.Contains("X_Count_value = AL4_system.ShiftRight(X_Count_value,1);", File.ReadAllText(Path.Combine(dst, "C_Passhift.cs")));
     }
 
     [Fact]
@@ -258,6 +261,21 @@ public class CompilerTests : IDisposable
         Assert.Contains("\"DELETE FROM PERSONS \" + (\"\" + (char)13 + (char)10 + \"WHERE \") + ((\"AGE\" + \" < \"", code);
         Assert.Contains("Do.M_CStr(\"Name\",ref ", code); // the row read: {DB}.CStr of the column
         Assert.True(File.Exists(Path.Combine(dst, "C_DB.cs")), output);
+        output = Run(dst, Path.Combine(Programs, "Table_notes.AL4"), "/dst", dst, "/src", Path.Combine(Repository, "stubs", "AL4_library"), "/okok");
+        Assert.DoesNotContain("ERROR", output); // comment lines in the lists of INSERT and UPDATE
+        code = File.ReadAllText(Path.Combine(dst, "C_Table_notes.cs"));
+        Assert.Contains("\"--'new person'\" + (char)13 + (char)10) + \"Name\" + \", Age\" + \" ) values(\"", code);
+        Assert.Contains("\"--'older'\" + (char)13 + (char)10) + \"Age = \"", code);
+    }
+
+    [Fact]
+    public void Swap_an_append_of_several_items_to_an_object_and_a_range_past_the_end_run_as_written()
+    {
+        string compiler = CompilerCopy();
+        string dst = NewDir();
+        string output = RunFrom(compiler, dst, new Dictionary<string, string> { ["AL4"] = Repository },
+            "/@", Path.Combine(Repository, "AL4_runtime.opt"), Path.Combine(Programs, "Statement_forms.AL4"), "/dst", dst, "/r", "/okok");
+        Assert.Contains("2 1 ab -INF", output);
     }
 
     [Fact]
