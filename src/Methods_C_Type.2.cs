@@ -30,16 +30,16 @@ try {
         if ((THIS.F_Compiled) || THIS.F_Is_translation) {;
         return;
         }
-        ((C_Type)(object)THIS.hard_link.Obj.write).F_Compiled = true;
+        ((C_Type)THIS.hard_link.Obj.write).F_Compiled = true;
         ;
-        if ((((C_Compiler)(object)THIS.Do.M_comp().Obj).F_Verbose)) {;
-        AL4_system.Write(AL4_system.Localize_str[159 + C_Type.First_localize_item] + ": " + THIS.F_Names.get_str(0) + " (" + ((C_Type)(object)((C_Parser)(object)THIS.F_Parse.Obj).F_Class_.Obj).F_Path + ")\r\n");
+        if ((((C_Compiler)THIS.Do.M_comp().Obj).F_Verbose)) {;
+        AL4_system.Write(AL4_system.Localize_str[159 + C_Type.First_localize_item] + ": " + THIS.F_Names.get_str(0) + " (" + ((C_Type)((C_Parser)THIS.F_Parse.Obj).F_Class_.Obj).F_Path + ")\r\n");
         }
-        ((C_Compiler)(object)THIS.Do.M_comp().Obj.write).F_Total_st = ((C_Compiler)(object)THIS.Do.M_comp().Obj).F_Total_st + 999;
-        ((C_Compiler)(object)THIS.Do.M_comp().Obj.write).F_Total_st = ((C_Compiler)(object)THIS.Do.M_comp().Obj).F_Total_st - AL4_system.Safe_rest(((C_Compiler)(object)THIS.Do.M_comp().Obj).F_Total_st, 1000);
+        ((C_Compiler)THIS.Do.M_comp().Obj.write).F_Total_st = ((C_Compiler)THIS.Do.M_comp().Obj).F_Total_st + 999;
+        ((C_Compiler)THIS.Do.M_comp().Obj.write).F_Total_st = ((C_Compiler)THIS.Do.M_comp().Obj).F_Total_st - AL4_system.Safe_rest(((C_Compiler)THIS.Do.M_comp().Obj).F_Total_st, 1000);
         AL4_object.Object_assign_hard(ref v_var, C_Var.New().Obj);
-        ((C_Var)(object)v_var.Obj.write).F_Line = 0;
-        ((C_Var)(object)v_var.Obj).Do.CONSTRUCT();
+        ((C_Var)v_var.Obj.write).F_Line = 0;
+        ((C_Var)v_var.Obj).Do.CONSTRUCT();
         v_begin_line = C_System_functions.M_Total_obj_index(v_var);
         v_end_line = v_begin_line + 999;
         v_end_line -= AL4_system.Safe_rest(v_end_line, 999);
@@ -48,8 +48,8 @@ try {
         AL4_system.check_long_operation();
         }
         AL4_object.Object_assign_hard(ref v_var, C_Var.New().Obj);
-        ((C_Var)(object)v_var.Obj.write).F_Line = 0;
-        ((C_Var)(object)v_var.Obj).Do.CONSTRUCT();
+        ((C_Var)v_var.Obj.write).F_Line = 0;
+        ((C_Var)v_var.Obj).Do.CONSTRUCT();
         }
         ;
         for (int v_1_cnt = THIS.F_Field.Count, v_1_idx = 0; v_1_idx < v_1_cnt; v_1_idx++) {;
@@ -57,8 +57,8 @@ try {
         if (--AL4_system.global_activity_counter < 0) {;
         AL4_system.check_long_operation();
         }
-        for (int v_2_cnt = ((C_Var)(object)v_u.Obj).F_Names.Count, v_2_idx = 0; v_2_idx < v_2_cnt; v_2_idx++) {;
-        v_u_name = ((C_Var)(object)v_u.Obj).F_Names.get_str(v_2_idx);
+        for (int v_2_cnt = ((C_Var)v_u.Obj).F_Names.Count, v_2_idx = 0; v_2_idx < v_2_cnt; v_2_idx++) {;
+        v_u_name = ((C_Var)v_u.Obj).F_Names.get_str(v_2_idx);
         if (--AL4_system.global_activity_counter < 0) {;
         AL4_system.check_long_operation();
         }
@@ -68,74 +68,74 @@ try {
         }
         ;
         Ref_obj v_was_class = C_Type.NoneObj_C_Type.hard_link;
-        AL4_object.Object_assign_hard(ref v_was_class, ((C_Compiler)(object)THIS.Do.M_comp().Obj).F_Current_class.Obj);
+        AL4_object.Object_assign_hard(ref v_was_class, ((C_Compiler)THIS.Do.M_comp().Obj).F_Current_class.Obj);
         try {
-                AL4_object.Object_assign_hard(ref ((C_Compiler)(object)THIS.Do.M_comp().Obj.write).F_Current_class, THIS.hard_link.Obj);
+                AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.Do.M_comp().Obj.write).F_Current_class, THIS.hard_link.Obj);
                 v_u_name = C_File_path.M_Change_ext(C_File_path.M_Extract_file_name(THIS.F_Path), "");
                 if (!C_String_functions.M_Starting(C_String_functions.M_Lower(v_u_name), C_String_functions.M_Lower(AL4_system.Substring(THIS.F_Names.get_str(0), 1, THIS.F_Names.get_str(0).Length - 1 - 1)))) {;
-                ((C_Parser)(object)THIS.F_Parse.Obj).Do.M_Warn(AL4_system.Localize_str[160 + C_Type.First_localize_item] + " " + AL4_system.Substring(THIS.F_Names.get_str(0), 1, THIS.F_Names.get_str(0).Length - 1 - 1) + " " + AL4_system.Localize_str[161 + C_Type.First_localize_item] + " (" + v_u_name + ")");
+                ((C_Parser)THIS.F_Parse.Obj).Do.M_Warn(AL4_system.Localize_str[160 + C_Type.First_localize_item] + " " + AL4_system.Substring(THIS.F_Names.get_str(0), 1, THIS.F_Names.get_str(0).Length - 1 - 1) + " " + AL4_system.Localize_str[161 + C_Type.First_localize_item] + " (" + v_u_name + ")");
                 }
                 ;
-                if (!(AL4_system.Is_none(THIS.F_Base_)) && !(((C_Type)(object)THIS.F_Base_.Obj).F_Compiled)) {;
-                ((C_Type)(object)THIS.F_Base_.Obj).Do.M_Compile_code();
+                if (!(AL4_system.Is_none(THIS.F_Base_)) && !(((C_Type)THIS.F_Base_.Obj).F_Compiled)) {;
+                ((C_Type)THIS.F_Base_.Obj).Do.M_Compile_code();
                 }
                 ;
                 ;
                 if (THIS.F_base_line > 0) {;
                 AL4_object.Object_assign_hard(ref v_fun, C_Fun.New().Owned_by(THIS.hard_link).Obj);
-                AL4_object.Object_assign_hard(ref ((C_Fun)(object)v_fun.Obj.write).F_Parse, THIS.F_Parse.Obj);
-                ((C_Fun)(object)v_fun.Obj.write).F_A_Name_0 = "temp";
-                ((C_Fun)(object)v_fun.Obj).Do.CONSTRUCT();
+                AL4_object.Object_assign_hard(ref ((C_Fun)v_fun.Obj.write).F_Parse, THIS.F_Parse.Obj);
+                ((C_Fun)v_fun.Obj.write).F_A_Name_0 = "temp";
+                ((C_Fun)v_fun.Obj).Do.CONSTRUCT();
                 ;
-                ((C_Parser)(object)THIS.F_Parse.Obj.write).F_Line = THIS.F_base_line;
-                ((C_Parser)(object)THIS.F_Parse.Obj.write).F_Pos = 0;
-                ((C_Parser)(object)THIS.F_Parse.Obj).Do.M_Wait("BASE");
-                ((C_Parser)(object)THIS.F_Parse.Obj).Do.M_Wait("CLASS");
-                ((C_Parser)(object)THIS.F_Parse.Obj).Do.M_Symbol(":");
-                ((C_Parser)(object)THIS.F_Parse.Obj).Do.M_Scan_type();
+                ((C_Parser)THIS.F_Parse.Obj.write).F_Line = THIS.F_base_line;
+                ((C_Parser)THIS.F_Parse.Obj.write).F_Pos = 0;
+                ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("BASE");
+                ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("CLASS");
+                ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol(":");
+                ((C_Parser)THIS.F_Parse.Obj).Do.M_Scan_type();
                 Ref_obj v_was_fun = C_Fun.NoneObj_C_Fun.hard_link;
-                AL4_object.Object_assign_hard(ref v_was_fun, ((C_Compiler)(object)THIS.Do.M_comp().Obj).F_Current_fun.Obj);
+                AL4_object.Object_assign_hard(ref v_was_fun, ((C_Compiler)THIS.Do.M_comp().Obj).F_Current_fun.Obj);
                 try {
-                        AL4_object.Object_assign_hard(ref ((C_Compiler)(object)THIS.Do.M_comp().Obj.write).F_Current_fun, v_fun.Obj);
-                        AL4_object.Object_assign_hard(ref ((C_Type)(object)THIS.hard_link.Obj.write).F_Create_base, C_Assign.New().Obj);
-                        AL4_object.Object_assign_weak(ref ((C_Assign)(object)THIS.F_Create_base.Obj.write).F_Function_, v_fun.Obj);
-                        ((C_Assign)(object)THIS.F_Create_base.Obj.write).F_Level = 0;
-                        ((C_Assign)(object)THIS.F_Create_base.Obj.write).F_Line = ((C_Parser)(object)THIS.F_Parse.Obj).F_Line;
-                        AL4_object.Object_assign_hard_noincref(ref ((C_Assign)(object)THIS.F_Create_base.Obj.write).F_Source, C_Expr.M_Obtain_new(THIS.F_Parse, THIS.F_Base_, true).Obj);
-                        ((C_Statement)(object)THIS.F_Create_base.Obj).Do.CONSTRUCT();
+                        AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.Do.M_comp().Obj.write).F_Current_fun, v_fun.Obj);
+                        AL4_object.Object_assign_hard(ref ((C_Type)THIS.hard_link.Obj.write).F_Create_base, C_Assign.New().Obj);
+                        AL4_object.Object_assign_weak(ref ((C_Assign)THIS.F_Create_base.Obj.write).F_Function_, v_fun.Obj);
+                        ((C_Assign)THIS.F_Create_base.Obj.write).F_Level = 0;
+                        ((C_Assign)THIS.F_Create_base.Obj.write).F_Line = ((C_Parser)THIS.F_Parse.Obj).F_Line;
+                        AL4_object.Object_assign_hard_noincref(ref ((C_Assign)THIS.F_Create_base.Obj.write).F_Source, C_Expr.M_Obtain_new(THIS.F_Parse, THIS.F_Base_, true).Obj);
+                        ((C_Statement)THIS.F_Create_base.Obj).Do.CONSTRUCT();
                 }
                 finally {
-                        AL4_object.Object_assign_hard(ref ((C_Compiler)(object)THIS.Do.M_comp().Obj.write).F_Current_fun, v_was_fun.Obj);
+                        AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.Do.M_comp().Obj.write).F_Current_fun, v_was_fun.Obj);
                 }
                 }
                 ;
                 ;
                 AL4_object.Object_assign_hard(ref v_result, C_Var.New().Obj);
-                ((C_Var)(object)v_result.Obj.write).F_Line = -3;
-                ((C_Var)(object)v_result.Obj.write).F_Is_array = true;
-                ((C_Var)(object)v_result.Obj.write).F_Is_fixed = true;
-                ((C_Var)(object)v_result.Obj.write).F_Size_value = THIS.F_Ending_lines.Count;
+                ((C_Var)v_result.Obj.write).F_Line = -3;
+                ((C_Var)v_result.Obj.write).F_Is_array = true;
+                ((C_Var)v_result.Obj.write).F_Is_fixed = true;
+                ((C_Var)v_result.Obj.write).F_Size_value = THIS.F_Ending_lines.Count;
                 ;
-                ((C_Var)(object)v_result.Obj.write).F_Modifier.set_bool(0, true);
-                ((C_Var)(object)v_result.Obj.write).F_Names.Add("DATA");
-                AL4_object.Object_assign_weak(ref ((C_Var)(object)v_result.Obj.write).F_In_type_, THIS.hard_link.Obj);
-                AL4_object.Object_assign_weak(ref ((C_Var)(object)v_result.Obj.write).F_Type_, ((C_Compiler)(object)THIS.Do.M_comp().Obj).F_TYPE_STR.Obj);
-                AL4_object.Object_assign_weak(ref ((C_Var)(object)v_result.Obj.write).F_Size_type_, ((C_Compiler)(object)THIS.Do.M_comp().Obj).F_TYPE_INT.Obj);
-                ((C_Var)(object)v_result.Obj).Do.CONSTRUCT();
+                ((C_Var)v_result.Obj.write).F_Modifier.set_bool(0, true);
+                ((C_Var)v_result.Obj.write).F_Names.Add("DATA");
+                AL4_object.Object_assign_weak(ref ((C_Var)v_result.Obj.write).F_In_type_, THIS.hard_link.Obj);
+                AL4_object.Object_assign_weak(ref ((C_Var)v_result.Obj.write).F_Type_, ((C_Compiler)THIS.Do.M_comp().Obj).F_TYPE_STR.Obj);
+                AL4_object.Object_assign_weak(ref ((C_Var)v_result.Obj.write).F_Size_type_, ((C_Compiler)THIS.Do.M_comp().Obj).F_TYPE_INT.Obj);
+                ((C_Var)v_result.Obj).Do.CONSTRUCT();
                 THIS.F_Field.Add(v_result);
-                ((C_Var)(object)v_result.Obj).Do.M_Set_final_name("DATA");
+                ((C_Var)v_result.Obj).Do.M_Set_final_name("DATA");
                 ;
                 for (int v_3_cnt = THIS.F_Method.Count, v_3_idx = 0; v_3_idx < v_3_cnt; v_3_idx++) {;
                 AL4_object.Object_assign_hard(ref v_method, THIS.F_Method.get_obj(v_3_idx).Obj);
                 if (--AL4_system.global_activity_counter < 0) {;
                 AL4_system.check_long_operation();
                 }
-                ((C_Fun)(object)v_method.Obj).Do.M_Compile();
+                ((C_Fun)v_method.Obj).Do.M_Compile();
                 }
                 ;
-                bool v_was_test = ((C_Compiler)(object)THIS.Do.M_comp().Obj).F_TEST_value;
+                bool v_was_test = ((C_Compiler)THIS.Do.M_comp().Obj).F_TEST_value;
                 try {
-                        ((C_Compiler)(object)THIS.Do.M_comp().Obj.write).F_TEST_value = true;
+                        ((C_Compiler)THIS.Do.M_comp().Obj.write).F_TEST_value = true;
                         v_imports.Delete_range(0, int.MaxValue);
                         for (int v_4_cnt = THIS.F_Used_imports_.Count, v_4_idx = 0; v_4_idx < v_4_cnt; v_4_idx++) {;
                         AL4_object.Object_assign_hard(ref v_import, THIS.F_Used_imports_.get_obj(v_4_idx).Obj);
@@ -150,7 +150,7 @@ try {
                         if (--AL4_system.global_activity_counter < 0) {;
                         AL4_system.check_long_operation();
                         }
-                        ((C_Fun)(object)v_test_method.Obj).Do.M_Compile();
+                        ((C_Fun)v_test_method.Obj).Do.M_Compile();
                         }
                         ;
                         THIS.F_Used_imports_.Clear();
@@ -159,11 +159,11 @@ try {
                         if (--AL4_system.global_activity_counter < 0) {;
                         AL4_system.check_long_operation();
                         }
-                        ((C_Type)(object)THIS.hard_link.Obj.write).F_Used_imports_.Add(v_import);
+                        ((C_Type)THIS.hard_link.Obj.write).F_Used_imports_.Add(v_import);
                         }
                 }
                 finally {
-                        ((C_Compiler)(object)THIS.Do.M_comp().Obj.write).F_TEST_value = v_was_test;
+                        ((C_Compiler)THIS.Do.M_comp().Obj.write).F_TEST_value = v_was_test;
                 }
                 ;
                 ;
@@ -172,38 +172,38 @@ try {
                 if (--AL4_system.global_activity_counter < 0) {;
                 AL4_system.check_long_operation();
                 }
-                if ("".Equals(((C_Var)(object)v_fld.Obj).F_Constant_value) == false) {;
+                if ("".Equals(((C_Var)v_fld.Obj).F_Constant_value) == false) {;
                 AL4_object.Object_assign_hard(ref v_fun, C_Fun.New().Owned_by(THIS.hard_link).Obj);
-                AL4_object.Object_assign_hard(ref ((C_Fun)(object)v_fun.Obj.write).F_Parse, THIS.F_Parse.Obj);
-                ((C_Fun)(object)v_fun.Obj.write).F_A_Name_0 = "temp";
-                ((C_Fun)(object)v_fun.Obj).Do.CONSTRUCT();
+                AL4_object.Object_assign_hard(ref ((C_Fun)v_fun.Obj.write).F_Parse, THIS.F_Parse.Obj);
+                ((C_Fun)v_fun.Obj.write).F_A_Name_0 = "temp";
+                ((C_Fun)v_fun.Obj).Do.CONSTRUCT();
                 ;
-                ((C_Parser)(object)THIS.F_Parse.Obj.write).F_Line = ((C_Var)(object)v_fld.Obj).F_Line;
+                ((C_Parser)THIS.F_Parse.Obj.write).F_Line = ((C_Var)v_fld.Obj).F_Line;
                 Ref_obj v_was_fun2 = C_Fun.NoneObj_C_Fun.hard_link;
-                AL4_object.Object_assign_hard(ref v_was_fun2, ((C_Compiler)(object)THIS.Do.M_comp().Obj).F_Current_fun.Obj);
+                AL4_object.Object_assign_hard(ref v_was_fun2, ((C_Compiler)THIS.Do.M_comp().Obj).F_Current_fun.Obj);
                 try {
-                        AL4_object.Object_assign_hard(ref ((C_Compiler)(object)THIS.Do.M_comp().Obj.write).F_Current_fun, THIS.F_Construct.Obj);
-                        v_new_line = ((C_Parser)(object)THIS.F_Parse.Obj).F_Source.get_str(((C_Parser)(object)THIS.F_Parse.Obj).F_Line);
+                        AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.Do.M_comp().Obj.write).F_Current_fun, THIS.F_Construct.Obj);
+                        v_new_line = ((C_Parser)THIS.F_Parse.Obj).F_Source.get_str(((C_Parser)THIS.F_Parse.Obj).F_Line);
                         try {
-                                ((C_Parser)(object)THIS.F_Parse.Obj.write).F_Source.set_str(((C_Parser)(object)THIS.F_Parse.Obj).F_Line, ((C_Var)(object)v_fld.Obj).F_Constant_value);
-                                ((C_Parser)(object)THIS.F_Parse.Obj.write).F_Pos = 0;
+                                ((C_Parser)THIS.F_Parse.Obj.write).F_Source.set_str(((C_Parser)THIS.F_Parse.Obj).F_Line, ((C_Var)v_fld.Obj).F_Constant_value);
+                                ((C_Parser)THIS.F_Parse.Obj.write).F_Pos = 0;
                                 ;
-                                if (((C_Type)(object)((C_Var)(object)v_fld.Obj).F_Type_.Obj).F_Kind == 2) {;
+                                if (((C_Type)((C_Var)v_fld.Obj).F_Type_.Obj).F_Kind == 2) {;
                                 AL4_object.Object_assign_hard_noincref(ref v_e, C_Expr.M_Recognize_typed(THIS.F_Parse, 2).Obj);
-                                ((C_Fun)(object)v_fun.Obj).F_All_expr.Add(v_e);
-                                AL4_object.Object_assign_weak(ref ((C_Var)(object)v_fld.Obj.write).F_Initial_, v_e.Obj);
+                                ((C_Fun)v_fun.Obj).F_All_expr.Add(v_e);
+                                AL4_object.Object_assign_weak(ref ((C_Var)v_fld.Obj.write).F_Initial_, v_e.Obj);
                                 }
                                 else {;
-                                AL4_object.Object_assign_weak_noincref(ref ((C_Var)(object)v_fld.Obj.write).F_Initial_, ((C_Fun)(object)v_fun.Obj).Do.M_Expr().Obj);
-                                ((C_Fun)(object)v_fun.Obj).F_All_expr.Add(((C_Var)(object)v_fld.Obj).F_Initial_);
+                                AL4_object.Object_assign_weak_noincref(ref ((C_Var)v_fld.Obj.write).F_Initial_, ((C_Fun)v_fun.Obj).Do.M_Expr().Obj);
+                                ((C_Fun)v_fun.Obj).F_All_expr.Add(((C_Var)v_fld.Obj).F_Initial_);
                                 }
                         }
                         finally {
-                                ((C_Parser)(object)THIS.F_Parse.Obj.write).F_Source.set_str(((C_Parser)(object)THIS.F_Parse.Obj).F_Line, v_new_line);
+                                ((C_Parser)THIS.F_Parse.Obj.write).F_Source.set_str(((C_Parser)THIS.F_Parse.Obj).F_Line, v_new_line);
                         }
                 }
                 finally {
-                        AL4_object.Object_assign_hard(ref ((C_Compiler)(object)THIS.Do.M_comp().Obj.write).F_Current_fun, v_was_fun2.Obj);
+                        AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.Do.M_comp().Obj.write).F_Current_fun, v_was_fun2.Obj);
                 }
                 }
                 }
@@ -213,26 +213,26 @@ try {
                 if (--AL4_system.global_activity_counter < 0) {;
                 AL4_system.check_long_operation();
                 }
-                if (!(THIS.F_Used_imports_.Contains(v_import)) && ((C_Type)(object)v_import.Obj).F_Method.Count + (((C_Type)(object)v_import.Obj).F_Field.Count + ((C_Type)(object)v_import.Obj).F_Const.Count) > 0 && !(((C_Type)(object)v_import.Obj).F_Anyway)) {;
+                if (!(THIS.F_Used_imports_.Contains(v_import)) && ((C_Type)v_import.Obj).F_Method.Count + (((C_Type)v_import.Obj).F_Field.Count + ((C_Type)v_import.Obj).F_Const.Count) > 0 && !(((C_Type)v_import.Obj).F_Anyway)) {;
                 v_cnt++;
-                v_unused408 = v_unused408 + ((C_Type)(object)v_import.Obj).Do.M_Whole_name() + ", ";
+                v_unused408 = v_unused408 + ((C_Type)v_import.Obj).Do.M_Whole_name() + ", ";
                 }
                 }
                 ;
                 if ("".Equals(v_unused408) == false) {;
-                ((C_Parser)(object)THIS.F_Parse.Obj.write).F_Line = 0;
-                if ("".Equals(((C_Parser)(object)THIS.F_Parse.Obj).F_Syntax_name)) {;
+                ((C_Parser)THIS.F_Parse.Obj.write).F_Line = 0;
+                if ("".Equals(((C_Parser)THIS.F_Parse.Obj).F_Syntax_name)) {;
                 if (v_cnt == 1) {;
-                ((C_Parser)(object)THIS.F_Parse.Obj).Do.M_Warn(AL4_system.Localize_str[162 + C_Type.First_localize_item] + " " + AL4_system.Substring(v_unused408, 0, v_unused408.Length - 1 - 2) + " " + AL4_system.Localize_str[163 + C_Type.First_localize_item] + " " + THIS.Do.M_Whole_name() + " " + AL4_system.Localize_str[164 + C_Type.First_localize_item]);
+                ((C_Parser)THIS.F_Parse.Obj).Do.M_Warn(AL4_system.Localize_str[162 + C_Type.First_localize_item] + " " + AL4_system.Substring(v_unused408, 0, v_unused408.Length - 1 - 2) + " " + AL4_system.Localize_str[163 + C_Type.First_localize_item] + " " + THIS.Do.M_Whole_name() + " " + AL4_system.Localize_str[164 + C_Type.First_localize_item]);
                 }
                 else {;
-                ((C_Parser)(object)THIS.F_Parse.Obj).Do.M_Warn(AL4_system.Localize_str[165 + C_Type.First_localize_item] + " " + AL4_system.Substring(v_unused408, 0, v_unused408.Length - 1 - 2) + " " + AL4_system.Localize_str[166 + C_Type.First_localize_item] + " " + THIS.Do.M_Whole_name() + " " + AL4_system.Localize_str[167 + C_Type.First_localize_item]);
+                ((C_Parser)THIS.F_Parse.Obj).Do.M_Warn(AL4_system.Localize_str[165 + C_Type.First_localize_item] + " " + AL4_system.Substring(v_unused408, 0, v_unused408.Length - 1 - 2) + " " + AL4_system.Localize_str[166 + C_Type.First_localize_item] + " " + THIS.Do.M_Whole_name() + " " + AL4_system.Localize_str[167 + C_Type.First_localize_item]);
                 }
                 }
                 }
                 ;
                 ;
-                if (!((C_Var)(object)v_result.Obj).F_Used_for_r) {;
+                if (!((C_Var)v_result.Obj).F_Used_for_r) {;
                 THIS.F_Ending_lines.Clear();
                 }
                 ;
@@ -243,28 +243,28 @@ try {
                 if (--AL4_system.global_activity_counter < 0) {;
                 AL4_system.check_long_operation();
                 }
-                if (((C_Var)(object)v_fld.Obj).F_Is_array && ((C_Var)(object)v_fld.Obj).F_Is_fixed == false) {;
+                if (((C_Var)v_fld.Obj).F_Is_array && ((C_Var)v_fld.Obj).F_Is_fixed == false) {;
                 v_need_destruct = true;
                 break;
                 }
-                if (AL4_system.ArrayContains(new byte[]{ 5, 7 }, ((C_Type)(object)((C_Var)(object)v_fld.Obj).F_Type_.Obj).F_Kind)) {;
+                if (AL4_system.ArrayContains(new byte[]{ 5, 7 }, ((C_Type)((C_Var)v_fld.Obj).F_Type_.Obj).F_Kind)) {;
                 v_need_destruct = true;
                 break;
                 }
                 }
                 ;
-                if (v_need_destruct || ((C_Compiler)(object)THIS.Do.M_comp().Obj).F_Defined_name.IndexOf("$REPORT_LEAKS") >= 0) {;
-                AL4_object.Object_assign_hard(ref ((C_Type)(object)THIS.hard_link.Obj.write).F_Destruct, C_Fun.New().Obj);
-                AL4_object.Object_assign_hard(ref ((C_Fun)(object)THIS.F_Destruct.Obj.write).F_Parse, THIS.F_Parse.Obj);
-                ((C_Fun)(object)THIS.F_Destruct.Obj.write).F_Line_start = 0;
-                ((C_Fun)(object)THIS.F_Destruct.Obj.write).F_Names.Add("_Destruct");
-                ((C_Fun)(object)THIS.F_Destruct.Obj.write).F_Final_name = "DESTRUCT";
-                ((C_Fun)(object)THIS.F_Destruct.Obj.write).F_A_Name_0 = "DESTRUCT";
-                ((C_Fun)(object)THIS.F_Destruct.Obj).Do.CONSTRUCT();
+                if (v_need_destruct || ((C_Compiler)THIS.Do.M_comp().Obj).F_Defined_name.IndexOf("$REPORT_LEAKS") >= 0) {;
+                AL4_object.Object_assign_hard(ref ((C_Type)THIS.hard_link.Obj.write).F_Destruct, C_Fun.New().Obj);
+                AL4_object.Object_assign_hard(ref ((C_Fun)THIS.F_Destruct.Obj.write).F_Parse, THIS.F_Parse.Obj);
+                ((C_Fun)THIS.F_Destruct.Obj.write).F_Line_start = 0;
+                ((C_Fun)THIS.F_Destruct.Obj.write).F_Names.Add("_Destruct");
+                ((C_Fun)THIS.F_Destruct.Obj.write).F_Final_name = "DESTRUCT";
+                ((C_Fun)THIS.F_Destruct.Obj.write).F_A_Name_0 = "DESTRUCT";
+                ((C_Fun)THIS.F_Destruct.Obj).Do.CONSTRUCT();
                 THIS.F_Method.Add(THIS.F_Destruct);
                 }
                 ;
-                if (AL4_system.Is_none(THIS.F_Construct) && ((C_Compiler)(object)THIS.Do.M_comp().Obj).F_Defined_name.IndexOf("$REPORT_LEAKS") >= 0) {;
+                if (AL4_system.Is_none(THIS.F_Construct) && ((C_Compiler)THIS.Do.M_comp().Obj).F_Defined_name.IndexOf("$REPORT_LEAKS") >= 0) {;
                 THIS.Do.M_Provide_construct();
                 }
                 }
@@ -277,12 +277,12 @@ try {
                 AL4_system.check_long_operation();
                 }
                 if (THIS.F_Specified_.Contains(v_out_) == false) {;
-                v_unused410 = v_unused410 + "\r\n" + ((C_Type)(object)((C_Type)(object)v_out_.Obj).F_Base_.Obj).Do.M_Whole_name() + "." + ((C_Type)(object)v_out_.Obj).Do.M_Whole_name() + ", ";
+                v_unused410 = v_unused410 + "\r\n" + ((C_Type)((C_Type)v_out_.Obj).F_Base_.Obj).Do.M_Whole_name() + "." + ((C_Type)v_out_.Obj).Do.M_Whole_name() + ", ";
                 }
                 }
                 ;
-                if ("".Equals(v_unused410) == false && "".Equals(((C_Parser)(object)THIS.F_Parse.Obj).F_Syntax_name)) {;
-                ((C_Parser)(object)THIS.F_Parse.Obj).Do.M_Warn(AL4_system.Localize_str[168 + C_Type.First_localize_item] + ": " + AL4_system.Substring(v_unused410, 0, v_unused410.Length - 1 - 2));
+                if ("".Equals(v_unused410) == false && "".Equals(((C_Parser)THIS.F_Parse.Obj).F_Syntax_name)) {;
+                ((C_Parser)THIS.F_Parse.Obj).Do.M_Warn(AL4_system.Localize_str[168 + C_Type.First_localize_item] + ": " + AL4_system.Substring(v_unused410, 0, v_unused410.Length - 1 - 2));
                 }
                 ;
                 ;
@@ -291,29 +291,29 @@ try {
                 if (--AL4_system.global_activity_counter < 0) {;
                 AL4_system.check_long_operation();
                 }
-                if (((C_Fun)(object)v_method.Obj).F_Modifiers.get_bool(11) && AL4_system.Is_none(((C_Fun)(object)v_method.Obj).F_Pop_method_)) {;
-                v_cnt = ((C_Parser)(object)THIS.F_Parse.Obj).F_Line;
+                if (((C_Fun)v_method.Obj).F_Modifiers.get_bool(11) && AL4_system.Is_none(((C_Fun)v_method.Obj).F_Pop_method_)) {;
+                v_cnt = ((C_Parser)THIS.F_Parse.Obj).F_Line;
                 try {
-                        ((C_Parser)(object)THIS.F_Parse.Obj.write).F_Line = ((C_Fun)(object)v_method.Obj).F_Line_start;
-                        ((C_Parser)(object)THIS.F_Parse.Obj).Do.M_Err(AL4_system.Localize_str[169 + C_Type.First_localize_item]);
+                        ((C_Parser)THIS.F_Parse.Obj.write).F_Line = ((C_Fun)v_method.Obj).F_Line_start;
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4_system.Localize_str[169 + C_Type.First_localize_item]);
                 }
                 finally {
-                        ((C_Parser)(object)THIS.F_Parse.Obj.write).F_Line = v_cnt;
+                        ((C_Parser)THIS.F_Parse.Obj.write).F_Line = v_cnt;
                 }
                 }
-                if (!((C_Fun)(object)v_method.Obj).F_Is_test && !AL4_system.Single_symbol(((C_Fun)(object)v_method.Obj).F_Names.get_str(0), 0).Equals(C_String_functions.M_Upper(AL4_system.Single_symbol(((C_Fun)(object)v_method.Obj).F_Names.get_str(0), 0))) && !((C_Fun)(object)v_method.Obj).Do.M_Is_public() && !((C_Fun)(object)v_method.Obj).F_Modifiers.get_bool(18) && !((C_Fun)(object)v_method.Obj).F_Modifiers.get_bool(7) && !((C_Fun)(object)v_method.Obj).F_Modifiers.get_bool(12) && AL4_system.Is_none(((C_Fun)(object)v_method.Obj).F_Ancestor_) && !C_String_functions.M_Lower(((C_Fun)(object)v_method.Obj).F_Names.get_str(((C_Fun)(object)v_method.Obj).F_Names.Count - 1)).Contains("local") && AL4_system.Is_none(((C_Fun)(object)v_method.Obj).F_Getter_field_) && AL4_system.Is_none(((C_Fun)(object)v_method.Obj).F_Getter_method_) && !((C_Fun)(object)v_method.Obj).F_Is_overload && ((C_Fun)(object)v_method.Obj).F_Count_ref == 0 && !((C_Fun)(object)v_method.Obj).F_Modifiers.get_bool(20) && !((C_Fun)(object)v_method.Obj).F_Modifiers.get_bool(5) && !((C_Fun)(object)v_method.Obj).F_Modifiers.get_bool(6) && "".Equals(((C_Parser)(object)THIS.F_Parse.Obj).F_Syntax_name)) {;
-                v_cnt = ((C_Parser)(object)THIS.F_Parse.Obj).F_Line;
+                if (!((C_Fun)v_method.Obj).F_Is_test && !AL4_system.Single_symbol(((C_Fun)v_method.Obj).F_Names.get_str(0), 0).Equals(C_String_functions.M_Upper(AL4_system.Single_symbol(((C_Fun)v_method.Obj).F_Names.get_str(0), 0))) && !((C_Fun)v_method.Obj).Do.M_Is_public() && !((C_Fun)v_method.Obj).F_Modifiers.get_bool(18) && !((C_Fun)v_method.Obj).F_Modifiers.get_bool(7) && !((C_Fun)v_method.Obj).F_Modifiers.get_bool(12) && AL4_system.Is_none(((C_Fun)v_method.Obj).F_Ancestor_) && !C_String_functions.M_Lower(((C_Fun)v_method.Obj).F_Names.get_str(((C_Fun)v_method.Obj).F_Names.Count - 1)).Contains("local") && AL4_system.Is_none(((C_Fun)v_method.Obj).F_Getter_field_) && AL4_system.Is_none(((C_Fun)v_method.Obj).F_Getter_method_) && !((C_Fun)v_method.Obj).F_Is_overload && ((C_Fun)v_method.Obj).F_Count_ref == 0 && !((C_Fun)v_method.Obj).F_Modifiers.get_bool(20) && !((C_Fun)v_method.Obj).F_Modifiers.get_bool(5) && !((C_Fun)v_method.Obj).F_Modifiers.get_bool(6) && "".Equals(((C_Parser)THIS.F_Parse.Obj).F_Syntax_name)) {;
+                v_cnt = ((C_Parser)THIS.F_Parse.Obj).F_Line;
                 try {
-                        ((C_Parser)(object)THIS.F_Parse.Obj.write).F_Line = ((C_Fun)(object)v_method.Obj).F_Line_start;
-                        if (((C_Fun)(object)v_method.Obj).F_Modifiers.get_bool(3)) {;
-                        ((C_Parser)(object)THIS.F_Parse.Obj).Do.M_Warn(AL4_system.Localize_str[170 + C_Type.First_localize_item] + ": " + ((C_Fun)(object)v_method.Obj).Do.M_Whole_name());
+                        ((C_Parser)THIS.F_Parse.Obj.write).F_Line = ((C_Fun)v_method.Obj).F_Line_start;
+                        if (((C_Fun)v_method.Obj).F_Modifiers.get_bool(3)) {;
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Warn(AL4_system.Localize_str[170 + C_Type.First_localize_item] + ": " + ((C_Fun)v_method.Obj).Do.M_Whole_name());
                         }
                         else {;
-                        ((C_Parser)(object)THIS.F_Parse.Obj).Do.M_Warn(AL4_system.Localize_str[171 + C_Type.First_localize_item] + ": " + ((C_Fun)(object)v_method.Obj).Do.M_Whole_name());
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Warn(AL4_system.Localize_str[171 + C_Type.First_localize_item] + ": " + ((C_Fun)v_method.Obj).Do.M_Whole_name());
                         }
                 }
                 finally {
-                        ((C_Parser)(object)THIS.F_Parse.Obj.write).F_Line = v_cnt;
+                        ((C_Parser)THIS.F_Parse.Obj.write).F_Line = v_cnt;
                 }
                 }
                 }
@@ -324,20 +324,20 @@ try {
                 if (--AL4_system.global_activity_counter < 0) {;
                 AL4_system.check_long_operation();
                 }
-                if (!((C_Var)(object)v_fld.Obj).Do.M_Is_pub() && !((C_Var)(object)v_fld.Obj).F_Modifier.get_bool(4) && !C_String_functions.M_Lower(((C_Var)(object)v_fld.Obj).F_Names.get_str(((C_Var)(object)v_fld.Obj).F_Names.Count - 1)).Contains("local") && ((C_Var)(object)v_fld.Obj).F_Count_ref == 0 && "".Equals(((C_Parser)(object)THIS.F_Parse.Obj).F_Syntax_name)) {;
-                v_cnt = ((C_Parser)(object)THIS.F_Parse.Obj).F_Line;
+                if (!((C_Var)v_fld.Obj).Do.M_Is_pub() && !((C_Var)v_fld.Obj).F_Modifier.get_bool(4) && !C_String_functions.M_Lower(((C_Var)v_fld.Obj).F_Names.get_str(((C_Var)v_fld.Obj).F_Names.Count - 1)).Contains("local") && ((C_Var)v_fld.Obj).F_Count_ref == 0 && "".Equals(((C_Parser)THIS.F_Parse.Obj).F_Syntax_name)) {;
+                v_cnt = ((C_Parser)THIS.F_Parse.Obj).F_Line;
                 try {
-                        ((C_Parser)(object)THIS.F_Parse.Obj.write).F_Line = ((C_Var)(object)v_fld.Obj).F_Line;
-                        ((C_Parser)(object)THIS.F_Parse.Obj).Do.M_Warn(AL4_system.Localize_str[172 + C_Type.First_localize_item] + ": " + ((C_Var)(object)v_fld.Obj).Do.M_Whole_name());
+                        ((C_Parser)THIS.F_Parse.Obj.write).F_Line = ((C_Var)v_fld.Obj).F_Line;
+                        ((C_Parser)THIS.F_Parse.Obj).Do.M_Warn(AL4_system.Localize_str[172 + C_Type.First_localize_item] + ": " + ((C_Var)v_fld.Obj).Do.M_Whole_name());
                 }
                 finally {
-                        ((C_Parser)(object)THIS.F_Parse.Obj.write).F_Line = v_cnt;
+                        ((C_Parser)THIS.F_Parse.Obj.write).F_Line = v_cnt;
                 }
                 }
                 }
         }
         finally {
-                AL4_object.Object_assign_hard(ref ((C_Compiler)(object)THIS.Do.M_comp().Obj.write).F_Current_class, v_was_class.Obj);
+                AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.Do.M_comp().Obj.write).F_Current_class, v_was_class.Obj);
         }
 }
 catch (System.OutOfMemoryException v_13_e) {;
