@@ -1,6 +1,5 @@
 using System;
 using AL4;
-using all = AL4.AL4_system;
 using static AL4.AL4_object;
 namespace AL4_project {
 public partial class Methods_C_Fun : AL4.Methods_AL4_object {
@@ -25,7 +24,7 @@ public partial class Methods_C_Fun : AL4.Methods_AL4_object {
         Object_assign_hard( ref comp__, C_Fun.M_comp( ((C_Fun)THIS.hard_link.Obj).F_Parse).Obj);
 
         //#line 13
-        if (! all.Is_none( ((C_Type)((C_Compiler)comp__.Obj).F_Current_class.Obj).Do.M_Search_field( THIS.Do.M_last_ident()))) {
+        if (! AL4_system.Is_none( ((C_Type)((C_Compiler)comp__.Obj).F_Current_class.Obj).Do.M_Search_field( THIS.Do.M_last_ident()))) {
           ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err( AL4.AL4_system.Localize_str[246 + C_Fun.First_localize_item]);
         }}
         }
@@ -49,24 +48,24 @@ public partial class Methods_C_Fun : AL4.Methods_AL4_object {
 
         //#line 20
         for (; last_ch_pos >= -1; last_ch_pos--) {
-          if ( ((--all.global_activity_counter)) < 0) all.check_long_operation();
+          if ( ((--AL4_system.global_activity_counter)) < 0) AL4_system.check_long_operation();
 
           //#line 21
           j = (last_ch_pos);
 
           //#line 22
-          if (!(new string( (char)32, 1) + (char)9).Contains( all.Single_symbol( s, last_ch_pos))) break; // Until
+          if (!(new string( (char)32, 1) + (char)9).Contains( AL4_system.Single_symbol( s, last_ch_pos))) break; // Until
         }
 
         //#line 24
         for (; j >= -1; j--) {
-          if ( ((--all.global_activity_counter)) < 0) all.check_long_operation();
+          if ( ((--AL4_system.global_activity_counter)) < 0) AL4_system.check_long_operation();
 
           //#line 25
-          if (j < 0 || ! ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Is_letter_based_on_precalculated_table( all.Single_symbol( s, j)) && ! "_0123456789".Contains( all.Single_symbol( s, j))) {
+          if (j < 0 || ! ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Is_letter_based_on_precalculated_table( AL4_system.Single_symbol( s, j)) && ! "_0123456789".Contains( AL4_system.Single_symbol( s, j))) {
 
             //#line 26
-            result = C_String_functions.M_TrimR( all.Substring( s, j + 1, ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Pos - 1));
+            result = C_String_functions.M_TrimR( AL4_system.Substring( s, j + 1, ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Pos - 1));
 
             //#line 26
             return result;
@@ -115,7 +114,7 @@ public partial class Methods_C_Fun : AL4.Methods_AL4_object {
 
           //#line 41
           Object_assign_hard( ref vr, ((C_Fun)THIS.hard_link.Obj).F_Param.get_obj( pMM_di_index).Obj);
-          if ( ((--all.global_activity_counter)) < 0) all.check_long_operation();
+          if ( ((--AL4_system.global_activity_counter)) < 0) AL4_system.check_long_operation();
 
           //#line 42
           Object_assign_hard( ref w, C_Expr.New().Obj);
@@ -136,10 +135,10 @@ public partial class Methods_C_Fun : AL4.Methods_AL4_object {
         //#line 48
         return l;
       } catch(System.OutOfMemoryException e) {
-        all.Any_exception( e);
+        AL4_system.Any_exception( e);
 
         //#line 49
-        if (all.Recursion_counter > 1) {
+        if (AL4_system.Recursion_counter > 1) {
           throw ;
         }
 
@@ -167,7 +166,7 @@ public partial class Methods_C_Fun : AL4.Methods_AL4_object {
         Object_assign_hard( ref fun_, ((C_Type)((C_Compiler)C_Fun.M_comp( ((C_Fun)THIS.hard_link.Obj).F_Parse).Obj).F_Current_class.Obj).Do.M_Search_fun( X_Id, 8, false).Obj);
 
         //#line 56
-        if (! all.Is_none( fun_)) {
+        if (! AL4_system.Is_none( fun_)) {
 
           //#line 57
           result = result + @", " + AL4.AL4_system.Localize_str[248 + C_Fun.First_localize_item] + " ";
@@ -186,7 +185,7 @@ public partial class Methods_C_Fun : AL4.Methods_AL4_object {
         }
 
         //#line 64
-        if (! all.Is_none( vr)) {
+        if (! AL4_system.Is_none( vr)) {
 
           //#line 65
           result = result + $@", {AL4.AL4_system.Localize_str[249 + C_Fun.First_localize_item]} {((C_Var)vr.Obj).Do.M_Whole_name()} ?";
@@ -196,10 +195,10 @@ public partial class Methods_C_Fun : AL4.Methods_AL4_object {
         result = @" (" + result + @")";
         return result;
       } catch(System.OutOfMemoryException e) {
-        all.Any_exception( e);
+        AL4_system.Any_exception( e);
 
         //#line 68
-        if (all.Recursion_counter > 1) {
+        if (AL4_system.Recursion_counter > 1) {
           throw ;
         }
 

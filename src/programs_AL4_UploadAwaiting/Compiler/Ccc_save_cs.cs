@@ -1,7 +1,7 @@
 namespace AL4_project {
 
 using System;
-using ms = AL4.AL4_system;
+using AL4;
 
 public class C_CCC_save : AL4.AL4_object {
   public static int First_localize_item = 0;
@@ -81,17 +81,17 @@ public class C_CCC_save : AL4.AL4_object {
       X_ccc.Add(X_Prefix + "const_str=" + C_CCC_save.M_quoted_str(((C_Var)X_V.Obj).F_Str_c));
     } else if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind == 2) {
       // -position 3668
-      X_ccc.Add(X_Prefix + "const_real=" + ms.Str(((C_Var)X_V.Obj).F_Real_c));
+      X_ccc.Add(X_Prefix + "const_real=" + AL4_system.Str(((C_Var)X_V.Obj).F_Real_c));
     } else if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind == 0) {
       // -position 3752
-      X_ccc.Add(X_Prefix + "const_bool=" + ms.Str(((C_Var)X_V.Obj).F_Bool_c));
+      X_ccc.Add(X_Prefix + "const_bool=" + AL4_system.Str(((C_Var)X_V.Obj).F_Bool_c));
     } else {
       // -position 3832
-      X_ccc.Add(X_Prefix + "const_int=" + ms.Str(((C_Var)X_V.Obj).F_Int_c));
+      X_ccc.Add(X_Prefix + "const_int=" + AL4_system.Str(((C_Var)X_V.Obj).F_Int_c));
     } // if
   } catch (OutOfMemoryException _ex_) {
-    ms.Any_exception(_ex_);
-    if (ms.Recursion_counter > 1) {
+    AL4_system.Any_exception(_ex_);
+    if (AL4_system.Recursion_counter > 1) {
       throw;
     }
   } // try
@@ -111,14 +111,14 @@ public class C_CCC_save : AL4.AL4_object {
     ft = true;
     max1725 = X_S.Length - 1;
     for(int loop_counter1 = 0; loop_counter1 <= max1725; loop_counter1++) {
-      if ((--ms.global_activity_counter) < 0) {
-        ms.check_long_operation();
+      if ((--AL4_system.global_activity_counter) < 0) {
+        AL4_system.check_long_operation();
       }
       // to_loop_start 1726
       int X_i = loop_counter1;
       // -position 4467
       int stm = -1;
-      string Ch = ms.Single_symbol(X_S,X_i);
+      string Ch = AL4_system.Single_symbol(X_S,X_i);
       switch ((Ch+"\0")[0]) { // switch
       case '\n':
       if (Ch == "\n") {
@@ -157,7 +157,7 @@ public class C_CCC_save : AL4.AL4_object {
           Result = Result + "".PadLeft(1,'\"');
         } // if
         // -position 4681
-        Result = Result + "#" + ms.Str(C_String_functions.M_Ord(ms.Single_symbol(X_S,X_i)));
+        Result = Result + "#" + AL4_system.Str(C_String_functions.M_Ord(AL4_system.Single_symbol(X_S,X_i)));
         break;
       default:
         if (ft == false) {
@@ -166,7 +166,7 @@ public class C_CCC_save : AL4.AL4_object {
           Result = Result + "".PadLeft(1,'\"');
         } // if
         // -position 4789
-        Result = Result + ms.Single_symbol(X_S,X_i);
+        Result = Result + AL4_system.Single_symbol(X_S,X_i);
         break;
       } // switch 2
     } // for_to 1726
@@ -177,8 +177,8 @@ public class C_CCC_save : AL4.AL4_object {
     // -position 4875
     return Result;
   } catch (OutOfMemoryException _ex_) {
-    ms.Any_exception(_ex_);
-    if (ms.Recursion_counter > 1) {
+    AL4_system.Any_exception(_ex_);
+    if (AL4_system.Recursion_counter > 1) {
       throw;
     }
   } // try
@@ -199,24 +199,24 @@ public class C_CCC_save : AL4.AL4_object {
       // -position 5962
       Result = Result + "." + ((C_Type)X_T.Obj).Do.M_Whole_name();
       // -position 6057
-      Result = Result + "#" + ms.Str(((C_Type)((C_Type)X_T.Obj).F_Base_.Obj).F_Enums_.IndexOf(X_T));
+      Result = Result + "#" + AL4_system.Str(((C_Type)((C_Type)X_T.Obj).F_Base_.Obj).F_Enums_.IndexOf(X_T));
     } else if (((C_Type)X_T.Obj).F_Kind == 7) {
       // -position 6121
       Result = Result + ((C_Type)((C_Type)X_T.Obj).F_In_class_.Obj).Do.M_Whole_name();
       // -position 6222
       Result = Result + "." + ((C_Type)X_T.Obj).Do.M_Whole_name();
       // -position 6317
-      Result = Result + "#" + ms.Str(((C_Type)((C_Type)X_T.Obj).F_In_class_.Obj).F_Structures_.IndexOf(X_T));
+      Result = Result + "#" + AL4_system.Str(((C_Type)((C_Type)X_T.Obj).F_In_class_.Obj).F_Structures_.IndexOf(X_T));
     } else {
       // -position 6384
-      Result = ms.Substring(Result,0,Result.Length - 1 - 1);
+      Result = AL4_system.Substring(Result,0,Result.Length - 1 - 1);
     } // if
     // -position 6446
     Result = Result + ")";
     return Result;
   } catch (OutOfMemoryException _ex_) {
-    ms.Any_exception(_ex_);
-    if (ms.Recursion_counter > 1) {
+    AL4_system.Any_exception(_ex_);
+    if (AL4_system.Recursion_counter > 1) {
       throw;
     }
   } // try

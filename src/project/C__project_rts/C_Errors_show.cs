@@ -1,5 +1,4 @@
 using System;
-using B = AL4;
 namespace AL4_project
 {
     public class Methods_C_Errors_show : AL4.Methods_AL4_object
@@ -12,7 +11,7 @@ namespace AL4_project
 
     } //*** END Methods_C_Errors_show ***//
 
-    public class C_Errors_show : B.AL4_object
+    public class C_Errors_show : AL4.AL4_object
     {
         public static int First_localize_item = 0;
         /*-----------------------------------------*/
@@ -22,16 +21,16 @@ namespace AL4_project
         public static C_Errors_show NoneObj_C_Errors_show;
         public static C_Errors_show DummyObj_C_Errors_show;
 
-        public static B.FixAStr DATA = new B.FixAStr(new string[] { "" });
+        public static AL4.FixAStr DATA = new AL4.FixAStr(new string[] { "" });
 
         /*---------- Access properties functions */
         public C_Errors_show Write { get { return ((C_Errors_show)write); } set { write = value; } }
 
         /*------- Object memory allocator: New() */
-        public static B.Ref_obj New()
+        public static AL4.Ref_obj New()
         {
             C_Errors_show Result = new C_Errors_show();
-            Result.hard_link = new B.Ref_obj(Result, 0); Result.weak_link = new B.Ref_obj(Result, 1);
+            Result.hard_link = new AL4.Ref_obj(Result, 0); Result.weak_link = new AL4.Ref_obj(Result, 1);
             Result.Write = Result; Do_init_fields(Result);
             return Result.hard_link;
         }
@@ -40,17 +39,17 @@ namespace AL4_project
         public static void Do_init_fields(C_Errors_show Result) { /*--local parameter fields */ { } }
 
         /*- Object memory allocator: New_nofields */
-        public static B.Ref_obj New_nofields()
+        public static AL4.Ref_obj New_nofields()
         {
             C_Errors_show Result = new C_Errors_show();
-            Result.hard_link = new B.Ref_obj(Result, 2); Result.weak_link = new B.Ref_obj(Result, 1);
+            Result.hard_link = new AL4.Ref_obj(Result, 2); Result.weak_link = new AL4.Ref_obj(Result, 1);
             Result.Write = Result;
             return Result.hard_link;
         }
 
         /*- Object memory allocator: New_owned */
-        public static B.Ref_obj New_owned(B.Ref_obj owner)
-        { B.Ref_obj Result; Result = New(); Result.Obj.Owned_by(owner); return Result; }
+        public static AL4.Ref_obj New_owned(AL4.Ref_obj owner)
+        { AL4.Ref_obj Result; Result = New(); Result.Obj.Owned_by(owner); return Result; }
 
         /*---- CLASS STATIC INITIALIZER --- */
         public static void init_class_C_Errors_show()
@@ -73,14 +72,14 @@ namespace AL4_project
         { DO = new Methods_C_Errors_show(this); }
 
         /*---------- Define methods ---------- */
-        public static void M_Err(B.Ref_obj X_C, string X_M)
+        public static void M_Err(AL4.Ref_obj X_C, string X_M)
         {
-            if (!B.AL4_system.Is_none(X_C)) { ((C_Compiler)B.AL4_system.As_obj(X_C, C_Compiler.NoneObj_C_Compiler.hard_link).Obj).Do.M_Error(X_M); }
+            if (!AL4.AL4_system.Is_none(X_C)) { ((C_Compiler)AL4.AL4_system.As_obj(X_C, C_Compiler.NoneObj_C_Compiler.hard_link).Obj).Do.M_Error(X_M); }
         }
 
-        public static void M_Warn(B.Ref_obj X_C, string X_M)
+        public static void M_Warn(AL4.Ref_obj X_C, string X_M)
         {
-            if (!B.AL4_system.Is_none(X_C)) { ((C_Compiler)B.AL4_system.As_obj(X_C, C_Compiler.NoneObj_C_Compiler.hard_link).Obj).Do.M_Warning(X_M); }
+            if (!AL4.AL4_system.Is_none(X_C)) { ((C_Compiler)AL4.AL4_system.As_obj(X_C, C_Compiler.NoneObj_C_Compiler.hard_link).Obj).Do.M_Warning(X_M); }
         }
 
         /*-----------------------------------------*/
