@@ -128,17 +128,16 @@ return Result;
 public static string M_Exclude(string X_S,string X_W)
 {
 string Result = "";
-int I = 0;
-int Kr_1 = 0;
+int Pos = 0;
 Result = X_S;
-for(int Kr_2=Result.Length-1,Kr_3=0-1, Kr_4=Kr_2-Kr_3, i = Kr_2;i > Kr_3;i--)
+for(int i = Result.Length-1;i > -1;i--)
 {
 if(--AL4.AL4_system.global_activity_counter < 0)
 AL4.AL4_system.check_long_operation();
-Kr_1 = AL4.AL4_system.Find_str(Result,X_W);
-if(Kr_1 < 0)
+Pos = AL4.AL4_system.Find_str(Result,X_W);
+if(Pos < 0)
 return Result;
-Result = AL4.AL4_system.Substring(Result,0,Kr_1-1)+AL4.AL4_system.Substring(Result,Kr_1+X_W.Length,Result.Length-1);
+Result = AL4.AL4_system.Substring(Result,0,Pos-1)+AL4.AL4_system.Substring(Result,Pos+X_W.Length,Result.Length-1);
 }
 return Result;
 }
@@ -163,14 +162,13 @@ return Result;
 public static int M_Find_last(string X_S,string X_W)
 {
 int Result = 0;
-int Kr_1 = 0;
-int Kr_2 = 0;
-Kr_1 = X_W.Length-1;
-for(int Kr_3=X_S.Length-X_W.Length,Kr_4=0-1, Kr_5=Kr_3-Kr_4, i = Kr_3;i > Kr_4;i--)
+int W_last = 0;
+W_last = X_W.Length-1;
+for(int i = X_S.Length-X_W.Length;i > -1;i--)
 {
 if(--AL4.AL4_system.global_activity_counter < 0)
 AL4.AL4_system.check_long_operation();
-if(AL4.AL4_system.CompareSubstrWithStr(X_S,i,i+Kr_1,X_W)==0)
+if(AL4.AL4_system.CompareSubstrWithStr(X_S,i,i+W_last,X_W)==0)
 {
 Result = i;
 return Result;
@@ -182,14 +180,13 @@ return Result;
 public static int M_Find_from(string X_S,int X_From,string X_W)
 {
 int Result = 0;
-int Kr_1 = 0;
-int Kr_2 = 0;
-Kr_1 = X_W.Length-1;
-for(int Kr_3=X_From,Kr_4=X_S.Length-X_W.Length+1, Kr_5=Kr_4-Kr_3, i = Kr_3;i < Kr_4;i++)
+int W_last = 0;
+W_last = X_W.Length-1;
+for(int i = X_From, Stop = X_S.Length-X_W.Length+1;i < Stop;i++)
 {
 if(--AL4.AL4_system.global_activity_counter < 0)
 AL4.AL4_system.check_long_operation();
-if(AL4.AL4_system.CompareSubstrWithStr(X_S,i,i+Kr_1,X_W)==0)
+if(AL4.AL4_system.CompareSubstrWithStr(X_S,i,i+W_last,X_W)==0)
 {
 Result = i;
 return Result;
@@ -232,57 +229,56 @@ if(AL4.AL4_system.Recursion_counter > AL4.AL4_system.Max_recursion_deep)
  throw new AL4.TooDeepRecursionException();
 AL4.AL4_system.Recursion_counter++;
 bool Result = false;
-int Kr_1 = 0;
-int Kr_2 = 0;
-int Kr_3 = 0;
-int Kr_4 = 0;
-bool Kr_5 = false;
-bool Kr_6 = false;
-int Kr_7 = 0;
+int Pos2 = 0;
+int Stop1 = 0;
+int From1 = 0;
+int From2 = 0;
+bool Percent_later = false;
+bool Question_later = false;
 try
 {
-Kr_1 = X_Pos2;
-Kr_2 = X_S1.Length-1; Kr_2++;
-for(int Kr_8=X_Pos1,Kr_9=Kr_2, Kr_10=Kr_9-Kr_8,i = Kr_8;i < Kr_9;i++)
+Pos2 = X_Pos2;
+Stop1 = X_S1.Length-1; Stop1++;
+for(int i = X_Pos1;i < Stop1;i++)
 {
 if(--AL4.AL4_system.global_activity_counter < 0)
 AL4.AL4_system.check_long_operation();
-if(Kr_1 >= X_S2.Length)
+if(Pos2 >= X_S2.Length)
 return Result;
-if(AL4.AL4_system.Single_symbol(X_S2,Kr_1).Equals(AL4.AL4_system.Single_symbol(X_S1,i))||"?".Equals(AL4.AL4_system.Single_symbol(X_S2,Kr_1)))
+if(AL4.AL4_system.Single_symbol(X_S2,Pos2).Equals(AL4.AL4_system.Single_symbol(X_S1,i))||"?".Equals(AL4.AL4_system.Single_symbol(X_S2,Pos2)))
 {
-Kr_1++;
+Pos2++;
 }
 else
 {
-if("%".Equals(AL4.AL4_system.Single_symbol(X_S2,Kr_1)))
+if("%".Equals(AL4.AL4_system.Single_symbol(X_S2,Pos2)))
 {
-if(Kr_1 >= X_S2.Length-1)
+if(Pos2 >= X_S2.Length-1)
 {
 Result = true;
 return Result;
 }
-Kr_3 = i;
-Kr_4 = Kr_1+1;
-Kr_5 = M_Find_last(X_S2,"%")>=Kr_4;
-Kr_6 = M_Find_last(X_S2,"?")>=Kr_4;
-if(!Kr_5&&!Kr_6)
+From1 = i;
+From2 = Pos2+1;
+Percent_later = M_Find_last(X_S2,"%")>=From2;
+Question_later = M_Find_last(X_S2,"?")>=From2;
+if(!Percent_later&&!Question_later)
 {
-if(X_S1.Length-Kr_3 > X_S2.Length-Kr_4)
-Kr_3 = X_S1.Length-(X_S2.Length-Kr_4);
-Result = AL4.AL4_system.CompareSubstrings(X_S1,X_S2,Kr_3,X_S1.Length-1,Kr_4,X_S2.Length-1)==0;
+if(X_S1.Length-From1 > X_S2.Length-From2)
+From1 = X_S1.Length-(X_S2.Length-From2);
+Result = AL4.AL4_system.CompareSubstrings(X_S1,X_S2,From1,X_S1.Length-1,From2,X_S2.Length-1)==0;
 return Result;
 }
-Result = M_fast_like(X_S1,X_S2,Kr_3,Kr_4);
+Result = M_fast_like(X_S1,X_S2,From1,From2);
 if(Result)
 return Result;
-if(!Kr_5)
+if(!Percent_later)
 return Result;
-for(int Kr_11=Kr_3+1,Kr_12=X_S1.Length-1+1, Kr_13=Kr_12-Kr_11,j = Kr_11;j < Kr_12;j++)
+for(int j = From1+1, Stop = X_S1.Length-1+1;j < Stop;j++)
 {
 if(--AL4.AL4_system.global_activity_counter < 0)
 AL4.AL4_system.check_long_operation();
-Result = M_fast_like(X_S1,X_S2,j,Kr_4);
+Result = M_fast_like(X_S1,X_S2,j,From2);
 if(Result)
 return Result;
 }
@@ -290,18 +286,18 @@ return Result;
 return Result;
 }
 }
-if(Kr_1 == X_S2.Length)
+if(Pos2 == X_S2.Length)
 {
 Result = true;
 return Result;
 }
-if("%".Equals(AL4.AL4_system.Single_symbol(X_S2,Kr_1)))
-Result = M_fast_like("",X_S2,0,Kr_1+1);
+if("%".Equals(AL4.AL4_system.Single_symbol(X_S2,Pos2)))
+Result = M_fast_like("",X_S2,0,Pos2+1);
 return Result;
 }
-catch(AL4.TooDeepRecursionException Kr_14)
+catch(AL4.TooDeepRecursionException Ex)
 {
-AL4.AL4_system.Any_exception(Kr_14);
+AL4.AL4_system.Any_exception(Ex);
 if(AL4.AL4_system.Recursion_counter>1)
  throw;
 return false;
@@ -344,17 +340,17 @@ return Result;
 public static int M_Index_of(AL4.ArrayStr X_A,string X_Value,bool X_Ignore_case)
 {
 int Result = 0;
-string Kr_1 = "";
-string Kr_2 = "";
+string Lower_value = "";
+string Item = "";
 if(X_Ignore_case)
 {
-Kr_1 = M_Lower(X_Value);
-for(int Kr_3=X_A.Count,Kr_4=0, Kr_5=Kr_3-Kr_4,j = Kr_4;j < Kr_3;j++)
+Lower_value = M_Lower(X_Value);
+for(int Stop = X_A.Count, j = 0;j < Stop;j++)
 {
-Kr_2 = X_A.get_str(j);
+Item = X_A.get_str(j);
 if(--AL4.AL4_system.global_activity_counter < 0)
 AL4.AL4_system.check_long_operation();
-if(Kr_1.Equals(M_Lower(Kr_2)))
+if(Lower_value.Equals(M_Lower(Item)))
 {
 Result = j;
 return Result;
@@ -419,44 +415,44 @@ if(AL4.AL4_system.Recursion_counter > AL4.AL4_system.Max_recursion_deep)
  throw new AL4.TooDeepRecursionException();
 AL4.AL4_system.Recursion_counter++;
 string Result = "";
-int Kr_1 = 0;
-AL4.FixAStr Kr_2 = new AL4.FixAStr(0);
-AL4.FixAStr Kr_3 = new AL4.FixAStr(0);
-string Kr_4 = "";
+int Half = 0;
+AL4.FixAStr Left = new AL4.FixAStr(0);
+AL4.FixAStr Right = new AL4.FixAStr(0);
+string Item = "";
 try
 {
 if(X_S.Count>4&&X_L<32)
 {
-Kr_1 = AL4.AL4_system.Safe_div_int(X_S.Count,2);
-Kr_2.Dispose();
-Kr_2 = new AL4.FixAStr(X_S,0,Kr_1-1);
-Result = M_do_merge(Kr_2,X_Sep,X_L+1);
+Half = AL4.AL4_system.Safe_div_int(X_S.Count,2);
+Left.Dispose();
+Left = new AL4.FixAStr(X_S,0,Half-1);
+Result = M_do_merge(Left,X_Sep,X_L+1);
 Result = Result+X_Sep;
-Kr_3.Dispose();
-Kr_3 = new AL4.FixAStr(X_S,Kr_1,X_S.Count-1);
-Result = Result+M_do_merge(Kr_3,X_Sep,X_L+1);
+Right.Dispose();
+Right = new AL4.FixAStr(X_S,Half,X_S.Count-1);
+Result = Result+M_do_merge(Right,X_Sep,X_L+1);
 return Result;
 }
 Result = X_S.get_str(0);
-for(int Kr_5=AL4.AL4_system.imax(1,0),Kr_6=X_S.Count-1+1, Kr_7=Kr_6-Kr_5,i = Kr_5;i < Kr_6;i++)
+for(int i = AL4.AL4_system.imax(1,0), Stop = X_S.Count-1+1;i < Stop;i++)
 {
-Kr_4 = X_S.get_str(i);
+Item = X_S.get_str(i);
 if(--AL4.AL4_system.global_activity_counter < 0)
 AL4.AL4_system.check_long_operation();
-Result = Result+X_Sep+Kr_4;
+Result = Result+X_Sep+Item;
 }
 return Result;
 }
-catch(System.OutOfMemoryException Kr_8)
+catch(System.OutOfMemoryException Ex)
 {
-AL4.AL4_system.Any_exception(Kr_8);
+AL4.AL4_system.Any_exception(Ex);
 if(AL4.AL4_system.Recursion_counter>1)
  throw;
 return "";
 }
-catch(AL4.TooDeepRecursionException Kr_9)
+catch(AL4.TooDeepRecursionException Ex)
 {
-AL4.AL4_system.Any_exception(Kr_9);
+AL4.AL4_system.Any_exception(Ex);
 if(AL4.AL4_system.Recursion_counter>1)
  throw;
 return "";
@@ -464,16 +460,14 @@ return "";
 finally
 {
 AL4.AL4_system.Recursion_counter--;
-Kr_2.Clear();
-Kr_3.Clear();
+Left.Clear();
+Right.Clear();
 }
 }
 public static int M_Count_char(string X_S,string X_C)
 {
 int Result = 0;
-int Kr_1 = 0;
-int Kr_2 = 0;
-for(int Kr_3=0,Kr_4=X_S.Length-1+1, Kr_5=Kr_4-Kr_3,i = Kr_3;i < Kr_4;i++)
+for(int i = 0, Stop = X_S.Length-1+1;i < Stop;i++)
 {
 if(--AL4.AL4_system.global_activity_counter < 0)
 AL4.AL4_system.check_long_operation();
@@ -487,44 +481,43 @@ return Result;
 public static string M_Replace(string X_S,string X_F,string X_T)
 {
 string Result = "";
-int Kr_1 = 0;
+int Pos = 0;
 Result = X_S;
-Kr_1 = AL4.AL4_system.Find_str(Result,X_F);
-if(Kr_1 < 0)
+Pos = AL4.AL4_system.Find_str(Result,X_F);
+if(Pos < 0)
 return Result;
-Result = AL4.AL4_system.Substring(Result,0,Kr_1-1)+X_T+AL4.AL4_system.Substring(Result,Kr_1+X_F.Length,Result.Length-1);
+Result = AL4.AL4_system.Substring(Result,0,Pos-1)+X_T+AL4.AL4_system.Substring(Result,Pos+X_F.Length,Result.Length-1);
 return Result;
 }
 public static string M_Replace_no_case(string X_S,string X_F,string X_T)
 {
 string Result = "";
-int Kr_1 = 0;
+int Pos = 0;
 Result = X_S;
-Kr_1 = AL4.AL4_system.Find_str(M_Lower(Result),M_Lower(X_F));
-if(Kr_1 < 0)
+Pos = AL4.AL4_system.Find_str(M_Lower(Result),M_Lower(X_F));
+if(Pos < 0)
 return Result;
-Result = AL4.AL4_system.Substring(Result,0,Kr_1-1)+X_T+AL4.AL4_system.Substring(Result,Kr_1+X_F.Length,Result.Length-1);
+Result = AL4.AL4_system.Substring(Result,0,Pos-1)+X_T+AL4.AL4_system.Substring(Result,Pos+X_F.Length,Result.Length-1);
 return Result;
 }
 public static string M_Replace_all(string X_S,string X_F,string X_T)
 {
 string Result = "";
-int Kr_1 = 0;
-string Kr_2 = "";
+int Pos = 0;
+string Before = "";
 Result = X_S;
-int Kr_3 = 0;
-int Kr_4 = X_S.Length-1; Kr_4++;
-for(int Kr_5=Kr_3,Kr_6=Kr_4, Kr_7=Kr_6-Kr_5,i = Kr_5;i < Kr_6;i++)
+int Max_passes = X_S.Length-1; Max_passes++;
+for(int i = 0;i < Max_passes;i++)
 {
 if(--AL4.AL4_system.global_activity_counter < 0)
 AL4.AL4_system.check_long_operation();
-Kr_2 = Result;
-Kr_1 = M_Find_from(Result,Kr_1,X_F);
-if(Kr_1 < 0)
+Before = Result;
+Pos = M_Find_from(Result,Pos,X_F);
+if(Pos < 0)
 return Result;
-Result = AL4.AL4_system.Substring(Result,0,Kr_1-1)+X_T+AL4.AL4_system.Substring(Result,Kr_1+X_F.Length,Result.Length-1);
-Kr_1 = X_T.Contains(X_F) ? Kr_1+X_T.Length : 0;
-if(Kr_2.Equals(Result))
+Result = AL4.AL4_system.Substring(Result,0,Pos-1)+X_T+AL4.AL4_system.Substring(Result,Pos+X_F.Length,Result.Length-1);
+Pos = X_T.Contains(X_F) ? Pos+X_T.Length : 0;
+if(Before.Equals(Result))
 return Result;
 }
 return Result;
@@ -532,22 +525,21 @@ return Result;
 public static string M_Replace_all_no_case(string X_S,string X_F,string X_T)
 {
 string Result = "";
-int Kr_1 = 0;
-string Kr_2 = "";
+int Pos = 0;
+string Before = "";
 Result = X_S;
-int Kr_3 = 0;
-int Kr_4 = X_S.Length-1; Kr_4++;
-for(int Kr_5=Kr_3,Kr_6=Kr_4, Kr_7=Kr_6-Kr_5,i = Kr_5;i < Kr_6;i++)
+int Max_passes = X_S.Length-1; Max_passes++;
+for(int i = 0;i < Max_passes;i++)
 {
 if(--AL4.AL4_system.global_activity_counter < 0)
 AL4.AL4_system.check_long_operation();
-Kr_2 = Result;
-Kr_1 = M_Find_from(M_Lower(Result),Kr_1,M_Lower(X_F));
-if(Kr_1 < 0)
+Before = Result;
+Pos = M_Find_from(M_Lower(Result),Pos,M_Lower(X_F));
+if(Pos < 0)
 return Result;
-Result = AL4.AL4_system.Substring(Result,0,Kr_1-1)+X_T+AL4.AL4_system.Substring(Result,Kr_1+X_F.Length,Result.Length-1);
-Kr_1 = M_Lower(X_T).Contains(M_Lower(X_F)) ? Kr_1+X_T.Length : 0;
-if(Kr_2.Equals(Result))
+Result = AL4.AL4_system.Substring(Result,0,Pos-1)+X_T+AL4.AL4_system.Substring(Result,Pos+X_F.Length,Result.Length-1);
+Pos = M_Lower(X_T).Contains(M_Lower(X_F)) ? Pos+X_T.Length : 0;
+if(Before.Equals(Result))
 return Result;
 }
 return Result;
@@ -563,39 +555,37 @@ return Result;
 public static string M_do_repeat_string(string X_What,int X_Count)
 {
 string Result = "";
-System.Text.StringBuilder Ea = new System.Text.StringBuilder(X_What.Length*X_Count);
+System.Text.StringBuilder Builder = new System.Text.StringBuilder(X_What.Length*X_Count);
 for(int i=0;i<X_Count;i++)
-Ea.Append(X_What);
-Result = Ea.ToString();
+Builder.Append(X_What);
+Result = Builder.ToString();
 return Result;
 }
 public static string M_Hex(int X_N,int X_Min)
 {
 string Result = "";
-int Kr_1 = 0;
-int Kr_2 = 0;
-int Kr_3 = 0;
-int Kr_4 = 0;
-Kr_1 = X_N;
-int Kr_5 = 1;
-int Kr_6 = 20; Kr_6++;
-for(int Kr_7=Kr_5,Kr_8=Kr_6, Kr_9=Kr_8-Kr_7,i = Kr_7;i < Kr_8;i++)
+int Rest = 0;
+int Digit = 0;
+int Digit_base = 0;
+Rest = X_N;
+int Stop = 20; Stop++;
+for(int i = 1;i < Stop;i++)
 {
 if(--AL4.AL4_system.global_activity_counter < 0)
 AL4.AL4_system.check_long_operation();
-if(Kr_1 == 0) break;
-Kr_3 = Kr_1&15;
-if(Kr_3 < 10)
+if(Rest == 0) break;
+Digit = Rest&15;
+if(Digit < 10)
 {
-Kr_4 = 48;
+Digit_base = 48;
 }
 else
 {
-Kr_3 = Kr_3-10;
-Kr_4 = 65;
+Digit = Digit-10;
+Digit_base = 65;
 }
-Result = M_Char(Kr_4+Kr_3)+Result;
-Kr_1 = AL4.AL4_system.ShiftRight(Kr_1,4);
+Result = M_Char(Digit_base+Digit)+Result;
+Rest = AL4.AL4_system.ShiftRight(Rest,4);
 }
 Result = M_Repeat("0",X_Min-Result.Length)+Result;
 return Result;
@@ -603,9 +593,7 @@ return Result;
 public static int M_From_hex(string X_S)
 {
 int Result = 0;
-int I = 0;
-int Kr_1 = 0;
-for(int Kr_2=0,Kr_3=X_S.Length-1+1, Kr_4=Kr_3-Kr_2,i = Kr_2;i < Kr_3;i++)
+for(int i = 0, Stop = X_S.Length-1+1;i < Stop;i++)
 {
 if(--AL4.AL4_system.global_activity_counter < 0)
 AL4.AL4_system.check_long_operation();
@@ -634,7 +622,7 @@ return Result;
 public static byte M_Inner_encoding()
 {
 byte Result = 0;
-Result = (byte)C_NATIVE_String_functions.M_Get_inner_encoding();
+Result = C_NATIVE_String_functions.M_Get_inner_encoding();
 return Result;
 }
 public static bool M_Encoding_supported(byte X_E)
@@ -646,68 +634,68 @@ return Result;
 public static string M_Bytes_to_ascii(AL4.ArrayByte X_B)
 {
 string Result = "";
-byte[] Ea = new byte[X_B.Count];
-X_B.ToBytes(Ea,0,X_B.Count);
-Result = System.Text.Encoding.Default.GetString(Ea);
+byte[] Bytes = new byte[X_B.Count];
+X_B.ToBytes(Bytes,0,X_B.Count);
+Result = System.Text.Encoding.Default.GetString(Bytes);
 return Result;
 }
 public static string M_Bytes_to_utf8(AL4.ArrayByte X_B)
 {
 string Result = "";
-byte[] Ea = new byte[X_B.Count];
-X_B.ToBytes(Ea,0,X_B.Count);
-Result = System.Text.Encoding.UTF8.GetString(Ea);
+byte[] Bytes = new byte[X_B.Count];
+X_B.ToBytes(Bytes,0,X_B.Count);
+Result = System.Text.Encoding.UTF8.GetString(Bytes);
 return Result;
 }
 public static string M_Bytes_to_utf7(AL4.ArrayByte X_B)
 {
 string Result = "";
-byte[] Ea = new byte[X_B.Count];
-X_B.ToBytes(Ea,0,X_B.Count);
-Result = System.Text.Encoding.UTF7.GetString(Ea);
+byte[] Bytes = new byte[X_B.Count];
+X_B.ToBytes(Bytes,0,X_B.Count);
+Result = System.Text.Encoding.UTF7.GetString(Bytes);
 return Result;
 }
 public static string M_Bytes_to_utf16(AL4.ArrayByte X_B)
 {
 string Result = "";
-byte[] Ea = new byte[X_B.Count];
-X_B.ToBytes(Ea,0,X_B.Count);
-Result = System.Text.Encoding.Unicode.GetString(Ea);
+byte[] Bytes = new byte[X_B.Count];
+X_B.ToBytes(Bytes,0,X_B.Count);
+Result = System.Text.Encoding.Unicode.GetString(Bytes);
 return Result;
 }
 public static string M_Bytes_to_utf16_big(AL4.ArrayByte X_B)
 {
 string Result = "";
-byte[] Ea = new byte[X_B.Count];
-X_B.ToBytes(Ea,0,X_B.Count);
-Result = System.Text.Encoding.BigEndianUnicode.GetString(Ea);
+byte[] Bytes = new byte[X_B.Count];
+X_B.ToBytes(Bytes,0,X_B.Count);
+Result = System.Text.Encoding.BigEndianUnicode.GetString(Bytes);
 return Result;
 }
 public static string M_Bytes_to_utf32(AL4.ArrayByte X_B)
 {
 string Result = "";
-byte[] Ea = new byte[X_B.Count];
-X_B.ToBytes(Ea,0,X_B.Count);
-Result = System.Text.Encoding.UTF32.GetString(Ea);
+byte[] Bytes = new byte[X_B.Count];
+X_B.ToBytes(Bytes,0,X_B.Count);
+Result = System.Text.Encoding.UTF32.GetString(Bytes);
 return Result;
 }
 public static string M_Bytes_to_utf32_big(AL4.ArrayByte X_B)
 {
 string Result = "";
-byte[] Ea = new byte[X_B.Count];
-X_B.ToBytes(Ea,0,X_B.Count);
-for(int Kr_1=0,Kr_2=Ea.Length-4+1, Kr_3=Kr_2-Kr_1,i = Kr_1;i < Kr_2;i+=4)
+byte[] Bytes = new byte[X_B.Count];
+X_B.ToBytes(Bytes,0,X_B.Count);
+for(int i = 0, Stop = Bytes.Length-4+1;i < Stop;i+=4)
 {
-byte B1 = Ea[i];
-byte B2 = Ea[i+1];
-byte B3 = Ea[i+2];
-byte B4 = Ea[i+3];
-Ea[i] = B4;
-Ea[i+1] = B3;
-Ea[i+2] = B2;
-Ea[i+3] = B1;
+byte B1 = Bytes[i];
+byte B2 = Bytes[i+1];
+byte B3 = Bytes[i+2];
+byte B4 = Bytes[i+3];
+Bytes[i] = B4;
+Bytes[i+1] = B3;
+Bytes[i+2] = B2;
+Bytes[i+3] = B1;
 }
-Result = System.Text.Encoding.UTF32.GetString(Ea);
+Result = System.Text.Encoding.UTF32.GetString(Bytes);
 return Result;
 }
 public static void M_Bytes_from_default(AL4.ArrayByte X_D,string X_S)
@@ -717,82 +705,82 @@ C_NATIVE_String_functions.M_Get_bytes_from_default(X_D,X_S);
 public static void M_Bytes_from_ascii(AL4.ArrayByte X_D,string X_S)
 {
 X_D.Clear();
-byte[] Ea = System.Text.Encoding.ASCII.GetBytes(X_S);
-((AL4.DynAByte)X_D).Capacity = Ea.Length;
-for(int i=0;i<Ea.Length;i++)
+byte[] Bytes = System.Text.Encoding.ASCII.GetBytes(X_S);
+((AL4.DynAByte)X_D).Capacity = Bytes.Length;
+for(int i=0;i<Bytes.Length;i++)
 {
-X_D.Add(Ea[i]);
+X_D.Add(Bytes[i]);
 }
 }
 public static void M_Bytes_from_utf8(AL4.ArrayByte X_D,string X_S)
 {
 X_D.Clear();
-byte[] Ea = System.Text.Encoding.UTF8.GetBytes(X_S);
-((AL4.DynAByte)X_D).Capacity = Ea.Length;
-for(int i=0;i<Ea.Length;i++)
+byte[] Bytes = System.Text.Encoding.UTF8.GetBytes(X_S);
+((AL4.DynAByte)X_D).Capacity = Bytes.Length;
+for(int i=0;i<Bytes.Length;i++)
 {
-X_D.Add(Ea[i]);
+X_D.Add(Bytes[i]);
 }
 }
 public static void M_Bytes_from_utf7(AL4.ArrayByte X_D,string X_S)
 {
 X_D.Clear();
-byte[] Ea = System.Text.Encoding.UTF7.GetBytes(X_S);
-((AL4.DynAByte)X_D).Capacity = Ea.Length;
-for(int i=0;i<Ea.Length;i++)
+byte[] Bytes = System.Text.Encoding.UTF7.GetBytes(X_S);
+((AL4.DynAByte)X_D).Capacity = Bytes.Length;
+for(int i=0;i<Bytes.Length;i++)
 {
-X_D.Add(Ea[i]);
+X_D.Add(Bytes[i]);
 }
 }
 public static void M_Bytes_from_utf16(AL4.ArrayByte X_D,string X_S)
 {
 X_D.Clear();
-byte[] Ea = System.Text.Encoding.Unicode.GetBytes(X_S);
-((AL4.DynAByte)X_D).Capacity = Ea.Length;
-for(int i=0;i<Ea.Length;i++)
+byte[] Bytes = System.Text.Encoding.Unicode.GetBytes(X_S);
+((AL4.DynAByte)X_D).Capacity = Bytes.Length;
+for(int i=0;i<Bytes.Length;i++)
 {
-X_D.Add(Ea[i]);
+X_D.Add(Bytes[i]);
 }
 }
 public static void M_Bytes_from_utf16_big_endian(AL4.ArrayByte X_D,string X_S)
 {
 X_D.Clear();
-byte[] Ea = System.Text.Encoding.BigEndianUnicode.GetBytes(X_S);
-((AL4.DynAByte)X_D).Capacity = Ea.Length;
-for(int i=0;i<Ea.Length;i++)
+byte[] Bytes = System.Text.Encoding.BigEndianUnicode.GetBytes(X_S);
+((AL4.DynAByte)X_D).Capacity = Bytes.Length;
+for(int i=0;i<Bytes.Length;i++)
 {
-X_D.Add(Ea[i]);
+X_D.Add(Bytes[i]);
 }
 }
 public static void M_Bytes_from_utf32(AL4.ArrayByte X_D,string X_S)
 {
 X_D.Clear();
-byte[] Ea = System.Text.Encoding.UTF32.GetBytes(X_S);
-((AL4.DynAByte)X_D).Capacity = Ea.Length;
-for(int i=0;i<Ea.Length;i++)
+byte[] Bytes = System.Text.Encoding.UTF32.GetBytes(X_S);
+((AL4.DynAByte)X_D).Capacity = Bytes.Length;
+for(int i=0;i<Bytes.Length;i++)
 {
-X_D.Add(Ea[i]);
+X_D.Add(Bytes[i]);
 }
 }
 public static void M_Bytes_from_utf32_big_endian(AL4.ArrayByte X_D,string X_S)
 {
 X_D.Clear();
-byte[] Ea = System.Text.Encoding.UTF32.GetBytes(X_S);
-for(int i=0;i<Ea.Length;i+=4)
+byte[] Bytes = System.Text.Encoding.UTF32.GetBytes(X_S);
+for(int i=0;i<Bytes.Length;i+=4)
 {
-byte B1 = Ea[i];
-byte B2 = Ea[i+1];
-byte B3 = Ea[i+2];
-byte B4 = Ea[i+3];
-Ea[i] = B4;
-Ea[i+1] = B3;
-Ea[i+2] = B2;
-Ea[i+3] = B1;
+byte B1 = Bytes[i];
+byte B2 = Bytes[i+1];
+byte B3 = Bytes[i+2];
+byte B4 = Bytes[i+3];
+Bytes[i] = B4;
+Bytes[i+1] = B3;
+Bytes[i+2] = B2;
+Bytes[i+3] = B1;
 }
-((AL4.DynAByte)X_D).Capacity = Ea.Length;
-for(int j=0;j<Ea.Length;j++)
+((AL4.DynAByte)X_D).Capacity = Bytes.Length;
+for(int j=0;j<Bytes.Length;j++)
 {
-X_D.Add(Ea[j]);
+X_D.Add(Bytes[j]);
 }
 }
 public static void M_Unicode16_to_Ansi(string X_U,AL4.ArrayByte X_A)
@@ -802,27 +790,27 @@ AL4.NATIVE_String_functions.Do_unicode16_to_ansi(X_U,X_A);
 public static string M_Oem_to_string(string X_Oem)
 {
 string Result = "";
-AL4.DynAStr Ea = new AL4.DynAStr();
+AL4.DynAStr Pair = new AL4.DynAStr();
 try
 {
 if("".Equals(X_Oem))
 return Result;
-Ea.Add(X_Oem);
-Ea.Add(X_Oem);
-M_do_Oem_to_string(Ea);
-Result = Ea[1];
+Pair.Add(X_Oem);
+Pair.Add(X_Oem);
+M_do_Oem_to_string(Pair);
+Result = Pair[1];
 return Result;
 }
-catch(System.OutOfMemoryException Kr_1)
+catch(System.OutOfMemoryException Ex)
 {
-AL4.AL4_system.Any_exception(Kr_1);
+AL4.AL4_system.Any_exception(Ex);
 if(AL4.AL4_system.Recursion_counter>1)
  throw;
 return "";
 }
 finally
 {
-Ea.Clear();
+Pair.Clear();
 }
 }
 public static void M_do_Oem_to_string(AL4.ArrayStr X_S)
