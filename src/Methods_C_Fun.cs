@@ -12,26 +12,26 @@ public partial class Methods_C_Fun: Methods_AL4_object
  {
 	 bool Result = false;
 	 string Name = "";
-	 Ref_obj P = C_Var.NoneObj_C_Var.hard_link  ;
+	 Ref_obj Param = C_Var.NoneObj_C_Var.hard_link  ;
 	 int P_indx = 0  ;
 	 Ref_obj Cur_P = C_Var.NoneObj_C_Var.hard_link  ;
-	 bool Lt_or_gt = false;
-	 int J = 0  ;
+	 bool Or_result = false;
+	 int Start_pos = 0  ;
 	 string Sym = "";
 	 bool Flags = false;
-	 int Angle_pos = 0  ;
+	 int Comma_pos = 0  ;
 	  try
 	  {
 		 Name = ((C_Parser)THIS.F_Parse.Obj).Do.M_Ident();
 		 {int stop__ = THIS.F_Param.Count;
-		 for (int param_ = 0; param_ < stop__; param_++)
+		 for (int Param_index = 0; Param_index < stop__; Param_index++)
 		 {
-			 Object_assign_hard(     ref P     , THIS.F_Param.get_obj(param_ ).Obj );
+			 Object_assign_hard(     ref Param     , THIS.F_Param.get_obj(Param_index ).Obj );
 			 if ((AL4.AL4_system.global_activity_counter--) < 0) AL4.AL4_system.check_long_operation();
-			if ( ((C_Var)P.Obj).F_Names.Contains(Name) )
+			if ( ((C_Var)Param.Obj).F_Names.Contains(Name) )
 			 {
-				 P_indx = param_;
-				 Object_assign_hard(     ref Cur_P     , P.Obj );
+				 P_indx = Param_index;
+				 Object_assign_hard(     ref Cur_P     , Param.Obj );
 				 break;
 			 }
 		 }/*for*/
@@ -54,26 +54,26 @@ public partial class Methods_C_Fun: Methods_AL4_object
 			 }
 			if ( THIS.F_actually_restrict )
 			 {
-				 int tmp_line = ((C_Parser)THIS.F_Parse.Obj).F_Line;
+				 int Saved_line = ((C_Parser)THIS.F_Parse.Obj).F_Line;
 				  try
 				  {
 					 ((C_Parser)THIS.F_Parse.Obj.write).F_Line = THIS.F_line_restr;
-					 ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[ 62 + C_Fun.First_localize_item ] + " " + Name + " " + AL4.AL4_system.Localize_str[ 63 + C_Fun.First_localize_item ] + " (" + C_Expr.Names_E_operation[ (int)(((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation) ] + ")");
+					 ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[ 62 + C_Fun.First_localize_item ] + " " + Name + " " + AL4.AL4_system.Localize_str[ 63 + C_Fun.First_localize_item ] + " (" + C_Expr.Names_E_operation[ ((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation ] + ")");
 					 return Result;
 				 }
 				 finally
 				 {
-					 ((C_Parser)THIS.F_Parse.Obj.write).F_Line  = tmp_line;
+					 ((C_Parser)THIS.F_Parse.Obj.write).F_Line  = Saved_line;
 				 }
 			 }
 			 return Result;
 		 }
-		 Lt_or_gt = false;
-		 J = ((C_Parser)THIS.F_Parse.Obj).F_Pos;
+		 Or_result = false;
+		 Start_pos = ((C_Parser)THIS.F_Parse.Obj).F_Pos;
 		 int last_ = ((C_Parser)THIS.F_Parse.Obj).Do.M_Last();
 		 last_++;
 		{int stop__ = last_;
-		for (int symbol_counter = J; symbol_counter < stop__; symbol_counter++)
+		for (int symbol_counter = Start_pos; symbol_counter < stop__; symbol_counter++)
 		 {
 			 if ((AL4.AL4_system.global_activity_counter--) < 0) AL4.AL4_system.check_long_operation();
 			 Sym = "";
@@ -110,9 +110,9 @@ public partial class Methods_C_Fun: Methods_AL4_object
 			 {
 				if ( THIS.F_actually_restrict && ((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation != 11 )
 				 {
-					 THIS.Do.M_error_param_not_const(Name, C_Expr.Names_E_operation[ (int)(((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation) ], THIS.F_line_restr);
+					 THIS.Do.M_error_param_not_const(Name, C_Expr.Names_E_operation[ ((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation ], THIS.F_line_restr);
 				 }
-				 Result = ( Lt_or_gt ) || ( THIS.Do.M_check_relation(Cur_P, X_E.get_obj(P_indx ), Sym) );
+				 Result = ( Or_result ) || ( THIS.Do.M_check_relation(Cur_P, X_E.get_obj(P_indx ), Sym) );
 			 }
 			 else
 			 {
@@ -125,24 +125,24 @@ public partial class Methods_C_Fun: Methods_AL4_object
 				 {
 					 if ( THIS.F_actually_restrict && ((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation != 11 )
 					 {
-						 THIS.Do.M_error_param_not_const(Name, C_Expr.Names_E_operation[ (int)(((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation) ], THIS.F_line_restr);
+						 THIS.Do.M_error_param_not_const(Name, C_Expr.Names_E_operation[ ((C_Expr)X_E.get_obj(P_indx ).Obj).F_Operation ], THIS.F_line_restr);
 					 }
 				 }
-				 Result = ( Lt_or_gt ) || ( THIS.Do.M_check_single_IN_list(Cur_P, X_E.get_obj(P_indx ), Flags) );
+				 Result = ( Or_result ) || ( THIS.Do.M_check_single_IN_list(Cur_P, X_E.get_obj(P_indx ), Flags) );
 			 }
 			 ((C_Parser)THIS.F_Parse.Obj).Do.M_Skip_sp();
 			if ( ! ",".Equals((((C_Parser)THIS.F_Parse.Obj).Do).M_Next_char()) )
 			 {
 				 return Result;
 			 }
-			 Angle_pos = ((C_Parser)THIS.F_Parse.Obj).F_Pos;
+			 Comma_pos = ((C_Parser)THIS.F_Parse.Obj).F_Pos;
 			if ( ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol(",") && ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("OR") )
 			 {
-				 Lt_or_gt = Result;
+				 Or_result = Result;
 			 }
 			 else
 			 {
-				 ((C_Parser)THIS.F_Parse.Obj.write).F_Pos = Angle_pos;
+				 ((C_Parser)THIS.F_Parse.Obj.write).F_Pos = Comma_pos;
 				 return Result;
 			 }
 		 }}
@@ -150,13 +150,13 @@ public partial class Methods_C_Fun: Methods_AL4_object
 	 }
 	 finally
 	 {
-		 P.Ref_dec_hard( );
+		 Param.Ref_dec_hard( );
 		 Cur_P.Ref_dec_hard( );
 	 }
  }
  public virtual void M_error_param_not_const(string X_N, string X_OName, int X_Line_restr)
  {
-	 int tmp_line = ((C_Parser)THIS.F_Parse.Obj).F_Line;
+	 int Saved_line = ((C_Parser)THIS.F_Parse.Obj).F_Line;
 	  try
 	  {
 		 ((C_Parser)THIS.F_Parse.Obj.write).F_Line = X_Line_restr;
@@ -164,7 +164,7 @@ public partial class Methods_C_Fun: Methods_AL4_object
 	 }
 	 finally
 	 {
-		 ((C_Parser)THIS.F_Parse.Obj.write).F_Line  = tmp_line;
+		 ((C_Parser)THIS.F_Parse.Obj.write).F_Line  = Saved_line;
 	 }
  }
  public virtual bool M_check_relation(Ref_obj X_P, Ref_obj X_E, string X_Rel)
@@ -178,18 +178,18 @@ public partial class Methods_C_Fun: Methods_AL4_object
 	 {
 		 Num1 = ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Real_c;
 		 Num2 = THIS.Do.M_real_value();
-		 int tmp_1345;
+		 int Rel_case;
 		switch (X_Rel)
 		 {
-			case "<" : tmp_1345 = 0; break;
-			case "<=": tmp_1345 = 1; break;
-			case ">" : tmp_1345 = 2; break;
-			case ">=": tmp_1345 = 3; break;
-			case "==": tmp_1345 = 4; break;
-			case "!=": tmp_1345 = 4; break;
-			default: tmp_1345 = -1; break;
+			case "<" : Rel_case = 0; break;
+			case "<=": Rel_case = 1; break;
+			case ">" : Rel_case = 2; break;
+			case ">=": Rel_case = 3; break;
+			case "==": Rel_case = 4; break;
+			case "!=": Rel_case = 4; break;
+			default: Rel_case = -1; break;
 		}
-		switch (tmp_1345)
+		switch (Rel_case)
 		 {
 			 case 0 : 
 				 Result = Num1 < Num2;
@@ -209,22 +209,22 @@ public partial class Methods_C_Fun: Methods_AL4_object
 		 }
 		 return Result;
 	 }
-	if ( AL4.AL4_system.ArrayContains(( new byte[] {(byte)1, (byte)6 }), ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind ) )
+	if ( AL4.AL4_system.ArrayContains(( new byte[] {1, 6 }), ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind ) )
 	 {
 		 Int1 = ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Int_c;
 		 Int2 = ((C_Parser)THIS.F_Parse.Obj).Do.M_Integer();
-		 int tmp_1542;
+		 int Rel_case;
 		switch (X_Rel)
 		 {
-			case "<" : tmp_1542 = 0; break;
-			case "<=": tmp_1542 = 1; break;
-			case ">" : tmp_1542 = 2; break;
-			case ">=": tmp_1542 = 3; break;
-			case "==": tmp_1542 = 4; break;
-			case "!=": tmp_1542 = 5; break;
-			default: tmp_1542 = -1; break;
+			case "<" : Rel_case = 0; break;
+			case "<=": Rel_case = 1; break;
+			case ">" : Rel_case = 2; break;
+			case ">=": Rel_case = 3; break;
+			case "==": Rel_case = 4; break;
+			case "!=": Rel_case = 5; break;
+			default: Rel_case = -1; break;
 		}
-		switch (tmp_1542)
+		switch (Rel_case)
 		 {
 			 case 0 : 
 				 Result = Int1 < Int2;
@@ -248,7 +248,7 @@ public partial class Methods_C_Fun: Methods_AL4_object
 		 }
 		 return Result;
 	 }
-	 ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[ 67 + C_Fun.First_localize_item ] + " " + C_Type.Names_E_kind_type[ (int)(((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind) ] + " " + AL4.AL4_system.Localize_str[ 68 + C_Fun.First_localize_item ] + ": '" + X_Rel + "'");
+	 ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[ 67 + C_Fun.First_localize_item ] + " " + C_Type.Names_E_kind_type[ ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind ] + " " + AL4.AL4_system.Localize_str[ 68 + C_Fun.First_localize_item ] + ": '" + X_Rel + "'");
 	 return Result;
  }
  public virtual bool M_check_single_IN_list(Ref_obj X_P, Ref_obj X_E, bool X_Any)
@@ -260,7 +260,7 @@ public partial class Methods_C_Fun: Methods_AL4_object
 	 string Set_name = "";
 	 double Num1 = 0  ;
 	 double Num2 = 0  ;
-	 double Num_ = 0  ;
+	 double Arg_value = 0  ;
 	 int I = 0;
 	 int last_ = 0  ;
 	 bool Flag = false;
@@ -271,7 +271,7 @@ public partial class Methods_C_Fun: Methods_AL4_object
 	 string Str = "";
 	  try
 	  {
-		if ( AL4.AL4_system.ArrayContains((new byte[]{(byte)1,(byte)6,(byte)3}), ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind ) && ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("{") )
+		if ( AL4.AL4_system.ArrayContains((new byte[]{1,6,3}), ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind ) && ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("{") )
 		 {
 			 Set.Delete_range(0,int.MaxValue);
 			 THIS.Do.M_collect_set_names(Set);
@@ -287,9 +287,9 @@ public partial class Methods_C_Fun: Methods_AL4_object
 			 }
 			 Sets.Delete_range(0,int.MaxValue);
 			 int stop__ = Set.Count;
-			 for (int sets_ = 0; sets_ < stop__; sets_++)
+			 for (int Set_index = 0; Set_index < stop__; Set_index++)
 			 {
-				 Set_name = Set.get_str(sets_ );
+				 Set_name = Set.get_str(Set_index );
 				 if ((AL4.AL4_system.global_activity_counter--) < 0) AL4.AL4_system.check_long_operation();
 				 Sets.Add(((C_Type)T.Obj).Do.M_Find_set_of_constants(Set_name ) );
 			 }
@@ -305,27 +305,26 @@ public partial class Methods_C_Fun: Methods_AL4_object
 			 Num2 = THIS.Do.M_real_value();
 			if ( ((C_Type)((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind == 2 )
 			 {
-				 Num_ = ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Real_c;
+				 Arg_value = ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Real_c;
 			 }
 			 else
 			 {
-				 Num_ = ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Int_c;
+				 Arg_value = ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Int_c;
 			 }
-			 Result = Num_ >= Num1 && Num_ <= Num2;
+			 Result = Arg_value >= Num1 && Arg_value <= Num2;
 			 ((C_Parser)THIS.F_Parse.Obj).Do.M_Wait("]");
 			 return Result;
 		 }
 		 I = 0;
-		 int J = ((C_Parser)THIS.F_Parse.Obj).F_Pos;
+		 int Start_pos = ((C_Parser)THIS.F_Parse.Obj).F_Pos;
 		 last_ = ((C_Parser)THIS.F_Parse.Obj).Do.M_Last();
 		 last_++;
 		{int stop__ = last_;
-		for (int symbol_counter = J; symbol_counter < stop__; symbol_counter++)
+		for (int symbol_counter = Start_pos; symbol_counter < stop__; symbol_counter++)
 		 {
 			 if ((AL4.AL4_system.global_activity_counter--) < 0) AL4.AL4_system.check_long_operation();
 			 I++;
-			byte tmp_2628 = ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind;
-			switch (tmp_2628)
+			switch (((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind)
 			 {
 				 case 0: 
 					if ( ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("TRUE") )
@@ -393,7 +392,7 @@ public partial class Methods_C_Fun: Methods_AL4_object
 					 break;
 				 
 				 case 2: case 5: case 7: 
-					 ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[ 69 + C_Fun.First_localize_item ] + " " + C_Type.Names_E_kind_type[ (int)(((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind) ] + " " + AL4.AL4_system.Localize_str[ 70 + C_Fun.First_localize_item ]);
+					 ((C_Parser)THIS.F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[ 69 + C_Fun.First_localize_item ] + " " + C_Type.Names_E_kind_type[ ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind ] + " " + AL4.AL4_system.Localize_str[ 70 + C_Fun.First_localize_item ]);
 					 break;
 			 }
 			if ( ! ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol(",") )
@@ -437,11 +436,11 @@ public partial class Methods_C_Fun: Methods_AL4_object
  {
 	 try
 	 {
-		 int J = ((C_Parser)THIS.F_Parse.Obj).F_Pos;
+		 int Start_pos = ((C_Parser)THIS.F_Parse.Obj).F_Pos;
 		 int last_ = ((C_Parser)THIS.F_Parse.Obj).Do.M_Last();
 		 last_++;
 		{int stop__ = last_;
-		for (int symbol_counter = J; symbol_counter < stop__; symbol_counter++)
+		for (int symbol_counter = Start_pos; symbol_counter < stop__; symbol_counter++)
 		 {
 			 if ((AL4.AL4_system.global_activity_counter--) < 0) AL4.AL4_system.check_long_operation();
 			 X_Set_names.Add("{" + ((C_Parser)THIS.F_Parse.Obj).Do.M_Ident() + "}");
@@ -509,7 +508,7 @@ public partial class Methods_C_Fun: Methods_AL4_object
 		 }
 		if ( Is_none(Result) )
 		 {
-			 int tmp_line = ((C_Parser)THIS.F_Parse.Obj).F_Line;
+			 int Saved_line = ((C_Parser)THIS.F_Parse.Obj).F_Line;
 			  try
 			  {
 				 ((C_Parser)THIS.F_Parse.Obj.write).F_Line = THIS.F_line_restr;
@@ -524,11 +523,10 @@ public partial class Methods_C_Fun: Methods_AL4_object
 			 }
 			 finally
 			 {
-				 ((C_Parser)THIS.F_Parse.Obj.write).F_Line  = tmp_line;
+				 ((C_Parser)THIS.F_Parse.Obj.write).F_Line  = Saved_line;
 			 }
 		 }
-		 Ref_obj tmp_result_mem = Result;
-		 return tmp_result_mem;
+		 return Result;
 	 }
 	 finally
 	 {
@@ -539,27 +537,27 @@ public partial class Methods_C_Fun: Methods_AL4_object
  {
 	 int I = 0  ;
 	 I = 0;
-	 int J = ((C_Parser)THIS.F_Parse.Obj).F_Pos;
+	 int Start_pos = ((C_Parser)THIS.F_Parse.Obj).F_Pos;
 	 int last_ = ((C_Parser)THIS.F_Parse.Obj).Do.M_Last();
 	 last_++;
 	{int stop__ = last_;
-	for (int symbol_counter = J; symbol_counter < stop__; symbol_counter++)
+	for (int symbol_counter = Start_pos; symbol_counter < stop__; symbol_counter++)
 	 {
 		 if ((AL4.AL4_system.global_activity_counter--) < 0) AL4.AL4_system.check_long_operation();
 		 I++;
-		int tmp_3459;
+		int Type_case;
 		switch (X_T)
 		 {
-			case "BOOL" : tmp_3459 = 0; break;
-			case "BOOLEAN" : tmp_3459 = 0; break;
-			case "BYTE" : tmp_3459 = 1; break;
-			case "INT" : tmp_3459 = 2; break;
-			case "INTEGER" : tmp_3459 = 2; break;
-			case "STR" : tmp_3459 = 3; break;
-			case "STRING" : tmp_3459 = 3; break;
-			default: tmp_3459 = -1; break;
+			case "BOOL" : Type_case = 0; break;
+			case "BOOLEAN" : Type_case = 0; break;
+			case "BYTE" : Type_case = 1; break;
+			case "INT" : Type_case = 2; break;
+			case "INTEGER" : Type_case = 2; break;
+			case "STR" : Type_case = 3; break;
+			case "STRING" : Type_case = 3; break;
+			default: Type_case = -1; break;
 		}
-		switch (tmp_3459)
+		switch (Type_case)
 		 {
 			 case 0 : 
 				if ( ! ((C_Parser)THIS.F_Parse.Obj).Do.M_Symbol("TRUE") )

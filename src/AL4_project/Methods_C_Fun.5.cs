@@ -12,14 +12,14 @@ namespace AL4_project {
             var Lo_orig_assign = C_Assign.NoneObj_C_Assign.hard_link; 
             var Lo_assign = C_Assign.NoneObj_C_Assign.hard_link; 
             var Lo_assign_back = C_Assign.NoneObj_C_Assign.hard_link; 
-            var Lo_orig_for = C_For.NoneObj_C_For.hard_link; 
-            var Lo_orig_case = C_Case.NoneObj_C_Case.hard_link; 
-            var Lvalue_hard = C_Var.NoneObj_C_Var.hard_link; 
+            var Lo_for = C_For.NoneObj_C_For.hard_link; 
+            var Lo_case = C_Case.NoneObj_C_Case.hard_link; 
+            var Lo_value = C_Var.NoneObj_C_Var.hard_link; 
             try {
                 var Lo_prev_failed = ((C_Fun)THIS.hard_link.Obj).F_failed_copy_expr;
                 ((C_Fun)THIS.hard_link.Obj.write).F_failed_copy_expr = false;
-                for (int index = X_Source.Count, Loop_to = index - 1, L = 0 ; L <= Loop_to; L++) {
-                    AL4_object.Object_assign_hard(ref Lo_source, X_Source.get_obj(L).Obj);
+                for (int count = X_Source.Count, Loop_to = count - 1, stmt_index = 0 ; stmt_index <= Loop_to; stmt_index++) {
+                    AL4_object.Object_assign_hard(ref Lo_source, X_Source.get_obj(stmt_index).Obj);
                     if (( AL4_system.global_activity_counter--) < 0) { AL4_system.check_long_operation(); }
                     AL4_object.Object_assign_hard(ref Lo_dest, C_Statement.NoneObj_C_Statement.hard_link.Obj);
                     if (!AL4_system.Is_none(AL4_system.As_obj(Lo_source, C_Assign.NoneObj_C_Assign.hard_link))) {
@@ -58,46 +58,46 @@ namespace AL4_project {
                         }
                     }
                     if (!AL4_system.Is_none(AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link))) {
-                        AL4_object.Object_assign_hard(ref Lo_orig_for, C_For.New().Obj);
-                        ((C_For)Lo_orig_for.Obj.write).F_Line = X_Line;
-                        ((C_For)Lo_orig_for.Obj.write).F_Work = ((C_Statement)Lo_source.Obj).F_Work;
-                        AL4_object.Object_assign_weak(ref ((C_For)Lo_orig_for.Obj.write).F_Function_, THIS.hard_link.Obj); 
-                        ((C_For)Lo_orig_for.Obj.write).F_Level = ((C_Fun)THIS.hard_link.Obj).F_Current_level;
-                        ((C_For)Lo_orig_for.Obj.write).F_Downto = ((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Downto;
-                        ((C_For)Lo_orig_for.Obj.write).F_Total_FOR = ((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Total_FOR;
-                        ((C_For)Lo_orig_for.Obj.write).F_Unroll = ((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Unroll;
-                        ((C_For)Lo_orig_for.Obj.write).F_Unroll_factor = ((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Unroll_factor;
-                        ((C_For)Lo_orig_for.Obj).Do.CONSTRUCT();
-                        ((C_Fun)THIS.hard_link.Obj).F_Keep_statements.Add(Lo_orig_for);
+                        AL4_object.Object_assign_hard(ref Lo_for, C_For.New().Obj);
+                        ((C_For)Lo_for.Obj.write).F_Line = X_Line;
+                        ((C_For)Lo_for.Obj.write).F_Work = ((C_Statement)Lo_source.Obj).F_Work;
+                        AL4_object.Object_assign_weak(ref ((C_For)Lo_for.Obj.write).F_Function_, THIS.hard_link.Obj); 
+                        ((C_For)Lo_for.Obj.write).F_Level = ((C_Fun)THIS.hard_link.Obj).F_Current_level;
+                        ((C_For)Lo_for.Obj.write).F_Downto = ((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Downto;
+                        ((C_For)Lo_for.Obj.write).F_Total_FOR = ((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Total_FOR;
+                        ((C_For)Lo_for.Obj.write).F_Unroll = ((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Unroll;
+                        ((C_For)Lo_for.Obj.write).F_Unroll_factor = ((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Unroll_factor;
+                        ((C_For)Lo_for.Obj).Do.CONSTRUCT();
+                        ((C_Fun)THIS.hard_link.Obj).F_Keep_statements.Add(Lo_for);
                         if (!AL4_system.Is_none(((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Var)) {
-                            AL4_object.Object_assign_hard(ref ((C_For)Lo_orig_for.Obj.write).F_Var, ((C_Var)((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Var.Obj).F_Corresponding_.Obj);
+                            AL4_object.Object_assign_hard(ref ((C_For)Lo_for.Obj.write).F_Var, ((C_Var)((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Var.Obj).F_Corresponding_.Obj);
                         }
-                        if (!AL4_system.Is_none(((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Var) && AL4_system.Is_none(((C_For)Lo_orig_for.Obj).F_Var)) {
+                        if (!AL4_system.Is_none(((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Var) && AL4_system.Is_none(((C_For)Lo_for.Obj).F_Var)) {
                             ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(AL4_system.Localize_str[336 + C_Fun.First_localize_item]);
                         }
-                        AL4_object.Object_assign_hard(ref ((C_For)Lo_orig_for.Obj.write).F_Array, THIS.Do.M_copy_expr(((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Array).Obj);
-                        AL4_object.Object_assign_hard(ref ((C_For)Lo_orig_for.Obj.write).F_Range1, THIS.Do.M_copy_expr(((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Range1).Obj);
-                        AL4_object.Object_assign_hard(ref ((C_For)Lo_orig_for.Obj.write).F_Range2, THIS.Do.M_copy_expr(((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Range2).Obj);
-                        AL4_object.Object_assign_hard(ref Lo_dest, Lo_orig_for.Obj);
+                        AL4_object.Object_assign_hard(ref ((C_For)Lo_for.Obj.write).F_Array, THIS.Do.M_copy_expr(((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Array).Obj);
+                        AL4_object.Object_assign_hard(ref ((C_For)Lo_for.Obj.write).F_Range1, THIS.Do.M_copy_expr(((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Range1).Obj);
+                        AL4_object.Object_assign_hard(ref ((C_For)Lo_for.Obj.write).F_Range2, THIS.Do.M_copy_expr(((C_For)AL4_system.As_obj(Lo_source, C_For.NoneObj_C_For.hard_link).Obj).F_Range2).Obj);
+                        AL4_object.Object_assign_hard(ref Lo_dest, Lo_for.Obj);
                     }
                     if (!AL4_system.Is_none(AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link))) {
-                        AL4_object.Object_assign_hard(ref Lo_orig_case, C_Case.New().Obj);
-                        ((C_Case)Lo_orig_case.Obj.write).F_Line = 0;
-                        ((C_Case)Lo_orig_case.Obj.write).F_Work = ((C_Statement)Lo_source.Obj).F_Work;
-                        ((C_Case)Lo_orig_case.Obj.write).F_Top_case = ((C_Case)AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj).F_Top_case;
-                        AL4_object.Object_assign_weak(ref ((C_Case)Lo_orig_case.Obj.write).F_Function_, THIS.hard_link.Obj); 
-                        ((C_Case)Lo_orig_case.Obj.write).F_Level = ((C_Fun)THIS.hard_link.Obj).F_Current_level;
-                        ((C_Case)Lo_orig_case.Obj).Do.CONSTRUCT();
-                        ((C_Fun)THIS.hard_link.Obj).F_Keep_statements.Add(Lo_orig_case);
-                        AL4_object.Object_assign_hard(ref ((C_Case)Lo_orig_case.Obj.write).F_Condition, THIS.Do.M_copy_expr(((C_Case)AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj).F_Condition).Obj);
-                        AL4_object.Object_assign_hard(ref ((C_Case)Lo_orig_case.Obj.write).F_Range1, THIS.Do.M_copy_expr(((C_Case)AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj).F_Range1).Obj);
-                        AL4_object.Object_assign_hard(ref ((C_Case)Lo_orig_case.Obj.write).F_Range2, THIS.Do.M_copy_expr(((C_Case)AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj).F_Range2).Obj);
-                        for (int index2 = ((C_Case)AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj).F_Values.Count, Loop_to2 = index2 - 1, ix = 0; ix <= Loop_to2; ix++) {
-                            AL4_object.Object_assign_hard(ref Lvalue_hard, ((C_Case)AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj).F_Values.get_obj(ix).Obj);
+                        AL4_object.Object_assign_hard(ref Lo_case, C_Case.New().Obj);
+                        ((C_Case)Lo_case.Obj.write).F_Line = 0;
+                        ((C_Case)Lo_case.Obj.write).F_Work = ((C_Statement)Lo_source.Obj).F_Work;
+                        ((C_Case)Lo_case.Obj.write).F_Top_case = ((C_Case)AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj).F_Top_case;
+                        AL4_object.Object_assign_weak(ref ((C_Case)Lo_case.Obj.write).F_Function_, THIS.hard_link.Obj); 
+                        ((C_Case)Lo_case.Obj.write).F_Level = ((C_Fun)THIS.hard_link.Obj).F_Current_level;
+                        ((C_Case)Lo_case.Obj).Do.CONSTRUCT();
+                        ((C_Fun)THIS.hard_link.Obj).F_Keep_statements.Add(Lo_case);
+                        AL4_object.Object_assign_hard(ref ((C_Case)Lo_case.Obj.write).F_Condition, THIS.Do.M_copy_expr(((C_Case)AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj).F_Condition).Obj);
+                        AL4_object.Object_assign_hard(ref ((C_Case)Lo_case.Obj.write).F_Range1, THIS.Do.M_copy_expr(((C_Case)AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj).F_Range1).Obj);
+                        AL4_object.Object_assign_hard(ref ((C_Case)Lo_case.Obj.write).F_Range2, THIS.Do.M_copy_expr(((C_Case)AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj).F_Range2).Obj);
+                        for (int value_count = ((C_Case)AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj).F_Values.Count, Loop_to2 = value_count - 1, value_index = 0; value_index <= Loop_to2; value_index++) {
+                            AL4_object.Object_assign_hard(ref Lo_value, ((C_Case)AL4_system.As_obj(Lo_source, C_Case.NoneObj_C_Case.hard_link).Obj).F_Values.get_obj(value_index).Obj);
                             if (( AL4_system.global_activity_counter--) < 0) { AL4_system.check_long_operation(); }
-                            ((C_Case)Lo_orig_case.Obj.write).F_Values.Add(Lvalue_hard);
+                            ((C_Case)Lo_case.Obj.write).F_Values.Add(Lo_value);
                         }
-                        AL4_object.Object_assign_hard(ref Lo_dest, Lo_orig_case.Obj);
+                        AL4_object.Object_assign_hard(ref Lo_dest, Lo_case.Obj);
                     }
                     X_Dest.Add(Lo_dest);
                     ((C_Statement)Lo_dest.Obj.write).F_Line = ((C_Statement)Lo_source.Obj).F_Line;
@@ -130,16 +130,16 @@ namespace AL4_project {
             } finally {
                 AL4_system.Recursion_counter--;
                 Lo_source.Ref_dec_hard(); Lo_dest.Ref_dec_hard(); Lo_orig_assign.Ref_dec_hard(); Lo_assign.Ref_dec_hard(); Lo_assign_back.Ref_dec_hard(); 
-                Lo_orig_for.Ref_dec_hard(); Lo_orig_case.Ref_dec_hard(); Lvalue_hard.Ref_dec_hard(); 
+                Lo_for.Ref_dec_hard(); Lo_case.Ref_dec_hard(); Lo_value.Ref_dec_hard(); 
             }
         }
         public virtual void M_copy_before_assign_statements(Ref_obj X_Dest, Ref_obj X_Source) {
             var Lo_before_copy = C_Statement.NoneObj_C_Statement.hard_link; 
             try {
-                for (int index = ((C_Expr)X_Source.Obj).F_Before_assign_.Count, Loop_to = index - 1, L = 0 ; L <= Loop_to; L++) {
-                    AL4_object.Object_assign_hard(ref Lo_before_copy, ((C_Expr)X_Source.Obj).F_Before_assign_.get_obj(L).Obj);
+                for (int count = ((C_Expr)X_Source.Obj).F_Before_assign_.Count, Loop_to = count - 1, before_index = 0 ; before_index <= Loop_to; before_index++) {
+                    AL4_object.Object_assign_hard(ref Lo_before_copy, ((C_Expr)X_Source.Obj).F_Before_assign_.get_obj(before_index).Obj);
                     if (( AL4_system.global_activity_counter--) < 0) { AL4_system.check_long_operation(); }
-                    if (!THIS.Do.M_obtain_inlined_function_statements(((C_Expr)X_Dest.Obj).F_Before_assign_, ((C_Expr)X_Source.Obj).F_Before_assign_, L)) {
+                    if (!THIS.Do.M_obtain_inlined_function_statements(((C_Expr)X_Dest.Obj).F_Before_assign_, ((C_Expr)X_Source.Obj).F_Before_assign_, before_index)) {
                         return;
                     }
                     if (((C_Fun)THIS.hard_link.Obj).F_failed_copy_expr) {
@@ -155,26 +155,26 @@ namespace AL4_project {
             if (AL4_system.Recursion_counter > AL4_system.Max_recursion_deep) { throw new TooDeepRecursionException(); }
             AL4_system.Recursion_counter++;
             var Result__ = false;
-            var Lo_me = C_Statement.NoneObj_C_Statement.hard_link; 
+            var Lo_stmt = C_Statement.NoneObj_C_Statement.hard_link; 
             var Lo_assign = C_Assign.NoneObj_C_Assign.hard_link; 
             var Lo_case = C_Case.NoneObj_C_Case.hard_link; 
             var Lo_for = C_For.NoneObj_C_For.hard_link; 
             try {
-                for (int index = X_B.Count, Loop_to = index - 1, L = 0 ; L <= Loop_to; L++) {
-                    AL4_object.Object_assign_hard(ref Lo_me, X_B.get_obj(L).Obj);
+                for (int count = X_B.Count, Loop_to = count - 1, stmt_index = 0 ; stmt_index <= Loop_to; stmt_index++) {
+                    AL4_object.Object_assign_hard(ref Lo_stmt, X_B.get_obj(stmt_index).Obj);
                     if (( AL4_system.global_activity_counter--) < 0) { AL4_system.check_long_operation(); }
-                    if (!AL4_system.Is_none(AL4_system.As_obj(Lo_me, C_Assign.NoneObj_C_Assign.hard_link))) {
-                        AL4_object.Object_assign_hard(ref Lo_assign, AL4_system.As_obj(Lo_me, C_Assign.NoneObj_C_Assign.hard_link).Obj);
+                    if (!AL4_system.Is_none(AL4_system.As_obj(Lo_stmt, C_Assign.NoneObj_C_Assign.hard_link))) {
+                        AL4_object.Object_assign_hard(ref Lo_assign, AL4_system.As_obj(Lo_stmt, C_Assign.NoneObj_C_Assign.hard_link).Obj);
                         Result__ = THIS.Do.M_all_expr_in_import(((C_Assign)Lo_assign.Obj).F_Source);
                         Result__ = Result__ && THIS.Do.M_all_expr_in_import(((C_Assign)Lo_assign.Obj).F_Dest);
-                    } else if (!AL4_system.Is_none(AL4_system.As_obj(Lo_me, C_Case.NoneObj_C_Case.hard_link))) {
-                        AL4_object.Object_assign_hard(ref Lo_case, AL4_system.As_obj(Lo_me, C_Case.NoneObj_C_Case.hard_link).Obj);
+                    } else if (!AL4_system.Is_none(AL4_system.As_obj(Lo_stmt, C_Case.NoneObj_C_Case.hard_link))) {
+                        AL4_object.Object_assign_hard(ref Lo_case, AL4_system.As_obj(Lo_stmt, C_Case.NoneObj_C_Case.hard_link).Obj);
                         Result__ = THIS.Do.M_all_expr_in_import(((C_Case)Lo_case.Obj).F_Condition);
                         Result__ = Result__ && THIS.Do.M_all_expr_in_import(((C_Case)Lo_case.Obj).F_Range1);
                         Result__ = Result__ && THIS.Do.M_all_expr_in_import(((C_Case)Lo_case.Obj).F_Range2);
                         Result__ = Result__ && THIS.Do.M_all_expr_in_import(((C_Case)Lo_case.Obj).F_Formatted);
-                    } else if (!AL4_system.Is_none(AL4_system.As_obj(Lo_me, C_For.NoneObj_C_For.hard_link))) {
-                        AL4_object.Object_assign_hard(ref Lo_for, AL4_system.As_obj(Lo_me, C_For.NoneObj_C_For.hard_link).Obj);
+                    } else if (!AL4_system.Is_none(AL4_system.As_obj(Lo_stmt, C_For.NoneObj_C_For.hard_link))) {
+                        AL4_object.Object_assign_hard(ref Lo_for, AL4_system.As_obj(Lo_stmt, C_For.NoneObj_C_For.hard_link).Obj);
                         Result__ = THIS.Do.M_all_expr_in_import(((C_For)Lo_for.Obj).F_Array);
                         Result__ = Result__ && THIS.Do.M_all_expr_in_import(((C_For)Lo_for.Obj).F_Range1);
                         Result__ = Result__ && THIS.Do.M_all_expr_in_import(((C_For)Lo_for.Obj).F_Range2);
@@ -182,8 +182,8 @@ namespace AL4_project {
                     if (!Result__) {
                         return Result__;
                     }
-                    if ((((C_Statement)Lo_me.Obj).F_Block_.Count > 0)) {
-                        if (!THIS.Do.M_all_called_functions_in_import(((C_Statement)Lo_me.Obj).F_Block_)) {
+                    if ((((C_Statement)Lo_stmt.Obj).F_Block_.Count > 0)) {
+                        if (!THIS.Do.M_all_called_functions_in_import(((C_Statement)Lo_stmt.Obj).F_Block_)) {
                             Result__ = false;
                             return Result__;
                         }
@@ -198,14 +198,14 @@ namespace AL4_project {
                 return false;
             } finally {
                 AL4_system.Recursion_counter--;
-                Lo_me.Ref_dec_hard(); Lo_assign.Ref_dec_hard(); Lo_case.Ref_dec_hard(); Lo_for.Ref_dec_hard(); 
+                Lo_stmt.Ref_dec_hard(); Lo_assign.Ref_dec_hard(); Lo_case.Ref_dec_hard(); Lo_for.Ref_dec_hard(); 
             }
         }
         public virtual bool M_all_expr_in_import(Ref_obj X_E) {
             if (AL4_system.Recursion_counter > AL4_system.Max_recursion_deep) { throw new TooDeepRecursionException(); }
             AL4_system.Recursion_counter++;
             var Result__ = false;
-            var Lo_one = C_Expr.NoneObj_C_Expr.hard_link; 
+            var Lo_item = C_Expr.NoneObj_C_Expr.hard_link; 
             try {
                 if (AL4_system.Is_none(X_E)) {
                     Result__ = true;
@@ -220,10 +220,10 @@ namespace AL4_project {
                 if (!Result__) {
                     return Result__;
                 }
-                for (int index = ((C_Expr)X_E.Obj).F_Items_.Count, Loop_to = index - 1, L = 0 ; L <= Loop_to; L++) {
-                    AL4_object.Object_assign_hard(ref Lo_one, ((C_Expr)X_E.Obj).F_Items_.get_obj(L).Obj);
+                for (int count = ((C_Expr)X_E.Obj).F_Items_.Count, Loop_to = count - 1, item_index = 0 ; item_index <= Loop_to; item_index++) {
+                    AL4_object.Object_assign_hard(ref Lo_item, ((C_Expr)X_E.Obj).F_Items_.get_obj(item_index).Obj);
                     if (( AL4_system.global_activity_counter--) < 0) { AL4_system.check_long_operation(); }
-                    if (!THIS.Do.M_all_expr_in_import(Lo_one)) {
+                    if (!THIS.Do.M_all_expr_in_import(Lo_item)) {
                         Result__ = false;
                         return Result__;
                     }
@@ -240,7 +240,7 @@ namespace AL4_project {
                 return false;
             } finally {
                 AL4_system.Recursion_counter--;
-                Lo_one.Ref_dec_hard(); 
+                Lo_item.Ref_dec_hard(); 
             }
         }
         public virtual bool M_Has_side_effects() {

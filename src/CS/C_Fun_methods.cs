@@ -19,8 +19,8 @@ public partial class Methods_C_Fun : Methods_AL4_object {
       return result;}
       switch (((C_Type)(l_R_type.Obj)).F_Kind) {
       case 0: case 2: case 3:
-        result = (object)l_L_type.Obj==(object)l_R_type.Obj;
-        result = result || (object)((C_Expr)(X_L.Obj)).F_Var_arg.Obj==(object)(
+        result = l_L_type.Obj==l_R_type.Obj;
+        result = result || ((C_Expr)(X_L.Obj)).F_Var_arg.Obj==(
         (C_Compiler) C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).F_Parse).Obj).F_NONE_c.Obj;
         break;
       case 1:
@@ -38,15 +38,15 @@ public partial class Methods_C_Fun : Methods_AL4_object {
         Equals(((C_Type)(l_L_type.Obj)).F_Names.get_str(0));
         result = result && ((C_Type)(l_R_type.Obj)).F_Names.get_str(1).
         Equals(((C_Type)(l_L_type.Obj)).F_Names.get_str(1));
-        result = result && (object)((C_Type)(l_L_type.Obj)).F_Base_.Obj==
-        (object)((C_Type)(l_R_type.Obj)).F_Base_.Obj;
+        result = result && ((C_Type)(l_L_type.Obj)).F_Base_.Obj==
+        ((C_Type)(l_R_type.Obj)).F_Base_.Obj;
         break;
       case 5:
         result = ((C_Type)(l_R_type.Obj)).Do.M_Is_descend(l_L_type,
         C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).F_Parse));
-        result = result || (object)((C_Expr)(X_L.Obj)).F_Var_arg.Obj==(object)(
+        result = result || ((C_Expr)(X_L.Obj)).F_Var_arg.Obj==(
         (C_Compiler) C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).F_Parse).Obj).F_NONE_c.Obj;
-        result = result || (object)((C_Expr)(X_R.Obj)).F_Var_arg.Obj==(object)(
+        result = result || ((C_Expr)(X_R.Obj)).F_Var_arg.Obj==(
         (C_Compiler) C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).F_Parse).Obj).F_NONE_c.Obj;
         break;}
       return result;
@@ -60,7 +60,7 @@ public partial class Methods_C_Fun : Methods_AL4_object {
     { bool result = false;
       switch (((C_Type)(X_R.Obj)).F_Kind) {
       case 0: case 2: case 3: case 4:
-        result = (object)X_L.Obj==(object)X_R.Obj;
+        result = X_L.Obj==X_R.Obj;
         break;
       case 1:
         result = ArrayContains(new byte[]{6, 1, 2},
@@ -71,7 +71,7 @@ public partial class Methods_C_Fun : Methods_AL4_object {
         ((C_Type)(X_L.Obj)).F_Kind);
         break;
       case 7:
-        result = (object)X_L.Obj==(object)X_R.Obj;
+        result = X_L.Obj==X_R.Obj;
         break;
       case 5:
         result = ((C_Type)(X_R.Obj)).Do.M_Is_descend(X_L, C_Fun.M_comp(
@@ -101,20 +101,20 @@ public partial class Methods_C_Fun : Methods_AL4_object {
       }
     }
   public virtual void M_compile_output(ArrayObjHard X_Block, bool X_Skip_f)
-    { bool l_init = false;
+    { bool l_skip_symbol = false;
       int l_i = 0;
       Ref_obj l_assign = C_Assign.NoneObj_C_Assign.hard_link;
-      THIS.hard_link.Count += 2;
+      THIS.hard_link.Count += Ref_obj.HARD_REF;
       try {
-      l_init = X_Skip_f;
-      int L_result_0 = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Pos;
-      int L_result_1 = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Last();
-      L_result_1 = L_result_1+1;
-      l_i = L_result_0;
-      for (; l_i<L_result_1; l_i ++) {if ((global_activity_counter=
+      l_skip_symbol = X_Skip_f;
+      int L_first = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Pos;
+      int L_stop = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Last();
+      L_stop = L_stop+1;
+      l_i = L_first;
+      for (; l_i<L_stop; l_i ++) {if ((global_activity_counter=
       global_activity_counter-1)<0) check_long_operation();
-      if (l_init || ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol("<<")) {
-      l_init = false;
+      if (l_skip_symbol || ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol("<<")) {
+      l_skip_symbol = false;
       bool old_F_Compiling_output = ((C_Fun)THIS.hard_link.Obj).F_Compiling_output;
       try {
       ((C_Fun)THIS.hard_link.Obj.write).F_Compiling_output = true;
@@ -152,18 +152,18 @@ public partial class Methods_C_Fun : Methods_AL4_object {
     }
   public virtual void M_compile_input(ArrayObjHard X_Block)
     { int l_i = 0;
-      int l_pos = 0;
+      int l_dest_pos = 0;
       Ref_obj l_assign = C_Assign.NoneObj_C_Assign.hard_link;
-      THIS.hard_link.Count += 2;
+      THIS.hard_link.Count += Ref_obj.HARD_REF;
       try {
-      int L_result_0 = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Pos;
-      int L_result_1 = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Last();
-      L_result_1 = L_result_1+1;
-      l_i = L_result_0;
-      for (; l_i<L_result_1; l_i ++) {if ((global_activity_counter=
+      int L_first = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Pos;
+      int L_stop = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Last();
+      L_stop = L_stop+1;
+      l_i = L_first;
+      for (; l_i<L_stop; l_i ++) {if ((global_activity_counter=
       global_activity_counter-1)<0) check_long_operation();
       if (((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol(">>")) {
-      l_pos = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Pos;
+      l_dest_pos = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Pos;
       AL4.AL4_object.Object_assign_hard(ref l_assign, C_Assign.New().Obj);
       ((C_Assign)l_assign.Obj.write).F_Work = 3;
       AL4.AL4_object.Object_assign_weak(ref ((C_Assign)l_assign.Obj.write).
@@ -187,7 +187,7 @@ public partial class Methods_C_Fun : Methods_AL4_object {
       C_Expr)((C_Assign)l_assign.Obj).F_Dest.Obj).Do.M_Is_array()) {
       int old_F_Pos = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Pos;
       try {
-      ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Pos = l_pos;
+      ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Pos = l_dest_pos;
       ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(Localize_str[310 +
       C_Fun.First_localize_item]+": "+((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).
       Do.M_Next20());}
@@ -213,7 +213,7 @@ public partial class Methods_C_Fun : Methods_AL4_object {
     }
   public virtual void M_compile_stop(ArrayObjHard X_Block)
     { Ref_obj l_case = C_Case.NoneObj_C_Case.hard_link;
-      string l_str = "";
+      string l_message = "";
       try {
       ((C_Fun)THIS.hard_link.Obj.write).F_Has_stop = true;
       AL4.AL4_object.Object_assign_hard(ref l_case, C_Case.New().Obj);
@@ -225,7 +225,7 @@ public partial class Methods_C_Fun : Methods_AL4_object {
       ((C_Case)l_case.Obj.write).F_Level = ((C_Fun)THIS.hard_link.Obj).F_Current_level;
       ((C_Statement)(l_case.Obj)).Do.CONSTRUCT();
       X_Block.Add(l_case);
-      l_str = THIS.Do.M_Scan_string_const(17);
+      l_message = THIS.Do.M_Scan_string_const(17);
       AL4.AL4_object.Object_assign_hard(ref ((C_Case)l_case.Obj.write).
       F_Condition, C_Expr.New().Obj);
       ((C_Expr)((C_Case)l_case.Obj).F_Condition.Obj.write).F_Operation = 11;
@@ -237,7 +237,7 @@ public partial class Methods_C_Fun : Methods_AL4_object {
       ((C_Var)((C_Expr)((C_Case)l_case.Obj).F_Condition.Obj).F_Var_arg.Obj.
       write).F_Is_const = true;
       ((C_Var)((C_Expr)((C_Case)l_case.Obj).F_Condition.Obj).F_Var_arg.Obj.
-      write).F_Str_c = ((string)l_str);
+      write).F_Str_c = l_message;
       ((C_Var)((C_Expr)((C_Case)l_case.Obj).F_Condition.Obj).F_Var_arg.Obj.
       write).F_Line = -1;
       ((C_Var)(((C_Expr)((C_Case)l_case.Obj).F_Condition.Obj).
@@ -258,12 +258,12 @@ public partial class Methods_C_Fun : Methods_AL4_object {
       return result;
     }
   public virtual void M_compile_assert(ArrayObjHard X_Block)
-    { Ref_obj l_L_stat = C_Statement.NoneObj_C_Statement.hard_link;
-      int l_pos = 0;
+    { Ref_obj l_nested = C_Statement.NoneObj_C_Statement.hard_link;
+      int l_first_added = 0;
       Ref_obj l_pred = C_Expr.NoneObj_C_Expr.hard_link;
       Ref_obj l_case = C_Case.NoneObj_C_Case.hard_link;
       int l_i = 0;
-      THIS.hard_link.Count += 2;
+      THIS.hard_link.Count += Ref_obj.HARD_REF;
       try {
       ((C_Fun)THIS.hard_link.Obj.write).F_assertions = ((C_Fun)THIS.hard_link.Obj).
       F_assertions+1;
@@ -271,18 +271,18 @@ public partial class Methods_C_Fun : Methods_AL4_object {
       M_Generating_test()))
       ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(Localize_str[312 +
       C_Fun.First_localize_item]);
-      {int L_result_0 = ((C_Fun)THIS.hard_link.Obj).F_Nesting.Count;
-      int L_result_1 = 0;
-      for (; L_result_1<L_result_0; L_result_1 ++) {
-      AL4.AL4_object.Object_assign_hard(ref l_L_stat, ((C_Fun)THIS.hard_link.Obj).
-      F_Nesting.get_obj(L_result_1).Obj);
+      {int L_nest_count = ((C_Fun)THIS.hard_link.Obj).F_Nesting.Count;
+      int L_nest_index = 0;
+      for (; L_nest_index<L_nest_count; L_nest_index ++) {
+      AL4.AL4_object.Object_assign_hard(ref l_nested, ((C_Fun)THIS.hard_link.Obj).
+      F_Nesting.get_obj(L_nest_index).Obj);
       if ((global_activity_counter=global_activity_counter-1)<0)
       check_long_operation();
-      if (!(Is_none(As_obj(l_L_stat, C_For.NoneObj_C_For.hard_link))))
+      if (!(Is_none(As_obj(l_nested, C_For.NoneObj_C_For.hard_link))))
       ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(Localize_str[313 +
       C_Fun.First_localize_item]);
       }}
-      l_pos = X_Block.Count;
+      l_first_added = X_Block.Count;
       AL4.AL4_object.Object_assign_hard_noincref(ref l_pred, C_Expr.
       M_Recognize_typed(((C_Fun)THIS.hard_link.Obj).F_Parse, 0).Obj);
       THIS.Do.M_extract_new_operations(l_pred, X_Block, 0);
@@ -301,12 +301,11 @@ public partial class Methods_C_Fun : Methods_AL4_object {
       F_Formatted, C_Expr.M_Recognize_typed(((C_Fun)THIS.hard_link.Obj).F_Parse, 3).Obj);
       THIS.Do.M_extract_new_operations(((C_Case)l_case.Obj).F_Formatted,
       X_Block, 0);}
-      {int L_result_2 = X_Block.Count;
-      L_result_2 = L_result_2-1;
-      L_result_2 = L_result_2+1;
-      int L_result_3 = l_pos;
-      l_i = L_result_3;
-      for (; l_i<L_result_2; l_i ++) {if ((global_activity_counter=
+      {int L_stop = X_Block.Count;
+      L_stop = L_stop-1;
+      L_stop = L_stop+1;
+      l_i = l_first_added;
+      for (; l_i<L_stop; l_i ++) {if ((global_activity_counter=
       global_activity_counter-1)<0) check_long_operation();
       ((C_Statement)X_Block.get_obj(l_i).Obj.write).F_Line = ((C_Parser)((C_Fun)
       THIS.hard_link.Obj).F_Parse.Obj).F_Line;
@@ -317,18 +316,18 @@ public partial class Methods_C_Fun : Methods_AL4_object {
       if (Recursion_counter>1) throw;}
       finally {
       THIS.hard_link.Ref_dec_hard();
-      l_L_stat.Ref_dec_hard();
+      l_nested.Ref_dec_hard();
       l_pred.Ref_dec_hard();
       l_case.Ref_dec_hard();
       }
     }
   public virtual bool M_Check_recursive()
     { bool result = false;
-      bool l_detec = false;
+      bool l_calls_itself = false;
       int l_i = 0;
-      int l_j = 0;
+      int l_added = 0;
       Ref_obj l_fun = C_Fun.NoneObj_C_Fun.hard_link;
-      bool l_modifier = false;
+      bool l_callee_recursive = false;
       string l_path = "";
       try {
       if (((C_Fun)THIS.hard_link.Obj).F_checked_recursive) {result = ((C_Fun)THIS.
@@ -336,63 +335,62 @@ public partial class Methods_C_Fun : Methods_AL4_object {
       ((C_Fun)THIS.hard_link.Obj.write).F_checked_recursive = true;
       if (((C_Fun)THIS.hard_link.Obj).F_Overloaded_.Count>0) return result;
       if (((C_Fun)THIS.hard_link.Obj).F_Call_functions_.Contains(THIS.hard_link))
-      l_detec = true;
+      l_calls_itself = true;
       ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Line = ((C_Fun)
       THIS.hard_link.Obj).F_Line_start;
-      if (!(l_detec)) {{int L_result_0 = int.MaxValue-1;
-      L_result_0 = L_result_0+1;
-      int L_result_1 = 0;
-      l_i = ((int)L_result_1);
-      for (; l_i<L_result_0; l_i ++) {if ((global_activity_counter=
+      if (!(l_calls_itself)) {{int L_stop = int.MaxValue-1;
+      L_stop = L_stop+1;
+      l_i = 0;
+      for (; l_i<L_stop; l_i ++) {if ((global_activity_counter=
       global_activity_counter-1)<0) check_long_operation();
-      l_j = 0;
-      {int L_result_2 = ((C_Fun)THIS.hard_link.Obj).F_Call_functions_.Count;
-      int L_result_3 = 0;
-      for (; L_result_3<L_result_2; L_result_3 ++) {
+      l_added = 0;
+      {int L_call_count = ((C_Fun)THIS.hard_link.Obj).F_Call_functions_.Count;
+      int L_call_index = 0;
+      for (; L_call_index<L_call_count; L_call_index ++) {
       AL4.AL4_object.Object_assign_hard(ref l_fun, ((C_Fun)THIS.hard_link.Obj).
-      F_Call_functions_.get_obj(L_result_3).Obj);
+      F_Call_functions_.get_obj(L_call_index).Obj);
       if ((global_activity_counter=global_activity_counter-1)<0)
       check_long_operation();
-      l_j = l_j+THIS.Do.M_add_calling(l_fun);}}
-      if (l_j==0) break;}}}
+      l_added = l_added+THIS.Do.M_add_calling(l_fun);}}
+      if (l_added==0) break;}}}
       ((C_Fun)THIS.hard_link.Obj.write).F_Recursive = ((C_Fun)THIS.hard_link.Obj).
       F_Call_functions_.Contains(THIS.hard_link);
-      if (((C_Fun)THIS.hard_link.Obj).F_Recursive && !(l_detec)) {{int L_result_4 =
+      if (((C_Fun)THIS.hard_link.Obj).F_Recursive && !(l_calls_itself)) {{int L_call_count =
       ((C_Fun)THIS.hard_link.Obj).F_Call_functions_.Count;
-      int L_result_5 = 0;
-      for (; L_result_5<L_result_4; L_result_5 ++) {
+      int L_call_index = 0;
+      for (; L_call_index<L_call_count; L_call_index ++) {
       AL4.AL4_object.Object_assign_hard(ref l_fun, ((C_Fun)THIS.hard_link.Obj).
-      F_Call_functions_.get_obj(L_result_5).Obj);
+      F_Call_functions_.get_obj(L_call_index).Obj);
       if ((global_activity_counter=global_activity_counter-1)<0)
       check_long_operation();
       if (((C_Fun)l_fun.Obj).F_Modifiers.get_bool(0)) {
-      l_modifier = true; break;}}}}
+      l_callee_recursive = true; break;}}}}
       if (((C_Fun)THIS.hard_link.Obj).F_Recursive) {if (((C_Fun)THIS.hard_link.Obj).
-      F_Modifiers.get_bool(0) || l_modifier) {result = true; return result;}
+      F_Modifiers.get_bool(0) || l_callee_recursive) {result = true; return result;}
       ((C_Fun)THIS.hard_link.Obj.write).F_Modifiers.set_bool(0, true);
       if (((C_Fun)THIS.hard_link.Obj).F_Is_test) ((C_Parser)((C_Fun)THIS.hard_link.Obj).
       F_Parse.Obj).Do.M_Err(Localize_str[314 +
       C_Fun.First_localize_item]+" "+THIS.Do.M_Whole_name()+" "+
       Localize_str[315 + C_Fun.First_localize_item]);
-      if (!(l_modifier) && ((C_Compiler)C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).
+      if (!(l_callee_recursive) && ((C_Compiler)C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).
       F_Parse).Obj).F_Verbose)
       {
-      {int L_result_6 = ((C_Fun)THIS.hard_link.Obj).F_Call_functions_.Count;
-      int L_result_7 = 0;
-      for (; L_result_7<L_result_6; L_result_7 ++) {
+      {int L_call_count = ((C_Fun)THIS.hard_link.Obj).F_Call_functions_.Count;
+      int L_call_index = 0;
+      for (; L_call_index<L_call_count; L_call_index ++) {
       AL4.AL4_object.Object_assign_hard(ref l_fun, ((C_Fun)THIS.hard_link.Obj).
-      F_Call_functions_.get_obj(L_result_7).Obj);
+      F_Call_functions_.get_obj(L_call_index).Obj);
       if ((global_activity_counter=global_activity_counter-1)<0)
       check_long_operation();
       l_path = l_path+((C_Type)(((C_Fun)l_fun.Obj).Do.M_Class().Obj)).
       F_Names.get_str(0)+"."+((C_Fun)l_fun.Obj).Do.M_Whole_name()+" <-- "+
-      ((C_Fun)THIS.hard_link.Obj).F_Call_from.get_str(L_result_7)+'\r'+'\n';
+      ((C_Fun)THIS.hard_link.Obj).F_Call_from.get_str(L_call_index)+'\r'+'\n';
       }}
       ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(Localize_str[316 +
       C_Fun.First_localize_item]+" "+((C_Fun)THIS.hard_link.Obj).F_Names.get_str(
       ((C_Fun)THIS.hard_link.Obj).F_Names.Count-1)+" "+Localize_str[317 +
       C_Fun.First_localize_item]+": "+Substring(l_path, 0, l_path.Length-1-2));}
-      if (!(l_modifier)) ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.
+      if (!(l_callee_recursive)) ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.
       M_Err(Localize_str[318 + C_Fun.First_localize_item]+" "+((C_Fun)THIS.
       hard_link.Obj).F_Names.get_str(((C_Fun)THIS.hard_link.Obj).F_Names.Count-
       1)+" "+Localize_str[319 + C_Fun.First_localize_item]+" "+Localize_str[320
@@ -420,11 +418,11 @@ public partial class Methods_C_Fun : Methods_AL4_object {
       Ref_obj l_fun = C_Fun.NoneObj_C_Fun.hard_link;
       try {
       THIS.Do.M_Check_recursive();
-      {int L_result_0 = ((C_Fun)THIS.hard_link.Obj).F_Call_functions_.Count;
-      int L_result_1 = 0;
-      for (; L_result_1<L_result_0; L_result_1 ++) {
+      {int L_call_count = ((C_Fun)THIS.hard_link.Obj).F_Call_functions_.Count;
+      int L_call_index = 0;
+      for (; L_call_index<L_call_count; L_call_index ++) {
       AL4.AL4_object.Object_assign_hard(ref l_fun, ((C_Fun)THIS.hard_link.Obj).
-      F_Call_functions_.get_obj(L_result_1).Obj);
+      F_Call_functions_.get_obj(L_call_index).Obj);
       if ((global_activity_counter=global_activity_counter-1)<0)
       check_long_operation();
       if (((C_Fun)l_fun.Obj).F_Recursive) {result = true; return result;}}}
@@ -435,26 +433,25 @@ public partial class Methods_C_Fun : Methods_AL4_object {
     }
   public virtual bool M_Overrides_any_calling_recursive_fun()
     { bool result = false;
-      Ref_obj l_par = C_Fun.NoneObj_C_Fun.hard_link;
+      Ref_obj l_ancestor = C_Fun.NoneObj_C_Fun.hard_link;
       int l_i = 0;
       try {
-      AL4.AL4_object.Object_assign_hard(ref l_par, ((C_Fun)THIS.hard_link.Obj).
+      AL4.AL4_object.Object_assign_hard(ref l_ancestor, ((C_Fun)THIS.hard_link.Obj).
       F_Ancestor_.Obj);
-      {int L_result_0 = 1000;
-      L_result_0 = L_result_0+1;
-      int L_result_1 = 1;
-      l_i = L_result_1;
-      for (; l_i<L_result_0; l_i ++) {if ((global_activity_counter=
+      {int L_stop = 1000;
+      L_stop = L_stop+1;
+      l_i = 1;
+      for (; l_i<L_stop; l_i ++) {if ((global_activity_counter=
       global_activity_counter-1)<0) check_long_operation();
-      if (Is_none(l_par)) return result;
-      if (((C_Fun)l_par.Obj).Do.M_Calling_any_recursive_fun()) {result = true;
+      if (Is_none(l_ancestor)) return result;
+      if (((C_Fun)l_ancestor.Obj).Do.M_Calling_any_recursive_fun()) {result = true;
       return result;}
-      AL4.AL4_object.Object_assign_hard(ref l_par, ((C_Fun)l_par.Obj).F_Ancestor_.
+      AL4.AL4_object.Object_assign_hard(ref l_ancestor, ((C_Fun)l_ancestor.Obj).F_Ancestor_.
       Obj);
       }}
       return result;}
       finally {
-      l_par.Ref_dec_hard();
+      l_ancestor.Ref_dec_hard();
       }
     }
   public virtual void M_Assign_check_compat(Ref_obj X_L, Ref_obj X_Right)
@@ -496,7 +493,7 @@ public partial class Methods_C_Fun : Methods_AL4_object {
       AL4.AL4_object.Object_assign_hard(ref l_L_type, (((C_Expr)(X_L.Obj)).Do.M_Type_expr()).Obj);
       AL4.AL4_object.Object_assign_hard(ref l_R_type, (((C_Expr)(X_R.Obj)).Do.M_Type_expr()).Obj);
       l_OK = THIS.Do.M_Check_types_compat(l_L_type, l_R_type);
-      l_OK = l_OK || ((C_Type)(l_L_type.Obj)).F_Kind==5 && (object)((C_Expr)(X_R.Obj)).F_Var_arg.Obj==(object)(
+      l_OK = l_OK || ((C_Type)(l_L_type.Obj)).F_Kind==5 && ((C_Expr)(X_R.Obj)).F_Var_arg.Obj==(
       (C_Compiler) C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).F_Parse).Obj).F_NONE_c.Obj;
       if (!(l_OK)) {((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(
       ((C_Type)(l_L_type.Obj)).Do.M_Whole_name()+", "+((C_Type)(l_R_type.Obj)).Do.M_Whole_name()+
@@ -522,13 +519,13 @@ public partial class Methods_C_Fun : Methods_AL4_object {
       ((C_Fun)THIS.hard_link.Obj.write).F_Waiting_.Add(C_Fun.NoneObj_C_Fun.hard_link);
       ((C_Fun)THIS.hard_link.Obj.write).F_Lines_waiting.Add(((C_Parser)((C_Fun)THIS.
       hard_link.Obj).F_Parse.Obj).F_Line);
-      {int L_result_0 = ((C_Fun)X_M.Obj).F_Wait_names_f.Count;
-      int L_result_1 = 0;
-      for (; L_result_1<L_result_0; L_result_1 ++) {
+      {int L_name_count = ((C_Fun)X_M.Obj).F_Wait_names_f.Count;
+      int L_name_index = 0;
+      for (; L_name_index<L_name_count; L_name_index ++) {
       if ((global_activity_counter=global_activity_counter-1)<0)
       check_long_operation();
       AL4.AL4_object.Object_assign_hard(ref l_fun, ((C_Type)(((C_Fun)X_M.Obj).Do.M_Class().
-      Obj)).Do.M_Find_fun(((C_Fun)X_M.Obj).F_Wait_names_f.get_str(L_result_1), true).Obj);
+      Obj)).Do.M_Find_fun(((C_Fun)X_M.Obj).F_Wait_names_f.get_str(L_name_index), true).Obj);
       if (Is_none(l_fun)) continue;
       ((C_Fun)THIS.hard_link.Obj.write).F_Waiting_.Add(l_fun);
       ((C_Fun)THIS.hard_link.Obj.write).F_Lines_waiting.Add(((C_Parser)((C_Fun)THIS.
