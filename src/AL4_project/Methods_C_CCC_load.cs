@@ -18,240 +18,239 @@ var a_list_temps= ay.allocate_list_temps();
 if(z.Recursion_counter>z.Max_recursion_deep)
 throw new AL4.TooDeepRecursionException();
 z.Recursion_counter++;
-int j73;
-int j75;
-T_as j78;
-int j79;
-int j80;
-oc dd81= C_Assign.NoneObj_C_Assign.hard_link;
-oc dd82= C_Case.NoneObj_C_Case.hard_link;
-oc dd83= C_For.NoneObj_C_For.hard_link;
-sb j87= new sb();
-int j92;
-int j95;
-T_as j96;
-bool j102;
+int line_index;
+int end_level;
+T_as keyword;
+int stmt_line;
+int total_stmt;
+oc assign_stmt= C_Assign.NoneObj_C_Assign.hard_link;
+oc case_stmt= C_Case.NoneObj_C_Case.hard_link;
+oc for_stmt= C_For.NoneObj_C_For.hard_link;
+sb native_lines= new sb();
+int native_line_index;
+int attr_line_index;
+T_as attr_value;
+bool has_values;
 try{
 try{
-int j61=((C_CCC_load)THIS.hard_link.Obj).F_Current_level;
+int saved_level=((C_CCC_load)THIS.hard_link.Obj).F_Current_level;
 try{
 ((C_CCC_load)THIS.hard_link.Obj.write).F_Current_level=X_level;
-int j65=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).F_Line;
-int j66=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Count();
-j66++;
-for(j73=j65;j73<j66;j73++){
+int first_line=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).F_Line;
+int line_limit=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Count();
+line_limit++;
+for(line_index=first_line;line_index<line_limit;line_index++){
 if((p.global_activity_counter=p.global_activity_counter-1)<0)
 p.check_long_operation();
 ay.clear_list_temps(a_list_temps);
 if(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Symbol(":end:")){
-j75=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Integer();
+end_level=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Integer();
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Fin();
 return ;
 }
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Symbol("'");
-j78=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Ident();
+keyword=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Ident();
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Wait("'");
-j79=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Integer();
-j80=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Integer();
-fo.Object_assign_hard(ref dd81,C_Assign.NoneObj_C_Assign.hard_link.Obj);
-fo.Object_assign_hard(ref dd82,C_Case.NoneObj_C_Case.hard_link.Obj);
-fo.Object_assign_hard(ref dd83,C_For.NoneObj_C_For.hard_link.Obj);
-int j85= -1;
-T_as TUC_switch200= j78;
-switch((TUC_switch200+'\0')[0]){
+stmt_line=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Integer();
+total_stmt=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Integer();
+fo.Object_assign_hard(ref assign_stmt,C_Assign.NoneObj_C_Assign.hard_link.Obj);
+fo.Object_assign_hard(ref case_stmt,C_Case.NoneObj_C_Case.hard_link.Obj);
+fo.Object_assign_hard(ref for_stmt,C_For.NoneObj_C_For.hard_link.Obj);
+int stmt_kind= -1;
+T_as stmt_keyword= keyword;
+switch((stmt_keyword+'\0')[0]){
 case 'A':
-if(TUC_switch200 == "ASSIGN"){
-j85=0;
-}else if(TUC_switch200 == "APPEND"){
-j85=1;
-}else if(TUC_switch200 == "ASSERT"){
-j85=9;
+if(stmt_keyword == "ASSIGN"){
+stmt_kind=0;
+}else if(stmt_keyword == "APPEND"){
+stmt_kind=1;
+}else if(stmt_keyword == "ASSERT"){
+stmt_kind=9;
 }
 break;
 case 'P':
-if(TUC_switch200 == "PUSH"){
-j85=2;
+if(stmt_keyword == "PUSH"){
+stmt_kind=2;
 }
 break;
 case 'O':
-if(TUC_switch200 == "OUTPUT"){
-j85=3;
+if(stmt_keyword == "OUTPUT"){
+stmt_kind=3;
 }
 break;
 case 'I':
-if(TUC_switch200 == "INPUT"){
-j85=4;
+if(stmt_keyword == "INPUT"){
+stmt_kind=4;
 }
 break;
 case 'C':
-if(TUC_switch200 == "COMMENT"){
-j85=5;
-}else if(TUC_switch200 == "CASE"){
-j85=6;
-}else if(TUC_switch200 == "CONTINUE"){
-j85=12;
-}else if(TUC_switch200 == "CALL_NATIVE"){
-j85=13;
+if(stmt_keyword == "COMMENT"){
+stmt_kind=5;
+}else if(stmt_keyword == "CASE"){
+stmt_kind=6;
+}else if(stmt_keyword == "CONTINUE"){
+stmt_kind=12;
+}else if(stmt_keyword == "CALL_NATIVE"){
+stmt_kind=13;
 }
 break;
 case 'E':
-if(TUC_switch200 == "ELSE"){
-j85=7;
+if(stmt_keyword == "ELSE"){
+stmt_kind=7;
 }
 break;
 case 'S':
-if(TUC_switch200 == "STOP"){
-j85=8;
+if(stmt_keyword == "STOP"){
+stmt_kind=8;
 }
 break;
 case 'F':
-if(TUC_switch200 == "FOR"){
-j85=10;
+if(stmt_keyword == "FOR"){
+stmt_kind=10;
 }
 break;
 case 'B':
-if(TUC_switch200 == "BREAK"){
-j85=11;
+if(stmt_keyword == "BREAK"){
+stmt_kind=11;
 }
 break;
 case 'R':
-if(TUC_switch200 == "RETURN"){
-j85=14;
+if(stmt_keyword == "RETURN"){
+stmt_kind=14;
 }
 break;
 case 'D':
-if(TUC_switch200 == "DEBUG"){
-j85=15;
+if(stmt_keyword == "DEBUG"){
+stmt_kind=15;
 }
 break;
 case 'n':
-if(TUC_switch200 == "native_code"){
-j85=16;
+if(stmt_keyword == "native_code"){
+stmt_kind=16;
 }
 break;
 default:
 break;
 }
-int j101= j85;
-switch(j101){
+switch(stmt_kind){
 case 0:
-fo.Object_assign_hard(ref dd81,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
-((C_Assign)dd81.Obj.write).F_Line= j79;
-((C_Assign)dd81.Obj.write).F_Work= 0;
-fo.Object_assign_weak(ref ((C_Assign)dd81.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
-((C_Assign)dd81.Obj.write).F_Level= X_level;
-((C_Statement)dd81.Obj).Do.CONSTRUCT();
+fo.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+((C_Assign)assign_stmt.Obj.write).F_Line= stmt_line;
+((C_Assign)assign_stmt.Obj.write).F_Work= 0;
+fo.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+((C_Assign)assign_stmt.Obj.write).F_Level= X_level;
+((C_Statement)assign_stmt.Obj).Do.CONSTRUCT();
 break;
 case 1:
-fo.Object_assign_hard(ref dd81,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
-((C_Assign)dd81.Obj.write).F_Line= j79;
-((C_Assign)dd81.Obj.write).F_Work= 1;
-fo.Object_assign_weak(ref ((C_Assign)dd81.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
-((C_Assign)dd81.Obj.write).F_Level= X_level;
-((C_Statement)dd81.Obj).Do.CONSTRUCT();
+fo.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+((C_Assign)assign_stmt.Obj.write).F_Line= stmt_line;
+((C_Assign)assign_stmt.Obj.write).F_Work= 1;
+fo.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+((C_Assign)assign_stmt.Obj.write).F_Level= X_level;
+((C_Statement)assign_stmt.Obj).Do.CONSTRUCT();
 break;
 case 2:
-fo.Object_assign_hard(ref dd81,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
-((C_Assign)dd81.Obj.write).F_Line= j79;
-((C_Assign)dd81.Obj.write).F_Work= 10;
-fo.Object_assign_weak(ref ((C_Assign)dd81.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
-((C_Assign)dd81.Obj.write).F_Level= X_level;
-((C_Statement)dd81.Obj).Do.CONSTRUCT();
+fo.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+((C_Assign)assign_stmt.Obj.write).F_Line= stmt_line;
+((C_Assign)assign_stmt.Obj.write).F_Work= 10;
+fo.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+((C_Assign)assign_stmt.Obj.write).F_Level= X_level;
+((C_Statement)assign_stmt.Obj).Do.CONSTRUCT();
 break;
 case 3:
-fo.Object_assign_hard(ref dd81,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
-((C_Assign)dd81.Obj.write).F_Line= j79;
-((C_Assign)dd81.Obj.write).F_Work= 2;
-fo.Object_assign_weak(ref ((C_Assign)dd81.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
-((C_Assign)dd81.Obj.write).F_Level= X_level;
-((C_Statement)dd81.Obj).Do.CONSTRUCT();
+fo.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+((C_Assign)assign_stmt.Obj.write).F_Line= stmt_line;
+((C_Assign)assign_stmt.Obj.write).F_Work= 2;
+fo.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+((C_Assign)assign_stmt.Obj.write).F_Level= X_level;
+((C_Statement)assign_stmt.Obj).Do.CONSTRUCT();
 break;
 case 4:
-fo.Object_assign_hard(ref dd81,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
-((C_Assign)dd81.Obj.write).F_Line= j79;
-((C_Assign)dd81.Obj.write).F_Work= 3;
-fo.Object_assign_weak(ref ((C_Assign)dd81.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
-((C_Assign)dd81.Obj.write).F_Level= X_level;
-((C_Statement)dd81.Obj).Do.CONSTRUCT();
+fo.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+((C_Assign)assign_stmt.Obj.write).F_Line= stmt_line;
+((C_Assign)assign_stmt.Obj.write).F_Work= 3;
+fo.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+((C_Assign)assign_stmt.Obj.write).F_Level= X_level;
+((C_Statement)assign_stmt.Obj).Do.CONSTRUCT();
 break;
 case 5:
-fo.Object_assign_hard(ref dd81,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
-((C_Assign)dd81.Obj.write).F_Line= j79;
-((C_Assign)dd81.Obj.write).F_Work= 15;
-fo.Object_assign_weak(ref ((C_Assign)dd81.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
-((C_Assign)dd81.Obj.write).F_Level= X_level;
-((C_Statement)dd81.Obj).Do.CONSTRUCT();
+fo.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+((C_Assign)assign_stmt.Obj.write).F_Line= stmt_line;
+((C_Assign)assign_stmt.Obj.write).F_Work= 15;
+fo.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+((C_Assign)assign_stmt.Obj.write).F_Level= X_level;
+((C_Statement)assign_stmt.Obj).Do.CONSTRUCT();
 break;
 case 6:
-fo.Object_assign_hard(ref dd82,C_Case.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
-((C_Case)dd82.Obj.write).F_Line= j79;
-((C_Case)dd82.Obj.write).F_Work= 7;
-((C_Case)dd82.Obj.write).F_Top_case= ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Symbol("top=yes");
-fo.Object_assign_weak(ref ((C_Case)dd82.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
-((C_Case)dd82.Obj.write).F_Level= X_level;
-((C_Statement)dd82.Obj).Do.CONSTRUCT();
+fo.Object_assign_hard(ref case_stmt,C_Case.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+((C_Case)case_stmt.Obj.write).F_Line= stmt_line;
+((C_Case)case_stmt.Obj.write).F_Work= 7;
+((C_Case)case_stmt.Obj.write).F_Top_case= ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Symbol("top=yes");
+fo.Object_assign_weak(ref ((C_Case)case_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+((C_Case)case_stmt.Obj.write).F_Level= X_level;
+((C_Statement)case_stmt.Obj).Do.CONSTRUCT();
 break;
 case 7:
-fo.Object_assign_hard(ref dd82,C_Case.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
-((C_Case)dd82.Obj.write).F_Line= j79;
-((C_Case)dd82.Obj.write).F_Work= 8;
-fo.Object_assign_weak(ref ((C_Case)dd82.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
-((C_Case)dd82.Obj.write).F_Level= X_level;
-((C_Statement)dd82.Obj).Do.CONSTRUCT();
+fo.Object_assign_hard(ref case_stmt,C_Case.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+((C_Case)case_stmt.Obj.write).F_Line= stmt_line;
+((C_Case)case_stmt.Obj.write).F_Work= 8;
+fo.Object_assign_weak(ref ((C_Case)case_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+((C_Case)case_stmt.Obj.write).F_Level= X_level;
+((C_Statement)case_stmt.Obj).Do.CONSTRUCT();
 break;
 case 8:
-fo.Object_assign_hard(ref dd82,C_Case.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
-((C_Case)dd82.Obj.write).F_Line= j79;
-((C_Case)dd82.Obj.write).F_Work= 11;
-fo.Object_assign_weak(ref ((C_Case)dd82.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
-((C_Case)dd82.Obj.write).F_Level= X_level;
-((C_Statement)dd82.Obj).Do.CONSTRUCT();
+fo.Object_assign_hard(ref case_stmt,C_Case.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+((C_Case)case_stmt.Obj.write).F_Line= stmt_line;
+((C_Case)case_stmt.Obj.write).F_Work= 11;
+fo.Object_assign_weak(ref ((C_Case)case_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+((C_Case)case_stmt.Obj.write).F_Level= X_level;
+((C_Statement)case_stmt.Obj).Do.CONSTRUCT();
 break;
 case 9:
-fo.Object_assign_hard(ref dd82,C_Case.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
-((C_Case)dd82.Obj.write).F_Line= j79;
-((C_Case)dd82.Obj.write).F_Work= 13;
-fo.Object_assign_weak(ref ((C_Case)dd82.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
-((C_Case)dd82.Obj.write).F_Level= X_level;
-((C_Statement)dd82.Obj).Do.CONSTRUCT();
+fo.Object_assign_hard(ref case_stmt,C_Case.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+((C_Case)case_stmt.Obj.write).F_Line= stmt_line;
+((C_Case)case_stmt.Obj.write).F_Work= 13;
+fo.Object_assign_weak(ref ((C_Case)case_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+((C_Case)case_stmt.Obj.write).F_Level= X_level;
+((C_Statement)case_stmt.Obj).Do.CONSTRUCT();
 break;
 case 10:
-fo.Object_assign_hard(ref dd83,C_For.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
-((C_For)dd83.Obj.write).F_Line= j79;
-((C_For)dd83.Obj.write).F_Work= 9;
-fo.Object_assign_weak(ref ((C_For)dd83.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
-((C_For)dd83.Obj.write).F_Level= X_level;
-((C_Statement)dd83.Obj).Do.CONSTRUCT();
+fo.Object_assign_hard(ref for_stmt,C_For.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+((C_For)for_stmt.Obj.write).F_Line= stmt_line;
+((C_For)for_stmt.Obj.write).F_Work= 9;
+fo.Object_assign_weak(ref ((C_For)for_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+((C_For)for_stmt.Obj.write).F_Level= X_level;
+((C_Statement)for_stmt.Obj).Do.CONSTRUCT();
 break;
 case 11:
-fo.Object_assign_hard(ref dd83,C_For.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
-((C_For)dd83.Obj.write).F_Line= j79;
-((C_For)dd83.Obj.write).F_Work= 4;
-fo.Object_assign_weak(ref ((C_For)dd83.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
-((C_For)dd83.Obj.write).F_Level= X_level;
-((C_Statement)dd83.Obj).Do.CONSTRUCT();
+fo.Object_assign_hard(ref for_stmt,C_For.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+((C_For)for_stmt.Obj.write).F_Line= stmt_line;
+((C_For)for_stmt.Obj.write).F_Work= 4;
+fo.Object_assign_weak(ref ((C_For)for_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+((C_For)for_stmt.Obj.write).F_Level= X_level;
+((C_Statement)for_stmt.Obj).Do.CONSTRUCT();
 break;
 case 12:
-fo.Object_assign_hard(ref dd83,C_For.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
-((C_For)dd83.Obj.write).F_Line= j79;
-((C_For)dd83.Obj.write).F_Work= 5;
-fo.Object_assign_weak(ref ((C_For)dd83.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
-((C_For)dd83.Obj.write).F_Level= X_level;
-((C_Statement)dd83.Obj).Do.CONSTRUCT();
+fo.Object_assign_hard(ref for_stmt,C_For.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+((C_For)for_stmt.Obj.write).F_Line= stmt_line;
+((C_For)for_stmt.Obj.write).F_Work= 5;
+fo.Object_assign_weak(ref ((C_For)for_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+((C_For)for_stmt.Obj.write).F_Level= X_level;
+((C_Statement)for_stmt.Obj).Do.CONSTRUCT();
 break;
 case 13:
-fo.Object_assign_hard(ref dd81,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
-((C_Assign)dd81.Obj.write).F_Line= j79;
-((C_Assign)dd81.Obj.write).F_Work= 12;
-fo.Object_assign_weak(ref ((C_Assign)dd81.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
-((C_Assign)dd81.Obj.write).F_Level= X_level;
-((C_Statement)dd81.Obj).Do.CONSTRUCT();
-j87.Delete_range(0,int.MaxValue);
-j87.Clear();
-int j89=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).F_Line;
-int j90=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Count();
-j90++;
-for(j92=j89;j92<j90;j92++){
+fo.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+((C_Assign)assign_stmt.Obj.write).F_Line= stmt_line;
+((C_Assign)assign_stmt.Obj.write).F_Work= 12;
+fo.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+((C_Assign)assign_stmt.Obj.write).F_Level= X_level;
+((C_Statement)assign_stmt.Obj).Do.CONSTRUCT();
+native_lines.Delete_range(0,int.MaxValue);
+native_lines.Clear();
+int native_first_line=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).F_Line;
+int native_line_limit=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Count();
+native_line_limit++;
+for(native_line_index=native_first_line;native_line_index<native_line_limit;native_line_index++){
 if((p.global_activity_counter=p.global_activity_counter-1)<0)
 p.check_long_operation();
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Fin();
@@ -259,25 +258,25 @@ if(!((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Symbol("=")
 break ;
 }
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Skip_sp();
-j87.Add(C_CCC_load.M_unquote_string(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Rest_of_line()));
+native_lines.Add(C_CCC_load.M_unquote_string(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Rest_of_line()));
 }
-((C_Fun)((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj.write).F_Native_code= C_String_functions.M_Merge(sp.new_FixAStr(a_list_temps,j87,0,j87.Count-1),'\r'.ToString()+'\n'.ToString());
+((C_Fun)((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj.write).F_Native_code= C_String_functions.M_Merge(sp.new_FixAStr(a_list_temps,native_lines,0,native_lines.Count-1),'\r'.ToString()+'\n'.ToString());
 break;
 case 14:
-fo.Object_assign_hard(ref dd81,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
-((C_Assign)dd81.Obj.write).F_Line= j79;
-((C_Assign)dd81.Obj.write).F_Work= 6;
-fo.Object_assign_weak(ref ((C_Assign)dd81.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
-((C_Assign)dd81.Obj.write).F_Level= X_level;
-((C_Statement)dd81.Obj).Do.CONSTRUCT();
+fo.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+((C_Assign)assign_stmt.Obj.write).F_Line= stmt_line;
+((C_Assign)assign_stmt.Obj.write).F_Work= 6;
+fo.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+((C_Assign)assign_stmt.Obj.write).F_Level= X_level;
+((C_Statement)assign_stmt.Obj).Do.CONSTRUCT();
 break;
 case 15:
-fo.Object_assign_hard(ref dd81,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
-((C_Assign)dd81.Obj.write).F_Line= j79;
-((C_Assign)dd81.Obj.write).F_Work= 14;
-fo.Object_assign_weak(ref ((C_Assign)dd81.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
-((C_Assign)dd81.Obj.write).F_Level= X_level;
-((C_Statement)dd81.Obj).Do.CONSTRUCT();
+fo.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+((C_Assign)assign_stmt.Obj.write).F_Line= stmt_line;
+((C_Assign)assign_stmt.Obj.write).F_Work= 14;
+fo.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+((C_Assign)assign_stmt.Obj.write).F_Level= X_level;
+((C_Statement)assign_stmt.Obj).Do.CONSTRUCT();
 break;
 case 16:
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Wait("=");
@@ -289,17 +288,17 @@ break;
 default:
 break;
 }
-if(!c.Is_none(dd81)){
-X_B.Add(dd81);
-((C_CCC_load)THIS.hard_link.Obj.write).F_statements_in_f.Add(dd81);
-((C_Assign)dd81.Obj.write).F_Total_stmt= j80;
+if(!c.Is_none(assign_stmt)){
+X_B.Add(assign_stmt);
+((C_CCC_load)THIS.hard_link.Obj.write).F_statements_in_f.Add(assign_stmt);
+((C_Assign)assign_stmt.Obj.write).F_Total_stmt= total_stmt;
 if(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Symbol("[INTERSECT]")){
-((C_Assign)dd81.Obj.write).F_Intersect= true;
+((C_Assign)assign_stmt.Obj.write).F_Intersect= true;
 }
-int j112=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).F_Line;
-int j113=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Count();
-j113++;
-for(j95=j112;j95<j113;j95++){
+int attr_first_line=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).F_Line;
+int attr_line_limit=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Count();
+attr_line_limit++;
+for(attr_line_index=attr_first_line;attr_line_index<attr_line_limit;attr_line_index++){
 if((p.global_activity_counter=p.global_activity_counter-1)<0)
 p.check_long_operation();
 if(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_End_of_line()){
@@ -309,61 +308,60 @@ if(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_End_of_line(
 if("';:".Contains(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Next_char())){
 break ;
 }
-j78=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Skip_to("=");
+keyword=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Skip_to("=");
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Wait("=");
-j96=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Rest_of_line();
+attr_value=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Rest_of_line();
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj.write).F_Pos= ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Last()+1;
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Fin();
-int j98= -1;
-T_as TUC_switch201= j78;
-switch((TUC_switch201+'\0')[0]){
+int assign_attr= -1;
+T_as assign_attr_name= keyword;
+switch((assign_attr_name+'\0')[0]){
 case 'd':
-if(TUC_switch201 == "dst"){
-j98=0;
+if(assign_attr_name == "dst"){
+assign_attr=0;
 }
 break;
 case 's':
-if(TUC_switch201 == "src"){
-j98=1;
+if(assign_attr_name == "src"){
+assign_attr=1;
 }
 break;
 case 'b':
-if(TUC_switch201 == "back"){
-j98=2;
+if(assign_attr_name == "back"){
+assign_attr=2;
 }
 break;
 default:
 break;
 }
-int j106= j98;
-switch(j106){
+switch(assign_attr){
 case 0:
-fo.Object_assign_hard(ref ((C_Assign)dd81.Obj.write).F_Dest,THIS.Do.M_restore_expr(j96).Obj);
-if(((C_Expr)((C_Assign)dd81.Obj).F_Dest.Obj).F_Operation==5||((C_Expr)((C_Assign)dd81.Obj).F_Dest.Obj).F_Operation==7)
-((C_Var)((C_Expr)((C_Assign)dd81.Obj).F_Dest.Obj).F_Var_arg.Obj.write).F_Assigned=true;
+fo.Object_assign_hard(ref ((C_Assign)assign_stmt.Obj.write).F_Dest,THIS.Do.M_restore_expr(attr_value).Obj);
+if(((C_Expr)((C_Assign)assign_stmt.Obj).F_Dest.Obj).F_Operation==5||((C_Expr)((C_Assign)assign_stmt.Obj).F_Dest.Obj).F_Operation==7)
+((C_Var)((C_Expr)((C_Assign)assign_stmt.Obj).F_Dest.Obj).F_Var_arg.Obj.write).F_Assigned=true;
 break;
 case 1:
-fo.Object_assign_hard(ref ((C_Assign)dd81.Obj.write).F_Source,THIS.Do.M_restore_expr(j96).Obj);
+fo.Object_assign_hard(ref ((C_Assign)assign_stmt.Obj.write).F_Source,THIS.Do.M_restore_expr(attr_value).Obj);
 break;
 case 2:
-fo.Object_assign_weak(ref ((C_Assign)dd81.Obj.write).F_Back_,THIS.Do.M_restore_statement(j96).Obj);
+fo.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Back_,THIS.Do.M_restore_statement(attr_value).Obj);
 break;
 default:
 break;
 }
 }
-}else if(!c.Is_none(dd83)){
-X_B.Add(dd83);
-((C_CCC_load)THIS.hard_link.Obj.write).F_statements_in_f.Add(dd83);
-((C_For)dd83.Obj.write).F_Total_stmt= j80;
+}else if(!c.Is_none(for_stmt)){
+X_B.Add(for_stmt);
+((C_CCC_load)THIS.hard_link.Obj.write).F_statements_in_f.Add(for_stmt);
+((C_For)for_stmt.Obj.write).F_Total_stmt= total_stmt;
 if(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Symbol("var=")){
-fo.Object_assign_hard(ref ((C_For)dd83.Obj.write).F_Var,THIS.Do.M_restore_var(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Rest_of_line()).Obj);
+fo.Object_assign_hard(ref ((C_For)for_stmt.Obj.write).F_Var,THIS.Do.M_restore_var(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Rest_of_line()).Obj);
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj.write).F_Pos= ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Last()+1;
 }
-int j121=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).F_Line;
-int j122=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Count();
-j122++;
-for(j95=j121;j95<j122;j95++){
+int attr_first_line=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).F_Line;
+int attr_line_limit=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Count();
+attr_line_limit++;
+for(attr_line_index=attr_first_line;attr_line_index<attr_line_limit;attr_line_index++){
 if((p.global_activity_counter=p.global_activity_counter-1)<0)
 p.check_long_operation();
 if(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_End_of_line()){
@@ -373,113 +371,112 @@ if(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_End_of_line(
 if("';:".Contains(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Next_char())){
 break ;
 }
-j78=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Skip_to("=");
+keyword=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Skip_to("=");
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Wait("=");
-j96=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Rest_of_line();
+attr_value=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Rest_of_line();
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj.write).F_Pos= ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Last()+1;
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Fin();
-int j124= -1;
-T_as TUC_switch202= j78;
-switch((TUC_switch202+'\0')[0]){
+int for_attr= -1;
+T_as for_attr_name= keyword;
+switch((for_attr_name+'\0')[0]){
 case 'i':
-if(TUC_switch202 == "infinite"){
-j124=0;
-}else if(TUC_switch202 == "index_var"){
-j124=9;
+if(for_attr_name == "infinite"){
+for_attr=0;
+}else if(for_attr_name == "index_var"){
+for_attr=9;
 }
 break;
 case 'a':
-if(TUC_switch202 == "array"){
-j124=1;
+if(for_attr_name == "array"){
+for_attr=1;
 }
 break;
 case 'r':
-if(TUC_switch202 == "range1"){
-j124=2;
-}else if(TUC_switch202 == "range2"){
-j124=3;
+if(for_attr_name == "range1"){
+for_attr=2;
+}else if(for_attr_name == "range2"){
+for_attr=3;
 }
 break;
 case 'd':
-if(TUC_switch202 == "downto"){
-j124=4;
+if(for_attr_name == "downto"){
+for_attr=4;
 }
 break;
 case 'l':
-if(TUC_switch202 == "loop"){
-j124=5;
+if(for_attr_name == "loop"){
+for_attr=5;
 }
 break;
 case 'b':
-if(TUC_switch202 == "breaked"){
-j124=6;
+if(for_attr_name == "breaked"){
+for_attr=6;
 }
 break;
 case 'c':
-if(TUC_switch202 == "continued"){
-j124=7;
-}else if(TUC_switch202 == "cont_label"){
-j124=8;
+if(for_attr_name == "continued"){
+for_attr=7;
+}else if(for_attr_name == "cont_label"){
+for_attr=8;
 }
 break;
 case 'u':
-if(TUC_switch202 == "unroll"){
-j124=10;
+if(for_attr_name == "unroll"){
+for_attr=10;
 }
 break;
 default:
 break;
 }
-int j134= j124;
-switch(j134){
+switch(for_attr){
 case 0:
-((C_For)dd83.Obj.write).F_Infinite= true;
+((C_For)for_stmt.Obj.write).F_Infinite= true;
 break;
 case 1:
-fo.Object_assign_hard(ref ((C_For)dd83.Obj.write).F_Array,THIS.Do.M_restore_expr(j96).Obj);
+fo.Object_assign_hard(ref ((C_For)for_stmt.Obj.write).F_Array,THIS.Do.M_restore_expr(attr_value).Obj);
 break;
 case 2:
-fo.Object_assign_hard(ref ((C_For)dd83.Obj.write).F_Range1,THIS.Do.M_restore_expr(j96).Obj);
+fo.Object_assign_hard(ref ((C_For)for_stmt.Obj.write).F_Range1,THIS.Do.M_restore_expr(attr_value).Obj);
 break;
 case 3:
-fo.Object_assign_hard(ref ((C_For)dd83.Obj.write).F_Range2,THIS.Do.M_restore_expr(j96).Obj);
+fo.Object_assign_hard(ref ((C_For)for_stmt.Obj.write).F_Range2,THIS.Do.M_restore_expr(attr_value).Obj);
 break;
 case 4:
-((C_For)dd83.Obj.write).F_Downto= "yes".Equals(j96);
+((C_For)for_stmt.Obj.write).F_Downto= "yes".Equals(attr_value);
 break;
 case 5:
-fo.Object_assign_weak(ref ((C_For)dd83.Obj.write).F_Loop_,z.As_obj(((C_CCC_load)THIS.hard_link.Obj).F_statements_in_f.get_obj(c.Int(j96)),C_For.NoneObj_C_For.hard_link).Obj);
+fo.Object_assign_weak(ref ((C_For)for_stmt.Obj.write).F_Loop_,z.As_obj(((C_CCC_load)THIS.hard_link.Obj).F_statements_in_f.get_obj(c.Int(attr_value)),C_For.NoneObj_C_For.hard_link).Obj);
 break;
 case 6:
-((C_For)dd83.Obj.write).F_Breaked= "yes".Equals(j96);
+((C_For)for_stmt.Obj.write).F_Breaked= "yes".Equals(attr_value);
 break;
 case 7:
-((C_For)dd83.Obj.write).F_Continued= "yes".Equals(j96);
+((C_For)for_stmt.Obj.write).F_Continued= "yes".Equals(attr_value);
 break;
 case 8:
-((C_For)dd83.Obj.write).F_Continue_label= C_String_functions.M_Trim(j96);
+((C_For)for_stmt.Obj.write).F_Continue_label= C_String_functions.M_Trim(attr_value);
 break;
 case 9:
-((C_For)dd83.Obj.write).F_Index_var= j96;
+((C_For)for_stmt.Obj.write).F_Index_var= attr_value;
 break;
 case 10:
-((C_For)dd83.Obj.write).F_Unroll= true;
+((C_For)for_stmt.Obj.write).F_Unroll= true;
 break;
 default:
 break;
 }
-if(((C_For)dd83.Obj).F_Unroll && "unroll".Equals(j78)){
-((C_For)dd83.Obj.write).F_Unroll_factor= c.Int(j96);
+if(((C_For)for_stmt.Obj).F_Unroll && "unroll".Equals(keyword)){
+((C_For)for_stmt.Obj.write).F_Unroll_factor= c.Int(attr_value);
 }
 }
-}else if(!c.Is_none(dd82)){
-X_B.Add(dd82);
-((C_CCC_load)THIS.hard_link.Obj.write).F_statements_in_f.Add(dd82);
-((C_Case)dd82.Obj.write).F_Total_stmt= j80;
-int j145=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).F_Line;
-int j146=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Count();
-j146++;
-for(j95=j145;j95<j146;j95++){
+}else if(!c.Is_none(case_stmt)){
+X_B.Add(case_stmt);
+((C_CCC_load)THIS.hard_link.Obj.write).F_statements_in_f.Add(case_stmt);
+((C_Case)case_stmt.Obj.write).F_Total_stmt= total_stmt;
+int attr_first_line=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).F_Line;
+int attr_line_limit=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Count();
+attr_line_limit++;
+for(attr_line_index=attr_first_line;attr_line_index<attr_line_limit;attr_line_index++){
 if((p.global_activity_counter=p.global_activity_counter-1)<0)
 p.check_long_operation();
 if(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_End_of_line()){
@@ -489,64 +486,63 @@ if(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_End_of_line(
 if("';:".Contains(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Next_char())){
 break ;
 }
-j78=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Skip_to("=");
+keyword=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Skip_to("=");
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Wait("=");
-j102=false;
-j96=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Rest_of_line();
+has_values=false;
+attr_value=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Rest_of_line();
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj.write).F_Pos= ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Last()+1;
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Fin();
-int j148= -1;
-T_as TUC_switch203= j78;
-switch((TUC_switch203+'\0')[0]){
+int case_attr= -1;
+T_as case_attr_name= keyword;
+switch((case_attr_name+'\0')[0]){
 case 'c':
-if(TUC_switch203 == "cond"){
-j148=0;
+if(case_attr_name == "cond"){
+case_attr=0;
 }
 break;
 case 'r':
-if(TUC_switch203 == "range1"){
-j148=1;
-}else if(TUC_switch203 == "range2"){
-j148=2;
+if(case_attr_name == "range1"){
+case_attr=1;
+}else if(case_attr_name == "range2"){
+case_attr=2;
 }
 break;
 case 'f':
-if(TUC_switch203 == "formatted"){
-j148=3;
+if(case_attr_name == "formatted"){
+case_attr=3;
 }
 break;
 case 'v':
-if(TUC_switch203 == "values"){
-j148=4;
+if(case_attr_name == "values"){
+case_attr=4;
 }
 break;
 default:
 break;
 }
-int j160= j148;
-switch(j160){
+switch(case_attr){
 case 0:
-fo.Object_assign_hard(ref ((C_Case)dd82.Obj.write).F_Condition,THIS.Do.M_restore_expr(j96).Obj);
+fo.Object_assign_hard(ref ((C_Case)case_stmt.Obj.write).F_Condition,THIS.Do.M_restore_expr(attr_value).Obj);
 break;
 case 1:
-fo.Object_assign_hard(ref ((C_Case)dd82.Obj.write).F_Range1,THIS.Do.M_restore_expr(j96).Obj);
+fo.Object_assign_hard(ref ((C_Case)case_stmt.Obj.write).F_Range1,THIS.Do.M_restore_expr(attr_value).Obj);
 break;
 case 2:
-fo.Object_assign_hard(ref ((C_Case)dd82.Obj.write).F_Range2,THIS.Do.M_restore_expr(j96).Obj);
+fo.Object_assign_hard(ref ((C_Case)case_stmt.Obj.write).F_Range2,THIS.Do.M_restore_expr(attr_value).Obj);
 break;
 case 3:
-fo.Object_assign_hard(ref ((C_Case)dd82.Obj.write).F_Formatted,THIS.Do.M_restore_expr(j96).Obj);
+fo.Object_assign_hard(ref ((C_Case)case_stmt.Obj.write).F_Formatted,THIS.Do.M_restore_expr(attr_value).Obj);
 break;
 case 4:
-j102=true;
+has_values=true;
 break;
 default:
 break;
 }
-if(j102){
-THIS.Do.M_restore_case_values(((C_Case)dd82.Obj).F_Values);
+if(has_values){
+THIS.Do.M_restore_case_values(((C_Case)case_stmt.Obj).F_Values);
 }
-if(j102){
+if(has_values){
 break ;
 }
 }
@@ -559,27 +555,27 @@ return ;
 }
 }
 }finally{
-((C_CCC_load)THIS.hard_link.Obj.write).F_Current_level= j61;
+((C_CCC_load)THIS.hard_link.Obj.write).F_Current_level= saved_level;
 }
 }
-catch(System.OutOfMemoryException j170){
-p.Any_exception(j170);
+catch(System.OutOfMemoryException ex){
+p.Any_exception(ex);
 if(z.Recursion_counter>1)
 throw ;
 return ;
 }
-catch(AL4.TooDeepRecursionException j169){
-p.Any_exception(j169);
+catch(AL4.TooDeepRecursionException ex){
+p.Any_exception(ex);
 if(z.Recursion_counter>1)
 throw ;
 return ;
 }
 }finally{
 z.Recursion_counter--;
-dd81.Ref_dec_hard();
-dd82.Ref_dec_hard();
-dd83.Ref_dec_hard();
-j87.Clear();
+assign_stmt.Ref_dec_hard();
+case_stmt.Ref_dec_hard();
+for_stmt.Ref_dec_hard();
+native_lines.Clear();
 ay.release_temp_lists(a_list_temps);
 }
 }

@@ -1,4 +1,3 @@
-using QS = AL4.AL4_system;
 using AL4;
 
 namespace AL4_project
@@ -9,8 +8,7 @@ namespace AL4_project
 		public virtual void M_provide_list_temps()
 		{
 			Ref_obj REF_list_temp = C_Var.NoneObj_C_Var.hard_link;
-			int XU_i1 = 0;
-			string XU_s2 = "";
+			int XU_line = 0;
 			try
 			{
 				{
@@ -28,13 +26,12 @@ namespace AL4_project
 						int SForLimit4 = (THIS.F_o.Count) - 1;
 						int SForInit4 = (0);
 						--SForInit4;
-						for (XU_i1 = SForLimit4; XU_i1 > SForInit4; XU_i1 += -1)
+						for (XU_line = SForLimit4; XU_line > SForInit4; XU_line += -1)
 						{
-							if (--QS.global_activity_counter < 0) QS.check_long_operation();
-							if ("{".Equals(THIS.F_o.get_str(XU_i1)))
+							if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
+							if ("{".Equals(THIS.F_o.get_str(XU_line)))
 							{
-								XU_s2 = "var List_temps = ArrayAny.allocate_list_temps();";
-								THIS.F_o.Insert(XU_i1 + 1, THIS.F_spaces + XU_s2);
+								THIS.F_o.Insert(XU_line + 1, THIS.F_spaces + "var List_temps = ArrayAny.allocate_list_temps();");
 								return;
 							}
 						} // for
@@ -43,8 +40,8 @@ namespace AL4_project
 			}
 			catch (System.OutOfMemoryException EX_XC_1)
 			{
-				QS.Any_exception(EX_XC_1);
-				if (QS.Recursion_counter > 1) throw;
+				AL4_system.Any_exception(EX_XC_1);
+				if (AL4_system.Recursion_counter > 1) throw;
 			} // catch
 			finally
 			{
@@ -60,10 +57,10 @@ namespace AL4_project
 				{
 					{
 						int SForLimit1 = (((C_Type) X_Class.Obj).F_Field.Count);
-						for (int SForInit1 = 0; SForInit1 < SForLimit1; SForInit1++)
+						for (int field_index = 0; field_index < SForLimit1; field_index++)
 						{
-							AL4_object.Object_assign_hard(ref REF_field, ((C_Type) X_Class.Obj).F_Field.get_obj(SForInit1).Obj);
-							if (--QS.global_activity_counter < 0) QS.check_long_operation();
+							AL4_object.Object_assign_hard(ref REF_field, ((C_Type) X_Class.Obj).F_Field.get_obj(field_index).Obj);
+							if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
 							if ((((C_Var) REF_field.Obj).F_Is_array) && (!((C_Var) REF_field.Obj).F_Is_fixed))
 							{
 								((C_Generator) THIS.write).F_o.Add(THIS.F_spaces + "    THIS." + ((C_Var) REF_field.Obj).Do.M_Final_name() + ".Clear();");
@@ -72,13 +69,13 @@ namespace AL4_project
 							{
 								if (((C_Var) REF_field.Obj).F_Is_array)
 								{
-									if (QS.ArrayContains(new byte[] {5, 7}, ((C_Type) ((C_Var) REF_field.Obj).F_Type_.Obj).F_Kind))
+									if (AL4_system.ArrayContains(new byte[] {5, 7}, ((C_Type) ((C_Var) REF_field.Obj).F_Type_.Obj).F_Kind))
 									{
 										((C_Generator) THIS.write).F_o.Add(THIS.F_spaces + "    THIS." + ((C_Var) REF_field.Obj).Do.M_Final_name() + ".Clear();");
 										continue;
 									}
 								} // end block
-								if (QS.ArrayContains(new byte[] {5, 7}, ((C_Type) ((C_Var) REF_field.Obj).F_Type_.Obj).F_Kind) && ((C_Var) REF_field.Obj).Do.M_Is_weak())
+								if (AL4_system.ArrayContains(new byte[] {5, 7}, ((C_Type) ((C_Var) REF_field.Obj).F_Type_.Obj).F_Kind) && ((C_Var) REF_field.Obj).Do.M_Is_weak())
 								{
 									((C_Generator) THIS.write).F_o.Add(THIS.F_spaces + "    AL4_object.Object_assign_weak(ref THIS." + ((C_Var) REF_field.Obj).Do.M_Final_name() + ", " + ((C_Type) ((C_Var) REF_field.Obj).F_Type_.Obj).F_Final_name + ".NoneObj_" + ((C_Type) ((C_Var) REF_field.Obj).F_Type_.Obj).F_Final_name + ");");
 								}
@@ -99,8 +96,8 @@ namespace AL4_project
 			}
 			catch (System.OutOfMemoryException EX_XC_1)
 			{
-				QS.Any_exception(EX_XC_1);
-				if (QS.Recursion_counter > 1) throw;
+				AL4_system.Any_exception(EX_XC_1);
+				if (AL4_system.Recursion_counter > 1) throw;
 			} // catch
 			finally
 			{
@@ -122,7 +119,7 @@ namespace AL4_project
 
 						((C_Generator) THIS.write).F_o.Add(THIS.F_spaces + ((C_Var) X_V.Obj).Do.M_Final_name() + ".Clear();");
 					}
-					else if (QS.ArrayContains(new byte[] {5, 7}, ((C_Type) ((C_Var) X_V.Obj).F_Type_.Obj).F_Kind))
+					else if (AL4_system.ArrayContains(new byte[] {5, 7}, ((C_Type) ((C_Var) X_V.Obj).F_Type_.Obj).F_Kind))
 					{
 						((C_Generator) THIS.write).F_o.Add(THIS.F_spaces + ((C_Var) X_V.Obj).Do.M_Final_name() + ".Ref_dec_hard();");
 					}
@@ -130,27 +127,25 @@ namespace AL4_project
 			}
 			catch (System.OutOfMemoryException EX_XC_1)
 			{
-				QS.Any_exception(EX_XC_1);
-				if (QS.Recursion_counter > 1) throw;
+				AL4_system.Any_exception(EX_XC_1);
+				if (AL4_system.Recursion_counter > 1) throw;
 			} // catch
 		}
 
 		public virtual void M_statement_gen(Ref_obj X_St)
 		{
-			int XU_i5 = 0;
-			string XU_s6 = "";
-			string XU_s7 = "";
-			string XU_s8 = "";
-			string XU_s9 = "";
+			int XU_line = 0;
+			string XU_class_prefix = "";
+			string XU_test_line_entry = "";
 			THIS.hard_link.Count += 2;
 			try
 			{
 				{
 					((C_Generator) THIS.write).F_close_br = false;
-					((C_Generator) THIS.write).F_o.Add(THIS.F_spaces + "// stmt: " + QS.Str(((C_Statement) X_St.Obj).F_Total_stmt) + " (Line:" + QS.Str((((C_Statement) X_St.Obj).F_Line + 1)) + ")");
+					((C_Generator) THIS.write).F_o.Add(THIS.F_spaces + "// stmt: " + AL4_system.Str(((C_Statement) X_St.Obj).F_Total_stmt) + " (Line:" + AL4_system.Str((((C_Statement) X_St.Obj).F_Line + 1)) + ")");
 					if (!"".Equals(((C_Statement) X_St.Obj).F_Inline_index))
 					{
-						((C_Generator) THIS.write).F_o.set_str(THIS.F_o.Count - 1, THIS.F_o.get_str(THIS.F_o.Count - 1) + " INLINE: " + ((C_Statement) X_St.Obj).F_Inline_index + " (" + QS.Str(((C_Statement) X_St.Obj).F_Total_stmt) + ")");
+						((C_Generator) THIS.write).F_o.set_str(THIS.F_o.Count - 1, THIS.F_o.get_str(THIS.F_o.Count - 1) + " INLINE: " + ((C_Statement) X_St.Obj).F_Inline_index + " (" + AL4_system.Str(((C_Statement) X_St.Obj).F_Total_stmt) + ")");
 					}
 
 					if ((((C_Compiler) THIS.F_Comp.Obj).F_TEST_value) && (((C_Compiler) THIS.F_Comp.Obj).Do.M_Generating_test()) && (((C_Statement) X_St.Obj).F_Line > 0))
@@ -158,11 +153,11 @@ namespace AL4_project
 						((C_Generator) THIS.write).F_o.Add(THIS.F_spaces + "AL4_system.Test_caller = ");
 						if (((C_Type) ((C_Compiler) THIS.F_Comp.Obj).F_Current_class.Obj).F_Modifiers.get_bool(0))
 						{
-							((C_Generator) THIS.write).F_o.set_str(THIS.F_o.Count - 1, THIS.F_o.get_str(THIS.F_o.Count - 1) + "AL4_system.Test_caller % 1000000L + " + QS.Str(((C_Statement) X_St.Obj).F_Line) + " * 1000000L;");
+							((C_Generator) THIS.write).F_o.set_str(THIS.F_o.Count - 1, THIS.F_o.get_str(THIS.F_o.Count - 1) + "AL4_system.Test_caller % 1000000L + " + AL4_system.Str(((C_Statement) X_St.Obj).F_Line) + " * 1000000L;");
 						}
 						else
 						{
-							((C_Generator) THIS.write).F_o.set_str(THIS.F_o.Count - 1, THIS.F_o.get_str(THIS.F_o.Count - 1) + QS.Str(((C_Statement) X_St.Obj).F_Line) + ";");
+							((C_Generator) THIS.write).F_o.set_str(THIS.F_o.Count - 1, THIS.F_o.get_str(THIS.F_o.Count - 1) + AL4_system.Str(((C_Statement) X_St.Obj).F_Line) + ";");
 						}
 					}
 
@@ -171,9 +166,9 @@ namespace AL4_project
 						{
 							int SForInit10 = (THIS.F_tcl.Count);
 							int SForLimit11 = ((((C_Statement) X_St.Obj).F_Line) + 1);
-							for (XU_i5 = SForInit10; XU_i5 < SForLimit11; XU_i5++)
+							for (XU_line = SForInit10; XU_line < SForLimit11; XU_line++)
 							{
-								if (--QS.global_activity_counter < 0) QS.check_long_operation();
+								if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
 								((C_Generator) THIS.write).F_tcl.Add(-1);
 							}
 						} // end block
@@ -184,72 +179,70 @@ namespace AL4_project
 
 						if (((C_Fun) ((C_Compiler) THIS.F_Comp.Obj).F_Current_fun.Obj).F_Modifiers.get_bool(3) == false)
 						{
-							XU_s6 = ((C_Type) ((C_Compiler) THIS.F_Comp.Obj).F_Current_class.Obj).F_Final_name + ".";
+							XU_class_prefix = ((C_Type) ((C_Compiler) THIS.F_Comp.Obj).F_Current_class.Obj).F_Final_name + ".";
 						}
 
-						XU_s7 = XU_s6 + "test_lines_" + ((C_Type) ((C_Compiler) THIS.F_Comp.Obj).F_Current_class.Obj).F_Final_name + "[" + QS.Str(((C_Statement) X_St.Obj).F_Line) + "]";
-						((C_Generator) THIS.write).F_o.Add(THIS.F_spaces + "if (" + XU_s7 + " == 0) " + XU_s7 + " = AL4_system.Test_caller;");
+						XU_test_line_entry = XU_class_prefix + "test_lines_" + ((C_Type) ((C_Compiler) THIS.F_Comp.Obj).F_Current_class.Obj).F_Final_name + "[" + AL4_system.Str(((C_Statement) X_St.Obj).F_Line) + "]";
+						((C_Generator) THIS.write).F_o.Add(THIS.F_spaces + "if (" + XU_test_line_entry + " == 0) " + XU_test_line_entry + " = AL4_system.Test_caller;");
 					}
 
 					((C_Generator) THIS.write).F_line_current_statement = THIS.F_o.Count;
 					switch (((C_Statement) X_St.Obj).F_Work)
 					{
 						case 0:
-							XU_s9 = THIS.Do.M_generate_assign(QS.As_obj(X_St, C_Assign.NoneObj_C_Assign.hard_link));
-							((C_Generator) THIS.write).F_o.Add(XU_s9);
+							((C_Generator) THIS.write).F_o.Add(THIS.Do.M_generate_assign(AL4_system.As_obj(X_St, C_Assign.NoneObj_C_Assign.hard_link)));
 							break;
 						case 1:
-							XU_s8 = THIS.Do.M_generate_append(QS.As_obj(X_St, C_Assign.NoneObj_C_Assign.hard_link));
-							((C_Generator) THIS.write).F_o.Add(XU_s8);
+							((C_Generator) THIS.write).F_o.Add(THIS.Do.M_generate_append(AL4_system.As_obj(X_St, C_Assign.NoneObj_C_Assign.hard_link)));
 							break;
 						case 2:
-							THIS.Do.M_generate_output(QS.As_obj(X_St, C_Assign.NoneObj_C_Assign.hard_link));
+							THIS.Do.M_generate_output(AL4_system.As_obj(X_St, C_Assign.NoneObj_C_Assign.hard_link));
 							break;
 						case 3:
-							THIS.Do.M_generate_input(QS.As_obj(X_St, C_Assign.NoneObj_C_Assign.hard_link));
+							THIS.Do.M_generate_input(AL4_system.As_obj(X_St, C_Assign.NoneObj_C_Assign.hard_link));
 							break;
 						case 4:
-							THIS.Do.M_generate_break(QS.As_obj(X_St, C_For.NoneObj_C_For.hard_link));
+							THIS.Do.M_generate_break(AL4_system.As_obj(X_St, C_For.NoneObj_C_For.hard_link));
 							break;
 						case 5:
-							THIS.Do.M_generate_cont(QS.As_obj(X_St, C_For.NoneObj_C_For.hard_link));
+							THIS.Do.M_generate_cont(AL4_system.As_obj(X_St, C_For.NoneObj_C_For.hard_link));
 							break;
 						case 6:
-							THIS.Do.M_generate_return(QS.As_obj(X_St, C_Case.NoneObj_C_Case.hard_link));
+							THIS.Do.M_generate_return(AL4_system.As_obj(X_St, C_Case.NoneObj_C_Case.hard_link));
 							break;
 						case 7:
 						case 8:
-							THIS.Do.M_gen_case(QS.As_obj(X_St, C_Case.NoneObj_C_Case.hard_link));
+							THIS.Do.M_gen_case(AL4_system.As_obj(X_St, C_Case.NoneObj_C_Case.hard_link));
 							break;
 						case 9:
-							THIS.Do.M_generate_for(QS.As_obj(X_St, C_For.NoneObj_C_For.hard_link));
+							THIS.Do.M_generate_for(AL4_system.As_obj(X_St, C_For.NoneObj_C_For.hard_link));
 							break;
 						case 10:
-							THIS.Do.M_generate_push(QS.As_obj(X_St, C_Assign.NoneObj_C_Assign.hard_link));
+							THIS.Do.M_generate_push(AL4_system.As_obj(X_St, C_Assign.NoneObj_C_Assign.hard_link));
 							break;
 						case 11:
-							THIS.Do.M_generate_stop(QS.As_obj(X_St, C_Case.NoneObj_C_Case.hard_link));
+							THIS.Do.M_generate_stop(AL4_system.As_obj(X_St, C_Case.NoneObj_C_Case.hard_link));
 							break;
 						case 13:
-							THIS.Do.M_generate_assert(QS.As_obj(X_St, C_Case.NoneObj_C_Case.hard_link));
+							THIS.Do.M_generate_assert(AL4_system.As_obj(X_St, C_Case.NoneObj_C_Case.hard_link));
 							break;
 						case 14:
-							if ((((C_Compiler) THIS.F_Comp.Obj).F_Final == false) && (((C_Assign) QS.As_obj(X_St, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Ignore == false))
+							if ((((C_Compiler) THIS.F_Comp.Obj).F_Final == false) && (((C_Assign) AL4_system.As_obj(X_St, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Ignore == false))
 							{
 								THIS.Do.M_generate_block(((C_Statement) X_St.Obj).F_Block_);
 							}
 
 							break;
 						case 15:
-							THIS.Do.M_gen_comment_block(QS.As_obj(X_St, C_Assign.NoneObj_C_Assign.hard_link));
+							THIS.Do.M_gen_comment_block(AL4_system.As_obj(X_St, C_Assign.NoneObj_C_Assign.hard_link));
 							break;
 					}
 				}
 			}
 			catch (System.OutOfMemoryException EX_XC_1)
 			{
-				QS.Any_exception(EX_XC_1);
-				if (QS.Recursion_counter > 1) throw;
+				AL4_system.Any_exception(EX_XC_1);
+				if (AL4_system.Recursion_counter > 1) throw;
 			} // catch
 			finally
 			{
