@@ -1,35 +1,26 @@
 using System;
-using p = AL4.AL4_system;
-using oc = AL4.Ref_obj;
-using fo = AL4.AL4_object;
-using z = AL4.AL4_system;
-using c = AL4.AL4_system;
-using sb = AL4.DynAStr;
-using ay = AL4.ArrayAny;
-using sp = AL4.FixAStr;
-using aa = AL4.ArrayObjHard;
-using T_as = System.String;
+using AL4;
 using System.Linq;
 namespace AL4_project
 {
 public partial class Methods_C_CCC_load: AL4.Methods_AL4_object{
-public virtual void M_load_block(aa X_B,int X_level){
-var a_list_temps= ay.allocate_list_temps();
-if(z.Recursion_counter>z.Max_recursion_deep)
+public virtual void M_load_block(ArrayObjHard X_B,int X_level){
+var a_list_temps= ArrayAny.allocate_list_temps();
+if(AL4_system.Recursion_counter>AL4_system.Max_recursion_deep)
 throw new AL4.TooDeepRecursionException();
-z.Recursion_counter++;
+AL4_system.Recursion_counter++;
 int line_index;
 int end_level;
-T_as keyword;
+string keyword;
 int stmt_line;
 int total_stmt;
-oc assign_stmt= C_Assign.NoneObj_C_Assign.hard_link;
-oc case_stmt= C_Case.NoneObj_C_Case.hard_link;
-oc for_stmt= C_For.NoneObj_C_For.hard_link;
-sb native_lines= new sb();
+Ref_obj assign_stmt= C_Assign.NoneObj_C_Assign.hard_link;
+Ref_obj case_stmt= C_Case.NoneObj_C_Case.hard_link;
+Ref_obj for_stmt= C_For.NoneObj_C_For.hard_link;
+DynAStr native_lines= new DynAStr();
 int native_line_index;
 int attr_line_index;
-T_as attr_value;
+string attr_value;
 bool has_values;
 try{
 try{
@@ -40,9 +31,9 @@ int first_line=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).F_Lin
 int line_limit=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Count();
 line_limit++;
 for(line_index=first_line;line_index<line_limit;line_index++){
-if((p.global_activity_counter=p.global_activity_counter-1)<0)
-p.check_long_operation();
-ay.clear_list_temps(a_list_temps);
+if((AL4_system.global_activity_counter=AL4_system.global_activity_counter-1)<0)
+AL4_system.check_long_operation();
+ArrayAny.clear_list_temps(a_list_temps);
 if(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Symbol(":end:")){
 end_level=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Integer();
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Fin();
@@ -53,11 +44,11 @@ keyword=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Ident()
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Wait("'");
 stmt_line=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Integer();
 total_stmt=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Integer();
-fo.Object_assign_hard(ref assign_stmt,C_Assign.NoneObj_C_Assign.hard_link.Obj);
-fo.Object_assign_hard(ref case_stmt,C_Case.NoneObj_C_Case.hard_link.Obj);
-fo.Object_assign_hard(ref for_stmt,C_For.NoneObj_C_For.hard_link.Obj);
+AL4_object.Object_assign_hard(ref assign_stmt,C_Assign.NoneObj_C_Assign.hard_link.Obj);
+AL4_object.Object_assign_hard(ref case_stmt,C_Case.NoneObj_C_Case.hard_link.Obj);
+AL4_object.Object_assign_hard(ref for_stmt,C_For.NoneObj_C_For.hard_link.Obj);
 int stmt_kind= -1;
-T_as stmt_keyword= keyword;
+string stmt_keyword= keyword;
 switch((stmt_keyword+'\0')[0]){
 case 'A':
 if(stmt_keyword == "ASSIGN"){
@@ -134,115 +125,115 @@ break;
 }
 switch(stmt_kind){
 case 0:
-fo.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+AL4_object.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
 ((C_Assign)assign_stmt.Obj.write).F_Line= stmt_line;
 ((C_Assign)assign_stmt.Obj.write).F_Work= 0;
-fo.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+AL4_object.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
 ((C_Assign)assign_stmt.Obj.write).F_Level= X_level;
 ((C_Statement)assign_stmt.Obj).Do.CONSTRUCT();
 break;
 case 1:
-fo.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+AL4_object.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
 ((C_Assign)assign_stmt.Obj.write).F_Line= stmt_line;
 ((C_Assign)assign_stmt.Obj.write).F_Work= 1;
-fo.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+AL4_object.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
 ((C_Assign)assign_stmt.Obj.write).F_Level= X_level;
 ((C_Statement)assign_stmt.Obj).Do.CONSTRUCT();
 break;
 case 2:
-fo.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+AL4_object.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
 ((C_Assign)assign_stmt.Obj.write).F_Line= stmt_line;
 ((C_Assign)assign_stmt.Obj.write).F_Work= 10;
-fo.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+AL4_object.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
 ((C_Assign)assign_stmt.Obj.write).F_Level= X_level;
 ((C_Statement)assign_stmt.Obj).Do.CONSTRUCT();
 break;
 case 3:
-fo.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+AL4_object.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
 ((C_Assign)assign_stmt.Obj.write).F_Line= stmt_line;
 ((C_Assign)assign_stmt.Obj.write).F_Work= 2;
-fo.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+AL4_object.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
 ((C_Assign)assign_stmt.Obj.write).F_Level= X_level;
 ((C_Statement)assign_stmt.Obj).Do.CONSTRUCT();
 break;
 case 4:
-fo.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+AL4_object.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
 ((C_Assign)assign_stmt.Obj.write).F_Line= stmt_line;
 ((C_Assign)assign_stmt.Obj.write).F_Work= 3;
-fo.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+AL4_object.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
 ((C_Assign)assign_stmt.Obj.write).F_Level= X_level;
 ((C_Statement)assign_stmt.Obj).Do.CONSTRUCT();
 break;
 case 5:
-fo.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+AL4_object.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
 ((C_Assign)assign_stmt.Obj.write).F_Line= stmt_line;
 ((C_Assign)assign_stmt.Obj.write).F_Work= 15;
-fo.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+AL4_object.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
 ((C_Assign)assign_stmt.Obj.write).F_Level= X_level;
 ((C_Statement)assign_stmt.Obj).Do.CONSTRUCT();
 break;
 case 6:
-fo.Object_assign_hard(ref case_stmt,C_Case.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+AL4_object.Object_assign_hard(ref case_stmt,C_Case.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
 ((C_Case)case_stmt.Obj.write).F_Line= stmt_line;
 ((C_Case)case_stmt.Obj.write).F_Work= 7;
 ((C_Case)case_stmt.Obj.write).F_Top_case= ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Symbol("top=yes");
-fo.Object_assign_weak(ref ((C_Case)case_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+AL4_object.Object_assign_weak(ref ((C_Case)case_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
 ((C_Case)case_stmt.Obj.write).F_Level= X_level;
 ((C_Statement)case_stmt.Obj).Do.CONSTRUCT();
 break;
 case 7:
-fo.Object_assign_hard(ref case_stmt,C_Case.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+AL4_object.Object_assign_hard(ref case_stmt,C_Case.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
 ((C_Case)case_stmt.Obj.write).F_Line= stmt_line;
 ((C_Case)case_stmt.Obj.write).F_Work= 8;
-fo.Object_assign_weak(ref ((C_Case)case_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+AL4_object.Object_assign_weak(ref ((C_Case)case_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
 ((C_Case)case_stmt.Obj.write).F_Level= X_level;
 ((C_Statement)case_stmt.Obj).Do.CONSTRUCT();
 break;
 case 8:
-fo.Object_assign_hard(ref case_stmt,C_Case.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+AL4_object.Object_assign_hard(ref case_stmt,C_Case.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
 ((C_Case)case_stmt.Obj.write).F_Line= stmt_line;
 ((C_Case)case_stmt.Obj.write).F_Work= 11;
-fo.Object_assign_weak(ref ((C_Case)case_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+AL4_object.Object_assign_weak(ref ((C_Case)case_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
 ((C_Case)case_stmt.Obj.write).F_Level= X_level;
 ((C_Statement)case_stmt.Obj).Do.CONSTRUCT();
 break;
 case 9:
-fo.Object_assign_hard(ref case_stmt,C_Case.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+AL4_object.Object_assign_hard(ref case_stmt,C_Case.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
 ((C_Case)case_stmt.Obj.write).F_Line= stmt_line;
 ((C_Case)case_stmt.Obj.write).F_Work= 13;
-fo.Object_assign_weak(ref ((C_Case)case_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+AL4_object.Object_assign_weak(ref ((C_Case)case_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
 ((C_Case)case_stmt.Obj.write).F_Level= X_level;
 ((C_Statement)case_stmt.Obj).Do.CONSTRUCT();
 break;
 case 10:
-fo.Object_assign_hard(ref for_stmt,C_For.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+AL4_object.Object_assign_hard(ref for_stmt,C_For.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
 ((C_For)for_stmt.Obj.write).F_Line= stmt_line;
 ((C_For)for_stmt.Obj.write).F_Work= 9;
-fo.Object_assign_weak(ref ((C_For)for_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+AL4_object.Object_assign_weak(ref ((C_For)for_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
 ((C_For)for_stmt.Obj.write).F_Level= X_level;
 ((C_Statement)for_stmt.Obj).Do.CONSTRUCT();
 break;
 case 11:
-fo.Object_assign_hard(ref for_stmt,C_For.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+AL4_object.Object_assign_hard(ref for_stmt,C_For.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
 ((C_For)for_stmt.Obj.write).F_Line= stmt_line;
 ((C_For)for_stmt.Obj.write).F_Work= 4;
-fo.Object_assign_weak(ref ((C_For)for_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+AL4_object.Object_assign_weak(ref ((C_For)for_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
 ((C_For)for_stmt.Obj.write).F_Level= X_level;
 ((C_Statement)for_stmt.Obj).Do.CONSTRUCT();
 break;
 case 12:
-fo.Object_assign_hard(ref for_stmt,C_For.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+AL4_object.Object_assign_hard(ref for_stmt,C_For.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
 ((C_For)for_stmt.Obj.write).F_Line= stmt_line;
 ((C_For)for_stmt.Obj.write).F_Work= 5;
-fo.Object_assign_weak(ref ((C_For)for_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+AL4_object.Object_assign_weak(ref ((C_For)for_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
 ((C_For)for_stmt.Obj.write).F_Level= X_level;
 ((C_Statement)for_stmt.Obj).Do.CONSTRUCT();
 break;
 case 13:
-fo.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+AL4_object.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
 ((C_Assign)assign_stmt.Obj.write).F_Line= stmt_line;
 ((C_Assign)assign_stmt.Obj.write).F_Work= 12;
-fo.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+AL4_object.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
 ((C_Assign)assign_stmt.Obj.write).F_Level= X_level;
 ((C_Statement)assign_stmt.Obj).Do.CONSTRUCT();
 native_lines.Delete_range(0,int.MaxValue);
@@ -251,8 +242,8 @@ int native_first_line=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj
 int native_line_limit=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Count();
 native_line_limit++;
 for(native_line_index=native_first_line;native_line_index<native_line_limit;native_line_index++){
-if((p.global_activity_counter=p.global_activity_counter-1)<0)
-p.check_long_operation();
+if((AL4_system.global_activity_counter=AL4_system.global_activity_counter-1)<0)
+AL4_system.check_long_operation();
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Fin();
 if(!((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Symbol("=")){
 break ;
@@ -260,21 +251,21 @@ break ;
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Skip_sp();
 native_lines.Add(C_CCC_load.M_unquote_string(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Rest_of_line()));
 }
-((C_Fun)((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj.write).F_Native_code= C_String_functions.M_Merge(sp.new_FixAStr(a_list_temps,native_lines,0,native_lines.Count-1),'\r'.ToString()+'\n'.ToString());
+((C_Fun)((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj.write).F_Native_code= C_String_functions.M_Merge(FixAStr.new_FixAStr(a_list_temps,native_lines,0,native_lines.Count-1),'\r'.ToString()+'\n'.ToString());
 break;
 case 14:
-fo.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+AL4_object.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
 ((C_Assign)assign_stmt.Obj.write).F_Line= stmt_line;
 ((C_Assign)assign_stmt.Obj.write).F_Work= 6;
-fo.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+AL4_object.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
 ((C_Assign)assign_stmt.Obj.write).F_Level= X_level;
 ((C_Statement)assign_stmt.Obj).Do.CONSTRUCT();
 break;
 case 15:
-fo.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
+AL4_object.Object_assign_hard(ref assign_stmt,C_Assign.New().Owned_by(((C_CCC_load)THIS.hard_link.Obj).F_Current_f).Obj);
 ((C_Assign)assign_stmt.Obj.write).F_Line= stmt_line;
 ((C_Assign)assign_stmt.Obj.write).F_Work= 14;
-fo.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
+AL4_object.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Function_,((C_CCC_load)THIS.hard_link.Obj).F_Current_f.Obj);
 ((C_Assign)assign_stmt.Obj.write).F_Level= X_level;
 ((C_Statement)assign_stmt.Obj).Do.CONSTRUCT();
 break;
@@ -288,7 +279,7 @@ break;
 default:
 break;
 }
-if(!c.Is_none(assign_stmt)){
+if(!AL4_system.Is_none(assign_stmt)){
 X_B.Add(assign_stmt);
 ((C_CCC_load)THIS.hard_link.Obj.write).F_statements_in_f.Add(assign_stmt);
 ((C_Assign)assign_stmt.Obj.write).F_Total_stmt= total_stmt;
@@ -299,8 +290,8 @@ int attr_first_line=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).
 int attr_line_limit=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Count();
 attr_line_limit++;
 for(attr_line_index=attr_first_line;attr_line_index<attr_line_limit;attr_line_index++){
-if((p.global_activity_counter=p.global_activity_counter-1)<0)
-p.check_long_operation();
+if((AL4_system.global_activity_counter=AL4_system.global_activity_counter-1)<0)
+AL4_system.check_long_operation();
 if(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_End_of_line()){
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Fin();
 }
@@ -314,7 +305,7 @@ attr_value=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Rest
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj.write).F_Pos= ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Last()+1;
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Fin();
 int assign_attr= -1;
-T_as assign_attr_name= keyword;
+string assign_attr_name= keyword;
 switch((assign_attr_name+'\0')[0]){
 case 'd':
 if(assign_attr_name == "dst"){
@@ -336,34 +327,34 @@ break;
 }
 switch(assign_attr){
 case 0:
-fo.Object_assign_hard(ref ((C_Assign)assign_stmt.Obj.write).F_Dest,THIS.Do.M_restore_expr(attr_value).Obj);
+AL4_object.Object_assign_hard(ref ((C_Assign)assign_stmt.Obj.write).F_Dest,THIS.Do.M_restore_expr(attr_value).Obj);
 if(((C_Expr)((C_Assign)assign_stmt.Obj).F_Dest.Obj).F_Operation==5||((C_Expr)((C_Assign)assign_stmt.Obj).F_Dest.Obj).F_Operation==7)
 ((C_Var)((C_Expr)((C_Assign)assign_stmt.Obj).F_Dest.Obj).F_Var_arg.Obj.write).F_Assigned=true;
 break;
 case 1:
-fo.Object_assign_hard(ref ((C_Assign)assign_stmt.Obj.write).F_Source,THIS.Do.M_restore_expr(attr_value).Obj);
+AL4_object.Object_assign_hard(ref ((C_Assign)assign_stmt.Obj.write).F_Source,THIS.Do.M_restore_expr(attr_value).Obj);
 break;
 case 2:
-fo.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Back_,THIS.Do.M_restore_statement(attr_value).Obj);
+AL4_object.Object_assign_weak(ref ((C_Assign)assign_stmt.Obj.write).F_Back_,THIS.Do.M_restore_statement(attr_value).Obj);
 break;
 default:
 break;
 }
 }
-}else if(!c.Is_none(for_stmt)){
+}else if(!AL4_system.Is_none(for_stmt)){
 X_B.Add(for_stmt);
 ((C_CCC_load)THIS.hard_link.Obj.write).F_statements_in_f.Add(for_stmt);
 ((C_For)for_stmt.Obj.write).F_Total_stmt= total_stmt;
 if(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Symbol("var=")){
-fo.Object_assign_hard(ref ((C_For)for_stmt.Obj.write).F_Var,THIS.Do.M_restore_var(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Rest_of_line()).Obj);
+AL4_object.Object_assign_hard(ref ((C_For)for_stmt.Obj.write).F_Var,THIS.Do.M_restore_var(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Rest_of_line()).Obj);
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj.write).F_Pos= ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Last()+1;
 }
 int attr_first_line=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).F_Line;
 int attr_line_limit=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Count();
 attr_line_limit++;
 for(attr_line_index=attr_first_line;attr_line_index<attr_line_limit;attr_line_index++){
-if((p.global_activity_counter=p.global_activity_counter-1)<0)
-p.check_long_operation();
+if((AL4_system.global_activity_counter=AL4_system.global_activity_counter-1)<0)
+AL4_system.check_long_operation();
 if(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_End_of_line()){
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Fin();
 }
@@ -377,7 +368,7 @@ attr_value=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Rest
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj.write).F_Pos= ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Last()+1;
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Fin();
 int for_attr= -1;
-T_as for_attr_name= keyword;
+string for_attr_name= keyword;
 switch((for_attr_name+'\0')[0]){
 case 'i':
 if(for_attr_name == "infinite"){
@@ -433,19 +424,19 @@ case 0:
 ((C_For)for_stmt.Obj.write).F_Infinite= true;
 break;
 case 1:
-fo.Object_assign_hard(ref ((C_For)for_stmt.Obj.write).F_Array,THIS.Do.M_restore_expr(attr_value).Obj);
+AL4_object.Object_assign_hard(ref ((C_For)for_stmt.Obj.write).F_Array,THIS.Do.M_restore_expr(attr_value).Obj);
 break;
 case 2:
-fo.Object_assign_hard(ref ((C_For)for_stmt.Obj.write).F_Range1,THIS.Do.M_restore_expr(attr_value).Obj);
+AL4_object.Object_assign_hard(ref ((C_For)for_stmt.Obj.write).F_Range1,THIS.Do.M_restore_expr(attr_value).Obj);
 break;
 case 3:
-fo.Object_assign_hard(ref ((C_For)for_stmt.Obj.write).F_Range2,THIS.Do.M_restore_expr(attr_value).Obj);
+AL4_object.Object_assign_hard(ref ((C_For)for_stmt.Obj.write).F_Range2,THIS.Do.M_restore_expr(attr_value).Obj);
 break;
 case 4:
 ((C_For)for_stmt.Obj.write).F_Downto= "yes".Equals(attr_value);
 break;
 case 5:
-fo.Object_assign_weak(ref ((C_For)for_stmt.Obj.write).F_Loop_,z.As_obj(((C_CCC_load)THIS.hard_link.Obj).F_statements_in_f.get_obj(c.Int(attr_value)),C_For.NoneObj_C_For.hard_link).Obj);
+AL4_object.Object_assign_weak(ref ((C_For)for_stmt.Obj.write).F_Loop_,AL4_system.As_obj(((C_CCC_load)THIS.hard_link.Obj).F_statements_in_f.get_obj(AL4_system.Int(attr_value)),C_For.NoneObj_C_For.hard_link).Obj);
 break;
 case 6:
 ((C_For)for_stmt.Obj.write).F_Breaked= "yes".Equals(attr_value);
@@ -466,10 +457,10 @@ default:
 break;
 }
 if(((C_For)for_stmt.Obj).F_Unroll && "unroll".Equals(keyword)){
-((C_For)for_stmt.Obj.write).F_Unroll_factor= c.Int(attr_value);
+((C_For)for_stmt.Obj.write).F_Unroll_factor= AL4_system.Int(attr_value);
 }
 }
-}else if(!c.Is_none(case_stmt)){
+}else if(!AL4_system.Is_none(case_stmt)){
 X_B.Add(case_stmt);
 ((C_CCC_load)THIS.hard_link.Obj.write).F_statements_in_f.Add(case_stmt);
 ((C_Case)case_stmt.Obj.write).F_Total_stmt= total_stmt;
@@ -477,8 +468,8 @@ int attr_first_line=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).
 int attr_line_limit=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Count();
 attr_line_limit++;
 for(attr_line_index=attr_first_line;attr_line_index<attr_line_limit;attr_line_index++){
-if((p.global_activity_counter=p.global_activity_counter-1)<0)
-p.check_long_operation();
+if((AL4_system.global_activity_counter=AL4_system.global_activity_counter-1)<0)
+AL4_system.check_long_operation();
 if(((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_End_of_line()){
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Fin();
 }
@@ -493,7 +484,7 @@ attr_value=((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Rest
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj.write).F_Pos= ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Last()+1;
 ((C_Text_parser)((C_CCC_load)THIS.hard_link.Obj).F_ccc.Obj).Do.M_Fin();
 int case_attr= -1;
-T_as case_attr_name= keyword;
+string case_attr_name= keyword;
 switch((case_attr_name+'\0')[0]){
 case 'c':
 if(case_attr_name == "cond"){
@@ -522,16 +513,16 @@ break;
 }
 switch(case_attr){
 case 0:
-fo.Object_assign_hard(ref ((C_Case)case_stmt.Obj.write).F_Condition,THIS.Do.M_restore_expr(attr_value).Obj);
+AL4_object.Object_assign_hard(ref ((C_Case)case_stmt.Obj.write).F_Condition,THIS.Do.M_restore_expr(attr_value).Obj);
 break;
 case 1:
-fo.Object_assign_hard(ref ((C_Case)case_stmt.Obj.write).F_Range1,THIS.Do.M_restore_expr(attr_value).Obj);
+AL4_object.Object_assign_hard(ref ((C_Case)case_stmt.Obj.write).F_Range1,THIS.Do.M_restore_expr(attr_value).Obj);
 break;
 case 2:
-fo.Object_assign_hard(ref ((C_Case)case_stmt.Obj.write).F_Range2,THIS.Do.M_restore_expr(attr_value).Obj);
+AL4_object.Object_assign_hard(ref ((C_Case)case_stmt.Obj.write).F_Range2,THIS.Do.M_restore_expr(attr_value).Obj);
 break;
 case 3:
-fo.Object_assign_hard(ref ((C_Case)case_stmt.Obj.write).F_Formatted,THIS.Do.M_restore_expr(attr_value).Obj);
+AL4_object.Object_assign_hard(ref ((C_Case)case_stmt.Obj.write).F_Formatted,THIS.Do.M_restore_expr(attr_value).Obj);
 break;
 case 4:
 has_values=true;
@@ -559,24 +550,24 @@ return ;
 }
 }
 catch(System.OutOfMemoryException ex){
-p.Any_exception(ex);
-if(z.Recursion_counter>1)
+AL4_system.Any_exception(ex);
+if(AL4_system.Recursion_counter>1)
 throw ;
 return ;
 }
 catch(AL4.TooDeepRecursionException ex){
-p.Any_exception(ex);
-if(z.Recursion_counter>1)
+AL4_system.Any_exception(ex);
+if(AL4_system.Recursion_counter>1)
 throw ;
 return ;
 }
 }finally{
-z.Recursion_counter--;
+AL4_system.Recursion_counter--;
 assign_stmt.Ref_dec_hard();
 case_stmt.Ref_dec_hard();
 for_stmt.Ref_dec_hard();
 native_lines.Clear();
-ay.release_temp_lists(a_list_temps);
+ArrayAny.release_temp_lists(a_list_temps);
 }
 }
 }
