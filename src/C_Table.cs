@@ -400,11 +400,11 @@ namespace AL4_project
             AL4.Ref_obj Result = C_Expr.NoneObj_C_Expr.hard_link;
             AL4.Ref_obj R_class = C_Type.NoneObj_C_Type.hard_link;
             AL4.Ref_obj R_fun = C_Fun.NoneObj_C_Fun.hard_link;
-            AL4.DynAStr ABC = new AL4.DynAStr();
+            AL4.DynAStr G_aliases = new AL4.DynAStr();
             int I = 0;
             string comment_txt = "";
             AL4.Ref_obj R_comm = C_Expr.NoneObj_C_Expr.hard_link;
-            bool L = false;
+            bool Left_or_outer = false;
             string lft_txt = "";
             string out_txt = "";
             string tab_name = "";
@@ -412,9 +412,9 @@ namespace AL4_project
             AL4.Ref_obj R_info = St_join.New();
             int Following_pos = 0;
             AL4.Ref_obj R_sql_txt = C_Expr.NoneObj_C_Expr.hard_link;
-            AL4.Ref_obj R_on1 = C_Expr.NoneObj_C_Expr.hard_link;
-            AL4.Ref_obj R_on2 = C_Expr.NoneObj_C_Expr.hard_link;
-            int Cx = 0;
+            AL4.Ref_obj R_on_cond = C_Expr.NoneObj_C_Expr.hard_link;
+            AL4.Ref_obj R_on_close = C_Expr.NoneObj_C_Expr.hard_link;
+            int From_pos = 0;
             int Up_limit = 0;
             int Go_backward_pos = 0;
 
@@ -426,10 +426,10 @@ namespace AL4_project
                 AL4.AL4_object.Object_assign_hard(ref R_class, ((C_Compiler)M_comp_of(X_Parse).Obj).F_Current_class.Obj);
                 AL4.AL4_object.Object_assign_hard(ref R_fun, ((C_Compiler)M_comp_of(X_Parse).Obj).F_Current_fun.Obj);
 
-                ABC.Delete_range(0, int.MaxValue);
-                Cx = ((C_Parser)X_Parse.Obj).F_Pos;
+                G_aliases.Delete_range(0, int.MaxValue);
+                From_pos = ((C_Parser)X_Parse.Obj).F_Pos;
                 Up_limit = ((C_Parser)X_Parse.Obj).Do.M_Last();
-                for (I = Cx; I <= Up_limit; I++)
+                for (I = From_pos; I <= Up_limit; I++)
                 {
                     if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0)
                     {
@@ -469,11 +469,11 @@ namespace AL4_project
                         continue;
                     }
 
-                    L = false;
+                    Left_or_outer = false;
                     if (((C_Parser)X_Parse.Obj).Do.M_Symbol("OUTER") == true)
                     {
                         out_txt = " OUTER ";
-                        L = true;
+                        Left_or_outer = true;
                     }
                     else
                     {
@@ -482,13 +482,13 @@ namespace AL4_project
                     if (((C_Parser)X_Parse.Obj).Do.M_Symbol("LEFT") == true)
                     {
                         lft_txt = " LEFT ";
-                        L = true;
+                        Left_or_outer = true;
                     }
                     else
                     {
                         lft_txt = "";
                     }
-                    if (L == true)
+                    if (Left_or_outer == true)
                     {
                         ((C_Parser)X_Parse.Obj).Do.M_Wait("JOIN");
                     }
@@ -508,12 +508,12 @@ namespace AL4_project
                     ((St_join)R_info.Obj.write).f_Outer = !"".Equals(out_txt); // Set if was
                     ((St_join)R_info.Obj.write).f_Name_t = tab_name;
                     ((St_join)R_info.Obj.write).f_Alias_t = ((C_Parser)X_Parse.Obj).Do.M_Ident();
-                    if (ABC.Contains(((St_join)R_info.Obj).f_Alias_t) == true)
+                    if (G_aliases.Contains(((St_join)R_info.Obj).f_Alias_t) == true)
                     {
                         ((C_Parser)X_Parse.Obj).Do.M_Err(
                             AL4.AL4_system.Localize_str[First_localize_item + 16] + ": " + ((St_join)R_info.Obj).f_Alias_t);
                     }
-                    ABC.Add(((St_join)R_info.Obj).f_Alias_t);
+                    G_aliases.Add(((St_join)R_info.Obj).f_Alias_t);
                     X_Info.Add(((AL4.Structure_any)R_info.Obj).Clone());
                     X_Join.Add(R_table);
 
@@ -524,14 +524,14 @@ namespace AL4_project
                     Following_pos = ((C_Parser)X_Parse.Obj).F_Pos;
                     AL4.AL4_object.Object_assign_hard_noincref(ref R_sql_txt, C_Expr.M_New_str(X_Parse, "\r\n" + lft_txt + out_txt + "JOIN " + ((C_Table)R_table.Obj).F_Name_actual + " " + ((St_join)R_info.Obj).f_Alias_t + " ON (").Obj);
                     ((C_Fun)R_fun.Obj).F_All_expr.Add(R_sql_txt);
-                    AL4.AL4_object.Object_assign_hard_noincref(ref R_on1, M_recognize_where(X_Parse, X_Info, X_Join).Obj);
-                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_on1);
+                    AL4.AL4_object.Object_assign_hard_noincref(ref R_on_cond, M_recognize_where(X_Parse, X_Info, X_Join).Obj);
+                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_on_cond);
                     ((C_Parser)X_Parse.Obj).Do.M_Wait(")");
-                    AL4.AL4_object.Object_assign_hard_noincref(ref R_on2, C_Expr.M_New_str(X_Parse, ")").Obj);
-                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_on2);
+                    AL4.AL4_object.Object_assign_hard_noincref(ref R_on_close, C_Expr.M_New_str(X_Parse, ")").Obj);
+                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_on_close);
                     ((C_Expr)Result.Obj.write).F_Items_.Add(R_sql_txt);
-                    ((C_Expr)Result.Obj.write).F_Items_.Add(R_on1);
-                    ((C_Expr)Result.Obj.write).F_Items_.Add(R_on2);
+                    ((C_Expr)Result.Obj.write).F_Items_.Add(R_on_cond);
+                    ((C_Expr)Result.Obj.write).F_Items_.Add(R_on_close);
                     if (((C_Table)X_Join.get_obj(X_Join.Count - 1).Obj).F_joined_table_used == false)
                     {
                         Go_backward_pos = ((C_Parser)X_Parse.Obj).F_Pos;
@@ -574,13 +574,13 @@ namespace AL4_project
             {
                 R_class.Ref_dec_hard();
                 R_fun.Ref_dec_hard();
-                ABC.Clear();
+                G_aliases.Clear();
                 R_comm.Ref_dec_hard();
                 R_table.Ref_dec_hard();
                 R_info.Ref_dec_hard();
                 R_sql_txt.Ref_dec_hard();
-                R_on1.Ref_dec_hard();
-                R_on2.Ref_dec_hard();
+                R_on_cond.Ref_dec_hard();
+                R_on_close.Ref_dec_hard();
             }
         }
 
@@ -589,18 +589,18 @@ namespace AL4_project
 
             AL4.Ref_obj Result = C_Expr.NoneObj_C_Expr.hard_link;
             AL4.Ref_obj R_fun = C_Fun.NoneObj_C_Fun.hard_link;
-            AL4.Ref_obj E = C_Expr.NoneObj_C_Expr.hard_link;
+            AL4.Ref_obj R_head = C_Expr.NoneObj_C_Expr.hard_link;
 
             try
             {
                 AL4.AL4_object.Object_assign_hard(ref R_fun, ((C_Compiler)M_comp_of(X_Parse).Obj).F_Current_fun.Obj);
-                AL4.AL4_object.Object_assign_hard_noincref(ref E, C_Expr.M_New_str(X_Parse, X_Key + " ").Obj);
-                ((C_Fun)R_fun.Obj).F_All_expr.Add(E);
+                AL4.AL4_object.Object_assign_hard_noincref(ref R_head, C_Expr.M_New_str(X_Parse, X_Key + " ").Obj);
+                ((C_Fun)R_fun.Obj).F_All_expr.Add(R_head);
 
                 AL4.AL4_object.Object_assign_hard(ref Result, C_Expr.New().Owned_by(R_fun).Obj);
                 ((C_Expr)Result.Obj.write).F_Operation = 1 /* Concat */;
                 ((C_Expr)Result.Obj.write).F_Sign = 20 /* FF */;
-                ((C_Expr)Result.Obj.write).F_Items_.Add(E);
+                ((C_Expr)Result.Obj.write).F_Items_.Add(R_head);
                 switch (X_Key)
                 {
                     case "DELETE":
@@ -634,7 +634,7 @@ namespace AL4_project
             finally
             {
                 R_fun.Ref_dec_hard();
-                E.Ref_dec_hard();
+                R_head.Ref_dec_hard();
             }
         }
 
@@ -644,7 +644,7 @@ namespace AL4_project
         public static string M_expr_info(AL4.Ref_obj X_X)
         {
             string Result = "";
-            AL4.Ref_obj X = C_Expr.NoneObj_C_Expr.hard_link;
+            AL4.Ref_obj R_item = C_Expr.NoneObj_C_Expr.hard_link;
 
             try
             {
@@ -676,17 +676,17 @@ namespace AL4_project
                 if (((C_Expr)X_X.Obj).F_Operation == 1 /* Concat */ && ((C_Expr)X_X.Obj).F_Sign == 20 /* FF */)
                 {
                     Result = Result + ", 'CONCAT', ";
-                    int Cx = ((C_Expr)X_X.Obj).F_Items_.Count;
+                    int Item_count = ((C_Expr)X_X.Obj).F_Items_.Count;
                     int I = 0;
-                    for (I = 0; I < Cx; I += 1)
+                    for (I = 0; I < Item_count; I += 1)
                     {
-                        AL4.AL4_object.Object_assign_hard(ref X, ((C_Expr)X_X.Obj).F_Items_.get_obj(I).Obj);
+                        AL4.AL4_object.Object_assign_hard(ref R_item, ((C_Expr)X_X.Obj).F_Items_.get_obj(I).Obj);
                         if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0)
                         {
                             AL4.AL4_system.check_long_operation();
                         }
 
-                        Result = Result + "{" + C_Expr.Names_E_operation[(int)((C_Expr)X.Obj).F_Operation] + ", " + ((C_Var)((C_Expr)X.Obj).F_Var_arg.Obj).F_Str_c + "} ";
+                        Result = Result + "{" + C_Expr.Names_E_operation[(int)((C_Expr)R_item.Obj).F_Operation] + ", " + ((C_Var)((C_Expr)R_item.Obj).F_Var_arg.Obj).F_Str_c + "} ";
                     }
                 }
                 return Result;
@@ -702,46 +702,46 @@ namespace AL4_project
             }
             finally
             {
-                X.Ref_dec_hard();
+                R_item.Ref_dec_hard();
             }
         }
 
         public static void M_recognize_DELETE(AL4.Ref_obj X_Parse, AL4.Ref_obj X_St)
         {
-            AL4.Ref_obj R_comp = C_Type.NoneObj_C_Type.hard_link;
+            AL4.Ref_obj R_class = C_Type.NoneObj_C_Type.hard_link;
             AL4.Ref_obj R_fun = C_Fun.NoneObj_C_Fun.hard_link;
             string SQL = "";
             string S_table_name = "";
             AL4.Ref_obj R_table = NoneObj_C_Table.hard_link;
-            string A = "";
-            AL4.DynAObjHard GHH = new AL4.DynAObjHard(NoneObj_C_Table.hard_link);
-            AL4.DynAObjHard GHA = new AL4.DynAObjHard(St_join.NoneObj_St_join.hard_link);
-            AL4.Ref_obj R_St = St_join.New();
+            string alias = "";
+            AL4.DynAObjHard G_table = new AL4.DynAObjHard(NoneObj_C_Table.hard_link);
+            AL4.DynAObjHard G_join = new AL4.DynAObjHard(St_join.NoneObj_St_join.hard_link);
+            AL4.Ref_obj R_info = St_join.New();
             AL4.Ref_obj R_join = C_Expr.NoneObj_C_Expr.hard_link;
-            AL4.Ref_obj R_i = St_join.New();
+            AL4.Ref_obj R_info_b = St_join.New();
             AL4.Ref_obj R_where = C_Expr.NoneObj_C_Expr.hard_link;
-            AL4.Ref_obj R_skip = C_Expr.NoneObj_C_Expr.hard_link;
+            AL4.Ref_obj R_cond = C_Expr.NoneObj_C_Expr.hard_link;
 
             try
             {
-                AL4.AL4_object.Object_assign_hard(ref R_comp, ((C_Compiler)M_comp_of(X_Parse).Obj).F_Current_class.Obj);
+                AL4.AL4_object.Object_assign_hard(ref R_class, ((C_Compiler)M_comp_of(X_Parse).Obj).F_Current_class.Obj);
                 AL4.AL4_object.Object_assign_hard(ref R_fun, ((C_Compiler)M_comp_of(X_Parse).Obj).F_Current_fun.Obj);
                 SQL = "DELETE";
                 ((C_Parser)X_Parse.Obj).Do.M_Symbol("FROM");
                 S_table_name = ((C_Parser)X_Parse.Obj).Do.M_Ident();
-                AL4.AL4_object.Object_assign_hard(ref R_table, ((C_Type)R_comp.Obj).Do.M_Find_table(S_table_name).Obj);
+                AL4.AL4_object.Object_assign_hard(ref R_table, ((C_Type)R_class.Obj).Do.M_Find_table(S_table_name).Obj);
                 ((C_Parser)X_Parse.Obj).Do.M_Skip_sp();
                 if (((C_Parser)X_Parse.Obj).Do.M_Next_is_letter() == true)
                 {
-                    A = ((C_Parser)X_Parse.Obj).Do.M_Ident();
+                    alias = ((C_Parser)X_Parse.Obj).Do.M_Ident();
                     if (((C_Parser)X_Parse.Obj).Do.M_Symbol(",") == true)
                     {
-                        GHH.Add(R_table);
-                        AL4.AL4_object.Object_assign_hard(ref R_St, St_join.New().Obj);
-                        ((St_join)R_St.Obj.write).f_Name_t = ((C_Table)R_table.Obj).F_Name_actual;
-                        ((St_join)R_St.Obj.write).f_Alias_t = A;
-                        GHA.Add(R_St);
-                        AL4.AL4_object.Object_assign_hard_noincref(ref R_join, M_recognize_joins(X_Parse, GHH, GHA).Obj);
+                        G_table.Add(R_table);
+                        AL4.AL4_object.Object_assign_hard(ref R_info, St_join.New().Obj);
+                        ((St_join)R_info.Obj.write).f_Name_t = ((C_Table)R_table.Obj).F_Name_actual;
+                        ((St_join)R_info.Obj.write).f_Alias_t = alias;
+                        G_join.Add(R_info);
+                        AL4.AL4_object.Object_assign_hard_noincref(ref R_join, M_recognize_joins(X_Parse, G_table, G_join).Obj);
                         ((C_Fun)R_fun.Obj).F_All_expr.Add(R_join);
                         if (((C_Expr)R_join.Obj).F_Items_.Count == 0)
                         {
@@ -751,16 +751,16 @@ namespace AL4_project
                 }
                 else
                 {
-                    GHH.Add(R_table);
-                    AL4.AL4_object.Object_assign_hard(ref R_i, St_join.New().Obj);
-                    ((St_join)R_i.Obj.write).f_Name_t = ((C_Table)R_table.Obj).F_Name_actual;
-                    ((St_join)R_i.Obj.write).f_Alias_t = "";
-                    GHA.Add(R_i);
+                    G_table.Add(R_table);
+                    AL4.AL4_object.Object_assign_hard(ref R_info_b, St_join.New().Obj);
+                    ((St_join)R_info_b.Obj.write).f_Name_t = ((C_Table)R_table.Obj).F_Name_actual;
+                    ((St_join)R_info_b.Obj.write).f_Alias_t = "";
+                    G_join.Add(R_info_b);
                     ((C_Parser)X_Parse.Obj).Do.M_Wait(",");
                 }
-                if (GHA.Count > 1)
+                if (G_join.Count > 1)
                 {
-                    SQL = SQL + " FROM " + ((C_Table)R_table.Obj).F_Name_actual + " " + A + " ";
+                    SQL = SQL + " FROM " + ((C_Table)R_table.Obj).F_Name_actual + " " + alias + " ";
                     if (AL4.AL4_system.Is_none(R_join) == false)
                     {
                         ((C_Expr)X_St.Obj.write).F_Items_.Add(R_join);
@@ -776,11 +776,11 @@ namespace AL4_project
                     AL4.AL4_object.Object_assign_hard_noincref(ref R_where, C_Expr.M_New_str(X_Parse, "\r\n" + "WHERE ").Obj);
                     ((C_Fun)R_fun.Obj).F_All_expr.Add(R_where);
                     ((C_Expr)X_St.Obj.write).F_Items_.Add(R_where);
-                    AL4.AL4_object.Object_assign_hard_noincref(ref R_skip, M_recognize_where(X_Parse, GHA, GHH).Obj);
-                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_skip);
-                    ((C_Expr)X_St.Obj.write).F_Items_.Add(R_skip);
+                    AL4.AL4_object.Object_assign_hard_noincref(ref R_cond, M_recognize_where(X_Parse, G_join, G_table).Obj);
+                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_cond);
+                    ((C_Expr)X_St.Obj.write).F_Items_.Add(R_cond);
                 }
-                if (GHH.Count <= 1 && AL4.AL4_system.Is_none(R_skip) == true)
+                if (G_table.Count <= 1 && AL4.AL4_system.Is_none(R_cond) == true)
                 {
                     ((C_Parser)X_Parse.Obj).Do.M_Err(
                         AL4.AL4_system.Localize_str[First_localize_item + 20]);
@@ -798,22 +798,22 @@ namespace AL4_project
             }
             finally
             {
-                R_comp.Ref_dec_hard();
+                R_class.Ref_dec_hard();
                 R_fun.Ref_dec_hard();
                 R_table.Ref_dec_hard();
-                GHH.Clear();
-                GHA.Clear();
-                R_St.Ref_dec_hard();
+                G_table.Clear();
+                G_join.Clear();
+                R_info.Ref_dec_hard();
                 R_join.Ref_dec_hard();
-                R_i.Ref_dec_hard();
+                R_info_b.Ref_dec_hard();
                 R_where.Ref_dec_hard();
-                R_skip.Ref_dec_hard();
+                R_cond.Ref_dec_hard();
             }
         }
         public static void M_recognize_INSERT(AL4.Ref_obj X_Parse, AL4.Ref_obj X_St)
         {
 
-            AL4.Ref_obj R_comp = C_Type.NoneObj_C_Type.hard_link;
+            AL4.Ref_obj R_class = C_Type.NoneObj_C_Type.hard_link;
             AL4.Ref_obj R_fun = C_Fun.NoneObj_C_Fun.hard_link;
             AL4.Ref_obj R_idb_ = C_Type.NoneObj_C_Type.hard_link;
             string tab_name = "";
@@ -824,44 +824,44 @@ namespace AL4_project
             AL4.Ref_obj R_var = C_Var.NoneObj_C_Var.hard_link;
             AL4.Ref_obj R_member = C_Expr.NoneObj_C_Expr.hard_link;
             AL4.Ref_obj R_sql = C_Expr.NoneObj_C_Expr.hard_link;
-            bool Was_counter = false;
-            AL4.DynAObjHard G_table = new AL4.DynAObjHard(St_join.NoneObj_St_join.hard_link);
+            bool By_object = false;
+            AL4.DynAObjHard G_join = new AL4.DynAObjHard(St_join.NoneObj_St_join.hard_link);
             AL4.Ref_obj R_info = St_join.New();
-            AL4.DynAObjHard G_ta_ = new AL4.DynAObjHard(NoneObj_C_Table.hard_link);
-            bool xx = false;
+            AL4.DynAObjHard G_table = new AL4.DynAObjHard(NoneObj_C_Table.hard_link);
+            bool Need_comma = false;
             int Cx = 0;
-            string STR = "";
+            string comment_txt = "";
             AL4.Ref_obj R_comment = C_Var.NoneObj_C_Var.hard_link;
             string exist_field = "";
             AL4.Ref_obj R_thatfield = C_Var.NoneObj_C_Var.hard_link;
-            int Jx = 0;
+            int Value_pos = 0;
             bool Variant_was = false;
-            AL4.Ref_obj R_cset = C_Expr.NoneObj_C_Expr.hard_link;
+            AL4.Ref_obj R_sql_value = C_Expr.NoneObj_C_Expr.hard_link;
             string qualifier = "";
             string field_name = "";
-            string strnam = "";
-            AL4.Ref_obj R_cn = C_Expr.NoneObj_C_Expr.hard_link;
+            string actual_name = "";
+            AL4.Ref_obj R_qualified = C_Expr.NoneObj_C_Expr.hard_link;
             AL4.Ref_obj R_val = C_Expr.NoneObj_C_Expr.hard_link;
-            AL4.Ref_obj R_fun_b = C_Fun.NoneObj_C_Fun.hard_link;
-            AL4.Ref_obj R_assignr = C_Assign.NoneObj_C_Assign.hard_link;
+            AL4.Ref_obj R_assign_fun = C_Fun.NoneObj_C_Fun.hard_link;
+            AL4.Ref_obj R_blob_assign = C_Assign.NoneObj_C_Assign.hard_link;
             int Blob_counter = 0;
             AL4.Ref_obj R_not_null = C_Var.NoneObj_C_Var.hard_link;
             string sep = "";
             AL4.Ref_obj R_name = C_Expr.NoneObj_C_Expr.hard_link;
             AL4.Ref_obj R_fin = C_Expr.NoneObj_C_Expr.hard_link;
             AL4.Ref_obj R_item = C_Expr.NoneObj_C_Expr.hard_link;
-            AL4.Ref_obj R_space = C_Expr.NoneObj_C_Expr.hard_link;
-            int Go_backward_pos = 0;
-            int Line_after_symbol = 0;
+            AL4.Ref_obj R_sep = C_Expr.NoneObj_C_Expr.hard_link;
+            int From_pos = 0;
+            int Up_limit = 0;
 
             try
             {
-                AL4.AL4_object.Object_assign_hard(ref R_comp, ((C_Compiler)M_comp_of(X_Parse).Obj).F_Current_class.Obj);
+                AL4.AL4_object.Object_assign_hard(ref R_class, ((C_Compiler)M_comp_of(X_Parse).Obj).F_Current_class.Obj);
                 AL4.AL4_object.Object_assign_hard(ref R_fun, ((C_Compiler)M_comp_of(X_Parse).Obj).F_Current_fun.Obj);
                 AL4.AL4_object.Object_assign_hard(ref R_idb_, ((C_Type)((C_Compiler)M_comp_of(X_Parse).Obj).F_Current_class.Obj).Do.M_Find_type("{DB}").Obj);
                 ((C_Parser)X_Parse.Obj).Do.M_Symbol("INTO");
                 tab_name = ((C_Parser)X_Parse.Obj).Do.M_Ident();
-                AL4.AL4_object.Object_assign_hard(ref R_table, ((C_Type)R_comp.Obj).Do.M_Find_table(tab_name).Obj);
+                AL4.AL4_object.Object_assign_hard(ref R_table, ((C_Type)R_class.Obj).Do.M_Find_table(tab_name).Obj);
 
                 C_Var Head_var = (C_Var)((C_Expr)((C_Expr)X_St.Obj).F_Items_.get_obj(0).Obj).F_Var_arg.Obj.write;
                 Head_var.F_Str_c = Head_var.F_Str_c + " INTO " + ((C_Table)R_table.Obj).F_Name_actual + " (" + "\r\n";
@@ -915,40 +915,40 @@ namespace AL4_project
                         ((C_Fun)R_fun.Obj).F_All_expr.Add(R_sql);
                         G_content.Add(R_sql);
                     }
-                    Was_counter = true;
+                    By_object = true;
                 }
                 AL4.AL4_object.Object_assign_hard(ref R_info, St_join.New().Obj);
                 ((St_join)R_info.Obj.write).f_Name_t = ((C_Table)R_table.Obj).F_Name_actual;
                 ((St_join)R_info.Obj.write).f_Alias_t = "";
-                G_table.Add(R_info);
-                G_ta_.Add(R_table);
-                xx = false;
-                Go_backward_pos = ((C_Parser)X_Parse.Obj).F_Pos;
-                Line_after_symbol = ((C_Parser)X_Parse.Obj).Do.M_Last() + 3;
-                for (Cx = Go_backward_pos; Cx <= Line_after_symbol; Cx++)
+                G_join.Add(R_info);
+                G_table.Add(R_table);
+                Need_comma = false;
+                From_pos = ((C_Parser)X_Parse.Obj).F_Pos;
+                Up_limit = ((C_Parser)X_Parse.Obj).Do.M_Last() + 3;
+                for (Cx = From_pos; Cx <= Up_limit; Cx++)
                 {
                     if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0)
                     {
                         AL4.AL4_system.check_long_operation();
                     }
-                    if (Was_counter == true)
+                    if (By_object == true)
                     {
                         break; // Exit.
                     }
-                    if (xx == true)
+                    if (Need_comma == true)
                     {
                         ((C_Parser)X_Parse.Obj).Do.M_Wait(",");
                     }
-                    xx = true;
+                    Need_comma = true;
                     if (((C_Parser)X_Parse.Obj).Do.M_End_of_line() == true)
                     {
                         ((C_Parser)X_Parse.Obj).Do.M_Fin();
                     }
                     if (((C_Parser)X_Parse.Obj).Do.M_Symbol("--") == true)
                     {
-                        STR = "\r\n" + "--" + ((C_Parser)X_Parse.Obj).Do.M_Skip_to("'");
+                        comment_txt = "\r\n" + "--" + ((C_Parser)X_Parse.Obj).Do.M_Skip_to("'");
                         ((C_Parser)X_Parse.Obj).Do.M_Wait("'");
-                        STR = STR + "'" + ((C_Parser)X_Parse.Obj).Do.M_Skip_to("'") + "'" + "\r\n";
+                        comment_txt = comment_txt + "'" + ((C_Parser)X_Parse.Obj).Do.M_Skip_to("'") + "'" + "\r\n";
                         ((C_Parser)X_Parse.Obj).Do.M_Wait("'");
                         if (((C_Parser)X_Parse.Obj).Do.M_End_of_line() == true)
                         {
@@ -958,11 +958,11 @@ namespace AL4_project
                         ((C_Var)R_comment.Obj.write).F_Line = 0;
                         ((C_Var)R_comment.Obj.write).F_Is_const = true;
                         AL4.AL4_object.Object_assign_weak(ref ((C_Var)R_comment.Obj.write).F_Type_, ((C_Compiler)((C_Parser)X_Parse.Obj).Do.M_Compiler().Obj).F_TYPE_STR.Obj);
-                        ((C_Var)R_comment.Obj.write).F_Str_c = STR;
+                        ((C_Var)R_comment.Obj.write).F_Str_c = comment_txt;
                         ((C_Var)R_comment.Obj).Do.CONSTRUCT();
                         G_field.Add(R_comment);
                         G_content.Add(C_Expr.NoneObj_C_Expr.hard_link);
-                        xx = false;
+                        Need_comma = false;
                     }
                     else
                     {
@@ -987,18 +987,18 @@ namespace AL4_project
                         }
                         G_field.Add(R_thatfield);
                         ((C_Parser)X_Parse.Obj).Do.M_Wait("=");
-                        Jx = ((C_Parser)X_Parse.Obj).F_Pos;
+                        Value_pos = ((C_Parser)X_Parse.Obj).F_Pos;
                         ((C_Parser)X_Parse.Obj).Do.M_Skip_sp();
                         Variant_was = false;
                         if (((C_Parser)X_Parse.Obj).Do.M_Symbol("SQL") == true)
                         {
                             ((C_Parser)X_Parse.Obj).Do.M_Wait("(");
-                            AL4.AL4_object.Object_assign_hard_noincref(ref R_cset,
+                            AL4.AL4_object.Object_assign_hard_noincref(ref R_sql_value,
                                 C_Expr.M_Recognize_typed(X_Parse, 3 /* String */).Obj);
-                            ((C_Fun)R_fun.Obj).F_All_expr.Add(R_cset);
-                            M_arrays_are_not_allowed(R_cset, X_Parse);
+                            ((C_Fun)R_fun.Obj).F_All_expr.Add(R_sql_value);
+                            M_arrays_are_not_allowed(R_sql_value, X_Parse);
                             ((C_Parser)X_Parse.Obj).Do.M_Wait(")");
-                            G_content.Add(R_cset);
+                            G_content.Add(R_sql_value);
                             Variant_was = true;
                         }
                         else
@@ -1006,14 +1006,14 @@ namespace AL4_project
                             if (((C_Parser)X_Parse.Obj).Do.M_Next_is_letter() == true)
                             {
                                 qualifier = ((C_Parser)X_Parse.Obj).Do.M_Ident();
-                                if (M_is_alias(qualifier, G_table) == true && ((C_Parser)X_Parse.Obj).Do.M_Symbol(".") == true)
+                                if (M_is_alias(qualifier, G_join) == true && ((C_Parser)X_Parse.Obj).Do.M_Symbol(".") == true)
                                 {
-                                    Jx = ((C_Parser)X_Parse.Obj).F_Pos;
+                                    Value_pos = ((C_Parser)X_Parse.Obj).F_Pos;
                                     field_name = ((C_Parser)X_Parse.Obj).Do.M_Ident();
-                                    strnam = ((C_Table)M_joined_table(qualifier, G_table, G_ta_).Obj).Do.M_Actual_field_name(field_name, X_Parse);
-                                    AL4.AL4_object.Object_assign_hard_noincref(ref R_cn, C_Expr.M_New_str(X_Parse, qualifier + "." + strnam).Obj);
-                                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_cn);
-                                    G_content.Add(R_cn);
+                                    actual_name = ((C_Table)M_joined_table(qualifier, G_join, G_table).Obj).Do.M_Actual_field_name(field_name, X_Parse);
+                                    AL4.AL4_object.Object_assign_hard_noincref(ref R_qualified, C_Expr.M_New_str(X_Parse, qualifier + "." + actual_name).Obj);
+                                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_qualified);
+                                    G_content.Add(R_qualified);
                                     Variant_was = true;
                                 }
                             }
@@ -1021,7 +1021,7 @@ namespace AL4_project
                         AL4.AL4_object.Object_assign_hard(ref R_val, C_Expr.NoneObj_C_Expr.hard_link.Obj);
                         if (Variant_was == false && ((C_Parser)X_Parse.Obj).Do.M_Symbol("{") == true)
                         {
-                            Jx = ((C_Parser)X_Parse.Obj).F_Pos;
+                            Value_pos = ((C_Parser)X_Parse.Obj).F_Pos;
                             AL4.AL4_object.Object_assign_hard_noincref(ref R_val, M_direct_right_value(R_thatfield, X_Parse, R_idb_).Obj);
                             ((C_Fun)R_fun.Obj).F_All_expr.Add(R_val);
                             ((C_Parser)X_Parse.Obj).Do.M_Wait("}");
@@ -1029,7 +1029,7 @@ namespace AL4_project
                         }
                         if (Variant_was == false)
                         {
-                            ((C_Parser)X_Parse.Obj.write).F_Pos = Jx;
+                            ((C_Parser)X_Parse.Obj.write).F_Pos = Value_pos;
                             AL4.AL4_object.Object_assign_hard_noincref(ref R_val, M_direct_right_value(R_thatfield, X_Parse, R_idb_).Obj);
                             ((C_Fun)R_fun.Obj).F_All_expr.Add(R_val);
                         }
@@ -1037,14 +1037,14 @@ namespace AL4_project
                         {
                             if (((C_Var)R_thatfield.Obj).F_Is_array == true)
                             {
-                                AL4.AL4_object.Object_assign_hard(ref R_fun_b, ((C_Compiler)M_comp_of(((C_Type)((C_Fun)((C_Expr)R_val.Obj).F_Fun_.Obj).Do.M_Class().Obj).F_Parse).Obj).F_Current_fun.Obj);
-                                AL4.AL4_object.Object_assign_hard(ref R_assignr, C_Assign.New().Owned_by(R_fun).Obj);
-                                AL4.AL4_object.Object_assign_hard(ref ((C_Assign)R_assignr.Obj.write).F_Source, R_val.Obj);
-                                ((C_Assign)R_assignr.Obj.write).F_Line = ((C_Parser)X_Parse.Obj).F_Line;
-                                AL4.AL4_object.Object_assign_weak(ref ((C_Assign)R_assignr.Obj.write).F_Function_, R_fun_b.Obj);
-                                ((C_Assign)R_assignr.Obj.write).F_Level = ((C_Fun)R_fun_b.Obj).F_Current_level;
-                                ((C_Statement)R_assignr.Obj).Do.CONSTRUCT();
-                                ((C_Expr)X_St.Obj.write).F_Before_assign_.Add(R_assignr);
+                                AL4.AL4_object.Object_assign_hard(ref R_assign_fun, ((C_Compiler)M_comp_of(((C_Type)((C_Fun)((C_Expr)R_val.Obj).F_Fun_.Obj).Do.M_Class().Obj).F_Parse).Obj).F_Current_fun.Obj);
+                                AL4.AL4_object.Object_assign_hard(ref R_blob_assign, C_Assign.New().Owned_by(R_fun).Obj);
+                                AL4.AL4_object.Object_assign_hard(ref ((C_Assign)R_blob_assign.Obj.write).F_Source, R_val.Obj);
+                                ((C_Assign)R_blob_assign.Obj.write).F_Line = ((C_Parser)X_Parse.Obj).F_Line;
+                                AL4.AL4_object.Object_assign_weak(ref ((C_Assign)R_blob_assign.Obj.write).F_Function_, R_assign_fun.Obj);
+                                ((C_Assign)R_blob_assign.Obj.write).F_Level = ((C_Fun)R_assign_fun.Obj).F_Current_level;
+                                ((C_Statement)R_blob_assign.Obj).Do.CONSTRUCT();
+                                ((C_Expr)X_St.Obj.write).F_Before_assign_.Add(R_blob_assign);
                                 ++Blob_counter;
                                 AL4.AL4_object.Object_assign_hard_noincref(ref R_val, C_Expr.M_New_str(X_Parse, ":blob").Obj);
                                 ((C_Fun)R_fun.Obj).F_All_expr.Add(R_val);
@@ -1118,17 +1118,17 @@ namespace AL4_project
 
                     if (AL4.AL4_system.Is_none(R_item) == false)
                     {
-                        AL4.AL4_object.Object_assign_hard_noincref(ref R_space, C_Expr.M_New_str(X_Parse, sep).Obj);
-                        ((C_Fun)R_fun.Obj).F_All_expr.Add(R_space);
-                        ((C_Expr)X_St.Obj.write).F_Items_.Add(R_space);
+                        AL4.AL4_object.Object_assign_hard_noincref(ref R_sep, C_Expr.M_New_str(X_Parse, sep).Obj);
+                        ((C_Fun)R_fun.Obj).F_All_expr.Add(R_sep);
+                        ((C_Expr)X_St.Obj.write).F_Items_.Add(R_sep);
                         ((C_Expr)X_St.Obj.write).F_Items_.Add(R_item);
                     }
                     else
                     {
-                        AL4.AL4_object.Object_assign_hard_noincref(ref R_space,
+                        AL4.AL4_object.Object_assign_hard_noincref(ref R_sep,
                             C_Expr.M_New_str(X_Parse, ((C_Var)G_field.get_obj(I).Obj).F_Str_c).Obj);
-                        ((C_Fun)R_fun.Obj).F_All_expr.Add(R_space);
-                        ((C_Expr)X_St.Obj.write).F_Items_.Add(R_space);
+                        ((C_Fun)R_fun.Obj).F_All_expr.Add(R_sep);
+                        ((C_Expr)X_St.Obj.write).F_Items_.Add(R_sep);
                     }
                     if (AL4.AL4_system.Is_none(R_item) == false)
                     {
@@ -1150,7 +1150,7 @@ namespace AL4_project
             }
             finally
             {
-                R_comp.Ref_dec_hard();
+                R_class.Ref_dec_hard();
                 R_fun.Ref_dec_hard();
                 R_idb_.Ref_dec_hard();
                 R_table.Ref_dec_hard();
@@ -1160,37 +1160,37 @@ namespace AL4_project
                 R_var.Ref_dec_hard();
                 R_member.Ref_dec_hard();
                 R_sql.Ref_dec_hard();
-                G_table.Clear();
+                G_join.Clear();
                 R_info.Ref_dec_hard();
-                G_ta_.Clear();
+                G_table.Clear();
                 R_comment.Ref_dec_hard();
                 R_thatfield.Ref_dec_hard();
-                R_cset.Ref_dec_hard();
-                R_cn.Ref_dec_hard();
+                R_sql_value.Ref_dec_hard();
+                R_qualified.Ref_dec_hard();
                 R_val.Ref_dec_hard();
-                R_fun_b.Ref_dec_hard();
-                R_assignr.Ref_dec_hard();
+                R_assign_fun.Ref_dec_hard();
+                R_blob_assign.Ref_dec_hard();
                 R_not_null.Ref_dec_hard();
                 R_name.Ref_dec_hard();
                 R_fin.Ref_dec_hard();
                 R_item.Ref_dec_hard();
-                R_space.Ref_dec_hard();
+                R_sep.Ref_dec_hard();
             }
         }
         public static void M_recognize_UPDATE(AL4.Ref_obj X_Parse, AL4.Ref_obj X_St)
         {
 
-            AL4.Ref_obj R_comp = C_Type.NoneObj_C_Type.hard_link;
+            AL4.Ref_obj R_class = C_Type.NoneObj_C_Type.hard_link;
             AL4.Ref_obj R_fun = C_Fun.NoneObj_C_Fun.hard_link;
             AL4.Ref_obj R_idb_ = C_Type.NoneObj_C_Type.hard_link;
             string tab_name = "";
             AL4.Ref_obj R_table = NoneObj_C_Table.hard_link;
-            string A = "";
-            AL4.DynAObjHard G_ta_ = new AL4.DynAObjHard(NoneObj_C_Table.hard_link);
-            AL4.DynAObjHard G_table = new AL4.DynAObjHard(St_join.NoneObj_St_join.hard_link);
+            string alias = "";
+            AL4.DynAObjHard G_table = new AL4.DynAObjHard(NoneObj_C_Table.hard_link);
+            AL4.DynAObjHard G_join = new AL4.DynAObjHard(St_join.NoneObj_St_join.hard_link);
             AL4.Ref_obj R_info = St_join.New();
             AL4.Ref_obj R_join = C_Expr.NoneObj_C_Expr.hard_link;
-            AL4.Ref_obj R_i = St_join.New();
+            AL4.Ref_obj R_info_b = St_join.New();
             AL4.Ref_obj R_from = C_Expr.NoneObj_C_Expr.hard_link;
             AL4.DynAObjHard G_field = new AL4.DynAObjHard(C_Var.NoneObj_C_Var.hard_link);
             AL4.DynAObjHard G_content = new AL4.DynAObjHard(C_Expr.NoneObj_C_Expr.hard_link);
@@ -1198,53 +1198,53 @@ namespace AL4_project
             AL4.Ref_obj R_var = C_Var.NoneObj_C_Var.hard_link;
             AL4.Ref_obj R_member = C_Expr.NoneObj_C_Expr.hard_link;
             AL4.Ref_obj R_sql = C_Expr.NoneObj_C_Expr.hard_link;
-            bool Was_counter = false;
-            bool xx = false;
+            bool By_object = false;
+            bool Need_comma = false;
             int Cx = 0;
-            string STR = "";
+            string comment_txt = "";
             AL4.Ref_obj R_comment = C_Var.NoneObj_C_Var.hard_link;
             string exist_field = "";
             AL4.Ref_obj R_thatfield = C_Var.NoneObj_C_Var.hard_link;
-            int Jx = 0;
+            int Value_pos = 0;
             bool Variant_was = false;
-            AL4.Ref_obj R_cset = C_Expr.NoneObj_C_Expr.hard_link;
+            AL4.Ref_obj R_sql_value = C_Expr.NoneObj_C_Expr.hard_link;
             string qualifier = "";
             string field_name = "";
-            string strnam = "";
-            AL4.Ref_obj R_cn = C_Expr.NoneObj_C_Expr.hard_link;
+            string actual_name = "";
+            AL4.Ref_obj R_qualified = C_Expr.NoneObj_C_Expr.hard_link;
             AL4.Ref_obj R_val = C_Expr.NoneObj_C_Expr.hard_link;
-            AL4.Ref_obj R_fun_b = C_Fun.NoneObj_C_Fun.hard_link;
-            AL4.Ref_obj R_assignr = C_Assign.NoneObj_C_Assign.hard_link;
+            AL4.Ref_obj R_assign_fun = C_Fun.NoneObj_C_Fun.hard_link;
+            AL4.Ref_obj R_blob_assign = C_Assign.NoneObj_C_Assign.hard_link;
             int Blob_counter = 0;
             string sep = "";
             AL4.Ref_obj R_name = C_Expr.NoneObj_C_Expr.hard_link;
             AL4.Ref_obj R_where = C_Expr.NoneObj_C_Expr.hard_link;
-            AL4.Ref_obj R_skip = C_Expr.NoneObj_C_Expr.hard_link;
-            int Go_backward_pos = 0;
-            int Line_after_symbol = 0;
+            AL4.Ref_obj R_cond = C_Expr.NoneObj_C_Expr.hard_link;
+            int From_pos = 0;
+            int Up_limit = 0;
 
             try
             {
-                AL4.AL4_object.Object_assign_hard(ref R_comp, ((C_Compiler)M_comp_of(X_Parse).Obj).F_Current_class.Obj);
+                AL4.AL4_object.Object_assign_hard(ref R_class, ((C_Compiler)M_comp_of(X_Parse).Obj).F_Current_class.Obj);
                 AL4.AL4_object.Object_assign_hard(ref R_fun, ((C_Compiler)M_comp_of(X_Parse).Obj).F_Current_fun.Obj);
                 AL4.AL4_object.Object_assign_hard(ref R_idb_, ((C_Type)((C_Compiler)M_comp_of(X_Parse).Obj).F_Current_class.Obj).Do.M_Find_type("{DB}").Obj);
                 tab_name = ((C_Parser)X_Parse.Obj).Do.M_Ident();
-                AL4.AL4_object.Object_assign_hard(ref R_table, ((C_Type)R_comp.Obj).Do.M_Find_table(tab_name).Obj);
+                AL4.AL4_object.Object_assign_hard(ref R_table, ((C_Type)R_class.Obj).Do.M_Find_table(tab_name).Obj);
 
                 C_Var Head_var = (C_Var)((C_Expr)((C_Expr)X_St.Obj).F_Items_.get_obj(0).Obj).F_Var_arg.Obj.write;
                 Head_var.F_Str_c = Head_var.F_Str_c + " " + ((C_Table)R_table.Obj).F_Name_actual;
                 ((C_Parser)X_Parse.Obj).Do.M_Skip_sp();
                 if (((C_Parser)X_Parse.Obj).Do.M_Next_is_letter() == true)
                 {
-                    A = ((C_Parser)X_Parse.Obj).Do.M_Ident();
+                    alias = ((C_Parser)X_Parse.Obj).Do.M_Ident();
                     if (((C_Parser)X_Parse.Obj).Do.M_Symbol(",") == true)
                     {
-                        G_ta_.Add(R_table);
+                        G_table.Add(R_table);
                         AL4.AL4_object.Object_assign_hard(ref R_info, St_join.New().Obj);
                         ((St_join)R_info.Obj.write).f_Name_t = ((C_Table)R_table.Obj).F_Name_actual;
-                        ((St_join)R_info.Obj.write).f_Alias_t = A;
-                        G_table.Add(R_info);
-                        AL4.AL4_object.Object_assign_hard_noincref(ref R_join, M_recognize_joins(X_Parse, G_ta_, G_table).Obj);
+                        ((St_join)R_info.Obj.write).f_Alias_t = alias;
+                        G_join.Add(R_info);
+                        AL4.AL4_object.Object_assign_hard_noincref(ref R_join, M_recognize_joins(X_Parse, G_table, G_join).Obj);
                         ((C_Fun)R_fun.Obj).F_All_expr.Add(R_join);
                         if (((C_Expr)R_join.Obj).F_Items_.Count == 0)
                         {
@@ -1254,17 +1254,17 @@ namespace AL4_project
                 }
                 else
                 {
-                    G_ta_.Add(R_table);
-                    AL4.AL4_object.Object_assign_hard(ref R_i, St_join.New().Obj);
-                    ((St_join)R_i.Obj.write).f_Name_t = ((C_Table)R_table.Obj).F_Name_actual;
-                    ((St_join)R_i.Obj.write).f_Alias_t = "";
-                    G_table.Add(R_i);
+                    G_table.Add(R_table);
+                    AL4.AL4_object.Object_assign_hard(ref R_info_b, St_join.New().Obj);
+                    ((St_join)R_info_b.Obj.write).f_Name_t = ((C_Table)R_table.Obj).F_Name_actual;
+                    ((St_join)R_info_b.Obj.write).f_Alias_t = "";
+                    G_join.Add(R_info_b);
                     ((C_Parser)X_Parse.Obj).Do.M_Wait(",");
                 }
-                if (G_table.Count > 1)
+                if (G_join.Count > 1)
                 {
                     AL4.AL4_object.Object_assign_hard_noincref(ref R_from,
-                        C_Expr.M_New_str(X_Parse, "\r\n" + "FROM " + ((C_Table)R_table.Obj).F_Name_actual + " " + A + " ").Obj);
+                        C_Expr.M_New_str(X_Parse, "\r\n" + "FROM " + ((C_Table)R_table.Obj).F_Name_actual + " " + alias + " ").Obj);
                     ((C_Fun)R_fun.Obj).F_All_expr.Add(R_from);
                 }
                 ((C_Var)((C_Expr)((C_Expr)X_St.Obj).F_Items_.get_obj(0).Obj).F_Var_arg.Obj.write).F_Str_c += " SET ";
@@ -1317,39 +1317,39 @@ namespace AL4_project
                         ((C_Fun)R_fun.Obj).F_All_expr.Add(R_sql);
                         G_content.Add(R_sql);
                     }
-                    Was_counter = true;
+                    By_object = true;
                 }
                 else
                 {
                     ((C_Parser)X_Parse.Obj).Do.M_Wait("SET");
                 }
-                xx = false;
-                Go_backward_pos = ((C_Parser)X_Parse.Obj).F_Pos;
-                Line_after_symbol = ((C_Parser)X_Parse.Obj).Do.M_Last() + 3;
-                for (Cx = Go_backward_pos; Cx <= Line_after_symbol; Cx++)
+                Need_comma = false;
+                From_pos = ((C_Parser)X_Parse.Obj).F_Pos;
+                Up_limit = ((C_Parser)X_Parse.Obj).Do.M_Last() + 3;
+                for (Cx = From_pos; Cx <= Up_limit; Cx++)
                 {
                     if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0)
                     {
                         AL4.AL4_system.check_long_operation();
                     }
-                    if (Was_counter == true)
+                    if (By_object == true)
                     {
                         break; // Exit.
                     }
-                    if (xx == true)
+                    if (Need_comma == true)
                     {
                         ((C_Parser)X_Parse.Obj).Do.M_Wait(",");
                     }
-                    xx = true;
+                    Need_comma = true;
                     if (((C_Parser)X_Parse.Obj).Do.M_End_of_line() == true)
                     {
                         ((C_Parser)X_Parse.Obj).Do.M_Fin();
                     }
                     if (((C_Parser)X_Parse.Obj).Do.M_Symbol("--") == true)
                     {
-                        STR = "\r\n" + "--" + ((C_Parser)X_Parse.Obj).Do.M_Skip_to("'");
+                        comment_txt = "\r\n" + "--" + ((C_Parser)X_Parse.Obj).Do.M_Skip_to("'");
                         ((C_Parser)X_Parse.Obj).Do.M_Wait("'");
-                        STR = STR + "'" + ((C_Parser)X_Parse.Obj).Do.M_Skip_to("'") + "'" + "\r\n";
+                        comment_txt = comment_txt + "'" + ((C_Parser)X_Parse.Obj).Do.M_Skip_to("'") + "'" + "\r\n";
                         ((C_Parser)X_Parse.Obj).Do.M_Wait("'");
                         if (((C_Parser)X_Parse.Obj).Do.M_End_of_line() == true)
                         {
@@ -1359,11 +1359,11 @@ namespace AL4_project
                         ((C_Var)R_comment.Obj.write).F_Line = 0;
                         ((C_Var)R_comment.Obj.write).F_Is_const = true;
                         AL4.AL4_object.Object_assign_weak(ref ((C_Var)R_comment.Obj.write).F_Type_, ((C_Compiler)((C_Parser)X_Parse.Obj).Do.M_Compiler().Obj).F_TYPE_STR.Obj);
-                        ((C_Var)R_comment.Obj.write).F_Str_c = STR;
+                        ((C_Var)R_comment.Obj.write).F_Str_c = comment_txt;
                         ((C_Var)R_comment.Obj).Do.CONSTRUCT();
                         G_field.Add(R_comment);
                         G_content.Add(C_Expr.NoneObj_C_Expr.hard_link);
-                        xx = false;
+                        Need_comma = false;
                     }
                     else
                     {
@@ -1388,18 +1388,18 @@ namespace AL4_project
                         }
                         G_field.Add(R_thatfield);
                         ((C_Parser)X_Parse.Obj).Do.M_Wait("=");
-                        Jx = ((C_Parser)X_Parse.Obj).F_Pos;
+                        Value_pos = ((C_Parser)X_Parse.Obj).F_Pos;
                         ((C_Parser)X_Parse.Obj).Do.M_Skip_sp();
                         Variant_was = false;
                         if (((C_Parser)X_Parse.Obj).Do.M_Symbol("SQL") == true)
                         {
                             ((C_Parser)X_Parse.Obj).Do.M_Wait("(");
-                            AL4.AL4_object.Object_assign_hard_noincref(ref R_cset,
+                            AL4.AL4_object.Object_assign_hard_noincref(ref R_sql_value,
                                 C_Expr.M_Recognize_typed(X_Parse, 3 /* String */).Obj);
-                            ((C_Fun)R_fun.Obj).F_All_expr.Add(R_cset);
-                            M_arrays_are_not_allowed(R_cset, X_Parse);
+                            ((C_Fun)R_fun.Obj).F_All_expr.Add(R_sql_value);
+                            M_arrays_are_not_allowed(R_sql_value, X_Parse);
                             ((C_Parser)X_Parse.Obj).Do.M_Wait(")");
-                            G_content.Add(R_cset);
+                            G_content.Add(R_sql_value);
                             Variant_was = true;
                         }
                         else
@@ -1407,14 +1407,14 @@ namespace AL4_project
                             if (((C_Parser)X_Parse.Obj).Do.M_Next_is_letter() == true)
                             {
                                 qualifier = ((C_Parser)X_Parse.Obj).Do.M_Ident();
-                                if (M_is_alias(qualifier, G_table) == true && ((C_Parser)X_Parse.Obj).Do.M_Symbol(".") == true)
+                                if (M_is_alias(qualifier, G_join) == true && ((C_Parser)X_Parse.Obj).Do.M_Symbol(".") == true)
                                 {
-                                    Jx = ((C_Parser)X_Parse.Obj).F_Pos;
+                                    Value_pos = ((C_Parser)X_Parse.Obj).F_Pos;
                                     field_name = ((C_Parser)X_Parse.Obj).Do.M_Ident();
-                                    strnam = ((C_Table)M_joined_table(qualifier, G_table, G_ta_).Obj).Do.M_Actual_field_name(field_name, X_Parse);
-                                    AL4.AL4_object.Object_assign_hard_noincref(ref R_cn, C_Expr.M_New_str(X_Parse, qualifier + "." + strnam).Obj);
-                                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_cn);
-                                    G_content.Add(R_cn);
+                                    actual_name = ((C_Table)M_joined_table(qualifier, G_join, G_table).Obj).Do.M_Actual_field_name(field_name, X_Parse);
+                                    AL4.AL4_object.Object_assign_hard_noincref(ref R_qualified, C_Expr.M_New_str(X_Parse, qualifier + "." + actual_name).Obj);
+                                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_qualified);
+                                    G_content.Add(R_qualified);
                                     Variant_was = true;
                                 }
                             }
@@ -1422,7 +1422,7 @@ namespace AL4_project
                         AL4.AL4_object.Object_assign_hard(ref R_val, C_Expr.NoneObj_C_Expr.hard_link.Obj);
                         if (Variant_was == false && ((C_Parser)X_Parse.Obj).Do.M_Symbol("{") == true)
                         {
-                            Jx = ((C_Parser)X_Parse.Obj).F_Pos;
+                            Value_pos = ((C_Parser)X_Parse.Obj).F_Pos;
                             AL4.AL4_object.Object_assign_hard_noincref(ref R_val, M_direct_right_value(R_thatfield, X_Parse, R_idb_).Obj);
                             ((C_Fun)R_fun.Obj).F_All_expr.Add(R_val);
                             ((C_Parser)X_Parse.Obj).Do.M_Wait("}");
@@ -1430,7 +1430,7 @@ namespace AL4_project
                         }
                         if (Variant_was == false)
                         {
-                            ((C_Parser)X_Parse.Obj.write).F_Pos = Jx;
+                            ((C_Parser)X_Parse.Obj.write).F_Pos = Value_pos;
                             AL4.AL4_object.Object_assign_hard_noincref(ref R_val, M_direct_right_value(R_thatfield, X_Parse, R_idb_).Obj);
                             ((C_Fun)R_fun.Obj).F_All_expr.Add(R_val);
                         }
@@ -1438,14 +1438,14 @@ namespace AL4_project
                         {
                             if (((C_Var)R_thatfield.Obj).F_Is_array == true)
                             {
-                                AL4.AL4_object.Object_assign_hard(ref R_fun_b, ((C_Compiler)M_comp_of(((C_Type)((C_Fun)((C_Expr)R_val.Obj).F_Fun_.Obj).Do.M_Class().Obj).F_Parse).Obj).F_Current_fun.Obj);
-                                AL4.AL4_object.Object_assign_hard(ref R_assignr, C_Assign.New().Owned_by(R_fun).Obj);
-                                AL4.AL4_object.Object_assign_hard(ref ((C_Assign)R_assignr.Obj.write).F_Source, R_val.Obj);
-                                ((C_Assign)R_assignr.Obj.write).F_Line = ((C_Parser)X_Parse.Obj).F_Line;
-                                AL4.AL4_object.Object_assign_weak(ref ((C_Assign)R_assignr.Obj.write).F_Function_, R_fun_b.Obj);
-                                ((C_Assign)R_assignr.Obj.write).F_Level = ((C_Fun)R_fun_b.Obj).F_Current_level;
-                                ((C_Statement)R_assignr.Obj).Do.CONSTRUCT();
-                                ((C_Expr)X_St.Obj.write).F_Before_assign_.Add(R_assignr);
+                                AL4.AL4_object.Object_assign_hard(ref R_assign_fun, ((C_Compiler)M_comp_of(((C_Type)((C_Fun)((C_Expr)R_val.Obj).F_Fun_.Obj).Do.M_Class().Obj).F_Parse).Obj).F_Current_fun.Obj);
+                                AL4.AL4_object.Object_assign_hard(ref R_blob_assign, C_Assign.New().Owned_by(R_fun).Obj);
+                                AL4.AL4_object.Object_assign_hard(ref ((C_Assign)R_blob_assign.Obj.write).F_Source, R_val.Obj);
+                                ((C_Assign)R_blob_assign.Obj.write).F_Line = ((C_Parser)X_Parse.Obj).F_Line;
+                                AL4.AL4_object.Object_assign_weak(ref ((C_Assign)R_blob_assign.Obj.write).F_Function_, R_assign_fun.Obj);
+                                ((C_Assign)R_blob_assign.Obj.write).F_Level = ((C_Fun)R_assign_fun.Obj).F_Current_level;
+                                ((C_Statement)R_blob_assign.Obj).Do.CONSTRUCT();
+                                ((C_Expr)X_St.Obj.write).F_Before_assign_.Add(R_blob_assign);
                                 ++Blob_counter;
                                 AL4.AL4_object.Object_assign_hard_noincref(ref R_val, C_Expr.M_New_str(X_Parse, ":blob").Obj);
                                 ((C_Fun)R_fun.Obj).F_All_expr.Add(R_val);
@@ -1501,11 +1501,11 @@ namespace AL4_project
                     AL4.AL4_object.Object_assign_hard_noincref(ref R_where, C_Expr.M_New_str(X_Parse, "\r\n" + "WHERE ").Obj);
                     ((C_Fun)R_fun.Obj).F_All_expr.Add(R_where);
                     ((C_Expr)X_St.Obj.write).F_Items_.Add(R_where);
-                    AL4.AL4_object.Object_assign_hard_noincref(ref R_skip, M_recognize_where(X_Parse, G_table, G_ta_).Obj);
-                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_skip);
-                    ((C_Expr)X_St.Obj.write).F_Items_.Add(R_skip);
+                    AL4.AL4_object.Object_assign_hard_noincref(ref R_cond, M_recognize_where(X_Parse, G_join, G_table).Obj);
+                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_cond);
+                    ((C_Expr)X_St.Obj.write).F_Items_.Add(R_cond);
                 }
-                if (G_ta_.Count <= 1 && AL4.AL4_system.Is_none(R_skip) == true)
+                if (G_table.Count <= 1 && AL4.AL4_system.Is_none(R_cond) == true)
                 {
                     ((C_Parser)X_Parse.Obj).Do.M_Err(
                         AL4.AL4_system.Localize_str[First_localize_item + 33]);
@@ -1523,15 +1523,15 @@ namespace AL4_project
             }
             finally
             {
-                R_comp.Ref_dec_hard();
+                R_class.Ref_dec_hard();
                 R_fun.Ref_dec_hard();
                 R_idb_.Ref_dec_hard();
                 R_table.Ref_dec_hard();
-                G_ta_.Clear();
                 G_table.Clear();
+                G_join.Clear();
                 R_info.Ref_dec_hard();
                 R_join.Ref_dec_hard();
-                R_i.Ref_dec_hard();
+                R_info_b.Ref_dec_hard();
                 R_from.Ref_dec_hard();
                 G_field.Clear();
                 G_content.Clear();
@@ -1541,14 +1541,14 @@ namespace AL4_project
                 R_sql.Ref_dec_hard();
                 R_comment.Ref_dec_hard();
                 R_thatfield.Ref_dec_hard();
-                R_cset.Ref_dec_hard();
-                R_cn.Ref_dec_hard();
+                R_sql_value.Ref_dec_hard();
+                R_qualified.Ref_dec_hard();
                 R_val.Ref_dec_hard();
-                R_fun_b.Ref_dec_hard();
-                R_assignr.Ref_dec_hard();
+                R_assign_fun.Ref_dec_hard();
+                R_blob_assign.Ref_dec_hard();
                 R_name.Ref_dec_hard();
                 R_where.Ref_dec_hard();
-                R_skip.Ref_dec_hard();
+                R_cond.Ref_dec_hard();
             }
         }
         public static void M_list_selected_expressions(AL4.Ref_obj X_Parse, AL4.Ref_obj X_St)
@@ -1561,30 +1561,30 @@ namespace AL4_project
             AL4.Ref_obj R_idb_ = C_Type.NoneObj_C_Type.hard_link;
             AL4.Ref_obj R_table = NoneObj_C_Table.hard_link;
             AL4.DynAStr G_names = new AL4.DynAStr();
-            string dred_fun = "";
-            byte Func_before_sql_pream = 0;
+            string distinct_txt = "";
+            byte Aggregate_used = 0;
             string qualifier = "";
-            string STR1 = "";
-            int At_found_at = 0;
+            string typed_name = "";
+            int Found_at = 0;
             AL4.DynAStr G_names_b = new AL4.DynAStr();
-            AL4.Ref_obj R_stringc = C_Expr.NoneObj_C_Expr.hard_link;
+            AL4.Ref_obj R_text = C_Expr.NoneObj_C_Expr.hard_link;
             bool Star_was = false;
-            AL4.Ref_obj R_assig = C_Expr.NoneObj_C_Expr.hard_link;
+            AL4.Ref_obj R_comma = C_Expr.NoneObj_C_Expr.hard_link;
             string comment_block = "";
             AL4.Ref_obj R_comment = C_Expr.NoneObj_C_Expr.hard_link;
-            string oper_call = "";
-            string qualifier_aa = "";
+            string aggregate_fun = "";
+            string qualifier_dot = "";
             AL4.Ref_obj R_agg = C_Expr.NoneObj_C_Expr.hard_link;
-            string STR = "";
+            string actual_name = "";
             bool Renamed_expr = false;
-            string STR_b = "";
-            string ST1 = "";
+            string as_suffix = "";
+            string alias_prefix = "";
             AL4.Ref_obj R_joined = NoneObj_C_Table.hard_link;
             AL4.Ref_obj R_tab = NoneObj_C_Table.hard_link;
             AL4.Ref_obj R_thatfield = C_Var.NoneObj_C_Var.hard_link;
             int Cx = 0;
-            int Go_backward_pos = 0;
-            int Line_after_symbol = 0;
+            int From_pos = 0;
+            int Up_limit = 0;
 
             try
             {
@@ -1596,8 +1596,8 @@ namespace AL4_project
                 AL4.AL4_object.Object_assign_hard(ref R_table, NoneObj_C_Table.hard_link.Obj);
                 G_names.Delete_range(0, int.MaxValue);
                 G_names_b.Delete_range(0, int.MaxValue);
-                AL4.AL4_object.Object_assign_hard(ref R_stringc, C_Expr.NoneObj_C_Expr.hard_link.Obj);
-                AL4.AL4_object.Object_assign_hard(ref R_assig, C_Expr.NoneObj_C_Expr.hard_link.Obj);
+                AL4.AL4_object.Object_assign_hard(ref R_text, C_Expr.NoneObj_C_Expr.hard_link.Obj);
+                AL4.AL4_object.Object_assign_hard(ref R_comma, C_Expr.NoneObj_C_Expr.hard_link.Obj);
                 AL4.AL4_object.Object_assign_hard(ref R_comment, C_Expr.NoneObj_C_Expr.hard_link.Obj);
                 AL4.AL4_object.Object_assign_hard(ref R_agg, C_Expr.NoneObj_C_Expr.hard_link.Obj);
                 AL4.AL4_object.Object_assign_hard(ref R_joined, NoneObj_C_Table.hard_link.Obj);
@@ -1609,9 +1609,9 @@ namespace AL4_project
                         AL4.AL4_system.check_long_operation();
                     }
 
-                    for (int Cx1 = 0, N1 = ((C_Type)((C_Table)R_tab.Obj).F_Base_.Obj).F_Field.Count; Cx1 < N1; Cx1++)
+                    for (int K = 0, N1 = ((C_Type)((C_Table)R_tab.Obj).F_Base_.Obj).F_Field.Count; K < N1; K++)
                     {
-                        AL4.AL4_object.Object_assign_hard(ref R_thatfield, ((C_Type)((C_Table)R_tab.Obj).F_Base_.Obj).F_Field.get_obj(Cx1).Obj);
+                        AL4.AL4_object.Object_assign_hard(ref R_thatfield, ((C_Type)((C_Table)R_tab.Obj).F_Base_.Obj).F_Field.get_obj(K).Obj);
                         if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0)
                         {
                             AL4.AL4_system.check_long_operation();
@@ -1622,12 +1622,12 @@ namespace AL4_project
                 }
                 if (((C_Parser)X_Parse.Obj).Do.M_Symbol("*") == true)
                 {
-                    AL4.AL4_object.Object_assign_hard_noincref(ref R_stringc, C_Expr.M_New_str(X_Parse, " * ").Obj);
-                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_stringc);
-                    ((C_Expr)X_St.Obj.write).F_Items_.Add(R_stringc);
-                    for (int Cx1 = 0, N1 = ((C_Type)((C_Table)R_table.Obj).F_Base_.Obj).F_Field.Count; Cx1 < N1; Cx1++)
+                    AL4.AL4_object.Object_assign_hard_noincref(ref R_text, C_Expr.M_New_str(X_Parse, " * ").Obj);
+                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_text);
+                    ((C_Expr)X_St.Obj.write).F_Items_.Add(R_text);
+                    for (int K = 0, N1 = ((C_Type)((C_Table)R_table.Obj).F_Base_.Obj).F_Field.Count; K < N1; K++)
                     {
-                        AL4.AL4_object.Object_assign_hard(ref R_thatfield, ((C_Type)((C_Table)R_table.Obj).F_Base_.Obj).F_Field.get_obj(Cx1).Obj);
+                        AL4.AL4_object.Object_assign_hard(ref R_thatfield, ((C_Type)((C_Table)R_table.Obj).F_Base_.Obj).F_Field.get_obj(K).Obj);
                         if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0)
                         {
                             AL4.AL4_system.check_long_operation();
@@ -1637,10 +1637,10 @@ namespace AL4_project
                     }
                     Star_was = true;
                 }
-                AL4.AL4_object.Object_assign_hard(ref R_assig, C_Expr.NoneObj_C_Expr.hard_link.Obj);
-                Go_backward_pos = ((C_Parser)X_Parse.Obj).F_Pos;
-                Line_after_symbol = ((C_Parser)X_Parse.Obj).Do.M_Last();
-                for (Cx = Go_backward_pos; Cx <= Line_after_symbol; Cx++)
+                AL4.AL4_object.Object_assign_hard(ref R_comma, C_Expr.NoneObj_C_Expr.hard_link.Obj);
+                From_pos = ((C_Parser)X_Parse.Obj).F_Pos;
+                Up_limit = ((C_Parser)X_Parse.Obj).Do.M_Last();
+                for (Cx = From_pos; Cx <= Up_limit; Cx++)
                 {
                     if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0)
                     {
@@ -1682,69 +1682,69 @@ namespace AL4_project
                     {
                         break; // Exit.
                     }
-                    if (AL4.AL4_system.Is_none(R_assig) == false)
+                    if (AL4.AL4_system.Is_none(R_comma) == false)
                     {
-                        ((C_Expr)X_St.Obj.write).F_Items_.Add(R_assig);
+                        ((C_Expr)X_St.Obj.write).F_Items_.Add(R_comma);
                     }
                     if (((C_Parser)X_Parse.Obj).Do.M_Symbol("COUNT") == true)
                     {
-                        oper_call = "COUNT";
+                        aggregate_fun = "COUNT";
                     }
                     else if (((C_Parser)X_Parse.Obj).Do.M_Symbol("MAX") == true)
                     {
-                        oper_call = "MAX";
+                        aggregate_fun = "MAX";
                     }
                     else if (((C_Parser)X_Parse.Obj).Do.M_Symbol("MIN") == true)
                     {
-                        oper_call = "MIN";
+                        aggregate_fun = "MIN";
                     }
                     else if (((C_Parser)X_Parse.Obj).Do.M_Symbol("AVG") == true)
                     {
-                        oper_call = "AVG";
+                        aggregate_fun = "AVG";
                     }
-                    if ("".Equals(oper_call) == false && ((C_Parser)X_Parse.Obj).Do.M_Symbol("(") == true)
+                    if ("".Equals(aggregate_fun) == false && ((C_Parser)X_Parse.Obj).Do.M_Symbol("(") == true)
                     {
-                        Func_before_sql_pream = 1;
+                        Aggregate_used = 1;
                         if (((C_Parser)X_Parse.Obj).Do.M_Symbol("DISTINCT") == true)
                         {
-                            dred_fun = " DISTINCT ";
+                            distinct_txt = " DISTINCT ";
                         }
                         else
                         {
-                            dred_fun = "";
+                            distinct_txt = "";
                         }
                         qualifier = "";
                         if (G_join.Count > 1)
                         {
                             qualifier = M_wait_alias(X_Parse, G_join);
                             AL4.AL4_object.Object_assign_hard(ref R_table, M_joined_table(qualifier, G_join, G_table).Obj);
-                            qualifier_aa = qualifier + ".";
+                            qualifier_dot = qualifier + ".";
                         }
                         if (((C_Parser)X_Parse.Obj).Do.M_Symbol("*") == true)
                         {
-                            AL4.AL4_object.Object_assign_hard_noincref(ref R_agg, C_Expr.M_New_str(X_Parse, oper_call + "(" + dred_fun + qualifier_aa + "*)").Obj);
+                            AL4.AL4_object.Object_assign_hard_noincref(ref R_agg, C_Expr.M_New_str(X_Parse, aggregate_fun + "(" + distinct_txt + qualifier_dot + "*)").Obj);
                             ((C_Fun)R_fun.Obj).F_All_expr.Add(R_agg);
                         }
                         else
                         {
-                            STR1 = ((C_Parser)X_Parse.Obj).Do.M_Ident();
-                            ((C_Type)((C_Table)R_table.Obj).F_Base_.Obj).Do.M_Find_field(STR1);
-                            AL4.AL4_object.Object_assign_hard_noincref(ref R_agg, C_Expr.M_New_str(X_Parse, oper_call + "(" + dred_fun + qualifier_aa + ((C_Table)R_table.Obj).Do.M_Actual_field_name(STR1, X_Parse) + ")").Obj);
+                            typed_name = ((C_Parser)X_Parse.Obj).Do.M_Ident();
+                            ((C_Type)((C_Table)R_table.Obj).F_Base_.Obj).Do.M_Find_field(typed_name);
+                            AL4.AL4_object.Object_assign_hard_noincref(ref R_agg, C_Expr.M_New_str(X_Parse, aggregate_fun + "(" + distinct_txt + qualifier_dot + ((C_Table)R_table.Obj).Do.M_Actual_field_name(typed_name, X_Parse) + ")").Obj);
                             ((C_Fun)R_fun.Obj).F_All_expr.Add(R_agg);
                         }
                         ((C_Parser)X_Parse.Obj).Do.M_Wait(")");
                         ((C_Parser)X_Parse.Obj).Do.M_Wait("AS");
                         G_names.Add(((C_Parser)X_Parse.Obj).Do.M_Ident());
-                        At_found_at = G_names.IndexOf(G_names.get_str(G_names.Count - 1));
-                        if (At_found_at >= 0 && At_found_at < G_names.Count - 1)
+                        Found_at = G_names.IndexOf(G_names.get_str(G_names.Count - 1));
+                        if (Found_at >= 0 && Found_at < G_names.Count - 1)
                         {
                             ((C_Parser)X_Parse.Obj).Do.M_Err(
                                 AL4.AL4_system.Localize_str[First_localize_item + 34] + ": " + G_names.get_str(G_names.Count - 1));
                         }
-                        if (AL4.AL4_system.Is_none(R_assig) == true)
+                        if (AL4.AL4_system.Is_none(R_comma) == true)
                         {
-                            AL4.AL4_object.Object_assign_hard_noincref(ref R_assig, C_Expr.M_New_str(X_Parse, ", ").Obj);
-                            ((C_Fun)R_fun.Obj).F_All_expr.Add(R_assig);
+                            AL4.AL4_object.Object_assign_hard_noincref(ref R_comma, C_Expr.M_New_str(X_Parse, ", ").Obj);
+                            ((C_Fun)R_fun.Obj).F_All_expr.Add(R_comma);
                         }
                         C_Var Agg_var = (C_Var)((C_Expr)R_agg.Obj).F_Var_arg.Obj.write;
                         Agg_var.F_Str_c = Agg_var.F_Str_c + " AS " + G_names.get_str(G_names.Count - 1);
@@ -1758,27 +1758,27 @@ namespace AL4_project
                     if (((C_Parser)X_Parse.Obj).Do.M_Symbol("SQL") == true)
                     {
                         ((C_Parser)X_Parse.Obj).Do.M_Wait("(");
-                        AL4.AL4_object.Object_assign_hard_noincref(ref R_stringc,
+                        AL4.AL4_object.Object_assign_hard_noincref(ref R_text,
                             C_Expr.M_Recognize_typed(X_Parse, 3 /* String */).Obj);
-                        ((C_Fun)R_fun.Obj).F_All_expr.Add(R_stringc);
-                        M_arrays_are_not_allowed(R_stringc, X_Parse);
-                        ((C_Expr)X_St.Obj.write).F_Items_.Add(R_stringc);
+                        ((C_Fun)R_fun.Obj).F_All_expr.Add(R_text);
+                        M_arrays_are_not_allowed(R_text, X_Parse);
+                        ((C_Expr)X_St.Obj.write).F_Items_.Add(R_text);
                         ((C_Parser)X_Parse.Obj).Do.M_Wait(")");
                         ((C_Parser)X_Parse.Obj).Do.M_Wait("AS");
                         G_names.Add(((C_Parser)X_Parse.Obj).Do.M_Ident());
-                        At_found_at = G_names.IndexOf(G_names.get_str(G_names.Count - 1));
-                        if (At_found_at >= 0 && At_found_at < G_names.Count - 1)
+                        Found_at = G_names.IndexOf(G_names.get_str(G_names.Count - 1));
+                        if (Found_at >= 0 && Found_at < G_names.Count - 1)
                         {
                             ((C_Parser)X_Parse.Obj).Do.M_Err(
                                 AL4.AL4_system.Localize_str[First_localize_item + 35] + ": " + G_names.get_str(G_names.Count - 1));
                         }
-                        AL4.AL4_object.Object_assign_hard_noincref(ref R_stringc, C_Expr.M_New_str(X_Parse, " AS " + G_names.get_str(G_names.Count - 1)).Obj);
-                        ((C_Fun)R_fun.Obj).F_All_expr.Add(R_stringc);
-                        ((C_Expr)X_St.Obj.write).F_Items_.Add(R_stringc);
-                        if (AL4.AL4_system.Is_none(R_assig) == true)
+                        AL4.AL4_object.Object_assign_hard_noincref(ref R_text, C_Expr.M_New_str(X_Parse, " AS " + G_names.get_str(G_names.Count - 1)).Obj);
+                        ((C_Fun)R_fun.Obj).F_All_expr.Add(R_text);
+                        ((C_Expr)X_St.Obj.write).F_Items_.Add(R_text);
+                        if (AL4.AL4_system.Is_none(R_comma) == true)
                         {
-                            AL4.AL4_object.Object_assign_hard_noincref(ref R_assig, C_Expr.M_New_str(X_Parse, ", ").Obj);
-                            ((C_Fun)R_fun.Obj).F_All_expr.Add(R_assig);
+                            AL4.AL4_object.Object_assign_hard_noincref(ref R_comma, C_Expr.M_New_str(X_Parse, ", ").Obj);
+                            ((C_Fun)R_fun.Obj).F_All_expr.Add(R_comma);
                         }
                         if (((C_Parser)X_Parse.Obj).Do.M_Symbol(",") == true)
                         {
@@ -1786,34 +1786,34 @@ namespace AL4_project
                         }
                         break; // Exit.
                     }
-                    STR = "";
+                    actual_name = "";
                     if (G_join.Count > 1)
                     {
-                        ST1 = M_wait_alias(X_Parse, G_join) + ".";
-                        AL4.AL4_object.Object_assign_hard(ref R_joined, M_joined_table(AL4.AL4_system.Substring(ST1, 0, ST1.Length - 1 - 1), G_join, G_table).Obj);
+                        alias_prefix = M_wait_alias(X_Parse, G_join) + ".";
+                        AL4.AL4_object.Object_assign_hard(ref R_joined, M_joined_table(AL4.AL4_system.Substring(alias_prefix, 0, alias_prefix.Length - 1 - 1), G_join, G_table).Obj);
                         if (((C_Parser)X_Parse.Obj).Do.M_Symbol("*") == true)
                         {
-                            STR1 = "*";
-                            STR = "*";
+                            typed_name = "*";
+                            actual_name = "*";
                         }
                         else
                         {
-                            STR1 = ((C_Parser)X_Parse.Obj).Do.M_Ident();
-                            STR = ((C_Table)R_joined.Obj).Do.M_Actual_field_name(STR1, X_Parse);
+                            typed_name = ((C_Parser)X_Parse.Obj).Do.M_Ident();
+                            actual_name = ((C_Table)R_joined.Obj).Do.M_Actual_field_name(typed_name, X_Parse);
                         }
                     }
                     else
                     {
-                        ST1 = "";
-                        STR1 = ((C_Parser)X_Parse.Obj).Do.M_Ident();
-                        STR = ((C_Table)R_table.Obj).Do.M_Actual_field_name(STR1, X_Parse);
+                        alias_prefix = "";
+                        typed_name = ((C_Parser)X_Parse.Obj).Do.M_Ident();
+                        actual_name = ((C_Table)R_table.Obj).Do.M_Actual_field_name(typed_name, X_Parse);
                     }
-                    if ("*".Equals(STR1) == false && ((C_Parser)X_Parse.Obj).Do.M_Symbol("AS") == true)
+                    if ("*".Equals(typed_name) == false && ((C_Parser)X_Parse.Obj).Do.M_Symbol("AS") == true)
                     {
                         Renamed_expr = true;
                         G_names.Add(((C_Parser)X_Parse.Obj).Do.M_Ident());
-                        At_found_at = G_names.IndexOf(G_names.get_str(G_names.Count - 1));
-                        if (At_found_at >= 0 && At_found_at < G_names.Count - 1)
+                        Found_at = G_names.IndexOf(G_names.get_str(G_names.Count - 1));
+                        if (Found_at >= 0 && Found_at < G_names.Count - 1)
                         {
                             ((C_Parser)X_Parse.Obj).Do.M_Err(
                                 AL4.AL4_system.Localize_str[First_localize_item + 36] + ": " + G_names.get_str(G_names.Count - 1));
@@ -1822,9 +1822,9 @@ namespace AL4_project
                     else
                     {
                         Renamed_expr = false;
-                        G_names.Add(STR);
+                        G_names.Add(actual_name);
                     }
-                    if ("*".Equals(STR1) == false)
+                    if ("*".Equals(typed_name) == false)
                     {
                         if (G_names.IndexOf(G_names.get_str(G_names.Count - 1)) < G_names.Count - 1)
                         {
@@ -1834,19 +1834,19 @@ namespace AL4_project
                     }
                     if (Renamed_expr == true)
                     {
-                        STR_b = " AS " + G_names.get_str(G_names.Count - 1);
+                        as_suffix = " AS " + G_names.get_str(G_names.Count - 1);
                     }
                     else
                     {
-                        STR_b = "";
+                        as_suffix = "";
                     }
-                    AL4.AL4_object.Object_assign_hard_noincref(ref R_stringc, C_Expr.M_New_str(X_Parse, ST1 + STR + STR_b).Obj);
-                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_stringc);
-                    ((C_Expr)X_St.Obj.write).F_Items_.Add(R_stringc);
-                    if (AL4.AL4_system.Is_none(R_assig) == true)
+                    AL4.AL4_object.Object_assign_hard_noincref(ref R_text, C_Expr.M_New_str(X_Parse, alias_prefix + actual_name + as_suffix).Obj);
+                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_text);
+                    ((C_Expr)X_St.Obj.write).F_Items_.Add(R_text);
+                    if (AL4.AL4_system.Is_none(R_comma) == true)
                     {
-                        AL4.AL4_object.Object_assign_hard_noincref(ref R_assig, C_Expr.M_New_str(X_Parse, ", ").Obj);
-                        ((C_Fun)R_fun.Obj).F_All_expr.Add(R_assig);
+                        AL4.AL4_object.Object_assign_hard_noincref(ref R_comma, C_Expr.M_New_str(X_Parse, ", ").Obj);
+                        ((C_Fun)R_fun.Obj).F_All_expr.Add(R_comma);
                     }
                     if (((C_Parser)X_Parse.Obj).Do.M_Symbol(",") == false)
                     {
@@ -1873,8 +1873,8 @@ namespace AL4_project
                 R_table.Ref_dec_hard();
                 G_names.Clear();
                 G_names_b.Clear();
-                R_stringc.Ref_dec_hard();
-                R_assig.Ref_dec_hard();
+                R_text.Ref_dec_hard();
+                R_comma.Ref_dec_hard();
                 R_comment.Ref_dec_hard();
                 R_agg.Ref_dec_hard();
                 R_joined.Ref_dec_hard();
@@ -1899,28 +1899,28 @@ namespace AL4_project
             AL4.DynAObjHard G_join = new AL4.DynAObjHard(St_join.NoneObj_St_join.hard_link);
             AL4.DynAObjHard G_table = new AL4.DynAObjHard(NoneObj_C_Table.hard_link);
             AL4.DynAStr G_names = new AL4.DynAStr();
-            string dred_fun = "";
-            byte Func_before_sql_pream = 0;
+            string distinct_txt = "";
+            byte Aggregate_used = 0;
             string qualifier = "";
-            string STR1 = "";
-            int At_found_at = 0;
+            string typed_name = "";
+            int Found_at = 0;
             AL4.DynAStr G_names_b = new AL4.DynAStr();
-            AL4.Ref_obj R_stringc = C_Expr.NoneObj_C_Expr.hard_link;
+            AL4.Ref_obj R_text = C_Expr.NoneObj_C_Expr.hard_link;
             bool Star_was = false;
-            AL4.Ref_obj R_assig = C_Expr.NoneObj_C_Expr.hard_link;
+            AL4.Ref_obj R_comma = C_Expr.NoneObj_C_Expr.hard_link;
             string comment_block = "";
             AL4.Ref_obj R_comment = C_Expr.NoneObj_C_Expr.hard_link;
-            string oper_call = "";
-            string qualifier_aa = "";
+            string aggregate_fun = "";
+            string qualifier_dot = "";
             AL4.Ref_obj R_agg = C_Expr.NoneObj_C_Expr.hard_link;
-            string STR = "";
+            string actual_name = "";
             bool Renamed_expr = false;
-            string STR_b = "";
-            string ST1 = "";
+            string as_suffix = "";
+            string alias_prefix = "";
             AL4.Ref_obj R_joined = NoneObj_C_Table.hard_link;
             bool List_first = false;
             string tab_name = "";
-            string A = "";
+            string alias = "";
             AL4.Ref_obj R_info = St_join.New();
             AL4.Ref_obj R_join = C_Expr.NoneObj_C_Expr.hard_link;
             AL4.Ref_obj R_info_b = St_join.New();
@@ -1932,10 +1932,10 @@ namespace AL4_project
             AL4.Ref_obj R_where = C_Expr.NoneObj_C_Expr.hard_link;
             AL4.Ref_obj R_cond = C_Expr.NoneObj_C_Expr.hard_link;
             string Group_txt = "";
-            string vdf = "";
+            string sep = "";
             AL4.DynAStr G_group = new AL4.DynAStr();
             string Order_txt = "";
-            int Cx1 = 0;
+            int Match_count = 0;
             string Field_name = "";
             string Next_ch = "";
             int Up_limit = 0;
@@ -2004,8 +2004,8 @@ namespace AL4_project
                     G_table.Delete_range(0, int.MaxValue);
                     G_names.Delete_range(0, int.MaxValue);
                     G_names_b.Delete_range(0, int.MaxValue);
-                    AL4.AL4_object.Object_assign_hard(ref R_stringc, C_Expr.NoneObj_C_Expr.hard_link.Obj);
-                    AL4.AL4_object.Object_assign_hard(ref R_assig, C_Expr.NoneObj_C_Expr.hard_link.Obj);
+                    AL4.AL4_object.Object_assign_hard(ref R_text, C_Expr.NoneObj_C_Expr.hard_link.Obj);
+                    AL4.AL4_object.Object_assign_hard(ref R_comma, C_Expr.NoneObj_C_Expr.hard_link.Obj);
                     AL4.AL4_object.Object_assign_hard(ref R_comment, C_Expr.NoneObj_C_Expr.hard_link.Obj);
                     AL4.AL4_object.Object_assign_hard(ref R_agg, C_Expr.NoneObj_C_Expr.hard_link.Obj);
                     AL4.AL4_object.Object_assign_hard(ref R_joined, NoneObj_C_Table.hard_link.Obj);
@@ -2019,13 +2019,13 @@ namespace AL4_project
                 ((C_Parser)X_Parse.Obj).Do.M_Skip_sp();
                 if (((C_Parser)X_Parse.Obj).Do.M_Next_is_letter() == true)
                 {
-                    A = ((C_Parser)X_Parse.Obj).Do.M_Ident();
+                    alias = ((C_Parser)X_Parse.Obj).Do.M_Ident();
                     if (((C_Parser)X_Parse.Obj).Do.M_Symbol(",") == true)
                     {
                         G_table.Add(R_table);
                         AL4.AL4_object.Object_assign_hard(ref R_info, St_join.New().Obj);
                         ((St_join)R_info.Obj.write).f_Name_t = ((C_Table)R_table.Obj).F_Name_actual;
-                        ((St_join)R_info.Obj.write).f_Alias_t = A;
+                        ((St_join)R_info.Obj.write).f_Alias_t = alias;
                         G_join.Add(R_info);
                         AL4.AL4_object.Object_assign_hard_noincref(ref R_join, M_recognize_joins(X_Parse, G_table, G_join).Obj);
                         ((C_Fun)R_fun.Obj).F_All_expr.Add(R_join);
@@ -2076,9 +2076,9 @@ namespace AL4_project
                 }
                 if (((C_Parser)X_Parse.Obj).Do.M_Symbol("*") == true)
                 {
-                    AL4.AL4_object.Object_assign_hard_noincref(ref R_stringc, C_Expr.M_New_str(X_Parse, " * ").Obj);
-                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_stringc);
-                    ((C_Expr)X_St.Obj.write).F_Items_.Add(R_stringc);
+                    AL4.AL4_object.Object_assign_hard_noincref(ref R_text, C_Expr.M_New_str(X_Parse, " * ").Obj);
+                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_text);
+                    ((C_Expr)X_St.Obj.write).F_Items_.Add(R_text);
                     for (int K = 0, N1 = ((C_Type)((C_Table)R_table.Obj).F_Base_.Obj).F_Field.Count; K < N1; K++)
                     {
                         AL4.AL4_object.Object_assign_hard(ref R_thatfield, ((C_Type)((C_Table)R_table.Obj).F_Base_.Obj).F_Field.get_obj(K).Obj);
@@ -2091,7 +2091,7 @@ namespace AL4_project
                     }
                     Star_was = true;
                 }
-                AL4.AL4_object.Object_assign_hard(ref R_assig, C_Expr.NoneObj_C_Expr.hard_link.Obj);
+                AL4.AL4_object.Object_assign_hard(ref R_comma, C_Expr.NoneObj_C_Expr.hard_link.Obj);
                 Cx2 = ((C_Parser)X_Parse.Obj).F_Pos;
                 Up_limit = ((C_Parser)X_Parse.Obj).Do.M_Last();
                 for (; Cx2 <= Up_limit; Cx2++)
@@ -2136,36 +2136,36 @@ namespace AL4_project
                     {
                         break; // Exit.
                     }
-                    if (AL4.AL4_system.Is_none(R_assig) == false)
+                    if (AL4.AL4_system.Is_none(R_comma) == false)
                     {
-                        ((C_Expr)X_St.Obj.write).F_Items_.Add(R_assig);
+                        ((C_Expr)X_St.Obj.write).F_Items_.Add(R_comma);
                     }
                     if (((C_Parser)X_Parse.Obj).Do.M_Symbol("COUNT") == true)
                     {
-                        oper_call = "COUNT";
+                        aggregate_fun = "COUNT";
                     }
                     else if (((C_Parser)X_Parse.Obj).Do.M_Symbol("MAX") == true)
                     {
-                        oper_call = "MAX";
+                        aggregate_fun = "MAX";
                     }
                     else if (((C_Parser)X_Parse.Obj).Do.M_Symbol("MIN") == true)
                     {
-                        oper_call = "MIN";
+                        aggregate_fun = "MIN";
                     }
                     else if (((C_Parser)X_Parse.Obj).Do.M_Symbol("AVG") == true)
                     {
-                        oper_call = "AVG";
+                        aggregate_fun = "AVG";
                     }
-                    if ("".Equals(oper_call) == false && ((C_Parser)X_Parse.Obj).Do.M_Symbol("(") == true)
+                    if ("".Equals(aggregate_fun) == false && ((C_Parser)X_Parse.Obj).Do.M_Symbol("(") == true)
                     {
-                        Func_before_sql_pream = 1;
+                        Aggregate_used = 1;
                         if (((C_Parser)X_Parse.Obj).Do.M_Symbol("DISTINCT") == true)
                         {
-                            dred_fun = " DISTINCT ";
+                            distinct_txt = " DISTINCT ";
                         }
                         else
                         {
-                            dred_fun = "";
+                            distinct_txt = "";
                         }
                         qualifier = "";
                         AL4.AL4_object.Object_assign_hard(ref R_joined, R_table.Obj);
@@ -2173,32 +2173,32 @@ namespace AL4_project
                         {
                             qualifier = M_wait_alias(X_Parse, G_join);
                             AL4.AL4_object.Object_assign_hard(ref R_joined, M_joined_table(qualifier, G_join, G_table).Obj);
-                            qualifier_aa = qualifier + ".";
+                            qualifier_dot = qualifier + ".";
                         }
                         if (((C_Parser)X_Parse.Obj).Do.M_Symbol("*") == true)
                         {
-                            AL4.AL4_object.Object_assign_hard_noincref(ref R_agg, C_Expr.M_New_str(X_Parse, oper_call + "(" + dred_fun + qualifier_aa + "*)").Obj);
+                            AL4.AL4_object.Object_assign_hard_noincref(ref R_agg, C_Expr.M_New_str(X_Parse, aggregate_fun + "(" + distinct_txt + qualifier_dot + "*)").Obj);
                             ((C_Fun)R_fun.Obj).F_All_expr.Add(R_agg);
                         }
                         else
                         {
-                            STR1 = ((C_Parser)X_Parse.Obj).Do.M_Ident();
-                            ((C_Type)((C_Table)R_joined.Obj).F_Base_.Obj).Do.M_Find_field(STR1);
-                            AL4.AL4_object.Object_assign_hard_noincref(ref R_agg, C_Expr.M_New_str(X_Parse, oper_call + "(" + dred_fun + qualifier_aa + ((C_Table)R_joined.Obj).Do.M_Actual_field_name(STR1, X_Parse) + ")").Obj);
+                            typed_name = ((C_Parser)X_Parse.Obj).Do.M_Ident();
+                            ((C_Type)((C_Table)R_joined.Obj).F_Base_.Obj).Do.M_Find_field(typed_name);
+                            AL4.AL4_object.Object_assign_hard_noincref(ref R_agg, C_Expr.M_New_str(X_Parse, aggregate_fun + "(" + distinct_txt + qualifier_dot + ((C_Table)R_joined.Obj).Do.M_Actual_field_name(typed_name, X_Parse) + ")").Obj);
                             ((C_Fun)R_fun.Obj).F_All_expr.Add(R_agg);
                         }
                         ((C_Parser)X_Parse.Obj).Do.M_Wait(")");
                         ((C_Parser)X_Parse.Obj).Do.M_Wait("AS");
                         G_names.Add(((C_Parser)X_Parse.Obj).Do.M_Ident());
-                        At_found_at = G_names.IndexOf(G_names.get_str(G_names.Count - 1));
-                        if (At_found_at >= 0 && At_found_at < G_names.Count - 1)
+                        Found_at = G_names.IndexOf(G_names.get_str(G_names.Count - 1));
+                        if (Found_at >= 0 && Found_at < G_names.Count - 1)
                         {
                             ((C_Parser)X_Parse.Obj).Do.M_Err("Duplicating selected value name: " + G_names.get_str(G_names.Count - 1));
                         }
-                        if (AL4.AL4_system.Is_none(R_assig) == true)
+                        if (AL4.AL4_system.Is_none(R_comma) == true)
                         {
-                            AL4.AL4_object.Object_assign_hard_noincref(ref R_assig, C_Expr.M_New_str(X_Parse, ", ").Obj);
-                            ((C_Fun)R_fun.Obj).F_All_expr.Add(R_assig);
+                            AL4.AL4_object.Object_assign_hard_noincref(ref R_comma, C_Expr.M_New_str(X_Parse, ", ").Obj);
+                            ((C_Fun)R_fun.Obj).F_All_expr.Add(R_comma);
                         }
                         C_Var Agg_var = (C_Var)((C_Expr)R_agg.Obj).F_Var_arg.Obj.write;
                         Agg_var.F_Str_c = Agg_var.F_Str_c + " AS " + G_names.get_str(G_names.Count - 1);
@@ -2212,26 +2212,26 @@ namespace AL4_project
                     if (((C_Parser)X_Parse.Obj).Do.M_Symbol("SQL") == true)
                     {
                         ((C_Parser)X_Parse.Obj).Do.M_Wait("(");
-                        AL4.AL4_object.Object_assign_hard_noincref(ref R_stringc,
+                        AL4.AL4_object.Object_assign_hard_noincref(ref R_text,
                             C_Expr.M_Recognize_typed(X_Parse, 3 /* String */).Obj);
-                        ((C_Fun)R_fun.Obj).F_All_expr.Add(R_stringc);
-                        M_arrays_are_not_allowed(R_stringc, X_Parse);
-                        ((C_Expr)X_St.Obj.write).F_Items_.Add(R_stringc);
+                        ((C_Fun)R_fun.Obj).F_All_expr.Add(R_text);
+                        M_arrays_are_not_allowed(R_text, X_Parse);
+                        ((C_Expr)X_St.Obj.write).F_Items_.Add(R_text);
                         ((C_Parser)X_Parse.Obj).Do.M_Wait(")");
                         ((C_Parser)X_Parse.Obj).Do.M_Wait("AS");
                         G_names.Add(((C_Parser)X_Parse.Obj).Do.M_Ident());
-                        At_found_at = G_names.IndexOf(G_names.get_str(G_names.Count - 1));
-                        if (At_found_at >= 0 && At_found_at < G_names.Count - 1)
+                        Found_at = G_names.IndexOf(G_names.get_str(G_names.Count - 1));
+                        if (Found_at >= 0 && Found_at < G_names.Count - 1)
                         {
                             ((C_Parser)X_Parse.Obj).Do.M_Err("Duplicating selected value name: " + G_names.get_str(G_names.Count - 1));
                         }
-                        AL4.AL4_object.Object_assign_hard_noincref(ref R_stringc, C_Expr.M_New_str(X_Parse, " AS " + G_names.get_str(G_names.Count - 1)).Obj);
-                        ((C_Fun)R_fun.Obj).F_All_expr.Add(R_stringc);
-                        ((C_Expr)X_St.Obj.write).F_Items_.Add(R_stringc);
-                        if (AL4.AL4_system.Is_none(R_assig) == true)
+                        AL4.AL4_object.Object_assign_hard_noincref(ref R_text, C_Expr.M_New_str(X_Parse, " AS " + G_names.get_str(G_names.Count - 1)).Obj);
+                        ((C_Fun)R_fun.Obj).F_All_expr.Add(R_text);
+                        ((C_Expr)X_St.Obj.write).F_Items_.Add(R_text);
+                        if (AL4.AL4_system.Is_none(R_comma) == true)
                         {
-                            AL4.AL4_object.Object_assign_hard_noincref(ref R_assig, C_Expr.M_New_str(X_Parse, ", ").Obj);
-                            ((C_Fun)R_fun.Obj).F_All_expr.Add(R_assig);
+                            AL4.AL4_object.Object_assign_hard_noincref(ref R_comma, C_Expr.M_New_str(X_Parse, ", ").Obj);
+                            ((C_Fun)R_fun.Obj).F_All_expr.Add(R_comma);
                         }
                         if (((C_Parser)X_Parse.Obj).Do.M_Symbol(",") == true)
                         {
@@ -2239,34 +2239,34 @@ namespace AL4_project
                         }
                         break; // Exit.
                     }
-                    STR = "";
+                    actual_name = "";
                     if (G_join.Count > 1)
                     {
-                        ST1 = M_wait_alias(X_Parse, G_join) + ".";
-                        AL4.AL4_object.Object_assign_hard(ref R_joined, M_joined_table(AL4.AL4_system.Substring(ST1, 0, ST1.Length - 1 - 1), G_join, G_table).Obj);
+                        alias_prefix = M_wait_alias(X_Parse, G_join) + ".";
+                        AL4.AL4_object.Object_assign_hard(ref R_joined, M_joined_table(AL4.AL4_system.Substring(alias_prefix, 0, alias_prefix.Length - 1 - 1), G_join, G_table).Obj);
                         if (((C_Parser)X_Parse.Obj).Do.M_Symbol("*") == true)
                         {
-                            STR1 = "*";
-                            STR = "*";
+                            typed_name = "*";
+                            actual_name = "*";
                         }
                         else
                         {
-                            STR1 = ((C_Parser)X_Parse.Obj).Do.M_Ident();
-                            STR = ((C_Table)R_joined.Obj).Do.M_Actual_field_name(STR1, X_Parse);
+                            typed_name = ((C_Parser)X_Parse.Obj).Do.M_Ident();
+                            actual_name = ((C_Table)R_joined.Obj).Do.M_Actual_field_name(typed_name, X_Parse);
                         }
                     }
                     else
                     {
-                        ST1 = "";
-                        STR1 = ((C_Parser)X_Parse.Obj).Do.M_Ident();
-                        STR = ((C_Table)R_table.Obj).Do.M_Actual_field_name(STR1, X_Parse);
+                        alias_prefix = "";
+                        typed_name = ((C_Parser)X_Parse.Obj).Do.M_Ident();
+                        actual_name = ((C_Table)R_table.Obj).Do.M_Actual_field_name(typed_name, X_Parse);
                     }
-                    if ("*".Equals(STR1) == false && ((C_Parser)X_Parse.Obj).Do.M_Symbol("AS") == true)
+                    if ("*".Equals(typed_name) == false && ((C_Parser)X_Parse.Obj).Do.M_Symbol("AS") == true)
                     {
                         Renamed_expr = true;
                         G_names.Add(((C_Parser)X_Parse.Obj).Do.M_Ident());
-                        At_found_at = G_names.IndexOf(G_names.get_str(G_names.Count - 1));
-                        if (At_found_at >= 0 && At_found_at < G_names.Count - 1)
+                        Found_at = G_names.IndexOf(G_names.get_str(G_names.Count - 1));
+                        if (Found_at >= 0 && Found_at < G_names.Count - 1)
                         {
                             ((C_Parser)X_Parse.Obj).Do.M_Err("Duplicating selected value name: " + G_names.get_str(G_names.Count - 1));
                         }
@@ -2274,27 +2274,27 @@ namespace AL4_project
                     else
                     {
                         Renamed_expr = false;
-                        G_names.Add(STR);
+                        G_names.Add(actual_name);
                     }
-                    if ("*".Equals(STR1) == false && G_names.IndexOf(G_names.get_str(G_names.Count - 1)) < G_names.Count - 1)
+                    if ("*".Equals(typed_name) == false && G_names.IndexOf(G_names.get_str(G_names.Count - 1)) < G_names.Count - 1)
                     {
                         ((C_Parser)X_Parse.Obj).Do.M_Err("Field " + G_names.get_str(G_names.Count - 1) + " was already selected at least once, use AS name qualifier to rename output field name");
                     }
                     if (Renamed_expr == true)
                     {
-                        STR_b = " AS " + G_names.get_str(G_names.Count - 1);
+                        as_suffix = " AS " + G_names.get_str(G_names.Count - 1);
                     }
                     else
                     {
-                        STR_b = "";
+                        as_suffix = "";
                     }
-                    AL4.AL4_object.Object_assign_hard_noincref(ref R_stringc, C_Expr.M_New_str(X_Parse, ST1 + STR + STR_b).Obj);
-                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_stringc);
-                    ((C_Expr)X_St.Obj.write).F_Items_.Add(R_stringc);
-                    if (AL4.AL4_system.Is_none(R_assig) == true)
+                    AL4.AL4_object.Object_assign_hard_noincref(ref R_text, C_Expr.M_New_str(X_Parse, alias_prefix + actual_name + as_suffix).Obj);
+                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_text);
+                    ((C_Expr)X_St.Obj.write).F_Items_.Add(R_text);
+                    if (AL4.AL4_system.Is_none(R_comma) == true)
                     {
-                        AL4.AL4_object.Object_assign_hard_noincref(ref R_assig, C_Expr.M_New_str(X_Parse, ", ").Obj);
-                        ((C_Fun)R_fun.Obj).F_All_expr.Add(R_assig);
+                        AL4.AL4_object.Object_assign_hard_noincref(ref R_comma, C_Expr.M_New_str(X_Parse, ", ").Obj);
+                        ((C_Fun)R_fun.Obj).F_All_expr.Add(R_comma);
                     }
                     if (((C_Parser)X_Parse.Obj).Do.M_Symbol(",") == false)
                     {
@@ -2308,10 +2308,10 @@ namespace AL4_project
                     ((C_Parser)X_Parse.Obj.write).F_Pos = After_pos;
                     ((C_Parser)X_Parse.Obj.write).F_Line = After_line;
                 }
-                AL4.AL4_object.Object_assign_hard_noincref(ref R_stringc,
-                    C_Expr.M_New_str(X_Parse, "\r\n" + "FROM " + ((C_Table)R_table.Obj).F_Name_actual + " " + A + " ").Obj);
-                ((C_Fun)R_fun.Obj).F_All_expr.Add(R_stringc);
-                ((C_Expr)X_St.Obj.write).F_Items_.Add(R_stringc);
+                AL4.AL4_object.Object_assign_hard_noincref(ref R_text,
+                    C_Expr.M_New_str(X_Parse, "\r\n" + "FROM " + ((C_Table)R_table.Obj).F_Name_actual + " " + alias + " ").Obj);
+                ((C_Fun)R_fun.Obj).F_All_expr.Add(R_text);
+                ((C_Expr)X_St.Obj.write).F_Items_.Add(R_text);
                 if (AL4.AL4_system.Is_none(R_join) == false)
                 {
                     ((C_Expr)X_St.Obj.write).F_Items_.Add(R_join);
@@ -2336,7 +2336,7 @@ namespace AL4_project
                     ((C_Parser)X_Parse.Obj).Do.M_Wait("BY");
                     ((C_Parser)X_Parse.Obj).Do.M_Wait("(");
                     Group_txt = "\r\n" + "GROUP BY ";
-                    vdf = "";
+                    sep = "";
                     Cx2 = ((C_Parser)X_Parse.Obj).F_Pos;
                     Up_limit = ((C_Parser)X_Parse.Obj).Do.M_Last();
                     for (; Cx2 <= Up_limit; Cx2++)
@@ -2346,24 +2346,24 @@ namespace AL4_project
                             AL4.AL4_system.check_long_operation();
                         }
 
-                        STR1 = ((C_Parser)X_Parse.Obj).Do.M_Ident();
-                        if (G_names.Contains(STR1) == false)
+                        typed_name = ((C_Parser)X_Parse.Obj).Do.M_Ident();
+                        if (G_names.Contains(typed_name) == false)
                         {
                             ((C_Parser)X_Parse.Obj).Do.M_Err(
-                                AL4.AL4_system.Localize_str[First_localize_item + 40] + " " + STR1 + " " + AL4.AL4_system.Localize_str[First_localize_item + 41]);
+                                AL4.AL4_system.Localize_str[First_localize_item + 40] + " " + typed_name + " " + AL4.AL4_system.Localize_str[First_localize_item + 41]);
                         }
-                        Group_txt = Group_txt + vdf + STR1;
-                        G_group.Add(STR1);
-                        vdf = ", ";
+                        Group_txt = Group_txt + sep + typed_name;
+                        G_group.Add(typed_name);
+                        sep = ", ";
                         if (((C_Parser)X_Parse.Obj).Do.M_Symbol(",") == false)
                         {
                             break; // Exit.
                         }
                     }
                     ((C_Parser)X_Parse.Obj).Do.M_Wait(")");
-                    AL4.AL4_object.Object_assign_hard_noincref(ref R_stringc, C_Expr.M_New_str(X_Parse, Group_txt).Obj);
-                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_stringc);
-                    ((C_Expr)X_St.Obj.write).F_Items_.Add(R_stringc);
+                    AL4.AL4_object.Object_assign_hard_noincref(ref R_text, C_Expr.M_New_str(X_Parse, Group_txt).Obj);
+                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_text);
+                    ((C_Expr)X_St.Obj.write).F_Items_.Add(R_text);
                     if (((C_Parser)X_Parse.Obj).Do.M_Symbol(",") == true)
                     {
                         if (((C_Parser)X_Parse.Obj).Do.M_Next_symbol("ORDER") == false)
@@ -2381,7 +2381,7 @@ namespace AL4_project
                     ((C_Parser)X_Parse.Obj).Do.M_Wait("BY");
                     ((C_Parser)X_Parse.Obj).Do.M_Wait("(");
                     Order_txt = "\r\n" + "ORDER BY ";
-                    vdf = "";
+                    sep = "";
                     Cx2 = ((C_Parser)X_Parse.Obj).F_Pos;
                     Up_limit = ((C_Parser)X_Parse.Obj).Do.M_Last();
                     for (; Cx2 <= Up_limit; Cx2++)
@@ -2391,23 +2391,23 @@ namespace AL4_project
                             AL4.AL4_system.check_long_operation();
                         }
 
-                        STR1 = ((C_Parser)X_Parse.Obj).Do.M_Ident();
+                        typed_name = ((C_Parser)X_Parse.Obj).Do.M_Ident();
                         if (((C_Parser)X_Parse.Obj).Do.M_Symbol(".") == true)
                         {
                             ((C_Parser)X_Parse.Obj).Do.M_Err(
                                 AL4.AL4_system.Localize_str[First_localize_item + 43]);
                         }
-                        if (G_group.Contains(STR1) == true)
+                        if (G_group.Contains(typed_name) == true)
                         {
                             ((C_Parser)X_Parse.Obj).Do.M_Err(
                                 AL4.AL4_system.Localize_str[First_localize_item + 44]);
                         }
-                        if (G_names.Contains(STR1) == false && G_names.Contains("*") == false)
+                        if (G_names.Contains(typed_name) == false && G_names.Contains("*") == false)
                         {
                             ((C_Parser)X_Parse.Obj).Do.M_Err(
-                                AL4.AL4_system.Localize_str[First_localize_item + 45] + " " + STR1 + " " + AL4.AL4_system.Localize_str[First_localize_item + 46]);
+                                AL4.AL4_system.Localize_str[First_localize_item + 45] + " " + typed_name + " " + AL4.AL4_system.Localize_str[First_localize_item + 46]);
                         }
-                        Cx1 = 0;
+                        Match_count = 0;
                         for (int K = 0, N = G_names_b.Count; K < N; K++)
                         {
                             Field_name = G_names_b.get_str(K);
@@ -2416,32 +2416,32 @@ namespace AL4_project
                                 AL4.AL4_system.check_long_operation();
                             }
 
-                            if (C_String_functions.M_Lower(STR1).Equals(C_String_functions.M_Lower(Field_name)) == true)
+                            if (C_String_functions.M_Lower(typed_name).Equals(C_String_functions.M_Lower(Field_name)) == true)
                             {
-                                Cx1 += 1;
+                                Match_count += 1;
                             }
                         }
-                        if (Cx1 > 1)
+                        if (Match_count > 1)
                         {
                             ((C_Parser)X_Parse.Obj).Do.M_Err(
                                 AL4.AL4_system.Localize_str[First_localize_item + 47] +
-                                ": " + STR1);
+                                ": " + typed_name);
                         }
-                        Order_txt = Order_txt + vdf + STR1;
+                        Order_txt = Order_txt + sep + typed_name;
                         if (((C_Parser)X_Parse.Obj).Do.M_Symbol("DESC") == true || ((C_Parser)X_Parse.Obj).Do.M_Symbol("DESCENDANT") == true)
                         {
                             Order_txt = Order_txt + " DESC";
                         }
-                        vdf = ", ";
+                        sep = ", ";
                         if (((C_Parser)X_Parse.Obj).Do.M_Symbol(",") == false)
                         {
                             break; // Exit.
                         }
                     }
                     ((C_Parser)X_Parse.Obj).Do.M_Wait(")");
-                    AL4.AL4_object.Object_assign_hard_noincref(ref R_stringc, C_Expr.M_New_str(X_Parse, Order_txt).Obj);
-                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_stringc);
-                    ((C_Expr)X_St.Obj.write).F_Items_.Add(R_stringc);
+                    AL4.AL4_object.Object_assign_hard_noincref(ref R_text, C_Expr.M_New_str(X_Parse, Order_txt).Obj);
+                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_text);
+                    ((C_Expr)X_St.Obj.write).F_Items_.Add(R_text);
                 }
             }
             catch (System.OutOfMemoryException e)
@@ -2466,8 +2466,8 @@ namespace AL4_project
                 G_table.Clear();
                 G_names.Clear();
                 G_names_b.Clear();
-                R_stringc.Ref_dec_hard();
-                R_assig.Ref_dec_hard();
+                R_text.Ref_dec_hard();
+                R_comma.Ref_dec_hard();
                 R_comment.Ref_dec_hard();
                 R_agg.Ref_dec_hard();
                 R_joined.Ref_dec_hard();
@@ -2575,11 +2575,11 @@ namespace AL4_project
             AL4.Ref_obj Result = C_Expr.NoneObj_C_Expr.hard_link;
             AL4.Ref_obj R_fun = C_Fun.NoneObj_C_Fun.hard_link;
             int At_pos = 0;
-            AL4.Ref_obj XR = C_Expr.NoneObj_C_Expr.hard_link;
-            AL4.Ref_obj R_typeb_1 = C_Type.NoneObj_C_Type.hard_link;
-            int Bp = 0;
-            int Ep = 0;
-            int Bp_1 = 0;
+            AL4.Ref_obj R_value = C_Expr.NoneObj_C_Expr.hard_link;
+            AL4.Ref_obj R_type = C_Type.NoneObj_C_Type.hard_link;
+            int Saved_pos_blob = 0;
+            int Saved_pos_real = 0;
+            int Saved_pos_date = 0;
 
             try
             {
@@ -2587,56 +2587,56 @@ namespace AL4_project
                 At_pos = ((C_Parser)X_Parse.Obj).F_Pos;
                 if (((C_Type)((C_Var)X_R.Obj).F_Type_.Obj).F_Kind == 7 /* Obj */)
                 {
-                    AL4.AL4_object.Object_assign_hard_noincref(ref XR, C_Expr.M_Recognize(X_Parse).Obj);
-                    ((C_Fun)R_fun.Obj).F_All_expr.Add(XR);
-                    AL4.AL4_object.Object_assign_hard(ref R_typeb_1, ((C_Expr)XR.Obj).Do.M_Type_expr().Obj);
-                    if (((C_Type)R_typeb_1.Obj).F_Kind != 7 /* Obj */ || ((C_Type)R_typeb_1.Obj).F_Names.Contains("{date_time}") == false)
+                    AL4.AL4_object.Object_assign_hard_noincref(ref R_value, C_Expr.M_Recognize(X_Parse).Obj);
+                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_value);
+                    AL4.AL4_object.Object_assign_hard(ref R_type, ((C_Expr)R_value.Obj).Do.M_Type_expr().Obj);
+                    if (((C_Type)R_type.Obj).F_Kind != 7 /* Obj */ || ((C_Type)R_type.Obj).F_Names.Contains("{date_time}") == false)
                     {
-                        Bp_1 = ((C_Parser)X_Parse.Obj).F_Pos;
+                        Saved_pos_date = ((C_Parser)X_Parse.Obj).F_Pos;
                         try
                         {
                             ((C_Parser)X_Parse.Obj.write).F_Pos = At_pos;
                             ((C_Parser)X_Parse.Obj).Do.M_Err(
                                 AL4.AL4_system.Localize_str[First_localize_item + 50] + " " +
-                            ((C_Type)R_typeb_1.Obj).Do.M_Whole_name() + " " + AL4.AL4_system.Localize_str[First_localize_item + 51] + ": " + ((C_Parser)X_Parse.Obj).Do.M_Next20());
+                            ((C_Type)R_type.Obj).Do.M_Whole_name() + " " + AL4.AL4_system.Localize_str[First_localize_item + 51] + ": " + ((C_Parser)X_Parse.Obj).Do.M_Next20());
                         }
                         finally
                         {
-                            ((C_Parser)X_Parse.Obj.write).F_Pos = Bp_1;
+                            ((C_Parser)X_Parse.Obj.write).F_Pos = Saved_pos_date;
                         }
                     }
                 }
                 else
                 if (((C_Type)((C_Var)X_R.Obj).F_Type_.Obj).F_Kind == 2 /* Real */)
                 {
-                    AL4.AL4_object.Object_assign_hard_noincref(ref XR, C_Expr.M_Recognize(X_Parse).Obj);
-                    ((C_Fun)R_fun.Obj).F_All_expr.Add(XR);
+                    AL4.AL4_object.Object_assign_hard_noincref(ref R_value, C_Expr.M_Recognize(X_Parse).Obj);
+                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_value);
                     if (AL4.AL4_system.ArrayContains(new byte[] { 1 /* Int */, 2 /* Real */ }
-                    , ((C_Type)((C_Expr)XR.Obj).Do.M_Type_expr().Obj).F_Kind) == false)
+                    , ((C_Type)((C_Expr)R_value.Obj).Do.M_Type_expr().Obj).F_Kind) == false)
                     {
-                        Ep = ((C_Parser)X_Parse.Obj).F_Pos;
+                        Saved_pos_real = ((C_Parser)X_Parse.Obj).F_Pos;
                         try
                         {
                             ((C_Parser)X_Parse.Obj.write).F_Pos = At_pos;
                             ((C_Parser)X_Parse.Obj).Do.M_Err(
                                 AL4.AL4_system.Localize_str[First_localize_item + 52] + " " +
-                                ((C_Type)((C_Expr)XR.Obj).Do.M_Type_expr().Obj).Do.M_Whole_name() + " " + AL4.AL4_system.Localize_str[First_localize_item + 53] + ": " + ((C_Parser)X_Parse.Obj).Do.M_Next20());
+                                ((C_Type)((C_Expr)R_value.Obj).Do.M_Type_expr().Obj).Do.M_Whole_name() + " " + AL4.AL4_system.Localize_str[First_localize_item + 53] + ": " + ((C_Parser)X_Parse.Obj).Do.M_Next20());
                         }
                         finally
                         {
-                            ((C_Parser)X_Parse.Obj.write).F_Pos = Ep;
+                            ((C_Parser)X_Parse.Obj.write).F_Pos = Saved_pos_real;
                         }
                     }
                 }
                 else
                 if (((C_Type)((C_Var)X_R.Obj).F_Type_.Obj).F_Kind == 6 && ((C_Var)X_R.Obj).F_Is_array == true)
                 {
-                    AL4.AL4_object.Object_assign_hard_noincref(ref XR, C_Expr.M_Recognize(X_Parse).Obj);
-                    ((C_Fun)R_fun.Obj).F_All_expr.Add(XR);
-                    AL4.AL4_object.Object_assign_hard(ref R_typeb_1, ((C_Expr)XR.Obj).Do.M_Type_expr().Obj);
-                    if (((C_Type)R_typeb_1.Obj).F_Kind != 5 || ((C_Type)R_typeb_1.Obj).F_Names.Contains("{Blob}") == false)
+                    AL4.AL4_object.Object_assign_hard_noincref(ref R_value, C_Expr.M_Recognize(X_Parse).Obj);
+                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_value);
+                    AL4.AL4_object.Object_assign_hard(ref R_type, ((C_Expr)R_value.Obj).Do.M_Type_expr().Obj);
+                    if (((C_Type)R_type.Obj).F_Kind != 5 || ((C_Type)R_type.Obj).F_Names.Contains("{Blob}") == false)
                     {
-                        Bp = ((C_Parser)X_Parse.Obj).F_Pos;
+                        Saved_pos_blob = ((C_Parser)X_Parse.Obj).F_Pos;
                         try
                         {
                             ((C_Parser)X_Parse.Obj.write).F_Pos = At_pos;
@@ -2645,7 +2645,7 @@ namespace AL4_project
                         }
                         finally
                         {
-                            ((C_Parser)X_Parse.Obj.write).F_Pos = Bp;
+                            ((C_Parser)X_Parse.Obj.write).F_Pos = Saved_pos_blob;
                         }
                     }
                 }
@@ -2653,21 +2653,21 @@ namespace AL4_project
                 if (AL4.AL4_system.ArrayContains(new byte[] { 6, 1 /* Int */ }
                 , ((C_Type)((C_Var)X_R.Obj).F_Type_.Obj).F_Kind) == true)
                 {
-                    AL4.AL4_object.Object_assign_hard_noincref(ref XR, C_Expr.M_Recognize_typed(X_Parse, 1 /* Int */).Obj);
-                    ((C_Fun)R_fun.Obj).F_All_expr.Add(XR);
+                    AL4.AL4_object.Object_assign_hard_noincref(ref R_value, C_Expr.M_Recognize_typed(X_Parse, 1 /* Int */).Obj);
+                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_value);
                 }
                 else
                 {
-                    AL4.AL4_object.Object_assign_hard_noincref(ref XR, C_Expr.M_Recognize_typed(X_Parse, ((C_Type)((C_Var)X_R.Obj).F_Type_.Obj).F_Kind).Obj);
-                    ((C_Fun)R_fun.Obj).F_All_expr.Add(XR);
+                    AL4.AL4_object.Object_assign_hard_noincref(ref R_value, C_Expr.M_Recognize_typed(X_Parse, ((C_Type)((C_Var)X_R.Obj).F_Type_.Obj).F_Kind).Obj);
+                    ((C_Fun)R_fun.Obj).F_All_expr.Add(R_value);
                 }
-                M_arrays_are_not_allowed(XR, X_Parse);
+                M_arrays_are_not_allowed(R_value, X_Parse);
                 if (((C_Var)X_R.Obj).F_Is_array == true)
                 {
-                    AL4.AL4_object.Object_assign_hard(ref Result, XR.Obj);
+                    AL4.AL4_object.Object_assign_hard(ref Result, R_value.Obj);
                     return Result;
                 }
-                AL4.AL4_object.Object_assign_hard_noincref(ref Result, M_value_to_sql_string(((C_Type)((C_Var)X_R.Obj).F_Type_.Obj).F_Kind, XR, X_Idb).Obj);
+                AL4.AL4_object.Object_assign_hard_noincref(ref Result, M_value_to_sql_string(((C_Type)((C_Var)X_R.Obj).F_Type_.Obj).F_Kind, R_value, X_Idb).Obj);
                 M_check_conversion_fun(Result, ((C_Var)X_R.Obj).F_Type_, X_Parse);
                 return Result;
             }
@@ -2683,8 +2683,8 @@ namespace AL4_project
             finally
             {
                 R_fun.Ref_dec_hard();
-                XR.Ref_dec_hard();
-                R_typeb_1.Ref_dec_hard();
+                R_value.Ref_dec_hard();
+                R_type.Ref_dec_hard();
             }
         }
 
@@ -2773,10 +2773,10 @@ namespace AL4_project
                     ((C_Table)R_table.Obj.write).F_joins.Add(((AL4.Structure_any)X_Join.get_obj(I).Obj).Clone());
                 }
                 ((C_Table)R_table.Obj).F_tables_.Clear();
-                int for_end_1 = X_Tables.Count;
-                for (int for_index_1 = 0; for_index_1 < for_end_1; for_index_1++)
+                int Table_count = X_Tables.Count;
+                for (int Table_index = 0; Table_index < Table_count; Table_index++)
                 {
-                    AL4.AL4_object.Object_assign_hard(ref R_table2, X_Tables.get_obj(for_index_1).Obj);
+                    AL4.AL4_object.Object_assign_hard(ref R_table2, X_Tables.get_obj(Table_index).Obj);
                     if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0)
                     {
                         AL4.AL4_system.check_long_operation();
@@ -2828,15 +2828,15 @@ namespace AL4_project
         {
             string Result = "";
             string Got = "";
-            int Max_work_pt = 0;
+            int Max_len = 0;
             int I = 0;
             Got = M_SQL_concat(X_E);
-            Max_work_pt = Got.Length;
-            if (Max_work_pt < X_Pat.Length)
+            Max_len = Got.Length;
+            if (Max_len < X_Pat.Length)
             {
-                Max_work_pt = X_Pat.Length;
+                Max_len = X_Pat.Length;
             }
-            for (I = 0; I <= Max_work_pt; I++)
+            for (I = 0; I <= Max_len; I++)
             {
                 if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0)
                 {
@@ -2864,10 +2864,10 @@ namespace AL4_project
             }
             AL4.AL4_system.Recursion_counter += 1;
             string Result = "";
-            AL4.Ref_obj R_xx = C_Expr.NoneObj_C_Expr.hard_link;
+            AL4.Ref_obj R_item = C_Expr.NoneObj_C_Expr.hard_link;
             int I = 0;
-            int Cx = 0;
-            int Doer_count = 0;
+            int Start_index = 0;
+            int End_index = 0;
             try
             {
                 if (((C_Expr)X_E.Obj).F_Operation == 11 /* Constant_expression */ || ((C_Type)((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind == 3 /* String */)
@@ -2879,57 +2879,57 @@ namespace AL4_project
                 {
                     return Result;
                 }
-                int for_end_3 = ((C_Expr)X_E.Obj).F_Items_.Count;
-                for (int for_index_3 = 0; for_index_3 < for_end_3; for_index_3++)
+                int Item_count = ((C_Expr)X_E.Obj).F_Items_.Count;
+                for (int Item_index = 0; Item_index < Item_count; Item_index++)
                 {
-                    AL4.AL4_object.Object_assign_hard(ref R_xx, ((C_Expr)X_E.Obj).F_Items_.get_obj(for_index_3).Obj);
+                    AL4.AL4_object.Object_assign_hard(ref R_item, ((C_Expr)X_E.Obj).F_Items_.get_obj(Item_index).Obj);
                     if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0)
                     {
                         AL4.AL4_system.check_long_operation();
                     }
-                    if (((C_Expr)R_xx.Obj).F_Operation == 1 /* Concat */ && ((C_Expr)R_xx.Obj).F_Sign == 20 /* FF */)
+                    if (((C_Expr)R_item.Obj).F_Operation == 1 /* Concat */ && ((C_Expr)R_item.Obj).F_Sign == 20 /* FF */)
                     {
-                        Result = Result + M_SQL_concat(R_xx);
+                        Result = Result + M_SQL_concat(R_item);
                         continue;
                     }
-                    if (((C_Expr)R_xx.Obj).F_Operation == 11 /* Constant_expression */ && ((C_Type)((C_Var)((C_Expr)R_xx.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind == 3 /* String */)
+                    if (((C_Expr)R_item.Obj).F_Operation == 11 /* Constant_expression */ && ((C_Type)((C_Var)((C_Expr)R_item.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind == 3 /* String */)
                     {
-                        Result = Result + ((C_Var)((C_Expr)R_xx.Obj).F_Var_arg.Obj).F_Str_c;
+                        Result = Result + ((C_Var)((C_Expr)R_item.Obj).F_Var_arg.Obj).F_Str_c;
                         continue;
                     }
-                    if (((C_Expr)R_xx.Obj).F_Operation == 2 /* Call_function */ && ((C_Fun)((C_Expr)R_xx.Obj).F_Fun_.Obj).F_Names.Contains("Bool_sql") == true)
+                    if (((C_Expr)R_item.Obj).F_Operation == 2 /* Call_function */ && ((C_Fun)((C_Expr)R_item.Obj).F_Fun_.Obj).F_Names.Contains("Bool_sql") == true)
                     {
-                        Result = Result + M_bool_sql(((C_Expr)R_xx.Obj).F_Items_.get_obj(0));
+                        Result = Result + M_bool_sql(((C_Expr)R_item.Obj).F_Items_.get_obj(0));
                         continue;
                     }
-                    if (((C_Expr)R_xx.Obj).F_Operation == 2 /* Call_function */ && ((C_Fun)((C_Expr)R_xx.Obj).F_Fun_.Obj).F_Names.Contains("Int_sql") == true)
+                    if (((C_Expr)R_item.Obj).F_Operation == 2 /* Call_function */ && ((C_Fun)((C_Expr)R_item.Obj).F_Fun_.Obj).F_Names.Contains("Int_sql") == true)
                     {
                         Result = Result + M_int_sql(
-                            ((C_Expr)R_xx.Obj).F_Items_.get_obj(0));
+                            ((C_Expr)R_item.Obj).F_Items_.get_obj(0));
                         continue;
                     }
-                    if (((C_Expr)R_xx.Obj).F_Operation == 2 /* Call_function */ && ((C_Fun)((C_Expr)R_xx.Obj).F_Fun_.Obj).F_Names.Contains("Real_sql") == true)
+                    if (((C_Expr)R_item.Obj).F_Operation == 2 /* Call_function */ && ((C_Fun)((C_Expr)R_item.Obj).F_Fun_.Obj).F_Names.Contains("Real_sql") == true)
                     {
-                        Result = Result + M_real_sql(((C_Expr)R_xx.Obj).F_Items_.get_obj(0));
+                        Result = Result + M_real_sql(((C_Expr)R_item.Obj).F_Items_.get_obj(0));
                         continue;
                     }
-                    if (((C_Expr)R_xx.Obj).F_Operation == 2 /* Call_function */ && ((C_Fun)((C_Expr)R_xx.Obj).F_Fun_.Obj).F_Names.Contains("Str_sql") == true)
+                    if (((C_Expr)R_item.Obj).F_Operation == 2 /* Call_function */ && ((C_Fun)((C_Expr)R_item.Obj).F_Fun_.Obj).F_Names.Contains("Str_sql") == true)
                     {
-                        Result = Result + M_str_sql(((C_Expr)R_xx.Obj).F_Items_.get_obj(0));
+                        Result = Result + M_str_sql(((C_Expr)R_item.Obj).F_Items_.get_obj(0));
                         continue;
                     }
-                    if (((C_Expr)R_xx.Obj).F_Operation == 2 /* Call_function */ && ((C_Fun)((C_Expr)R_xx.Obj).F_Fun_.Obj).F_Names.Contains("Date_sql") == true)
+                    if (((C_Expr)R_item.Obj).F_Operation == 2 /* Call_function */ && ((C_Fun)((C_Expr)R_item.Obj).F_Fun_.Obj).F_Names.Contains("Date_sql") == true)
                     {
                         Result = Result + M_date_sql(
-                            ((C_Expr)R_xx.Obj).F_Items_.get_obj(0));
+                            ((C_Expr)R_item.Obj).F_Items_.get_obj(0));
                         continue;
                     }
-                    Result = Result + "unknown:" + C_Expr.Names_E_operation[(int)((C_Expr)R_xx.Obj).F_Operation] + ";" + ((C_Fun)((C_Expr)R_xx.Obj).F_Fun_.Obj).F_Names.get_str(0) + ";" + ((C_Var)((C_Expr)R_xx.Obj).F_Var_arg.Obj).F_Str_c + " ";
+                    Result = Result + "unknown:" + C_Expr.Names_E_operation[(int)((C_Expr)R_item.Obj).F_Operation] + ";" + ((C_Fun)((C_Expr)R_item.Obj).F_Fun_.Obj).F_Names.get_str(0) + ";" + ((C_Var)((C_Expr)R_item.Obj).F_Var_arg.Obj).F_Str_c + " ";
                 }
-                Cx = Result.Length - 2;
-                Doer_count = 0;
-                --Doer_count;
-                for (I = Cx; I > Doer_count; I--)
+                Start_index = Result.Length - 2;
+                End_index = 0;
+                --End_index;
+                for (I = Start_index; I > End_index; I--)
                 {
                     if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0)
                     {
@@ -2969,7 +2969,7 @@ namespace AL4_project
             finally
             {
                 AL4.AL4_system.Recursion_counter -= 1;
-                R_xx.Ref_dec_hard();
+                R_item.Ref_dec_hard();
             }
         }
 

@@ -21,21 +21,21 @@ public virtual string M_Whole_name() {
 	return RESULT;
 }
 public virtual void M_Handle_specification(AL4.Ref_obj X_Parse) {
-	int I1 = 0; AL4.Ref_obj C_var_ = C_Var.NoneObj_C_Var.hard_link;
+	int I_step = 0; AL4.Ref_obj C_var_ = C_Var.NoneObj_C_Var.hard_link;
 	try {
 	// Processing of the specification TABLE(...)
-	int K25;
+	int I_spec;
 	// Name of the specification item
-	K25 = -1;
+	I_spec = -1;
 	string spec_name = ((C_Parser)X_Parse.Obj).Do.M_Ident();if (spec_name == "NAME")
-	 K25 = 0;
+	 I_spec = 0;
 	else if (spec_name == "COUNTER")
-	 K25 = 1;
+	 I_spec = 1;
 	else if (spec_name == "NOTNULL")
-	 K25 = 2;
+	 I_spec = 2;
 	else if (spec_name == "NAMES")
-	 K25 = 3;
-	switch (K25) {
+	 I_spec = 3;
+	switch (I_spec) {
 	 case 0: 
 			if ( ! (((C_Table)THIS.hard_link.Obj).F_Names.get_str(0)).Equals(((C_Table)THIS.hard_link.Obj).F_Name_actual) ) {
 			((C_Parser)X_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[1 + C_Table.First_localize_item]);
@@ -47,10 +47,10 @@ public virtual void M_Handle_specification(AL4.Ref_obj X_Parse) {
 			((C_Parser)X_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[2 + C_Table.First_localize_item]);
 			}
 			((C_Parser)X_Parse.Obj).Do.M_Wait("(");
-			int I2 = ((C_Parser)X_Parse.Obj).F_Pos;
-			int I3 = ((C_Parser)X_Parse.Obj).Do.M_Last();
-			I3++;
-			for (I1 = I2; I1 < I3; I1++) {
+			int I_counter_from = ((C_Parser)X_Parse.Obj).F_Pos;
+			int I_counter_end = ((C_Parser)X_Parse.Obj).Do.M_Last();
+			I_counter_end++;
+			for (I_step = I_counter_from; I_step < I_counter_end; I_step++) {
 				if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0) AL4.AL4_system.check_long_operation();
 			AL4.AL4_object.Object_assign_hard(ref C_var_, ((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).Do.M_Find_field(((C_Parser)X_Parse.Obj).Do.M_Ident()).Obj);
 			if ( ((C_Table)THIS.hard_link.Obj).F_Counter.Contains(C_var_) ) {
@@ -74,10 +74,10 @@ public virtual void M_Handle_specification(AL4.Ref_obj X_Parse) {
 			((C_Parser)X_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[7 + C_Table.First_localize_item]);
 			}
 			((C_Parser)X_Parse.Obj).Do.M_Wait("(");
-			int I4 = ((C_Parser)X_Parse.Obj).F_Pos;
-			int I5 = ((C_Parser)X_Parse.Obj).Do.M_Last();
-			I5++;
-			for (I1 = I4; I1 < I5; I1++) {
+			int I_not_null_from = ((C_Parser)X_Parse.Obj).F_Pos;
+			int I_not_null_end = ((C_Parser)X_Parse.Obj).Do.M_Last();
+			I_not_null_end++;
+			for (I_step = I_not_null_from; I_step < I_not_null_end; I_step++) {
 				if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0) AL4.AL4_system.check_long_operation();
 			AL4.AL4_object.Object_assign_hard(ref C_var_, ((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).Do.M_Find_field(((C_Parser)X_Parse.Obj).Do.M_Ident()).Obj);
 			if ( ((C_Table)THIS.hard_link.Obj).F_Not_null.Contains(C_var_) ) {
@@ -98,10 +98,10 @@ public virtual void M_Handle_specification(AL4.Ref_obj X_Parse) {
 			((C_Parser)X_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[11 + C_Table.First_localize_item]);
 			}
 			((C_Parser)X_Parse.Obj).Do.M_Wait("(");
-			int I6 = ((C_Parser)X_Parse.Obj).F_Pos;
-			int I7 = ((C_Parser)X_Parse.Obj).Do.M_Last();
-			I7++;
-			for (I1 = I6; I1 < I7; I1++) {
+			int I_names_from = ((C_Parser)X_Parse.Obj).F_Pos;
+			int I_names_end = ((C_Parser)X_Parse.Obj).Do.M_Last();
+			I_names_end++;
+			for (I_step = I_names_from; I_step < I_names_end; I_step++) {
 				if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0) AL4.AL4_system.check_long_operation();
 			AL4.AL4_object.Object_assign_hard(ref C_var_, ((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).Do.M_Find_field(((C_Parser)X_Parse.Obj).Do.M_Ident()).Obj);
 			if ( ((C_Table)THIS.hard_link.Obj).F_Renamed.Contains(C_var_) ) {
@@ -128,33 +128,33 @@ public virtual void M_Handle_specification(AL4.Ref_obj X_Parse) {
 	}
 }
 public virtual string M_Actual_field_name(string X_Name, AL4.Ref_obj X_Parse) {
-	string RESULT = ""; AL4.Ref_obj C_var_ = C_Var.NoneObj_C_Var.hard_link; string S1 = ""; AL4.Ref_obj V_actual = C_Var.NoneObj_C_Var.hard_link;
+	string RESULT = ""; AL4.Ref_obj C_var_ = C_Var.NoneObj_C_Var.hard_link; string S_name = ""; AL4.Ref_obj V_actual = C_Var.NoneObj_C_Var.hard_link;
 	try {
 	RESULT = "";
-	int I3 = ((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_Field.Count;
-	for (int I2 = 0; I2 < I3; I2++) {
-	AL4.AL4_object.Object_assign_hard(ref C_var_, ((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_Field.get_obj(I2).Obj);
+	int I_field_count = ((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_Field.Count;
+	for (int I_field = 0; I_field < I_field_count; I_field++) {
+	AL4.AL4_object.Object_assign_hard(ref C_var_, ((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_Field.get_obj(I_field).Obj);
 	if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0) AL4.AL4_system.check_long_operation();
-	int I5 = ((C_Var)C_var_.Obj).F_Names.Count;
-	for (int I4 = 0; I4 < I5; I4++) {
-	S1 = ((C_Var)C_var_.Obj).F_Names.get_str(I4);
+	int I_name_count = ((C_Var)C_var_.Obj).F_Names.Count;
+	for (int I_name = 0; I_name < I_name_count; I_name++) {
+	S_name = ((C_Var)C_var_.Obj).F_Names.get_str(I_name);
 	if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0) AL4.AL4_system.check_long_operation();
-	if ( C_String_functions.M_Upper(X_Name).Equals(C_String_functions.M_Upper(S1)) ) {
-	RESULT = S1;
+	if ( C_String_functions.M_Upper(X_Name).Equals(C_String_functions.M_Upper(S_name)) ) {
+	RESULT = S_name;
 	break;
 	}
 	}
 	if ( ! ("".Equals(RESULT)) ) {
-	int I7 = ((C_Table)THIS.hard_link.Obj).F_Renamed.Count;
-	for (int I6 = 0; I6 < I7; I6++) {
-	AL4.AL4_object.Object_assign_hard(ref V_actual, ((C_Table)THIS.hard_link.Obj).F_Renamed.get_obj(I6).Obj);
+	int I_renamed_count = ((C_Table)THIS.hard_link.Obj).F_Renamed.Count;
+	for (int I_renamed = 0; I_renamed < I_renamed_count; I_renamed++) {
+	AL4.AL4_object.Object_assign_hard(ref V_actual, ((C_Table)THIS.hard_link.Obj).F_Renamed.get_obj(I_renamed).Obj);
 	if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0) AL4.AL4_system.check_long_operation();
-	int I9 = ((C_Var)V_actual.Obj).F_Names.Count;
-	for (int I8 = 0; I8 < I9; I8++) {
-	S1 = ((C_Var)V_actual.Obj).F_Names.get_str(I8);
+	int I_renamed_name_count = ((C_Var)V_actual.Obj).F_Names.Count;
+	for (int I_renamed_name = 0; I_renamed_name < I_renamed_name_count; I_renamed_name++) {
+	S_name = ((C_Var)V_actual.Obj).F_Names.get_str(I_renamed_name);
 	if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0) AL4.AL4_system.check_long_operation();
-	if ( C_String_functions.M_Upper(RESULT).Equals(C_String_functions.M_Upper(S1)) ) {
-	RESULT = ((C_Table)THIS.hard_link.Obj).F_Actual.get_str(I6);
+	if ( C_String_functions.M_Upper(RESULT).Equals(C_String_functions.M_Upper(S_name)) ) {
+	RESULT = ((C_Table)THIS.hard_link.Obj).F_Actual.get_str(I_renamed);
 	return RESULT;
 	};
 	}
@@ -176,7 +176,7 @@ public virtual string M_Actual_field_name(string X_Name, AL4.Ref_obj X_Parse) {
 public virtual AL4.Ref_obj M_recognize_sql_condition() {
 	if (AL4.AL4_system.Recursion_counter > AL4.AL4_system.Max_recursion_deep) throw new AL4.TooDeepRecursionException();
 	AL4.AL4_system.Recursion_counter++;
-AL4.Ref_obj RESULT = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_fun = C_Fun.NoneObj_C_Fun.hard_link; int I1 = 0; string S2 = ""; AL4.Ref_obj C_expr_ = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_3 = C_Expr.NoneObj_C_Expr.hard_link; string S4 = ""; AL4.Ref_obj C_expr_5 = C_Expr.NoneObj_C_Expr.hard_link;
+AL4.Ref_obj RESULT = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_fun = C_Fun.NoneObj_C_Fun.hard_link; int I_step = 0; string S_comment = ""; AL4.Ref_obj C_expr_comment = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_condition = C_Expr.NoneObj_C_Expr.hard_link; string S_operator = ""; AL4.Ref_obj C_expr_operator = C_Expr.NoneObj_C_Expr.hard_link;
 	THIS.hard_link.Count += 2;
 	try {
 	// Expecting an logic expression
@@ -184,76 +184,76 @@ AL4.Ref_obj RESULT = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_fun = C_Fun.
 	AL4.AL4_object.Object_assign_hard(ref RESULT, C_Expr.New().Obj);
 	((C_Expr)RESULT.Obj.write).F_Operation = 1;
 	((C_Expr)RESULT.Obj.write).F_Sign = 20;
-	int I4 = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).F_Pos;
-	int I5 = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Last();
-	I5++;
-	for (I1 = I4; I1 < I5; I1++) {
+	int I_first_pos = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).F_Pos;
+	int I_loop_end = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Last();
+	I_loop_end++;
+	for (I_step = I_first_pos; I_step < I_loop_end; I_step++) {
 	if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0) AL4.AL4_system.check_long_operation();
-	AL4.AL4_object.Object_assign_hard(ref C_expr_, C_Expr.NoneObj_C_Expr.hard_link.Obj);
+	AL4.AL4_object.Object_assign_hard(ref C_expr_comment, C_Expr.NoneObj_C_Expr.hard_link.Obj);
 	// A comma on the last position in its line is skipped
 	if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol(",") && ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_End_of_line() ) {
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Fin();
 	}
 	if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("--") ) {
-	S2 = "\r\n--" + ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Skip_to("\'");
+	S_comment = "\r\n--" + ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Skip_to("\'");
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Wait("\'");
-	S2 += "\'" + ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Skip_to("\'") + "\'" + '\r' + '\n';
+	S_comment += "\'" + ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Skip_to("\'") + "\'" + '\r' + '\n';
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Wait("\'");
 	if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_End_of_line() ) {
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Fin();
 	}
-	AL4.AL4_object.Object_assign_hard(ref C_expr_, C_Expr.New().Obj);
-	((C_Expr)C_expr_.Obj.write).F_Operation = 11;
-	AL4.AL4_object.Object_assign_hard(ref ((C_Expr)C_expr_.Obj.write).F_Var_arg, C_Var.New().Obj);
-	((C_Var)((C_Expr)C_expr_.Obj).F_Var_arg.Obj.write).F_Is_const = true;
-	((C_Var)((C_Expr)C_expr_.Obj).F_Var_arg.Obj.write).F_Str_c = S2;
-	((C_Var)((C_Expr)C_expr_.Obj).F_Var_arg.Obj.write).F_Line = 0;
-	AL4.AL4_object.Object_assign_weak(ref ((C_Var)((C_Expr)C_expr_.Obj).F_Var_arg.Obj.write).F_Type_, ((C_Compiler)((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Compiler().Obj).F_TYPE_STR.Obj);
-	((C_Var)((C_Expr)C_expr_.Obj).F_Var_arg.Obj).Do.CONSTRUCT();
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_);
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_);
+	AL4.AL4_object.Object_assign_hard(ref C_expr_comment, C_Expr.New().Obj);
+	((C_Expr)C_expr_comment.Obj.write).F_Operation = 11;
+	AL4.AL4_object.Object_assign_hard(ref ((C_Expr)C_expr_comment.Obj.write).F_Var_arg, C_Var.New().Obj);
+	((C_Var)((C_Expr)C_expr_comment.Obj).F_Var_arg.Obj.write).F_Is_const = true;
+	((C_Var)((C_Expr)C_expr_comment.Obj).F_Var_arg.Obj.write).F_Str_c = S_comment;
+	((C_Var)((C_Expr)C_expr_comment.Obj).F_Var_arg.Obj.write).F_Line = 0;
+	AL4.AL4_object.Object_assign_weak(ref ((C_Var)((C_Expr)C_expr_comment.Obj).F_Var_arg.Obj.write).F_Type_, ((C_Compiler)((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Compiler().Obj).F_TYPE_STR.Obj);
+	((C_Var)((C_Expr)C_expr_comment.Obj).F_Var_arg.Obj).Do.CONSTRUCT();
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_comment);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_comment);
 	}
 	else {
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_3, THIS.Do.M_recognize_condition_simple().Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_3);
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_3);
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_condition, THIS.Do.M_recognize_condition_simple().Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_condition);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_condition);
 	// A comma on the last position in its line is skipped
 	if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol(",") && ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_End_of_line() ) {
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Fin();
 	}
 	if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("--") ) {
-	S2 = "\r\n--" + ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Skip_to("\'");
+	S_comment = "\r\n--" + ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Skip_to("\'");
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Wait("\'");
-	S2 += "\'" + ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Skip_to("\'") + "\'" + '\r' + '\n';
+	S_comment += "\'" + ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Skip_to("\'") + "\'" + '\r' + '\n';
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Wait("\'");
 	if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_End_of_line() ) {
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Fin();
 	}
-	AL4.AL4_object.Object_assign_hard(ref C_expr_, C_Expr.New().Obj);
-	((C_Expr)C_expr_.Obj.write).F_Operation = 11;
-	AL4.AL4_object.Object_assign_hard(ref ((C_Expr)C_expr_.Obj.write).F_Var_arg, C_Var.New().Obj);
-	((C_Var)((C_Expr)C_expr_.Obj).F_Var_arg.Obj.write).F_Is_const = true;
-	((C_Var)((C_Expr)C_expr_.Obj).F_Var_arg.Obj.write).F_Str_c = S2;
-	((C_Var)((C_Expr)C_expr_.Obj).F_Var_arg.Obj.write).F_Line = 0;
-	AL4.AL4_object.Object_assign_weak(ref ((C_Var)((C_Expr)C_expr_.Obj).F_Var_arg.Obj.write).F_Type_, ((C_Compiler)((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Compiler().Obj).F_TYPE_STR.Obj);
-	((C_Var)((C_Expr)C_expr_.Obj).F_Var_arg.Obj).Do.CONSTRUCT();
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_);
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_);
+	AL4.AL4_object.Object_assign_hard(ref C_expr_comment, C_Expr.New().Obj);
+	((C_Expr)C_expr_comment.Obj.write).F_Operation = 11;
+	AL4.AL4_object.Object_assign_hard(ref ((C_Expr)C_expr_comment.Obj.write).F_Var_arg, C_Var.New().Obj);
+	((C_Var)((C_Expr)C_expr_comment.Obj).F_Var_arg.Obj.write).F_Is_const = true;
+	((C_Var)((C_Expr)C_expr_comment.Obj).F_Var_arg.Obj.write).F_Str_c = S_comment;
+	((C_Var)((C_Expr)C_expr_comment.Obj).F_Var_arg.Obj.write).F_Line = 0;
+	AL4.AL4_object.Object_assign_weak(ref ((C_Var)((C_Expr)C_expr_comment.Obj).F_Var_arg.Obj.write).F_Type_, ((C_Compiler)((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Compiler().Obj).F_TYPE_STR.Obj);
+	((C_Var)((C_Expr)C_expr_comment.Obj).F_Var_arg.Obj).Do.CONSTRUCT();
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_comment);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_comment);
 	}
 	// Recognize the operator AND or OR for the next loop iteration
 	if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("AND") || ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("&&") ) {
-	S4 = "\r\n AND ";
+	S_operator = "\r\n AND ";
 	}
 	else if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("OR") || ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("||") ) {
-	S4 = "\r\n OR ";
+	S_operator = "\r\n OR ";
 	}
 	else {
 	return RESULT; // This is the last condition in SQL constructor
 	};
 	// {AND}, {OR} Expression constructor
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_5, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, S4).Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_5);
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_5);
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_operator, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, S_operator).Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_operator);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_operator);
 	}
 	}
 	return RESULT;
@@ -272,124 +272,122 @@ AL4.Ref_obj RESULT = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_fun = C_Fun.
 	THIS.hard_link.Ref_dec_hard();
 	AL4.AL4_system.Recursion_counter--;
 	C_fun.Ref_dec_hard();
-	C_expr_.Ref_dec_hard();
-	C_expr_3.Ref_dec_hard();
-	C_expr_5.Ref_dec_hard();
+	C_expr_comment.Ref_dec_hard();
+	C_expr_condition.Ref_dec_hard();
+	C_expr_operator.Ref_dec_hard();
 	}
 }
 public virtual AL4.Ref_obj M_recognize_condition_simple() {
-	AL4.Ref_obj RESULT = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_fun = C_Fun.NoneObj_C_Fun.hard_link; AL4.Ref_obj C_type_ = C_Type.NoneObj_C_Type.hard_link; AL4.Ref_obj C_expr_2 = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_3 = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_4 = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_5 = C_Expr.NoneObj_C_Expr.hard_link; string S6 = ""; AL4.Ref_obj C_expr_7 = C_Expr.NoneObj_C_Expr.hard_link; byte B1 = 0; string S8 = ""; AL4.Ref_obj C_expr_9 = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_10 = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_11 = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_12 = C_Expr.NoneObj_C_Expr.hard_link; bool B2 = false; int I3 = 0; AL4.DynAObjHard V_join = new AL4.DynAObjHard(C_Table.St_join.NoneObj_St_join.hard_link); AL4.Ref_obj C_table = C_Table.NoneObj_C_Table.hard_link; AL4.DynAObjHard A_tables = new AL4.DynAObjHard(C_Table.NoneObj_C_Table.hard_link); AL4.Ref_obj C_expr_21 = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_22 = C_Expr.NoneObj_C_Expr.hard_link; int I4 = 0; int I5 = 0; AL4.Ref_obj C_expr_26 = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_27 = C_Expr.NoneObj_C_Expr.hard_link;
+	AL4.Ref_obj RESULT = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_fun = C_Fun.NoneObj_C_Fun.hard_link; AL4.Ref_obj C_type_db = C_Type.NoneObj_C_Type.hard_link; AL4.Ref_obj C_expr_open = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_close = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_inner = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_value = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_left = C_Expr.NoneObj_C_Expr.hard_link; byte B_left_kind = 0; string S_sign = ""; AL4.Ref_obj C_expr_sign = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_list_open = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_list_close = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_select = C_Expr.NoneObj_C_Expr.hard_link; bool B_in_parentheses = false; int I_step = 0; AL4.DynAObjHard V_join = new AL4.DynAObjHard(C_Table.St_join.NoneObj_St_join.hard_link); AL4.Ref_obj C_table = C_Table.NoneObj_C_Table.hard_link; AL4.DynAObjHard A_tables = new AL4.DynAObjHard(C_Table.NoneObj_C_Table.hard_link); AL4.Ref_obj C_expr_comma = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_right = C_Expr.NoneObj_C_Expr.hard_link; int I_first_pos = 0; int I_operand_pos = 0; AL4.Ref_obj C_expr_upper = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_and = C_Expr.NoneObj_C_Expr.hard_link;
 	THIS.hard_link.Count += 2;
 	try {
 	AL4.AL4_object.Object_assign_hard(ref C_fun, ((C_Compiler)C_Table.M_comp_of(((C_Table)THIS.hard_link.Obj).F_parser).Obj).F_Current_fun.Obj);
 	if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("SQL") ) {
-	AL4.AL4_object.Object_assign_hard(ref C_type_, ((C_Type)((C_Compiler)C_Table.M_comp_of(((C_Table)THIS.hard_link.Obj).F_parser).Obj).F_Current_class.Obj).Do.M_Find_type("{DB}").Obj);
+	AL4.AL4_object.Object_assign_hard(ref C_type_db, ((C_Type)((C_Compiler)C_Table.M_comp_of(((C_Table)THIS.hard_link.Obj).F_parser).Obj).F_Current_class.Obj).Do.M_Find_type("{DB}").Obj);
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Wait("(");
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_2, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, "(").Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_2);
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_3, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, ")").Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_3);
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_4, C_Expr.M_Recognize(((C_Table)THIS.hard_link.Obj).F_parser).Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_4);
-	if ( ((C_Expr)C_expr_4.Obj).Do.M_Is_array() ) {
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_open, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, "(").Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_open);
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_close, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, ")").Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_close);
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_inner, C_Expr.M_Recognize(((C_Table)THIS.hard_link.Obj).F_parser).Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_inner);
+	if ( ((C_Expr)C_expr_inner.Obj).Do.M_Is_array() ) {
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Err(AL4.AL4_system.Localize_str[55 + C_Table.First_localize_item]);
 	}
-	if ( ((C_Type)((C_Expr)C_expr_4.Obj).Do.M_Type_expr().Obj).F_Kind != 3 ) {
-	AL4.AL4_object.Object_assign_hard(ref C_expr_5, C_expr_4.Obj);
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_4, C_Table.M_value_to_sql_string(((C_Type)((C_Expr)C_expr_4.Obj).Do.M_Type_expr().Obj).F_Kind, C_expr_5, C_type_).Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_4);
+	if ( ((C_Type)((C_Expr)C_expr_inner.Obj).Do.M_Type_expr().Obj).F_Kind != 3 ) {
+	AL4.AL4_object.Object_assign_hard(ref C_expr_value, C_expr_inner.Obj);
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_inner, C_Table.M_value_to_sql_string(((C_Type)((C_Expr)C_expr_inner.Obj).Do.M_Type_expr().Obj).F_Kind, C_expr_value, C_type_db).Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_inner);
 	}
 	AL4.AL4_object.Object_assign_hard(ref RESULT, C_Expr.New().Obj);
 	((C_Expr)RESULT.Obj.write).F_Operation = 1;
 	((C_Expr)RESULT.Obj.write).F_Sign = 20;
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_2);
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_4);
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_3);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_open);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_inner);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_close);
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Wait(")");
 	return RESULT;
 	}
 	// Condition in parentheses
 	if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("(") ) {
-	S6 = "(";
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_2, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, S6).Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_2);
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_4, THIS.Do.M_recognize_sql_condition().Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_4);
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_3, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, ")").Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_3);
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_open, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, "(").Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_open);
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_inner, THIS.Do.M_recognize_sql_condition().Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_inner);
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_close, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, ")").Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_close);
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Wait(")");
 	AL4.AL4_object.Object_assign_hard(ref RESULT, C_Expr.New().Obj);
 	((C_Expr)RESULT.Obj.write).F_Operation = 1;
 	((C_Expr)RESULT.Obj.write).F_Sign = 20;
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_2);
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_4);
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_3);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_open);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_inner);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_close);
 	return RESULT;
 	}
 	// NOT(...)
 	if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("NOT") ) {
-	S6 = "NOT(";
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Wait("(");
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_2, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, S6).Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_2);
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_4, THIS.Do.M_recognize_sql_condition().Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_4);
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_3, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, ")").Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_3);
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_open, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, "NOT(").Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_open);
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_inner, THIS.Do.M_recognize_sql_condition().Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_inner);
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_close, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, ")").Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_close);
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Wait(")");
 	AL4.AL4_object.Object_assign_hard(ref RESULT, C_Expr.New().Obj);
 	((C_Expr)RESULT.Obj.write).F_Operation = 1;
 	((C_Expr)RESULT.Obj.write).F_Sign = 20;
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_2);
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_4);
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_3);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_open);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_inner);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_close);
 	return RESULT;
 	}
 	// Recognize the meaningful part of the condition:
 	//  Operand  <signOfOperation>   Operand
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_7, THIS.Do.M_recognize_operand_sql().Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_7);
-	B1 = ((C_Table)THIS.hard_link.Obj).F_last_operand_type;
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_left, THIS.Do.M_recognize_operand_sql().Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_left);
+	B_left_kind = ((C_Table)THIS.hard_link.Obj).F_last_operand_type;
 	AL4.AL4_object.Object_assign_hard(ref RESULT, C_Expr.New().Obj);
 	((C_Expr)RESULT.Obj.write).F_Operation = 1;
 	((C_Expr)RESULT.Obj.write).F_Sign = 20;
 	// Recognize the operation sign
 	if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("<=") ) {
-	S8 = "<=";
+	S_sign = "<=";
 	}
 	else if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol(">=") ) {
-	S8 = ">=";
+	S_sign = ">=";
 	}
 	else if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("<>") ) {
-	S8 = "<>";
+	S_sign = "<>";
 	}
 	else if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("==") ) {
-	S8 = "=";
+	S_sign = "=";
 	}
 	else if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("=") ) {
-	S8 = "=";
+	S_sign = "=";
 	}
 	else if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("<") ) {
-	S8 = "<";
+	S_sign = "<";
 	}
 	else if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol(">") ) {
-	S8 = ">";
+	S_sign = ">";
 	}
 	else if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("BETWEEN") ) {
-	S8 = "BETWEEN";
+	S_sign = "BETWEEN";
 	}
 	else if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("IN") ) {
-	S8 = "IN";
+	S_sign = "IN";
 	}
 	else if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("LIKE") ) {
-	S8 = "LIKE";
+	S_sign = "LIKE";
 	}
 	else if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("NOT") ) {
 	if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("IN") ) {
-	S8 = "NOT IN";
+	S_sign = "NOT IN";
 	}
 	else if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("LIKE") ) {
-	S8 = "NOT LIKE";
+	S_sign = "NOT LIKE";
 	}
 	else {
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Wait("IN or LIKE");
@@ -397,46 +395,46 @@ public virtual AL4.Ref_obj M_recognize_condition_simple() {
 	}
 	else if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("IS") ) {
 	if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("NOT") ) {
-	S8 = "IS NOT NULL";
+	S_sign = "IS NOT NULL";
 	}
 	else {
-	S8 = "IS NULL";
+	S_sign = "IS NULL";
 	}
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Wait("NULL");
 	}
 	else {
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Err(AL4.AL4_system.Localize_str[56 + C_Table.First_localize_item] + ": " + ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Next20());
 	}
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_9, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, " " + S8 + " ").Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_9);
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_7);
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_9);
-	if ( AL4.AL4_system.ArrayContains(new string[]{"IS NULL", "IS NOT NULL"}, S8) ) {
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_sign, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, " " + S_sign + " ").Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_sign);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_left);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_sign);
+	if ( AL4.AL4_system.ArrayContains(new string[]{"IS NULL", "IS NOT NULL"}, S_sign) ) {
 	return RESULT;
 	}
-	else if ( AL4.AL4_system.ArrayContains(new string[]{"IN", "NOT IN"}, S8) ) {
-	if ( ! (AL4.AL4_system.ArrayContains(new byte[]{1, 2, 3}, B1)) ) { // int, real, string
-	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Err(AL4.AL4_system.Localize_str[57 + C_Table.First_localize_item] + " " + S8 + ", " + AL4.AL4_system.Localize_str[58 + C_Table.First_localize_item] + ": " + C_Type.Names_E_kind_type[B1]);
+	else if ( AL4.AL4_system.ArrayContains(new string[]{"IN", "NOT IN"}, S_sign) ) {
+	if ( ! (AL4.AL4_system.ArrayContains(new byte[]{1, 2, 3}, B_left_kind)) ) { // int, real, string
+	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Err(AL4.AL4_system.Localize_str[57 + C_Table.First_localize_item] + " " + S_sign + ", " + AL4.AL4_system.Localize_str[58 + C_Table.First_localize_item] + ": " + C_Type.Names_E_kind_type[B_left_kind]);
 	}
 	if (!((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Next_symbol("SQL")) {
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Wait("(");
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_10, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, "(").Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_10);
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_11, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, ")").Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_11);
-	B2 = true;
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_list_open, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, "(").Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_list_open);
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_list_close, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, ")").Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_list_close);
+	B_in_parentheses = true;
 	};
 	if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("SELECT") ) {
 	// +++++ Copy tables and joins to a temporary area
-	int I1 = 0; int I2 = ((C_Table)THIS.hard_link.Obj).F_joins.Count - 1;
-	I2++;
-	for (I3 = I1; I3 < I2; I3++) {
+	int I_joins_end = ((C_Table)THIS.hard_link.Obj).F_joins.Count - 1;
+	I_joins_end++;
+	for (I_step = 0; I_step < I_joins_end; I_step++) {
 	if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0) AL4.AL4_system.check_long_operation();
-	V_join.Add(((AL4.Structure_any)((C_Table)THIS.hard_link.Obj).F_joins.get_obj(I3).Obj).Clone());
+	V_join.Add(((AL4.Structure_any)((C_Table)THIS.hard_link.Obj).F_joins.get_obj(I_step).Obj).Clone());
 	}
-	int I7 = ((C_Table)THIS.hard_link.Obj).F_tables_.Count;
-	for (int I6 = 0; I6 < I7; I6++) {
-	AL4.AL4_object.Object_assign_hard(ref C_table, ((C_Table)THIS.hard_link.Obj).F_tables_.get_obj(I6).Obj);
+	int I_table_count = ((C_Table)THIS.hard_link.Obj).F_tables_.Count;
+	for (int I_table = 0; I_table < I_table_count; I_table++) {
+	AL4.AL4_object.Object_assign_hard(ref C_table, ((C_Table)THIS.hard_link.Obj).F_tables_.get_obj(I_table).Obj);
 	if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0) AL4.AL4_system.check_long_operation();
 	A_tables.Add(C_table);
 	}
@@ -444,91 +442,91 @@ public virtual AL4.Ref_obj M_recognize_condition_simple() {
 	((C_Table)THIS.hard_link.Obj).F_joins.Clear();
 	((C_Table)THIS.hard_link.Obj).F_tables_.Clear();
 	// <tables and joins copied>
-	((C_Var)((C_Expr)C_expr_10.Obj).F_Var_arg.Obj.write).F_Str_c = "(SELECT ";
-	AL4.AL4_object.Object_assign_hard(ref C_expr_12, C_Expr.New().Owned_by(C_fun).Obj);
-	((C_Expr)C_expr_12.Obj.write).F_Operation = 1;
-	((C_Expr)C_expr_12.Obj.write).F_Sign = 20;
-	((C_Expr)C_expr_12.Obj.write).F_Items_.Add(C_expr_10);
-	C_Table.M_recognize_SELECT(((C_Table)THIS.hard_link.Obj).F_parser, C_expr_12);
+	((C_Var)((C_Expr)C_expr_list_open.Obj).F_Var_arg.Obj.write).F_Str_c = "(SELECT ";
+	AL4.AL4_object.Object_assign_hard(ref C_expr_select, C_Expr.New().Owned_by(C_fun).Obj);
+	((C_Expr)C_expr_select.Obj.write).F_Operation = 1;
+	((C_Expr)C_expr_select.Obj.write).F_Sign = 20;
+	((C_Expr)C_expr_select.Obj.write).F_Items_.Add(C_expr_list_open);
+	C_Table.M_recognize_SELECT(((C_Table)THIS.hard_link.Obj).F_parser, C_expr_select);
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Wait(")");
 	// only for the final assembly:
-	((C_Expr)C_expr_12.Obj.write).F_Items_.Add(C_expr_11);
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_12);
+	((C_Expr)C_expr_select.Obj.write).F_Items_.Add(C_expr_list_close);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_select);
 	// +++++ Copy back the joins and tables
 	((C_Table)THIS.hard_link.Obj).F_joins.Clear();
 	((C_Table)THIS.hard_link.Obj).F_tables_.Clear();
-	int I10 = 0; int I11 = V_join.Count - 1;
-	I11++;
-	for (I3 = I10; I3 < I11; I3++) {
+	int I_saved_joins_end = V_join.Count - 1;
+	I_saved_joins_end++;
+	for (I_step = 0; I_step < I_saved_joins_end; I_step++) {
 	if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0) AL4.AL4_system.check_long_operation();
-	((C_Table)THIS.hard_link.Obj.write).F_joins.Add(((AL4.Structure_any)V_join.get_obj(I3).Obj).Clone());
+	((C_Table)THIS.hard_link.Obj.write).F_joins.Add(((AL4.Structure_any)V_join.get_obj(I_step).Obj).Clone());
 	}
-	int I14 = A_tables.Count;
-	for (int I13 = 0; I13 < I14; I13++) {
-	AL4.AL4_object.Object_assign_hard(ref C_table, A_tables.get_obj(I13).Obj);
+	int I_saved_table_count = A_tables.Count;
+	for (int I_saved_table = 0; I_saved_table < I_saved_table_count; I_saved_table++) {
+	AL4.AL4_object.Object_assign_hard(ref C_table, A_tables.get_obj(I_saved_table).Obj);
 	if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0) AL4.AL4_system.check_long_operation();
 	((C_Table)THIS.hard_link.Obj.write).F_tables_.Add(C_table);
 	}
 	return RESULT;
 	}
-	if ( B2 ) { ((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_10); }
+	if ( B_in_parentheses ) { ((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_list_open); }
 	// Recognize Operand, that is the list of one or several expressions
-	AL4.AL4_object.Object_assign_hard(ref C_expr_21, C_Expr.NoneObj_C_Expr.hard_link.Obj);
-	I4 = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).F_Pos;
-	int I16 = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Last();
-	I16++;
-	for (I3 = I4; I3 < I16; I3++) {
+	AL4.AL4_object.Object_assign_hard(ref C_expr_comma, C_Expr.NoneObj_C_Expr.hard_link.Obj);
+	I_first_pos = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).F_Pos;
+	int I_loop_end = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Last();
+	I_loop_end++;
+	for (I_step = I_first_pos; I_step < I_loop_end; I_step++) {
 	if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0) AL4.AL4_system.check_long_operation();
-	I5 = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).F_Pos; // Cursor position
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_22, THIS.Do.M_recognize_operand_sql().Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_22);
-	if ( ((C_Table)THIS.hard_link.Obj).F_last_operand_type != B1 ) {
+	I_operand_pos = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).F_Pos; // Cursor position
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_right, THIS.Do.M_recognize_operand_sql().Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_right);
+	if ( ((C_Table)THIS.hard_link.Obj).F_last_operand_type != B_left_kind ) {
 	// Indefinite types "null" and "array of null" are allowed
-	if ( ! (AL4.AL4_system.ArrayContains(new byte[]{6, 1, 2}, ((C_Table)THIS.hard_link.Obj).F_last_operand_type)) || ! (AL4.AL4_system.ArrayContains(new byte[]{6, 1, 2}, B1)) ) {
-	int I15 = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).F_Pos;
+	if ( ! (AL4.AL4_system.ArrayContains(new byte[]{6, 1, 2}, ((C_Table)THIS.hard_link.Obj).F_last_operand_type)) || ! (AL4.AL4_system.ArrayContains(new byte[]{6, 1, 2}, B_left_kind)) ) {
+	int I_saved_pos = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).F_Pos;
 	try {
-	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj.write).F_Pos = I5;
+	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj.write).F_Pos = I_operand_pos;
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Err(AL4.AL4_system.Localize_str[59 + C_Table.First_localize_item] + ": " + ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Next20());
 	}
-	finally { ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj.write).F_Pos = I15; }
+	finally { ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj.write).F_Pos = I_saved_pos; }
 	}
 	}
-	if ( ! (AL4.AL4_system.Is_none(C_expr_21)) ) {
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_21);
+	if ( ! (AL4.AL4_system.Is_none(C_expr_comma)) ) {
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_comma);
 	}
 	else {
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_21, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, ", ").Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_21);
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_comma, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, ", ").Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_comma);
 	}
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_22);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_right);
 	// Few operands in parentheses
-	if ( B2 && ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol(",") ) {
+	if ( B_in_parentheses && ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol(",") ) {
 	} else break;
 	}
-	if ( B2 ) {
+	if ( B_in_parentheses ) {
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Wait(")");
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_11);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_list_close);
 	}
 	return RESULT;
 	}
 	// The simplest case: A = B or A <> B
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_22, THIS.Do.M_recognize_operand_sql().Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_22);
-	THIS.Do.M_check_operands_compatible(B1, ((C_Table)THIS.hard_link.Obj).F_last_operand_type, S8);
-	if ( "BETWEEN".Equals(S8) ) {
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_right, THIS.Do.M_recognize_operand_sql().Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_right);
+	THIS.Do.M_check_operands_compatible(B_left_kind, ((C_Table)THIS.hard_link.Obj).F_last_operand_type, S_sign);
+	if ( "BETWEEN".Equals(S_sign) ) {
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol(",");
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Wait("AND");
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_26, THIS.Do.M_recognize_operand_sql().Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_26);
-	THIS.Do.M_check_operands_compatible(B1, ((C_Table)THIS.hard_link.Obj).F_last_operand_type, S8);
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_27, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, " AND ").Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_27);
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_22);
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_27);
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_26);
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_upper, THIS.Do.M_recognize_operand_sql().Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_upper);
+	THIS.Do.M_check_operands_compatible(B_left_kind, ((C_Table)THIS.hard_link.Obj).F_last_operand_type, S_sign);
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_and, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, " AND ").Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_and);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_right);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_and);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_upper);
 	return RESULT;
 	}
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_22);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_right);
 	return RESULT;
 	}
 	catch(System.OutOfMemoryException EA) {
@@ -539,66 +537,66 @@ public virtual AL4.Ref_obj M_recognize_condition_simple() {
 	finally {
 	THIS.hard_link.Ref_dec_hard();
 	C_fun.Ref_dec_hard();
-	C_type_.Ref_dec_hard();
-	C_expr_2.Ref_dec_hard();
-	C_expr_3.Ref_dec_hard();
-	C_expr_4.Ref_dec_hard();
-	C_expr_5.Ref_dec_hard();
-	C_expr_7.Ref_dec_hard();
-	C_expr_9.Ref_dec_hard();
-	C_expr_10.Ref_dec_hard();
-	C_expr_11.Ref_dec_hard();
+	C_type_db.Ref_dec_hard();
+	C_expr_open.Ref_dec_hard();
+	C_expr_close.Ref_dec_hard();
+	C_expr_inner.Ref_dec_hard();
+	C_expr_value.Ref_dec_hard();
+	C_expr_left.Ref_dec_hard();
+	C_expr_sign.Ref_dec_hard();
+	C_expr_list_open.Ref_dec_hard();
+	C_expr_list_close.Ref_dec_hard();
 	V_join.Clear();
 	C_table.Ref_dec_hard();
 	A_tables.Clear();
-	C_expr_12.Ref_dec_hard();
-	C_expr_21.Ref_dec_hard();
-	C_expr_22.Ref_dec_hard();
-	C_expr_26.Ref_dec_hard();
-	C_expr_27.Ref_dec_hard();
+	C_expr_select.Ref_dec_hard();
+	C_expr_comma.Ref_dec_hard();
+	C_expr_right.Ref_dec_hard();
+	C_expr_upper.Ref_dec_hard();
+	C_expr_and.Ref_dec_hard();
 	}
 }
 public virtual AL4.Ref_obj M_recognize_operand_sql() {
-	AL4.Ref_obj RESULT = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_fun = C_Fun.NoneObj_C_Fun.hard_link; AL4.Ref_obj C_type_ = C_Type.NoneObj_C_Type.hard_link; AL4.Ref_obj C_expr_2 = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_3 = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_4 = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_5 = C_Expr.NoneObj_C_Expr.hard_link; int I1 = 0; AL4.Ref_obj C_expr_ = C_Expr.NoneObj_C_Expr.hard_link; string S2 = ""; bool B3 = false; string S4 = ""; AL4.Ref_obj C_table_ = C_Table.NoneObj_C_Table.hard_link; AL4.Ref_obj C_var_ = C_Var.NoneObj_C_Var.hard_link; string S5 = "";
+	AL4.Ref_obj RESULT = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_fun = C_Fun.NoneObj_C_Fun.hard_link; AL4.Ref_obj C_type_db = C_Type.NoneObj_C_Type.hard_link; AL4.Ref_obj C_expr_open = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_close = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_inner = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_value = C_Expr.NoneObj_C_Expr.hard_link; int I_start_pos = 0; AL4.Ref_obj C_expr_ = C_Expr.NoneObj_C_Expr.hard_link; string S_quoted = ""; bool B_allowed_type = false; string S_field = ""; AL4.Ref_obj C_table_ = C_Table.NoneObj_C_Table.hard_link; AL4.Ref_obj C_var_ = C_Var.NoneObj_C_Var.hard_link; string S_alias = "";
 	THIS.hard_link.Count += 2;
 	try {
 	AL4.AL4_object.Object_assign_hard(ref C_fun, ((C_Compiler)C_Table.M_comp_of(((C_Table)THIS.hard_link.Obj).F_parser).Obj).F_Current_fun.Obj);
 	// Expression in SQL(...)
 	if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("SQL") ) {
-	AL4.AL4_object.Object_assign_hard(ref C_type_, ((C_Type)((C_Compiler)C_Table.M_comp_of(((C_Table)THIS.hard_link.Obj).F_parser).Obj).F_Current_class.Obj).Do.M_Find_type("{DB}").Obj);
+	AL4.AL4_object.Object_assign_hard(ref C_type_db, ((C_Type)((C_Compiler)C_Table.M_comp_of(((C_Table)THIS.hard_link.Obj).F_parser).Obj).F_Current_class.Obj).Do.M_Find_type("{DB}").Obj);
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Wait("(");
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_2, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, "(").Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_2);
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_3, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, ")").Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_3);
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_4, C_Expr.M_Recognize(((C_Table)THIS.hard_link.Obj).F_parser).Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_4);
-	if ( ((C_Expr)C_expr_4.Obj).Do.M_Is_array() ) {
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_open, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, "(").Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_open);
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_close, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, ")").Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_close);
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_inner, C_Expr.M_Recognize(((C_Table)THIS.hard_link.Obj).F_parser).Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_inner);
+	if ( ((C_Expr)C_expr_inner.Obj).Do.M_Is_array() ) {
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Err("Expression in SQL(...) must be a scalar string");
 	}
-	if ( ((C_Type)((C_Expr)C_expr_4.Obj).Do.M_Type_expr().Obj).F_Kind != 3 ) {
-	AL4.AL4_object.Object_assign_hard(ref C_expr_5, C_expr_4.Obj);
-	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_4, C_Table.M_value_to_sql_string(((C_Type)((C_Expr)C_expr_4.Obj).Do.M_Type_expr().Obj).F_Kind, C_expr_5, C_type_).Obj);
-	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_4);
+	if ( ((C_Type)((C_Expr)C_expr_inner.Obj).Do.M_Type_expr().Obj).F_Kind != 3 ) {
+	AL4.AL4_object.Object_assign_hard(ref C_expr_value, C_expr_inner.Obj);
+	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_inner, C_Table.M_value_to_sql_string(((C_Type)((C_Expr)C_expr_inner.Obj).Do.M_Type_expr().Obj).F_Kind, C_expr_value, C_type_db).Obj);
+	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_inner);
 	}
 	AL4.AL4_object.Object_assign_hard(ref RESULT, C_Expr.New().Obj);
 	((C_Expr)RESULT.Obj.write).F_Operation = 1;
 	((C_Expr)RESULT.Obj.write).F_Sign = 20;
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_2);
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_4);
-	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_3);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_open);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_inner);
+	((C_Expr)RESULT.Obj.write).F_Items_.Add(C_expr_close);
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Wait(")");
 	return RESULT;
 	}
 	// Check an explicit string constant
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Skip_sp();
-	I1 = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).F_Pos;
+	I_start_pos = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).F_Pos;
 	AL4.AL4_object.Object_assign_hard(ref C_expr_, C_Expr.NoneObj_C_Expr.hard_link.Obj);
 	if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("\'") ) {
-	S2 = "\'" + ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Skip_to("\'") + "\'";
+	S_quoted = "\'" + ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Skip_to("\'") + "\'";
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Wait("\'");
 	((C_Table)THIS.hard_link.Obj.write).F_last_operand_type = 3;
-	AL4.AL4_object.Object_assign_hard_noincref(ref RESULT, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, S2).Obj);
+	AL4.AL4_object.Object_assign_hard_noincref(ref RESULT, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, S_quoted).Obj);
 	((C_Fun)C_fun.Obj).F_All_expr.Add(RESULT);
 	return RESULT;
 	}
@@ -611,20 +609,20 @@ public virtual AL4.Ref_obj M_recognize_operand_sql() {
 	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_);
 	}
 	C_Table.M_arrays_are_not_allowed(C_expr_, ((C_Table)THIS.hard_link.Obj).F_parser);
-	B3 = false;
+	B_allowed_type = false;
 	if ( AL4.AL4_system.ArrayContains(new byte[]{0, 6, 1, 2, 3, 4}, ((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).F_Kind) ) {
-	B3 = true;
+	B_allowed_type = true;
 	}
-	if ( ! (B3) && ((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).F_Kind == 7 ) {
-	B3 = ((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).F_Names.Contains("{date_time}");
+	if ( ! (B_allowed_type) && ((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).F_Kind == 7 ) {
+	B_allowed_type = ((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).F_Names.Contains("{date_time}");
 	}
-	if ( ! (B3) ) {
-	int I4 = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).F_Pos;
+	if ( ! (B_allowed_type) ) {
+	int I_saved_pos = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).F_Pos;
 	try {
-	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj.write).F_Pos = I1;
+	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj.write).F_Pos = I_start_pos;
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Err(AL4.AL4_system.Localize_str[60 + C_Table.First_localize_item] + " (" + C_Type.Names_E_kind_type[((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).F_Kind] + ", " + ((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).Do.M_Whole_name() + ") is not allowed: " + ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Next20());
 	}
-	finally { ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj.write).F_Pos = I4; }
+	finally { ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj.write).F_Pos = I_saved_pos; }
 	}
 	((C_Table)THIS.hard_link.Obj.write).F_last_operand_type = ((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).F_Kind;
 	if ( ((C_Table)THIS.hard_link.Obj).F_last_operand_type == 6 ) { ((C_Table)THIS.hard_link.Obj.write).F_last_operand_type = 1; }
@@ -642,20 +640,20 @@ public virtual AL4.Ref_obj M_recognize_operand_sql() {
 	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_);
 	}
 	C_Table.M_arrays_are_not_allowed(C_expr_, ((C_Table)THIS.hard_link.Obj).F_parser);
-	B3 = false;
+	B_allowed_type = false;
 	if ( AL4.AL4_system.ArrayContains(new byte[]{0, 6, 1, 2, 3, 4}, ((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).F_Kind) ) {
-	B3 = true;
+	B_allowed_type = true;
 	}
-	if ( ! (B3) && ((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).F_Kind == 7 ) {
-	B3 = ((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).F_Names.Contains("{date_time}");
+	if ( ! (B_allowed_type) && ((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).F_Kind == 7 ) {
+	B_allowed_type = ((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).F_Names.Contains("{date_time}");
 	}
-	if ( ! (B3) ) {
-	int I5 = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).F_Pos;
+	if ( ! (B_allowed_type) ) {
+	int I_saved_pos = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).F_Pos;
 	try {
-	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj.write).F_Pos = I1;
+	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj.write).F_Pos = I_start_pos;
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Err("Type of expression (" + C_Type.Names_E_kind_type[((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).F_Kind] + ", " + ((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).Do.M_Whole_name() + ") is not allowed: " + ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Next20());
 	}
-	finally { ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj.write).F_Pos = I5; }
+	finally { ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj.write).F_Pos = I_saved_pos; }
 	}
 	((C_Table)THIS.hard_link.Obj.write).F_last_operand_type = ((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).F_Kind;
 	if ( ((C_Table)THIS.hard_link.Obj).F_last_operand_type == 6 ) { ((C_Table)THIS.hard_link.Obj.write).F_last_operand_type = 1; }
@@ -665,37 +663,37 @@ public virtual AL4.Ref_obj M_recognize_operand_sql() {
 	}
 	// Only one join: an identifier is a field name of the basic table
 	else if (((C_Table)THIS.hard_link.Obj).F_joins.Count == 1) {
-	S4 = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Ident();
+	S_field = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Ident();
 	AL4.AL4_object.Object_assign_hard(ref C_table_, ((C_Table)THIS.hard_link.Obj).F_tables_.get_obj(0).Obj);
 	bool saved_force_any_case = ((C_Type)((C_Compiler)AL4.AL4_system.As_obj(((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj).F_Current_class.Obj).F_Force_any_case;
 	try {
 		((C_Type)((C_Compiler)AL4.AL4_system.As_obj(((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj).F_Current_class.Obj.write).F_Force_any_case = true;
-	AL4.AL4_object.Object_assign_hard(ref C_var_, ((C_Type)((C_Table)C_table_.Obj).F_Base_.Obj).Do.M_Find_field(S4).Obj);
+	AL4.AL4_object.Object_assign_hard(ref C_var_, ((C_Type)((C_Table)C_table_.Obj).F_Base_.Obj).Do.M_Find_field(S_field).Obj);
 	}
 	finally { ((C_Type)((C_Compiler)AL4.AL4_system.As_obj(((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj).F_Current_class.Obj.write).F_Force_any_case = saved_force_any_case; }
 	((C_Table)THIS.hard_link.Obj.write).F_last_operand_type = ((C_Type)((C_Var)C_var_.Obj).F_Type_.Obj).F_Kind;
 	((C_Table)THIS.hard_link.Obj.write).F_joined_table_used = true; // Mark this table as one of the operands
-	AL4.AL4_object.Object_assign_hard_noincref(ref RESULT, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, ((C_Table)C_table_.Obj).Do.M_Actual_field_name(S4, ((C_Table)THIS.hard_link.Obj).F_parser)).Obj);
+	AL4.AL4_object.Object_assign_hard_noincref(ref RESULT, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, ((C_Table)C_table_.Obj).Do.M_Actual_field_name(S_field, ((C_Table)THIS.hard_link.Obj).F_parser)).Obj);
 	return RESULT;
 	}
 	else { // Check construction as name_of_alias.name_of_field ...
-	S5 = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Ident();
-	if ( C_Table.M_is_alias(S5, ((C_Table)THIS.hard_link.Obj).F_joins) && ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol(".") ) {
-	S4 = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Ident();
+	S_alias = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Ident();
+	if ( C_Table.M_is_alias(S_alias, ((C_Table)THIS.hard_link.Obj).F_joins) && ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol(".") ) {
+	S_field = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Ident();
 	// Name of joined table must be followed by it's field name
-	AL4.AL4_object.Object_assign_hard(ref C_table_, C_Table.M_joined_table(S5, ((C_Table)THIS.hard_link.Obj).F_joins, ((C_Table)THIS.hard_link.Obj).F_tables_).Obj);
-	((C_Table)C_table_.Obj.write).F_joined_table_used = ((C_Table.St_join)((C_Table)THIS.hard_link.Obj).F_joins.get_obj(((C_Table)THIS.hard_link.Obj).F_joins.Count - 1).Obj).f_Alias_t.Equals(S5); // Mark this table as one of the operands
-	B3 = ((C_Type)((C_Compiler)((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Compiler().Obj).F_Current_class.Obj).F_Force_any_case;
+	AL4.AL4_object.Object_assign_hard(ref C_table_, C_Table.M_joined_table(S_alias, ((C_Table)THIS.hard_link.Obj).F_joins, ((C_Table)THIS.hard_link.Obj).F_tables_).Obj);
+	((C_Table)C_table_.Obj.write).F_joined_table_used = ((C_Table.St_join)((C_Table)THIS.hard_link.Obj).F_joins.get_obj(((C_Table)THIS.hard_link.Obj).F_joins.Count - 1).Obj).f_Alias_t.Equals(S_alias); // Mark this table as one of the operands
+	bool saved_force_any_case = ((C_Type)((C_Compiler)((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Compiler().Obj).F_Current_class.Obj).F_Force_any_case;
 	try {
 		((C_Type)((C_Compiler)((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Compiler().Obj).F_Current_class.Obj.write).F_Force_any_case = true;
-	AL4.AL4_object.Object_assign_hard(ref C_var_, ((C_Type)((C_Table)C_table_.Obj).F_Base_.Obj).Do.M_Find_field(S4).Obj);
+	AL4.AL4_object.Object_assign_hard(ref C_var_, ((C_Type)((C_Table)C_table_.Obj).F_Base_.Obj).Do.M_Find_field(S_field).Obj);
 	}
-	finally { ((C_Type)((C_Compiler)((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Compiler().Obj).F_Current_class.Obj.write).F_Force_any_case = B3; }
+	finally { ((C_Type)((C_Compiler)((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Compiler().Obj).F_Current_class.Obj.write).F_Force_any_case = saved_force_any_case; }
 	((C_Table)THIS.hard_link.Obj.write).F_last_operand_type = ((C_Type)((C_Var)C_var_.Obj).F_Type_.Obj).F_Kind;
-	AL4.AL4_object.Object_assign_hard_noincref(ref RESULT, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, S5 + "." + ((C_Table)C_table_.Obj).Do.M_Actual_field_name(S4, ((C_Table)THIS.hard_link.Obj).F_parser)).Obj);
+	AL4.AL4_object.Object_assign_hard_noincref(ref RESULT, C_Expr.M_New_str(((C_Table)THIS.hard_link.Obj).F_parser, S_alias + "." + ((C_Table)C_table_.Obj).Do.M_Actual_field_name(S_field, ((C_Table)THIS.hard_link.Obj).F_parser)).Obj);
 	return RESULT;
 	}
-	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj.write).F_Pos = I1;
+	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj.write).F_Pos = I_start_pos;
 	// Recognize the expression, independing of table name ...
 	AL4.AL4_object.Object_assign_hard_noincref(ref C_expr_, C_Expr.M_Obtain_operand(((C_Table)THIS.hard_link.Obj).F_parser).Obj);
 	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_);
@@ -704,20 +702,20 @@ public virtual AL4.Ref_obj M_recognize_operand_sql() {
 	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_);
 	}
 	C_Table.M_arrays_are_not_allowed(C_expr_, ((C_Table)THIS.hard_link.Obj).F_parser);
-	B3 = false;
+	B_allowed_type = false;
 	if ( AL4.AL4_system.ArrayContains(new byte[]{0, 6, 1, 2, 3, 4}, ((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).F_Kind) ) {
-	B3 = true;
+	B_allowed_type = true;
 	}
-	if ( ! (B3) && ((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).F_Kind == 7 ) {
-	B3 = ((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).F_Names.Contains("{date_time}");
+	if ( ! (B_allowed_type) && ((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).F_Kind == 7 ) {
+	B_allowed_type = ((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).F_Names.Contains("{date_time}");
 	}
-	if ( ! (B3) ) {
-	int I6 = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).F_Pos;
+	if ( ! (B_allowed_type) ) {
+	int I_saved_pos = ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).F_Pos;
 	try {
-	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj.write).F_Pos = I1;
+	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj.write).F_Pos = I_start_pos;
 	((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Err("Type of expression (" + C_Type.Names_E_kind_type[((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).F_Kind] + ", " + ((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).Do.M_Whole_name() + ") is not allowed: " + ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Next20());
 	}
-	finally { ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj.write).F_Pos = I6; }
+	finally { ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj.write).F_Pos = I_saved_pos; }
 	}
 	((C_Table)THIS.hard_link.Obj.write).F_last_operand_type = ((C_Type)((C_Expr)C_expr_.Obj).Do.M_Type_expr().Obj).F_Kind;
 	if ( ((C_Table)THIS.hard_link.Obj).F_last_operand_type == 6 ) { ((C_Table)THIS.hard_link.Obj.write).F_last_operand_type = 1; }
@@ -734,11 +732,11 @@ public virtual AL4.Ref_obj M_recognize_operand_sql() {
 	finally {
 	THIS.hard_link.Ref_dec_hard();
 	C_fun.Ref_dec_hard();
-	C_type_.Ref_dec_hard();
-	C_expr_2.Ref_dec_hard();
-	C_expr_3.Ref_dec_hard();
-	C_expr_4.Ref_dec_hard();
-	C_expr_5.Ref_dec_hard();
+	C_type_db.Ref_dec_hard();
+	C_expr_open.Ref_dec_hard();
+	C_expr_close.Ref_dec_hard();
+	C_expr_inner.Ref_dec_hard();
+	C_expr_value.Ref_dec_hard();
 	C_expr_.Ref_dec_hard();
 	C_table_.Ref_dec_hard();
 	C_var_.Ref_dec_hard();
@@ -755,40 +753,39 @@ public virtual void M_check_operands_compatible(byte X_Kind1, byte X_Kind2, stri
 public virtual void M_Translate_read_from_db(AL4.Ref_obj X_Left, AL4.Ref_obj X_Right, AL4.ArrayObjHard X_Block) {
 	if (AL4.AL4_system.Recursion_counter > AL4.AL4_system.Max_recursion_deep) throw new AL4.TooDeepRecursionException();
 	AL4.AL4_system.Recursion_counter++;
-	bool B1 = false; string S2 = ""; AL4.Ref_obj C_fun = C_Fun.NoneObj_C_Fun.hard_link; AL4.Ref_obj C_var_ = C_Var.NoneObj_C_Var.hard_link; AL4.Ref_obj C_expr_ = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_5 = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_assign_ = C_Assign.NoneObj_C_Assign.hard_link; AL4.Ref_obj C_assign_8 = C_Assign.NoneObj_C_Assign.hard_link; AL4.Ref_obj C_var_9 = C_Var.NoneObj_C_Var.hard_link; string S11 = ""; string S12 = ""; AL4.Ref_obj C_expr_13 = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj V_Stored_tf = C_Var.NoneObj_C_Var.hard_link; AL4.Ref_obj C_expr_15 = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_16 = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_17 = C_Expr.NoneObj_C_Expr.hard_link;
+	string S_temp_name = ""; AL4.Ref_obj C_fun = C_Fun.NoneObj_C_Fun.hard_link; AL4.Ref_obj C_var_temp = C_Var.NoneObj_C_Var.hard_link; AL4.Ref_obj C_expr_ = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_read = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_assign_ = C_Assign.NoneObj_C_Assign.hard_link; AL4.Ref_obj C_assign_new = C_Assign.NoneObj_C_Assign.hard_link; AL4.Ref_obj C_var_field = C_Var.NoneObj_C_Var.hard_link; string S_getter = ""; string S_stored_name = ""; AL4.Ref_obj C_expr_column = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj V_Stored_tf = C_Var.NoneObj_C_Var.hard_link; AL4.Ref_obj C_expr_this = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_stored = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_call = C_Expr.NoneObj_C_Expr.hard_link;
 	try {
 	// Left must be an array object or a scalar value
 	byte[] allowed_kinds = new byte[]{7, 5};
-	B1 = AL4.AL4_system.ArrayContains(allowed_kinds, ((C_Type)((C_Expr)X_Left.Obj).Do.M_Type_expr().Obj).F_Kind);
-	if ( ! (B1) ) {
+	if ( ! (AL4.AL4_system.ArrayContains(allowed_kinds, ((C_Type)((C_Expr)X_Left.Obj).Do.M_Type_expr().Obj).F_Kind)) ) {
 	((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[65 + C_Table.First_localize_item] + " " + ((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).Do.M_Whole_name());
 	return;
 	}
 	if ( ((C_Expr)X_Left.Obj).Do.M_Is_array() ) {
 	((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj.write).F_Total_temp_var = ((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_Total_temp_var + 1;
-	S2 = "temp_var_" + AL4.AL4_system.Str(((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_Total_temp_var);
+	S_temp_name = "temp_var_" + AL4.AL4_system.Str(((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_Total_temp_var);
 	AL4.AL4_object.Object_assign_hard(ref C_fun, ((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_Current_fun.Obj);
-	AL4.AL4_object.Object_assign_hard(ref C_var_, ((C_Fun)C_fun.Obj).Do.M_Find_local_var(S2, true).Obj);
-	if ( AL4.AL4_system.Is_none(C_var_) ) {
-	AL4.AL4_object.Object_assign_hard(ref C_var_, C_Var.New().Obj);
-	((C_Var)C_var_.Obj.write).F_Names.Add(S2);
-	AL4.AL4_object.Object_assign_weak(ref ((C_Var)C_var_.Obj.write).F_Type_, ((C_Expr)X_Left.Obj).Do.M_Type_expr().Obj);
-	((C_Var)C_var_.Obj.write).F_Line = -1;
-	((C_Var)C_var_.Obj).Do.CONSTRUCT();
-	((C_Fun)C_fun.Obj).F_Local_var.Add(C_var_);
+	AL4.AL4_object.Object_assign_hard(ref C_var_temp, ((C_Fun)C_fun.Obj).Do.M_Find_local_var(S_temp_name, true).Obj);
+	if ( AL4.AL4_system.Is_none(C_var_temp) ) {
+	AL4.AL4_object.Object_assign_hard(ref C_var_temp, C_Var.New().Obj);
+	((C_Var)C_var_temp.Obj.write).F_Names.Add(S_temp_name);
+	AL4.AL4_object.Object_assign_weak(ref ((C_Var)C_var_temp.Obj.write).F_Type_, ((C_Expr)X_Left.Obj).Do.M_Type_expr().Obj);
+	((C_Var)C_var_temp.Obj.write).F_Line = -1;
+	((C_Var)C_var_temp.Obj).Do.CONSTRUCT();
+	((C_Fun)C_fun.Obj).F_Local_var.Add(C_var_temp);
 	}
 	AL4.AL4_object.Object_assign_hard(ref C_expr_, C_Expr.New().Obj);
 	((C_Expr)C_expr_.Obj.write).F_Operation = 5;
-	AL4.AL4_object.Object_assign_hard(ref ((C_Expr)C_expr_.Obj.write).F_Var_arg, C_var_.Obj);
+	AL4.AL4_object.Object_assign_hard(ref ((C_Expr)C_expr_.Obj.write).F_Var_arg, C_var_temp.Obj);
 	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_);
 	THIS.Do.M_Translate_read_from_db(C_expr_, X_Right, X_Block);
-	if ( ((C_Type)((C_Var)C_var_.Obj).F_Type_.Obj).F_Kind == 7 ) {
-	AL4.AL4_object.Object_assign_hard(ref C_expr_5, C_expr_.Obj);
+	if ( ((C_Type)((C_Var)C_var_temp.Obj).F_Type_.Obj).F_Kind == 7 ) {
+	AL4.AL4_object.Object_assign_hard(ref C_expr_read, C_expr_.Obj);
 	AL4.AL4_object.Object_assign_hard(ref C_expr_, C_Expr.New().Obj);
 	((C_Expr)C_expr_.Obj.write).F_Operation = 4;
 	AL4.AL4_object.Object_assign_weak(ref ((C_Expr)C_expr_.Obj.write).F_Fun_, ((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_SYSFUN_Clone.Obj);
-	((C_Expr)C_expr_.Obj.write).F_Items_.Add(C_expr_5);
-	AL4.AL4_object.Object_assign_weak(ref ((C_Expr)C_expr_.Obj.write).F_Type_obj_, ((C_Expr)C_expr_5.Obj).Do.M_Type_expr().Obj);
+	((C_Expr)C_expr_.Obj.write).F_Items_.Add(C_expr_read);
+	AL4.AL4_object.Object_assign_weak(ref ((C_Expr)C_expr_.Obj.write).F_Type_obj_, ((C_Expr)C_expr_read.Obj).Do.M_Type_expr().Obj);
 	((C_Fun)C_fun.Obj).F_All_expr.Add(C_expr_);
 	}
 	AL4.AL4_object.Object_assign_hard(ref C_assign_, C_Assign.New().Obj);
@@ -806,99 +803,99 @@ public virtual void M_Translate_read_from_db(AL4.Ref_obj X_Left, AL4.Ref_obj X_R
 	((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[66 + C_Table.First_localize_item]);
 	return;
 	}
-	AL4.AL4_object.Object_assign_hard(ref C_assign_8, C_Assign.New().Obj);
-	((C_Assign)C_assign_8.Obj.write).F_Work = 0;
-	((C_Assign)C_assign_8.Obj.write).F_Level = 0;
-	((C_Assign)C_assign_8.Obj.write).F_Line = 0;
-	AL4.AL4_object.Object_assign_weak(ref ((C_Assign)C_assign_8.Obj.write).F_Function_, ((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_Current_fun.Obj);
-	AL4.AL4_object.Object_assign_hard(ref ((C_Assign)C_assign_8.Obj.write).F_Dest, X_Left.Obj);
-	AL4.AL4_object.Object_assign_hard(ref ((C_Assign)C_assign_8.Obj.write).F_Source, C_Expr.New().Obj);
-	((C_Expr)((C_Assign)C_assign_8.Obj).F_Source.Obj.write).F_Operation = 8;
-	AL4.AL4_object.Object_assign_weak(ref ((C_Expr)((C_Assign)C_assign_8.Obj).F_Source.Obj.write).F_Type_obj_, ((C_Expr)X_Left.Obj).Do.M_Type_expr().Obj);
-	((C_Statement)C_assign_8.Obj).Do.CONSTRUCT();
-	X_Block.Add(C_assign_8);
-	int I4 = ((C_Type)((C_Expr)X_Left.Obj).Do.M_Type_expr().Obj).F_Field.Count;
-	for (int I3 = 0; I3 < I4; I3++) {
-	AL4.AL4_object.Object_assign_hard(ref C_var_9, ((C_Type)((C_Expr)X_Left.Obj).Do.M_Type_expr().Obj).F_Field.get_obj(I3).Obj);
+	AL4.AL4_object.Object_assign_hard(ref C_assign_new, C_Assign.New().Obj);
+	((C_Assign)C_assign_new.Obj.write).F_Work = 0;
+	((C_Assign)C_assign_new.Obj.write).F_Level = 0;
+	((C_Assign)C_assign_new.Obj.write).F_Line = 0;
+	AL4.AL4_object.Object_assign_weak(ref ((C_Assign)C_assign_new.Obj.write).F_Function_, ((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_Current_fun.Obj);
+	AL4.AL4_object.Object_assign_hard(ref ((C_Assign)C_assign_new.Obj.write).F_Dest, X_Left.Obj);
+	AL4.AL4_object.Object_assign_hard(ref ((C_Assign)C_assign_new.Obj.write).F_Source, C_Expr.New().Obj);
+	((C_Expr)((C_Assign)C_assign_new.Obj).F_Source.Obj.write).F_Operation = 8;
+	AL4.AL4_object.Object_assign_weak(ref ((C_Expr)((C_Assign)C_assign_new.Obj).F_Source.Obj.write).F_Type_obj_, ((C_Expr)X_Left.Obj).Do.M_Type_expr().Obj);
+	((C_Statement)C_assign_new.Obj).Do.CONSTRUCT();
+	X_Block.Add(C_assign_new);
+	int I_field_count = ((C_Type)((C_Expr)X_Left.Obj).Do.M_Type_expr().Obj).F_Field.Count;
+	for (int I_field = 0; I_field < I_field_count; I_field++) {
+	AL4.AL4_object.Object_assign_hard(ref C_var_field, ((C_Type)((C_Expr)X_Left.Obj).Do.M_Type_expr().Obj).F_Field.get_obj(I_field).Obj);
 	if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0) AL4.AL4_system.check_long_operation();
-	if ( ((C_Var)C_var_9.Obj).F_Is_array ) {
+	if ( ((C_Var)C_var_field.Obj).F_Is_array ) {
 	((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[67 + C_Table.First_localize_item]);
 	}
-	S2 = THIS.Do.M_find_name_in_table(((C_Var)C_var_9.Obj).F_Names, ((C_Var)C_var_9.Obj).F_Type_);
-	if ( "".Equals(S2) ) {
-	((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[68 + C_Table.First_localize_item] + ": " + ((C_Var)C_var_9.Obj).F_Names.get_str(0));
+	S_temp_name = THIS.Do.M_find_name_in_table(((C_Var)C_var_field.Obj).F_Names, ((C_Var)C_var_field.Obj).F_Type_);
+	if ( "".Equals(S_temp_name) ) {
+	((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[68 + C_Table.First_localize_item] + ": " + ((C_Var)C_var_field.Obj).F_Names.get_str(0));
 	}
 	else {
-	switch (((C_Type)((C_Var)C_var_9.Obj).F_Type_.Obj).F_Kind) {
+	switch (((C_Type)((C_Var)C_var_field.Obj).F_Type_.Obj).F_Kind) {
 	 case 0:
-	 S11 = "CBool";
+	 S_getter = "CBool";
 	 break;
 	 case 1:
 	 case 6:
 	 case 4:
-	 S11 = "CInt";
+	 S_getter = "CInt";
 	 break;
 	 case 2:
-	 S11 = "CReal";
+	 S_getter = "CReal";
 	 break;
 	 case 3:
-	 S11 = "CStr";
+	 S_getter = "CStr";
 	 break;
 	 case 7:
-	 if ( ! (((C_Type)((C_Var)C_var_9.Obj).F_Type_.Obj).F_Names.Contains("{date_time}")) ) {
-	((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[69 + C_Table.First_localize_item] + ": " + ((C_Var)C_var_9.Obj).Do.M_Whole_name());
+	 if ( ! (((C_Type)((C_Var)C_var_field.Obj).F_Type_.Obj).F_Names.Contains("{date_time}")) ) {
+	((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[69 + C_Table.First_localize_item] + ": " + ((C_Var)C_var_field.Obj).Do.M_Whole_name());
 	}
 	else {
-	S11 = "CDate";
+	S_getter = "CDate";
 	}
 	break;
 	}
-	AL4.AL4_object.Object_assign_hard(ref C_expr_13, C_Expr.New().Owned_by(X_Left).Obj);
-	((C_Expr)C_expr_13.Obj.write).F_Operation = 11;
-	AL4.AL4_object.Object_assign_hard(ref ((C_Expr)C_expr_13.Obj.write).F_Var_arg, C_Var.New().Obj);
-	((C_Var)((C_Expr)C_expr_13.Obj).F_Var_arg.Obj.write).F_Str_c = S2;
-	((C_Var)((C_Expr)C_expr_13.Obj).F_Var_arg.Obj.write).F_Is_const = true;
-	((C_Var)((C_Expr)C_expr_13.Obj).F_Var_arg.Obj.write).F_Line = 0;
-	AL4.AL4_object.Object_assign_weak(ref ((C_Var)((C_Expr)C_expr_13.Obj).F_Var_arg.Obj.write).F_Type_, ((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_TYPE_STR.Obj);
-	((C_Var)((C_Expr)C_expr_13.Obj).F_Var_arg.Obj).Do.CONSTRUCT();
+	AL4.AL4_object.Object_assign_hard(ref C_expr_column, C_Expr.New().Owned_by(X_Left).Obj);
+	((C_Expr)C_expr_column.Obj.write).F_Operation = 11;
+	AL4.AL4_object.Object_assign_hard(ref ((C_Expr)C_expr_column.Obj.write).F_Var_arg, C_Var.New().Obj);
+	((C_Var)((C_Expr)C_expr_column.Obj).F_Var_arg.Obj.write).F_Str_c = S_temp_name;
+	((C_Var)((C_Expr)C_expr_column.Obj).F_Var_arg.Obj.write).F_Is_const = true;
+	((C_Var)((C_Expr)C_expr_column.Obj).F_Var_arg.Obj.write).F_Line = 0;
+	AL4.AL4_object.Object_assign_weak(ref ((C_Var)((C_Expr)C_expr_column.Obj).F_Var_arg.Obj.write).F_Type_, ((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_TYPE_STR.Obj);
+	((C_Var)((C_Expr)C_expr_column.Obj).F_Var_arg.Obj).Do.CONSTRUCT();
 	// Create an attibute Stored_Nnn in the current class
 	((C_Type)((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_Current_class.Obj.write).F_Count_stored = ((C_Type)((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_Current_class.Obj).F_Count_stored + 1;
-	S12 = "Stored_" + AL4.AL4_system.Str(((C_Type)((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_Current_class.Obj).F_Count_stored);
+	S_stored_name = "Stored_" + AL4.AL4_system.Str(((C_Type)((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_Current_class.Obj).F_Count_stored);
 	AL4.AL4_object.Object_assign_hard(ref V_Stored_tf, C_Var.New().Obj);
-	((C_Var)V_Stored_tf.Obj.write).F_Names.Add(S12);
+	((C_Var)V_Stored_tf.Obj.write).F_Names.Add(S_stored_name);
 	AL4.AL4_object.Object_assign_weak(ref ((C_Var)V_Stored_tf.Obj.write).F_In_type_, ((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_Current_class.Obj);
 	((C_Var)V_Stored_tf.Obj.write).F_Line = 0;
 	AL4.AL4_object.Object_assign_weak(ref ((C_Var)V_Stored_tf.Obj.write).F_Type_, ((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_TYPE_INT.Obj);
 	AL4.AL4_object.Object_assign_weak(ref ((C_Var)V_Stored_tf.Obj.write).F_Initial_, ((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).Do.M_EM1().Obj);
 	((C_Var)V_Stored_tf.Obj).Do.CONSTRUCT();
 	((C_Type)((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_Current_class.Obj).F_Field.Add(V_Stored_tf);
-	((C_Var)V_Stored_tf.Obj).Do.M_Set_final_name(S12);
+	((C_Var)V_Stored_tf.Obj).Do.M_Set_final_name(S_stored_name);
 	// <- Create Stored_Nnn
-	AL4.AL4_object.Object_assign_hard(ref C_expr_15, C_Expr.New().Owned_by(X_Left).Obj);
-	((C_Expr)C_expr_15.Obj.write).F_Operation = 5;
-	AL4.AL4_object.Object_assign_hard(ref ((C_Expr)C_expr_15.Obj.write).F_Var_arg, ((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_THIS_var.Obj);
-	AL4.AL4_object.Object_assign_weak(ref ((C_Expr)C_expr_15.Obj.write).F_Type_obj_, ((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_Current_class.Obj);
-	AL4.AL4_object.Object_assign_hard(ref C_expr_16, C_Expr.New().Owned_by(X_Left).Obj);
-	((C_Expr)C_expr_16.Obj.write).F_Operation = 7;
-	AL4.AL4_object.Object_assign_hard(ref ((C_Expr)C_expr_16.Obj.write).F_Var_arg, V_Stored_tf.Obj);
-	AL4.AL4_object.Object_assign_weak(ref ((C_Expr)C_expr_16.Obj.write).F_Arg1_, C_expr_15.Obj);
-	((C_Expr)C_expr_16.Obj.write).F_Pass_by_ref = true;
-	AL4.AL4_object.Object_assign_hard(ref C_expr_17, C_Expr.New().Owned_by(X_Left).Obj);
-	((C_Expr)C_expr_17.Obj.write).F_Operation = 2;
-	AL4.AL4_object.Object_assign_weak(ref ((C_Expr)C_expr_17.Obj.write).F_Fun_, ((C_Type)((C_Expr)X_Right.Obj).Do.M_Type_expr().Obj).Do.M_Find_fun(S11, true).Obj);
-	AL4.AL4_object.Object_assign_weak(ref ((C_Expr)C_expr_17.Obj.write).F_This_, X_Right.Obj);
-	((C_Expr)C_expr_17.Obj.write).F_Items_.Add(C_expr_13);
-	((C_Expr)C_expr_17.Obj.write).F_Items_.Add(C_expr_16);
+	AL4.AL4_object.Object_assign_hard(ref C_expr_this, C_Expr.New().Owned_by(X_Left).Obj);
+	((C_Expr)C_expr_this.Obj.write).F_Operation = 5;
+	AL4.AL4_object.Object_assign_hard(ref ((C_Expr)C_expr_this.Obj.write).F_Var_arg, ((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_THIS_var.Obj);
+	AL4.AL4_object.Object_assign_weak(ref ((C_Expr)C_expr_this.Obj.write).F_Type_obj_, ((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_Current_class.Obj);
+	AL4.AL4_object.Object_assign_hard(ref C_expr_stored, C_Expr.New().Owned_by(X_Left).Obj);
+	((C_Expr)C_expr_stored.Obj.write).F_Operation = 7;
+	AL4.AL4_object.Object_assign_hard(ref ((C_Expr)C_expr_stored.Obj.write).F_Var_arg, V_Stored_tf.Obj);
+	AL4.AL4_object.Object_assign_weak(ref ((C_Expr)C_expr_stored.Obj.write).F_Arg1_, C_expr_this.Obj);
+	((C_Expr)C_expr_stored.Obj.write).F_Pass_by_ref = true;
+	AL4.AL4_object.Object_assign_hard(ref C_expr_call, C_Expr.New().Owned_by(X_Left).Obj);
+	((C_Expr)C_expr_call.Obj.write).F_Operation = 2;
+	AL4.AL4_object.Object_assign_weak(ref ((C_Expr)C_expr_call.Obj.write).F_Fun_, ((C_Type)((C_Expr)X_Right.Obj).Do.M_Type_expr().Obj).Do.M_Find_fun(S_getter, true).Obj);
+	AL4.AL4_object.Object_assign_weak(ref ((C_Expr)C_expr_call.Obj.write).F_This_, X_Right.Obj);
+	((C_Expr)C_expr_call.Obj.write).F_Items_.Add(C_expr_column);
+	((C_Expr)C_expr_call.Obj.write).F_Items_.Add(C_expr_stored);
 	AL4.AL4_object.Object_assign_hard(ref C_assign_, C_Assign.New().Obj);
 	((C_Assign)C_assign_.Obj.write).F_Work = 0;
 	((C_Assign)C_assign_.Obj.write).F_Level = 0;
 	((C_Assign)C_assign_.Obj.write).F_Line = 0;
 	AL4.AL4_object.Object_assign_hard(ref ((C_Assign)C_assign_.Obj.write).F_Dest, C_Expr.New().Obj);
 	((C_Expr)((C_Assign)C_assign_.Obj).F_Dest.Obj.write).F_Operation = 7;
-	AL4.AL4_object.Object_assign_hard(ref ((C_Expr)((C_Assign)C_assign_.Obj).F_Dest.Obj.write).F_Var_arg, C_var_9.Obj);
+	AL4.AL4_object.Object_assign_hard(ref ((C_Expr)((C_Assign)C_assign_.Obj).F_Dest.Obj.write).F_Var_arg, C_var_field.Obj);
 	AL4.AL4_object.Object_assign_weak(ref ((C_Expr)((C_Assign)C_assign_.Obj).F_Dest.Obj.write).F_Arg1_, X_Left.Obj);
 	AL4.AL4_object.Object_assign_weak(ref ((C_Assign)C_assign_.Obj.write).F_Function_, ((C_Compiler)((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_Current_fun.Obj);
-	AL4.AL4_object.Object_assign_hard(ref ((C_Assign)C_assign_.Obj.write).F_Source, C_expr_17.Obj);
+	AL4.AL4_object.Object_assign_hard(ref ((C_Assign)C_assign_.Obj.write).F_Source, C_expr_call.Obj);
 	((C_Statement)C_assign_.Obj).Do.CONSTRUCT();
 	X_Block.Add(C_assign_);
 	}
@@ -918,38 +915,38 @@ public virtual void M_Translate_read_from_db(AL4.Ref_obj X_Left, AL4.Ref_obj X_R
 	finally {
 	AL4.AL4_system.Recursion_counter--;
 	C_fun.Ref_dec_hard();
-	C_var_.Ref_dec_hard();
+	C_var_temp.Ref_dec_hard();
 	C_expr_.Ref_dec_hard();
-	C_expr_5.Ref_dec_hard();
+	C_expr_read.Ref_dec_hard();
 	C_assign_.Ref_dec_hard();
-	C_assign_8.Ref_dec_hard();
-	C_var_9.Ref_dec_hard();
-	C_expr_13.Ref_dec_hard();
+	C_assign_new.Ref_dec_hard();
+	C_var_field.Ref_dec_hard();
+	C_expr_column.Ref_dec_hard();
 	V_Stored_tf.Ref_dec_hard();
-	C_expr_15.Ref_dec_hard();
-	C_expr_16.Ref_dec_hard();
-	C_expr_17.Ref_dec_hard();
+	C_expr_this.Ref_dec_hard();
+	C_expr_stored.Ref_dec_hard();
+	C_expr_call.Ref_dec_hard();
 	}
 }
 // Table field with role NAMES(...) answers with an actual field name or prefixed name in the database
 public virtual string M_find_name_in_table(AL4.ArrayStr X_Names, AL4.Ref_obj X_Type_f) {
-	string RESULT = ""; AL4.Ref_obj C_var_ = C_Var.NoneObj_C_Var.hard_link; string S1 = ""; string S2 = ""; AL4.Ref_obj C_var_5 = C_Var.NoneObj_C_Var.hard_link;
+	string RESULT = ""; AL4.Ref_obj C_var_ = C_Var.NoneObj_C_Var.hard_link; string S_wanted = ""; string S_name = ""; AL4.Ref_obj C_var_renamed = C_Var.NoneObj_C_Var.hard_link;
 	try {
-	int I1 = ((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_Field.Count;
-	for (int I3 = 0; I3 < I1; I3++) {
-	AL4.AL4_object.Object_assign_hard(ref C_var_, ((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_Field.get_obj(I3).Obj);
+	int I_field_count = ((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_Field.Count;
+	for (int I_field = 0; I_field < I_field_count; I_field++) {
+	AL4.AL4_object.Object_assign_hard(ref C_var_, ((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_Field.get_obj(I_field).Obj);
 	if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0) AL4.AL4_system.check_long_operation();
 	// Search in this variable for any name from X_Names
 	bool B_found = false;
-	int I4 = X_Names.Count;
-	for (int I5 = 0; I5 < I4; I5++) {
-	S1 = X_Names.get_str(I5);
+	int I_wanted_count = X_Names.Count;
+	for (int I_wanted = 0; I_wanted < I_wanted_count; I_wanted++) {
+	S_wanted = X_Names.get_str(I_wanted);
 	if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0) AL4.AL4_system.check_long_operation();
-	int I6 = ((C_Var)C_var_.Obj).F_Names.Count;
-	for (int I7 = 0; I7 < I6; I7++) {
-	S2 = ((C_Var)C_var_.Obj).F_Names.get_str(I7);
+	int I_name_count = ((C_Var)C_var_.Obj).F_Names.Count;
+	for (int I_name = 0; I_name < I_name_count; I_name++) {
+	S_name = ((C_Var)C_var_.Obj).F_Names.get_str(I_name);
 	if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0) AL4.AL4_system.check_long_operation();
-	if ( C_String_functions.M_Upper(S2).Equals(C_String_functions.M_Upper(S1)) ) {
+	if ( C_String_functions.M_Upper(S_name).Equals(C_String_functions.M_Upper(S_wanted)) ) {
 	if ( ! ("".Equals(RESULT)) ) {
 	((C_Parser)((C_Type)((C_Type)((C_Table)THIS.hard_link.Obj).F_Base_.Obj).F_In_class_.Obj).F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[70 + C_Table.First_localize_item] + ": " + X_Names.get_str(0));
 	}
@@ -967,12 +964,12 @@ public virtual string M_find_name_in_table(AL4.ArrayStr X_Names, AL4.Ref_obj X_T
 	}
 	}
 	// Check for a renamed field ...
-	int I10 = ((C_Table)THIS.hard_link.Obj).F_Renamed.Count;
-	for (int I9 = 0; I9 < I10; I9++) {
-	AL4.AL4_object.Object_assign_hard(ref C_var_5, ((C_Table)THIS.hard_link.Obj).F_Renamed.get_obj(I9).Obj);
+	int I_renamed_count = ((C_Table)THIS.hard_link.Obj).F_Renamed.Count;
+	for (int I_renamed = 0; I_renamed < I_renamed_count; I_renamed++) {
+	AL4.AL4_object.Object_assign_hard(ref C_var_renamed, ((C_Table)THIS.hard_link.Obj).F_Renamed.get_obj(I_renamed).Obj);
 	if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0) AL4.AL4_system.check_long_operation();
-	if ( ((C_Var)C_var_5.Obj).F_Names.Contains(RESULT) ) {
-	RESULT = ((C_Table)THIS.hard_link.Obj).F_Actual.get_str(I9);
+	if ( ((C_Var)C_var_renamed.Obj).F_Names.Contains(RESULT) ) {
+	RESULT = ((C_Table)THIS.hard_link.Obj).F_Actual.get_str(I_renamed);
 	break;
 	};
 	}
@@ -980,7 +977,7 @@ public virtual string M_find_name_in_table(AL4.ArrayStr X_Names, AL4.Ref_obj X_T
 	}
 	finally {
 	C_var_.Ref_dec_hard();
-	C_var_5.Ref_dec_hard();
+	C_var_renamed.Ref_dec_hard();
 	}
 }
 public override void DESTRUCT() {
