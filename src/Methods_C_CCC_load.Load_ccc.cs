@@ -37,7 +37,7 @@ namespace AL4_project {
         String ffiletime = "";
         AL4.Ref_obj X_t = C_Type.NoneObj_C_Type.hard_link;
         int I1 = 0;
-        THIS.hard_link.Count += 2;
+        THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
         try {
             AL4.AL4_object.Object_assign_weak(ref ((C_CCC_load) THIS.hard_link.Obj.write).F_class_, X_C.Obj);
             AL4.AL4_object.Object_assign_hard(ref X_compiler, ((C_CCC_load) THIS.hard_link.Obj).F_Compiler_.Obj);

@@ -87,7 +87,7 @@ namespace AL4_project
         {
             int I = new int();
             int Ie = new int();
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
             try
             {
                 THIS.Do.M_Create_class(((C_Compiler)THIS.hard_link.Obj).F_Source_files.get_str(0));
@@ -128,7 +128,7 @@ namespace AL4_project
             string Probable_path = "";
             string Lower_path = "";
             AL4.Ref_obj Output = C_Type.NoneObj_C_Type.hard_link;
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
             try
             {
                 int tmp2_to;
@@ -206,7 +206,7 @@ namespace AL4_project
 
             AL4.Ref_obj Prev_c = C_Type.NoneObj_C_Type.hard_link;
             AL4.Ref_obj Parser1 = C_Parser.NoneObj_C_Parser.hard_link;
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
             try
             {
                 AL4.AL4_object.Object_assign_hard(ref Result, X_C.Obj);
@@ -249,7 +249,7 @@ namespace AL4_project
             int N = new int();
             string Keyw = "";
             int P = new int();
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
             try
             {
                 N = 0;
@@ -500,7 +500,7 @@ namespace AL4_project
         public virtual void M_method_level_optimizations()
         {
             AL4.Ref_obj C = C_Type.NoneObj_C_Type.hard_link;
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
             try
             {
                 int tmp10_to = ((C_Compiler)THIS.hard_link.Obj).F_All_classes.Count;

@@ -12,7 +12,7 @@ string V_Param = ""; int V_I = 0; int V_Pos = 0; string V_S = ""; string V_Mode 
 int V_Val = 0;bool V_US = false; Ref_obj V_Text_file = C_Text_file.NoneObj_C_Text_file.hard_link;
 DynAStr V_Lines = new DynAStr();
 string V_Line = ""; string V_Bin = ""; string V_Saved = "";
-THIS.hard_link.Count += 2;try{{
+THIS.hard_link.Count += Ref_obj.HARD_REF;try{{
 
 AL4.AL4_object.Object_assign_hard( ref V_Parser, C_Parser.New().Obj);AL4.AL4_object.Object_assign_weak( ref ((C_Parser)V_Parser.Obj.write). F_Compiler_, THIS.hard_link.Obj);
 AL4.AL4_object.Object_assign_weak( ref ((C_Parser)V_Parser.Obj.write). F_Class_, C_Type.NoneObj_C_Type.hard_link.Obj);
@@ -304,7 +304,7 @@ return;}
 
 public virtual void M_only_one_section( ArrayStr X_Lines){
 int V_First = 0; string V_Line = ""; int V_I = 0;
-THIS.hard_link.Count += 2;try{{
+THIS.hard_link.Count += Ref_obj.HARD_REF;try{{
 
 if ( "".Equals(THIS.F_section)){
 V_First = 0;

@@ -57,7 +57,7 @@ public virtual void M_Compile() {
 	///<summary> Type_name of classes_to_be_removed </summary>
 	string removed = "";
 	///<summary> List of Whole_name of a removed class </summary>
-	THIS.hard_link.Count += 2;
+	THIS.hard_link.Count += Ref_obj.HARD_REF;
 	try {
 	try {
 	////  COMPILING  ///////////////////////////////////////////////////////

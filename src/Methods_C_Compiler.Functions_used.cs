@@ -18,7 +18,7 @@ public virtual void M_do_other_optimizations ()
 	AL4.Ref_obj LOC_job_f = C_Fun.NoneObj_C_Fun.hard_link;
 	int LOC_sum_opt = 0;
 
-	THIS.hard_link.Count += 2;
+	THIS.hard_link.Count += Ref_obj.HARD_REF;
 	try {
 		if ("".Equals(C_String_functions.M_Trim(((C_Compiler)THIS.hard_link.Obj).F_Optimizations))) {
 			return ;

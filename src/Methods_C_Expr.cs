@@ -360,7 +360,7 @@ public virtual Boolean M_Is_constant_expr() {
 
 public virtual void M_remove_children_from_const_expr(AL4.Ref_obj X_Class) {
    AL4.Ref_obj X_Item = C_Expr.NoneObj_C_Expr.hard_link;
-   THIS.hard_link.Count += 2;
+   THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
    try {
    if (((C_Expr) ((C_Expr) THIS.hard_link.Obj).F_Arg1_.Obj).Do.M_Is_constant_expr()) ((C_Expr) ((C_Expr) THIS.hard_link.Obj).F_Arg1_.Obj).Do.M_remove_from_const_expr(X_Class);
    if (((C_Expr) ((C_Expr) THIS.hard_link.Obj).F_Arg2_.Obj).Do.M_Is_constant_expr()) ((C_Expr) ((C_Expr) THIS.hard_link.Obj).F_Arg2_.Obj).Do.M_remove_from_const_expr(X_Class);
@@ -377,7 +377,7 @@ public virtual void M_remove_children_from_const_expr(AL4.Ref_obj X_Class) {
 } //END_OF_M_remove_children_from_const_expr
 
 public virtual void M_remove_from_const_expr(AL4.Ref_obj X_Class) {
-   THIS.hard_link.Count += 2;
+   THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
    try {
    ((C_Type) X_Class.Obj).F_Constant_expr.Remove(THIS.hard_link);
    ((C_Expr) THIS.hard_link.Obj.write).F_Is_const = false;
@@ -457,7 +457,7 @@ public virtual AL4.Ref_obj M_Chain_operations(AL4.Ref_obj X_Parse,Boolean X_Br) 
    AL4.Ref_obj X_where = C_Expr.NoneObj_C_Expr.hard_link;
    Boolean X_Br1 = false;
    Boolean X_Br2 = false;
-   THIS.hard_link.Count += 2;
+   THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
    try {
    AL4.AL4_object.Object_assign_hard(ref X_E, THIS.hard_link.Obj);
    if (!AL4.AL4_system.Is_none(((C_Compiler) C_Expr.M_comp(X_Parse).Obj).F_Current_fun)) {
@@ -583,7 +583,7 @@ public virtual Boolean M_system_function_param(AL4.Ref_obj X_System_f,AL4.Ref_ob
    AL4.Ref_obj X_X = C_Expr.NoneObj_C_Expr.hard_link;
    AL4.Ref_obj X_Item = C_Expr.NoneObj_C_Expr.hard_link;
    AL4.Ref_obj X_Sort = C_Expr.NoneObj_C_Expr.hard_link;
-   THIS.hard_link.Count += 2;
+   THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
    try {
    AL4.AL4_object.Object_assign_hard(ref X_E, THIS.hard_link.Obj);
    AL4.AL4_object.Object_assign_hard(ref X_F, ((C_Compiler) C_Expr.M_comp(X_Parse).Obj).F_Current_fun.Obj);

@@ -223,7 +223,7 @@ namespace AL4_project
 
                     int _F_Read_bytes=0;
             int _i=0;
-                        THIS.hard_link.Count += 2;
+                        THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
             try
             {
                 if (X_Count==0 || ( ((C_File_stream)THIS.hard_link.Obj).F_Handle)==0 || ( ((C_File_stream)THIS.hard_link.Obj).F_Mode)==1 || THIS.Do.M_Closed())

@@ -82,7 +82,7 @@ namespace AL4_project
             DynAObjHard v_body = new DynAObjHard(C_Statement.NoneObj_C_Statement.hard_link);
             Ref_obj v_it = C_Statement.NoneObj_C_Statement.hard_link;
             Ref_obj v_v = C_Var.NoneObj_C_Var.hard_link;
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try
             {
                 v_all.Delete_range(0, 2147483647);

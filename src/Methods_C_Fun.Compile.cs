@@ -43,7 +43,7 @@ namespace AL4_project
 			int Uline = 0;
 			string Uset = "";
 
-			THIS.hard_link.Count += 2;
+			THIS.hard_link.Count += Ref_obj.HARD_REF;
 			try
 			{
 				if (((C_Fun)THIS.hard_link.Obj).F_Overloaded_.Count > 0) return;
@@ -376,7 +376,7 @@ namespace AL4_project
 			string Line = "";
 			bool Native_only = false;
 			int I = 0;
-			THIS.hard_link.Count += 2;
+			THIS.hard_link.Count += Ref_obj.HARD_REF;
 			try
 			{
 				if (((C_Fun)THIS.hard_link.Obj).F_Line_start < 0)

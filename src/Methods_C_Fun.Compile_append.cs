@@ -24,7 +24,7 @@ public virtual void M_compile_append(Ref_obj X_Left, ArrayObjHard X_Block) {
   Ref_obj one_const = C_Expr.NoneObj_C_Expr.hard_link;
   Ref_obj last_index = C_Expr.NoneObj_C_Expr.hard_link;
   Ref_obj trap_assign = C_Assign.NoneObj_C_Assign.hard_link;
-  THIS.hard_link.Count += 2;
+  THIS.hard_link.Count += Ref_obj.HARD_REF;
   try {
 AL4_object.Object_assign_hard(ref base_expr, ((C_Expr)X_Left.Obj).F_Arg1_.Obj);
 depth = 0;

@@ -20,7 +20,7 @@ namespace AL4_project {
             AL4.Ref_obj innerSource = C_Expr.NoneObj_C_Expr.hard_link;
             bool leftReadOnly = false;
             string[] compoundOps = { "+=", "-=", "*=", "/=", "%=", "&=", "|=", "^=", "&&=", "||=" };
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
             try {
                 try {
                     C_Expr left = (C_Expr)X_Left.Obj;

@@ -256,7 +256,7 @@ namespace AL4_project
             bool flag = false;
             Ref_obj x = C_Statement.NoneObj_C_Statement.hard_link;
             string nested_lines = "";
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try
             {
                 int saved_current_level = ((C_Fun)THIS.hard_link.Obj).F_Current_level;

@@ -74,7 +74,7 @@ public partial class Methods_C_Fun: Methods_AL4_object
 		DynAObjHard L_Br = new DynAObjHard( C_Statement.NoneObj_C_Statement.hard_link);
 		Ref_obj L_S = C_Statement.NoneObj_C_Statement.hard_link;
 		int END_2 = 0;
-		THIS.hard_link.Count += 2;
+		THIS.hard_link.Count += Ref_obj.HARD_REF;
 		try
 		{
 			AL4_object.Object_assign_hard(ref L_C, ((C_Compiler)C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).F_Parse).Obj).F_Current_class.Obj);
@@ -186,7 +186,7 @@ public partial class Methods_C_Fun: Methods_AL4_object
 		Ref_obj L_C = C_Type.NoneObj_C_Type.hard_link;
 		DynAObjHard L_Br = new DynAObjHard( C_Statement.NoneObj_C_Statement.hard_link);
 		Ref_obj L_S = C_Statement.NoneObj_C_Statement.hard_link;
-		THIS.hard_link.Count += 2;
+		THIS.hard_link.Count += Ref_obj.HARD_REF;
 		try
 		{
 			var local_left_side_og_10 = ((C_Fun)THIS.hard_link.Obj).F_Left_side;

@@ -109,7 +109,7 @@ namespace AL4_project
 			Ref_obj LV_Assign = C_Assign.NoneObj_C_Assign.hard_link;
 			Ref_obj LV_Assign2 = C_Assign.NoneObj_C_Assign.hard_link;
 			
-			THIS.hard_link.Count += 2;
+			THIS.hard_link.Count += Ref_obj.HARD_REF;
 			try {
 				bool LC_STATE7_solve_flag = ((C_Fun)THIS.hard_link.Obj).F_Fix_last_dest;
 				try {

@@ -25,7 +25,7 @@ public partial class Methods_C_Fun : Methods_AL4_object
   String VS_message = "";
   DynAObjHard VRO_block = new DynAObjHard(C_Statement.NoneObj_C_Statement.hard_link);
   Ref_obj VO_block_item = C_Statement.NoneObj_C_Statement.hard_link;
-  THIS.hard_link.Count += 2;
+  THIS.hard_link.Count += Ref_obj.HARD_REF;
 
   try {
    // code:

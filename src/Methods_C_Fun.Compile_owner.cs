@@ -13,7 +13,7 @@ namespace AL4_project
         public virtual void M_compile_owner(Ref_obj X_E, Ref_obj X_Parse)
         {
             int p1 = 0;
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
                 try
                 {
                     ((C_Parser)X_Parse.Obj).Do.M_Skip_sp();
@@ -119,7 +119,7 @@ namespace AL4_project
             Ref_obj p1 = C_Assign.NoneObj_C_Assign.hard_link;
             Ref_obj p2 = C_Expr.NoneObj_C_Expr.hard_link;
             Ref_obj v_target = C_Expr.NoneObj_C_Expr.hard_link;
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
                 try
                 {
                     AL4_object.Object_assign_hard(ref p1, C_Assign.New().Obj);

@@ -35,7 +35,7 @@ namespace AL4_project
          Ref_obj minus_one_expr = C_Expr.NoneObj_C_Expr.hard_link;
          Ref_obj clear_assign = C_Assign.NoneObj_C_Assign.hard_link;
          Ref_obj return_case = C_Case.NoneObj_C_Case.hard_link;
-         THIS.hard_link.Count += 2;
+         THIS.hard_link.Count += Ref_obj.HARD_REF;
          try
          {
             try

@@ -10,7 +10,7 @@ namespace AL4_project
             int X_i = 0;
             AL4.Ref_obj X_St = C_Statement.NoneObj_C_Statement.hard_link;
 
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try
             {
                 int Z4_to = ((C_Case)X_Cas.Obj).F_Block_.Count - 1;
@@ -118,7 +118,7 @@ namespace AL4_project
             int X_i = 0;
             AL4.Ref_obj X_Assig = C_Assign.NoneObj_C_Assign.hard_link;
 
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try
             {
                 AL4.AL4_object.Object_assign_hard(ref X_Fo, AL4_system.As_obj(X_B.get_obj(X_Index), C_For.NoneObj_C_For.hard_link).Obj);
@@ -179,7 +179,7 @@ namespace AL4_project
             int X_i = 0;
             AL4.Ref_obj X_V = C_Var.NoneObj_C_Var.hard_link;
 
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try
             {
                 int Z4_to = ((C_Fun)THIS.hard_link.Obj).F_Local_var.Count;
@@ -260,7 +260,7 @@ namespace AL4_project
             bool X_remove = false;
             AL4.DynAObjHard X_BackAssigns = new AL4.DynAObjHard(C_Statement.NoneObj_C_Statement.hard_link);
 
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try
             {
                 int Z4_to = X_B.Count - 1;

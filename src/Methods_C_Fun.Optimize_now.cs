@@ -33,7 +33,7 @@ bool X_allow_0 = false;
 bool X_was_always_0 = false;
 int X_stmt_count_0 = 0;
 bool X_global_optimized_0 = false;
-THIS.hard_link.Count += 2;
+THIS.hard_link.Count += Ref_obj.HARD_REF;
 try
 {
 try

@@ -23,7 +23,7 @@ bool  blockWasEmpty = false;
 AL4.Ref_obj  resultExpr = C_Expr.NoneObj_C_Expr.hard_link;
 AL4.Ref_obj  resultAssign = C_Assign.NoneObj_C_Assign.hard_link;
 AL4.Ref_obj  stmt = C_Statement.NoneObj_C_Statement.hard_link;
-THIS.hard_link.Count += 2;
+THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
 try {
 int  savedLevel = ((C_Fun)(THIS.hard_link.Obj)).F_Current_level;
 try {

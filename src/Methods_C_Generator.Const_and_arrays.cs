@@ -95,7 +95,7 @@ namespace AL4_project
 			string Result = "";
 			string Tname = "";
 			string Class_name = "";
-			THIS.hard_link.Count += 2;
+			THIS.hard_link.Count += Ref_obj.HARD_REF;
 			try // Finally
 			{
 				Tname = ((C_Type)((C_Expr)X_E.Obj).Do.M_Type_expr().Obj).F_Final_name;
@@ -118,7 +118,7 @@ namespace AL4_project
 			string Result = "";
 			DynAStr Cast_names = new DynAStr();
 			AL4.Ref_obj X_item = C_Expr.NoneObj_C_Expr.hard_link;
-			THIS.hard_link.Count += 2;
+			THIS.hard_link.Count += Ref_obj.HARD_REF;
 			try // Finally
 			{
 				switch (((C_Type)((C_Expr)X_E.Obj).Do.M_Type_expr().Obj).F_Kind)
@@ -195,7 +195,7 @@ namespace AL4_project
 			string Result = "";
 			DynAStr Cast_names = new DynAStr();
 			AL4.Ref_obj X_item = C_Expr.NoneObj_C_Expr.hard_link;
-			THIS.hard_link.Count += 2;
+			THIS.hard_link.Count += Ref_obj.HARD_REF;
 			try // Finally
 			{
 				switch (((C_Type)((C_Expr)X_E.Obj).Do.M_Type_expr().Obj).F_Kind)

@@ -184,7 +184,7 @@ public partial class Methods_C_Generator: Methods_AL4_object {
  }
  if ((! ((C_Fun)X_F.Obj).F_Modifiers.get_bool(3))&&(((C_Fun)X_F.Obj).F_Is_deleting_obj&&(! (((C_Type)((C_Fun)X_F.Obj).Do.M_Class().Obj).F_Destruct.Obj==X_F.Obj)))) {
  L_HAS_REF_OBJ_ADD = true;
- ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((((C_Generator)THIS.hard_link.Obj).F_spaces)+"THIS.hard_link.Count += 2;"));
+ ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((((C_Generator)THIS.hard_link.Obj).F_spaces)+"THIS.hard_link.Count += Ref_obj.HARD_REF;"));
  }
  if (((C_Fun)X_F.Obj).F_Has_add||L_NEED_REF_INC||L_NEED_DISPOSE_CNT||L_NEED_ADD_CNT||L_NEED_RELEASE_TEMP_LISTS||(X_F.Obj==((C_Type)((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Current_class.Obj).F_Destruct.Obj)||L_NEED_class_init||L_HAS_REF_OBJ_ADD||(! ((C_Generator)THIS.hard_link.Obj).F_FINAL_CODE)) {
  ((C_Generator)THIS.hard_link.Obj.write).F_o.Add((((C_Generator)THIS.hard_link.Obj).F_spaces+"try {//start try"));

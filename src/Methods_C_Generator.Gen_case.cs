@@ -9,7 +9,7 @@ public partial class Methods_C_Generator : Methods_AL4_object {
     string v_loop_target = "";
     Ref_obj v_line = C_Statement.NoneObj_C_Statement.hard_link;
 
-    THIS.hard_link.Count += 2;
+    THIS.hard_link.Count += Ref_obj.HARD_REF;
     try {
       try {
         if (AL4_system.Is_none(((C_Case) X_Sw.Obj).F_Condition)) {
@@ -203,7 +203,7 @@ public partial class Methods_C_Generator : Methods_AL4_object {
     int v_intc1 = 0;
     string v_end = "";
 
-    THIS.hard_link.Count += 2;
+    THIS.hard_link.Count += Ref_obj.HARD_REF;
     try {
 
       for (int v_i = ((C_Case) X_Sw.Obj).F_Block_.Count, v_j = 0; v_j < v_i; v_j++) {

@@ -19,7 +19,7 @@ Ref_obj V_saved_dest;
 
 
 //ENSURE Result_leak=""
-THIS.hard_link.Count += 2;try {
+THIS.hard_link.Count += Ref_obj.HARD_REF;try {
 if (((C_Assign)X_A.Obj).F_Ignore) { return Result; }
 
 //BLOCK not Comp.TEST_value and not Comp.Debugging and Fun.Modifiers.bool[INLINE] and Fun is the trap adder
@@ -337,7 +337,7 @@ V_arr_element.Ref_dec_hard(); } }
 public virtual string M_gen_obj_expr(Ref_obj X_E, Ref_obj X_T)
 {string Result_leak = "";
 //ENSURE Result_leak=""
-THIS.hard_link.Count += 2;try {
+THIS.hard_link.Count += Ref_obj.HARD_REF;try {
 //BLOCK org.E.var_arg=Comp.NONE_c
 if (((C_Expr)X_E.Obj).F_Var_arg.Obj==((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_NONE_c.Obj) {
 	Result_leak = Result_leak + C_Generator.M_gen_none_val(X_T);
@@ -363,7 +363,7 @@ Ref_obj V_dest_type = C_Type.NoneObj_C_Type.hard_link;
 string V_new_init = "";
 
 //ENSURE Result_leak=""
-THIS.hard_link.Count += 2;try {
+THIS.hard_link.Count += Ref_obj.HARD_REF;try {
 //BLOCK not Gen.new_init=NONE
 if (!AL4_system.Is_none(((C_Generator)THIS.hard_link.Obj).F_new_init)) {
 	AL4_object.Object_assign_hard(ref V_dest_type, ((C_Expr)((C_Assign)X_A.Obj).F_Source.Obj).Do.M_Type_expr().Obj);

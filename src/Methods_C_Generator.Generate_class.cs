@@ -23,7 +23,7 @@ namespace AL4_project
             string nn = "";
             string desc = "";
             string desc2 = "";
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try
             {
                 ((C_Generator)this.THIS.hard_link.Obj.write).F_total_gen_field = ((C_Generator)this.THIS.hard_link.Obj).F_total_gen_field + 99;

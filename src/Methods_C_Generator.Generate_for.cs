@@ -20,7 +20,7 @@ namespace AL4_project
       string Temp_cnt = "";
       int I = 0;
       int TempI = 0;
-      THIS.hard_link.Count += 2;
+      THIS.hard_link.Count += Ref_obj.HARD_REF;
       try
       {
         var Temp2 = THIS.F_list_temps_used;

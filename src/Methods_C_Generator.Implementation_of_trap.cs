@@ -232,7 +232,7 @@ DynAStr split = new DynAStr();
 string s2 = "";
 
 
-THIS.hard_link.Count += 2;
+THIS.hard_link.Count += Ref_obj.HARD_REF;
 
 try
 {
@@ -287,7 +287,7 @@ string Name = "";
 string Method = "";
 string All = "";
 
-THIS.hard_link.Count += 2;
+THIS.hard_link.Count += Ref_obj.HARD_REF;
 try
 {
 code = "";

@@ -10,7 +10,7 @@ namespace AL4_project
         { string R_Str = "";
             Ref_obj LW_Expr = C_Expr.NoneObj_C_Expr.hard_link;  Ref_obj LW_Sa = C_Statement.NoneObj_C_Statement.hard_link;
             Ref_obj LW_Sa_Assign = C_Assign.NoneObj_C_Assign.hard_link; 
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try { AL4_object.Object_assign_hard(ref LW_Expr, THIS.F_new_init.Obj);
                 AL4_object.Object_assign_hard(ref ((C_Generator)THIS.hard_link.Obj.write).F_new_init, C_Expr.NoneObj_C_Expr.hard_link.Obj); ;
                 int EI = 0; int EI_Count = ((C_Expr)LW_Expr.Obj).F_Assignments_.Count;
@@ -77,7 +77,7 @@ namespace AL4_project
 
         public virtual string M_generate_assign_or_append(Ref_obj X_A)
         { string R_Str = "";
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try
             { switch (((C_Assign)X_A.Obj).F_Work)
                 { case 0: // ASSIGN
@@ -98,7 +98,7 @@ namespace AL4_project
         }
         public virtual string M_generate_append(Ref_obj X_A) // source or "NONE"?
         { string Res = ""; string Append = ""; string Source_str = "";
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try { bool Tmp_left = ((C_Generator)THIS.hard_link.Obj).F_is_left_side;
                 try { ((C_Generator)THIS.hard_link.Obj.write).F_is_left_side = true;
                     Res += ((C_Generator)THIS.hard_link.Obj).F_spaces + THIS.Do.M_gen_expr(((C_Assign)X_A.Obj).F_Dest);
@@ -124,10 +124,10 @@ namespace AL4_project
             finally { THIS.hard_link.Ref_dec_hard(); }
         }
         public virtual void M_generate_output(Ref_obj X_A) { string R_Str = "";
-            THIS.hard_link.Count += 2; try { R_Str = C_Generator.M_remove_br(THIS.Do.M_gen_expr(((C_Assign)X_A.Obj).F_Source)); ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "AL4_system.Write(" + R_Str + ");"); }
+            THIS.hard_link.Count += Ref_obj.HARD_REF; try { R_Str = C_Generator.M_remove_br(THIS.Do.M_gen_expr(((C_Assign)X_A.Obj).F_Source)); ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "AL4_system.Write(" + R_Str + ");"); }
             catch (OutOfMemoryException e) { AL4_system.Any_exception(e); if (AL4_system.Recursion_counter > 1) { throw; } return; } finally { THIS.hard_link.Ref_dec_hard(); } }
         public virtual void M_generate_input(Ref_obj X_A)
-        { string Tmp_name = ""; THIS.hard_link.Count += 2;
+        { string Tmp_name = ""; THIS.hard_link.Count += Ref_obj.HARD_REF;
             try
             { if (AL4_system.Is_none(((C_Assign)X_A.Obj).F_Dest)) // File is none: read console: no string to read.
                 { ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "Console.ReadLine();"); return; }
@@ -161,7 +161,7 @@ namespace AL4_project
         { if (AL4_system.Recursion_counter > AL4_system.Max_recursion_deep) { throw new TooDeepRecursionException(); }
             ++AL4_system.Recursion_counter; string Condition = ""; bool Extra_if = false; string Cnt = "";
             // First check cnt (later than in AL4) no pure elif in C#
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try
             { if (((C_Statement)((C_Case)X_Sw.Obj).F_Block_.get_obj(X_Index).Obj).F_Work != 8) // ELSE
                 { Condition = THIS.Do.M_gen_expr(((C_Case)AL4_system.As_obj(((C_Case)X_Sw.Obj).F_Block_.get_obj(X_Index), C_Case.NoneObj_C_Case.hard_link).Obj).F_Condition);

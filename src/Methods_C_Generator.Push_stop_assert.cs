@@ -9,7 +9,7 @@ public virtual void M_generate_save_variable(AL4.Ref_obj X_A, AL4.Ref_obj X_S, s
     AL4.Ref_obj L_Simple_assign = C_Assign.NoneObj_C_Assign.hard_link;
     string L_T = "";
 
-    THIS.hard_link.Count += 2;
+    THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
     try {
     try {
 
@@ -55,7 +55,7 @@ public virtual void M_generate_push(AL4.Ref_obj X_A) {
     AL4.Ref_obj L_Assign_dest1 = C_Expr.NoneObj_C_Expr.hard_link;
     AL4.Ref_obj L_Simple_assign = C_Assign.NoneObj_C_Assign.hard_link;
 
-    THIS.hard_link.Count += 2;
+    THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
     try {
     try {
 
@@ -160,7 +160,7 @@ public virtual void M_generate_push(AL4.Ref_obj X_A) {
 public virtual void M_generate_stop(AL4.Ref_obj X_Stop) {
     string L_Cond = "";
 
-    THIS.hard_link.Count += 2;
+    THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
     try {
     try {
 	
@@ -177,7 +177,7 @@ public virtual void M_generate_assert(AL4.Ref_obj X_A) {
     string L_Cond = "";
     string L_Gen_formatted = "";
 
-    THIS.hard_link.Count += 2;
+    THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
     try {
     try {
 
@@ -227,7 +227,7 @@ public virtual void M_gen_comment_block(AL4.Ref_obj X_A) {
 public virtual void M_generate_block(AL4.ArrayObjHard X_Block) {
     AL4.Ref_obj L_Stat = C_Statement.NoneObj_C_Statement.hard_link;
 
-    THIS.hard_link.Count += 2;
+    THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
     try {
     {
 	string L_Save_spaces = ((C_Generator)THIS.hard_link.Obj).F_spaces;

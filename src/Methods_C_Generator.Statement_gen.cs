@@ -137,7 +137,7 @@ namespace AL4_project
 			int XU_line = 0;
 			string XU_class_prefix = "";
 			string XU_test_line_entry = "";
-			THIS.hard_link.Count += 2;
+			THIS.hard_link.Count += Ref_obj.HARD_REF;
 			try
 			{
 				{

@@ -6,7 +6,7 @@ namespace AL4_project {
 
         public virtual void M_generate_structure_decl (Ref_obj X_Obj) {
             Ref_obj V_Field__0 = C_Var.NoneObj_C_Var.hard_link;
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try {
                 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (4) + "public class " + ((C_Type)X_Obj.Obj).F_Final_name + " : Structure_any");
                 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (4) + "{");
@@ -242,7 +242,7 @@ namespace AL4_project {
         public virtual void M_generate_ref (Ref_obj X_Class) {
             string V_class_name = "";
             string V_new = "";
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try {
                 V_class_name = ((C_Type)X_Class.Obj).F_Final_name;
                 V_new = "new ";
@@ -273,7 +273,7 @@ namespace AL4_project {
             string V_class_name = "";
             bool V_has_fields = false;
             string V_init = "";
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try {
                 V_class_name = "new ";
                 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (8) + "public static " + V_class_name + "\tRef_obj New()" + "\r\n" + C_Generator.M_sp (8) + "{" + "\r\n" + C_Generator.M_sp (8) + "    " + X_N + " Result = new " + X_N + "();" + "\r\n" + C_Generator.M_sp (8) + "    Result.hard_link = new Ref_obj(Result, 0);" + "\r\n" + C_Generator.M_sp (8) + "    Result.weak_link = new Ref_obj(Result, 1);" + "\r\n" + C_Generator.M_sp (8) + "    Result.Write = Result;");
@@ -334,7 +334,7 @@ namespace AL4_project {
             int V_i = 0;
             string V_Str = "";
             int V_p = 0;
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try {
                 if (((C_Type)X_Class.Obj).F_Kind == 5) {
                     if (!AL4_system.Is_none (((C_Type)X_Class.Obj).F_Base_)) {

@@ -5,7 +5,7 @@ namespace AL4_project {
 public virtual string M_gen_system_fun(Ref_obj X_E) {
 	string Result = "";
 	Ref_obj X_for = C_For.NoneObj_C_For.hard_link;
-	THIS.hard_link.Count += 2;
+	THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
 	
 	try {
 	switch (((C_Fun)((C_Expr)X_E.Obj).F_Fun_.Obj).F_System_fun) {
@@ -166,7 +166,7 @@ public virtual string M_gen_index(Ref_obj X_E) {
 	string X_s1 = "";
 	string X_index_type = "";
 	string X_s = "";
-	THIS.hard_link.Count += 2;
+	THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
 	
 	try {
 	if (((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).Do.M_Is_array()) 	{
@@ -261,7 +261,7 @@ public virtual string M_gen_field(Ref_obj X_E) {
 	string X_Ending = "";
 	string X_tmp = "";
 	Ref_obj X_type = C_Type.NoneObj_C_Type.hard_link;
-	THIS.hard_link.Count += 2;
+	THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
 	
 	try {
 	if ("DATA".Equals(((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Names.get_str(0))) 	{

@@ -14,7 +14,7 @@ int i = 0;
 int i2 = 0;
 string _s = "";
 int i3 = 0;
-THIS.hard_link.Count += 2;
+THIS.hard_link.Count += Ref_obj.HARD_REF;
 try
 {
 AL4_object.Object_assign_hard(ref _loc_0_E1, ((C_For)X_F.Obj).F_Range1.Obj);
@@ -192,7 +192,7 @@ string _loc_0_var = "";
 int i = 0;
 string _S_cnt = "";
 string _s = "";
-THIS.hard_link.Count += 2;
+THIS.hard_link.Count += Ref_obj.HARD_REF;
 try
 {
 _loc_0_Null_var = ((C_Var)((C_For)X_F.Obj).F_Var.Obj).F_Names.get_str(((C_Var)((C_For)X_F.Obj).F_Var.Obj).F_Names.Count - 1).Contains("dummy");

@@ -15,7 +15,7 @@ namespace AL4_project
             Recursion_counter++;
             int Hidden_condition = 0;
             int i = 0;
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
 
             try
             {
@@ -129,7 +129,7 @@ namespace AL4_project
             string Result = "";
             int Hidden_condition = 0;
             int i = 0;
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
 
             try
             {
@@ -241,7 +241,7 @@ namespace AL4_project
 
             Recursion_counter++;
             string s = "";
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
 
             try
             {
@@ -307,7 +307,7 @@ namespace AL4_project
             DynAStr Params = new DynAStr();
             string t2 = "";
             string Right_value = "";
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
 
             try
             {
@@ -519,7 +519,7 @@ namespace AL4_project
             string kw = "";
             DynAStr new_source = new DynAStr();
             DynAInt new_numbers = new DynAInt();
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
 
             try
             {

@@ -26,7 +26,7 @@ namespace AL4_project
             if (AL4_system.Recursion_counter > AL4_system.Max_recursion_deep)
                 throw new TooDeepRecursionException();
             AL4_system.Recursion_counter++;
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try
             {
                 included = (Int32)(THIS.F_Line);
@@ -124,7 +124,7 @@ namespace AL4_project
             if (AL4_system.Recursion_counter > AL4_system.Max_recursion_deep)
                 throw new TooDeepRecursionException();
             AL4_system.Recursion_counter++;
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try
             {
                 label = THIS.Do.M_scan_expression();
@@ -237,7 +237,7 @@ namespace AL4_project
             if (AL4_system.Recursion_counter > AL4_system.Max_recursion_deep)
                 throw new TooDeepRecursionException();
             AL4_system.Recursion_counter++;
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try
             {
                 s = THIS.Do.M_Ident();
@@ -309,7 +309,7 @@ namespace AL4_project
             if (AL4_system.Recursion_counter > AL4_system.Max_recursion_deep)
                 throw new TooDeepRecursionException();
             AL4_system.Recursion_counter++;
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try
             {
                 ex1 = THIS.Do.M_scan_expression();
@@ -387,7 +387,7 @@ namespace AL4_project
             String loc1 = "";
             String ex1 = "";
             String _compound = "";
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try
             {
                 loc1 = "_repeat_" + AL4_system.Str(THIS.F_Line + 1);
@@ -438,7 +438,7 @@ namespace AL4_project
         {
             String key = "";
             Int32 i = 0;
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try
             {
                 if(THIS.F_try_warned == false)

@@ -47,7 +47,7 @@ namespace AL4_project
             string pt = "";
             int p1 = 0;
             int il = 0;
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try
             {
             f_names.Delete_range(0, Int32.MaxValue);

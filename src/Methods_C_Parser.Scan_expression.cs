@@ -24,7 +24,7 @@ int  K  =  0;
 string  S  =  "";
 int  A  =  0;
 
-this.THIS.hard_link.Count += 2;
+this.THIS.hard_link.Count += Ref_obj.HARD_REF;
 try {
 
 R.Delete_range(0, int.MaxValue);
@@ -237,7 +237,7 @@ string  S  =  "";
 int  F  =  0;
 bool  B  =  false;
 
-this.THIS.hard_link.Count += 2;
+this.THIS.hard_link.Count += Ref_obj.HARD_REF;
 try {
 
 if (this.THIS.Do.M_Symbol("{@}"))
@@ -404,7 +404,7 @@ string  K  =  "";
 string  F  =  "";
 string  L  =  "";
 
-this.THIS.hard_link.Count += 2;
+this.THIS.hard_link.Count += Ref_obj.HARD_REF;
 try {
 
 Result = X_A;
@@ -483,7 +483,7 @@ int  B  =  0;
 bool  F  =  false;
 bool  I  =  false;
 
-this.THIS.hard_link.Count += 2;
+this.THIS.hard_link.Count += Ref_obj.HARD_REF;
 try {
 
 Result = X_Prev;
@@ -673,7 +673,7 @@ public virtual string M_scan_parameters()
 string  Result  =  "";
 int  B  =  0;
 
-this.THIS.hard_link.Count += 2;
+this.THIS.hard_link.Count += Ref_obj.HARD_REF;
 try {
 
 

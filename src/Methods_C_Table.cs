@@ -177,7 +177,7 @@ public virtual AL4.Ref_obj M_recognize_sql_condition() {
 	if (AL4.AL4_system.Recursion_counter > AL4.AL4_system.Max_recursion_deep) throw new AL4.TooDeepRecursionException();
 	AL4.AL4_system.Recursion_counter++;
 AL4.Ref_obj RESULT = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_fun = C_Fun.NoneObj_C_Fun.hard_link; int I_step = 0; string S_comment = ""; AL4.Ref_obj C_expr_comment = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_condition = C_Expr.NoneObj_C_Expr.hard_link; string S_operator = ""; AL4.Ref_obj C_expr_operator = C_Expr.NoneObj_C_Expr.hard_link;
-	THIS.hard_link.Count += 2;
+	THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
 	try {
 	// Expecting an logic expression
 	AL4.AL4_object.Object_assign_hard(ref C_fun, ((C_Compiler)C_Table.M_comp_of(((C_Table)THIS.hard_link.Obj).F_parser).Obj).F_Current_fun.Obj);
@@ -279,7 +279,7 @@ AL4.Ref_obj RESULT = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_fun = C_Fun.
 }
 public virtual AL4.Ref_obj M_recognize_condition_simple() {
 	AL4.Ref_obj RESULT = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_fun = C_Fun.NoneObj_C_Fun.hard_link; AL4.Ref_obj C_type_db = C_Type.NoneObj_C_Type.hard_link; AL4.Ref_obj C_expr_open = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_close = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_inner = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_value = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_left = C_Expr.NoneObj_C_Expr.hard_link; byte B_left_kind = 0; string S_sign = ""; AL4.Ref_obj C_expr_sign = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_list_open = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_list_close = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_select = C_Expr.NoneObj_C_Expr.hard_link; bool B_in_parentheses = false; int I_step = 0; AL4.DynAObjHard V_join = new AL4.DynAObjHard(C_Table.St_join.NoneObj_St_join.hard_link); AL4.Ref_obj C_table = C_Table.NoneObj_C_Table.hard_link; AL4.DynAObjHard A_tables = new AL4.DynAObjHard(C_Table.NoneObj_C_Table.hard_link); AL4.Ref_obj C_expr_comma = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_right = C_Expr.NoneObj_C_Expr.hard_link; int I_first_pos = 0; int I_operand_pos = 0; AL4.Ref_obj C_expr_upper = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_and = C_Expr.NoneObj_C_Expr.hard_link;
-	THIS.hard_link.Count += 2;
+	THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
 	try {
 	AL4.AL4_object.Object_assign_hard(ref C_fun, ((C_Compiler)C_Table.M_comp_of(((C_Table)THIS.hard_link.Obj).F_parser).Obj).F_Current_fun.Obj);
 	if ( ((C_Parser)((C_Table)THIS.hard_link.Obj).F_parser.Obj).Do.M_Symbol("SQL") ) {
@@ -558,7 +558,7 @@ public virtual AL4.Ref_obj M_recognize_condition_simple() {
 }
 public virtual AL4.Ref_obj M_recognize_operand_sql() {
 	AL4.Ref_obj RESULT = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_fun = C_Fun.NoneObj_C_Fun.hard_link; AL4.Ref_obj C_type_db = C_Type.NoneObj_C_Type.hard_link; AL4.Ref_obj C_expr_open = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_close = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_inner = C_Expr.NoneObj_C_Expr.hard_link; AL4.Ref_obj C_expr_value = C_Expr.NoneObj_C_Expr.hard_link; int I_start_pos = 0; AL4.Ref_obj C_expr_ = C_Expr.NoneObj_C_Expr.hard_link; string S_quoted = ""; bool B_allowed_type = false; string S_field = ""; AL4.Ref_obj C_table_ = C_Table.NoneObj_C_Table.hard_link; AL4.Ref_obj C_var_ = C_Var.NoneObj_C_Var.hard_link; string S_alias = "";
-	THIS.hard_link.Count += 2;
+	THIS.hard_link.Count += AL4.Ref_obj.HARD_REF;
 	try {
 	AL4.AL4_object.Object_assign_hard(ref C_fun, ((C_Compiler)C_Table.M_comp_of(((C_Table)THIS.hard_link.Obj).F_parser).Obj).F_Current_fun.Obj);
 	// Expression in SQL(...)

@@ -25,7 +25,7 @@ string v_unused408 = "";
 bool v_need_destruct = false;
 string v_unused410 = "";
 Ref_obj v_out_ = C_Type.NoneObj_C_Type.hard_link;
-this.THIS.hard_link.Count += 2;
+this.THIS.hard_link.Count += Ref_obj.HARD_REF;
 try {
         if ((THIS.F_Compiled) || THIS.F_Is_translation) {;
         return;

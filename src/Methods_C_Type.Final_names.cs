@@ -234,7 +234,7 @@ namespace AL4_project
         {
             AL4.Ref_obj V_c = C_Var.NoneObj_C_Var.hard_link;
             AL4.Ref_obj V_X = C_Var.NoneObj_C_Var.hard_link;
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try
             {
                 if (((C_Type)THIS.hard_link.Obj).F_Is_translation)
@@ -260,7 +260,7 @@ namespace AL4_project
         //void calculate_1_const(Ref_obj c)
         public virtual void M_calculate_1_const(AL4.Ref_obj X_c)
         {
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try
             {
                 if (AL4.AL4_system.Is_none(((C_Type)THIS.hard_link.Obj).F_Construct))

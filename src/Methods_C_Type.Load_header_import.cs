@@ -83,7 +83,7 @@ namespace AL4_project
         public virtual void M_Load(AL4.Ref_obj X_C, bool X_Ascii)
         {
             AL4.Ref_obj src = C_Source.NoneObj_C_Source.hard_link;
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try
             {
                 AL4.AL4_object.Object_assign_hard(ref src, C_Source.New().Obj);
@@ -119,7 +119,7 @@ namespace AL4_project
             AL4.DynAStr saved_names = new AL4.DynAStr();
             AL4.Ref_obj c = C_Type.NoneObj_C_Type.hard_link;
             AL4.Ref_obj ccc = C_CCC_load.NoneObj_C_CCC_load.hard_link;
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try
             {
                 if (THIS.F_Names.Count > 0)
@@ -285,7 +285,7 @@ namespace AL4_project
             int i3 = 0;
             string id = "";
             int i4 = 0;
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try
             {
                 i2 = (THIS.F_Parse.Obj as C_Parser).F_Pos;
@@ -512,7 +512,7 @@ namespace AL4_project
             int i4 = 0;
             string cls_name = "";
             AL4.Ref_obj new_import_ = C_Type.NoneObj_C_Type.hard_link;
-            THIS.hard_link.Count += 2;
+            THIS.hard_link.Count += Ref_obj.HARD_REF;
             try {
                 try {
                     if ((THIS.Do.M_comp().Obj as C_Compiler).F_Verbose2)

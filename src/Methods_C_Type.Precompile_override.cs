@@ -207,7 +207,7 @@ if (AL4.AL4_system.Recursion_counter > 1) throw;
 }
 public virtual void     M_precompile_construct   () {
 
-  THIS.hard_link.Count += 2;
+  THIS.hard_link.Count += Ref_obj.HARD_REF;
 
 try {
 
