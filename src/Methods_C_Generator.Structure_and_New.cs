@@ -18,69 +18,39 @@ namespace AL4_project {
                     if (-- AL4_system.global_activity_counter < 0) {
                         AL4_system.check_long_operation ();
                     }
-                #line 371 "AL4CSharpCompiler1/C_Generator.ac"
                     ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (8) + "public ");
-                #line 372 "AL4CSharpCompiler1/C_Generator.ac"
                     if (((C_Var)V_Field__0.Obj).F_Is_fixed) {
-                #line 373 "AL4CSharpCompiler1/C_Generator.ac"
                         if (((C_Var)V_Field__0.Obj).F_Size_value == 0) {
-                #line 374 "AL4CSharpCompiler1/C_Generator.ac"
                             ((C_Var)V_Field__0.Obj.write).F_Size_value = THIS.Do.M_calculate_size_value (((C_Var)V_Field__0.Obj).F_Size_n);
-                #line 375 "AL4CSharpCompiler1/C_Generator.ac"
                         }
-                #line 376 "AL4CSharpCompiler1/C_Generator.ac"
                         ((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + "FixA" + C_Generator.M_array_type (((C_Var)V_Field__0.Obj).F_Type_) + C_Generator.M_clamp_array (V_Field__0) + " " + ((C_Var)V_Field__0.Obj).Do.M_Final_name() + "; // size array: " + AL4_system.Str (((C_Var)V_Field__0.Obj).F_Size_value));
-                #line 377 "AL4CSharpCompiler1/C_Generator.ac"
                     } else {
-                #line 378 "AL4CSharpCompiler1/C_Generator.ac"
                         ((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + C_Generator.M_var_type_gen (V_Field__0) + " " + ((C_Var)V_Field__0.Obj).Do.M_Final_name() + ";");
-                #line 379 "AL4CSharpCompiler1/C_Generator.ac"
                     }
-                #line 382 "AL4CSharpCompiler1/C_Generator.ac"
                 }}
-                #line 384 "AL4CSharpCompiler1/C_Generator.ac"
                 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (8) + "public override Ref_obj Clone() {");
-                #line 385 "AL4CSharpCompiler1/C_Generator.ac"
                 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (12) + ((C_Type)X_Obj.Obj).F_Final_name + " result = new " + ((C_Type)X_Obj.Obj).F_Final_name + "();");
-                #line 386 "AL4CSharpCompiler1/C_Generator.ac"
                 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (12) + "result.hard_link = new Ref_obj(result, 0);");
-                #line 387 "AL4CSharpCompiler1/C_Generator.ac"
                 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (12) + "result.weak_link = new Ref_obj(result, 1);");
-                #line 388 "AL4CSharpCompiler1/C_Generator.ac"
                 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (12) + "result.Write = result;");
-                #line 389 "AL4CSharpCompiler1/C_Generator.ac"
                 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (12) + "//------------------- fields:");
-                #line 390 "AL4CSharpCompiler1/C_Generator.ac"
                 V_C = ((C_Type)X_Obj.Obj).F_Field.Count; {int V_I = 0; for (;V_I < V_C;V_I ++) {
                     AL4_object.Object_assign_hard (ref V_Field__0, ((C_Type)X_Obj.Obj).F_Field.get_obj(V_I).Obj);
                     if (-- AL4_system.global_activity_counter < 0) {
                         AL4_system.check_long_operation ();
                     }
-                #line 391 "AL4CSharpCompiler1/C_Generator.ac"
                     if (((C_Var)V_Field__0.Obj).F_Is_array) {
-                #line 392 "AL4CSharpCompiler1/C_Generator.ac"
                         ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (12) + "result." + ((C_Var)V_Field__0.Obj).Do.M_Final_name() + " = (" + C_Generator.M_type_gen (((C_Var)V_Field__0.Obj).F_Type_, "A" + C_Generator.M_F_if (((C_Var)V_Field__0.Obj).F_Is_fixed) + C_Generator.M_W_if (((C_Var)V_Field__0.Obj).Do.M_Is_weak())));
-                #line 393 "AL4CSharpCompiler1/C_Generator.ac"
                         if (((C_Var)V_Field__0.Obj).F_Modifier.get_bool(3)) {
-                #line 394 "AL4CSharpCompiler1/C_Generator.ac"
                             ((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + "_clamp");
-                #line 395 "AL4CSharpCompiler1/C_Generator.ac"
                         }
-                #line 396 "AL4CSharpCompiler1/C_Generator.ac"
                         ((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + ")" + ((C_Var)V_Field__0.Obj).Do.M_Final_name());
-                #line 397 "AL4CSharpCompiler1/C_Generator.ac"
                         if (((C_Type)((C_Var)V_Field__0.Obj).F_Type_.Obj).F_Kind == 7) {
-                #line 398 "AL4CSharpCompiler1/C_Generator.ac"
                             ((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + ".Clone_struct_array();");
-                #line 399 "AL4CSharpCompiler1/C_Generator.ac"
                         } else {
-                #line 400 "AL4CSharpCompiler1/C_Generator.ac"
                             ((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + ".Clone_array();");
-                #line 401 "AL4CSharpCompiler1/C_Generator.ac"
                         }
-                #line 402 "AL4CSharpCompiler1/C_Generator.ac"
                     } else {
-                #line 403 "AL4CSharpCompiler1/C_Generator.ac"
                         switch (((C_Type)((C_Var)V_Field__0.Obj).F_Type_.Obj).F_Kind) {
                         case 0:
                         case 1:
@@ -89,65 +59,37 @@ namespace AL4_project {
                         case 4:
                         case 6:
                             ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (12) + "result." + ((C_Var)V_Field__0.Obj).Do.M_Final_name() + " = " + ((C_Var)V_Field__0.Obj).Do.M_Final_name() + ";");
-                        #line 410 "AL4CSharpCompiler1/C_Generator.ac"
                             break;
                         case 5:
                             ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (12) + "result." + ((C_Var)V_Field__0.Obj).Do.M_Final_name() + " = ((" + ((C_Type)((C_Var)V_Field__0.Obj).F_Type_.Obj).F_Final_name + ")" + ((C_Var)V_Field__0.Obj).Do.M_Final_name() + ".Obj).NONE_obj_instance();");
-                        #line 412 "AL4CSharpCompiler1/C_Generator.ac"
                             if (((C_Var)V_Field__0.Obj).Do.M_Is_weak()) {
-                #line 413 "AL4CSharpCompiler1/C_Generator.ac"
                                 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (12) + "Object_assign_weak(");
-                #line 414 "AL4CSharpCompiler1/C_Generator.ac"
                             } else {
-                #line 415 "AL4CSharpCompiler1/C_Generator.ac"
                                 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (12) + "Object_assign_hard(");
-                #line 416 "AL4CSharpCompiler1/C_Generator.ac"
                             }
-                #line 417 "AL4CSharpCompiler1/C_Generator.ac"
                             ((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_o.get_str(((C_Generator)THIS.hard_link.Obj).F_o.Count - 1) + "ref result." + ((C_Var)V_Field__0.Obj).Do.M_Final_name() + ", " + ((C_Var)V_Field__0.Obj).Do.M_Final_name() + ".Obj);");
-                        #line 418 "AL4CSharpCompiler1/C_Generator.ac"
                             break;
                         case 7:
                             ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (12) + "result." + ((C_Var)V_Field__0.Obj).Do.M_Final_name() + " = ((Structure_any)" + ((C_Var)V_Field__0.Obj).Do.M_Final_name() + ".Obj).Clone();");
-                        #line 422 "AL4CSharpCompiler1/C_Generator.ac"
                             break;
                         }
-                #line 424 "AL4CSharpCompiler1/C_Generator.ac"
                     }
-                #line 426 "AL4CSharpCompiler1/C_Generator.ac"
                 }}
-                #line 428 "AL4CSharpCompiler1/C_Generator.ac"
                 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (12) + "return result.hard_link;");
-                #line 429 "AL4CSharpCompiler1/C_Generator.ac"
                 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (8) + "}");
-                #line 430 "AL4CSharpCompiler1/C_Generator.ac"
                 THIS.Do.M_generate_ref (X_Obj);
-                #line 431 "AL4CSharpCompiler1/C_Generator.ac"
                 THIS.Do.M_generate_NONE (X_Obj);
-                #line 432 "AL4CSharpCompiler1/C_Generator.ac"
                 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (4) + "}");
-                #line 433 "AL4CSharpCompiler1/C_Generator.ac"
                 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add ("");
-            #line 434 "AL4CSharpCompiler1/C_Generator.ac"
             } catch (OutOfMemoryException V_exc) {
-                #line 435 "AL4CSharpCompiler1/C_Generator.ac"
                 AL4_system.Any_exception (V_exc);
-                #line 436 "AL4CSharpCompiler1/C_Generator.ac"
                 if (AL4_system.Recursion_counter > 1) {
-                #line 437 "AL4CSharpCompiler1/C_Generator.ac"
                     throw;
-                #line 438 "AL4CSharpCompiler1/C_Generator.ac"
                 }
-                #line 439 "AL4CSharpCompiler1/C_Generator.ac"
-            #line 440 "AL4CSharpCompiler1/C_Generator.ac"
             } finally {
-                #line 242 ""
                 THIS.hard_link.Ref_dec_hard ();
-                #line 247 ""
                 V_Field__0.Ref_dec_hard ();
-            #line 440 "AL4CSharpCompiler1/C_Generator.ac"
             }
-        #line 443 "AL4CSharpCompiler1/C_Generator.ac"
         }
 
         public virtual void M_init_object_arrays (ArrayStr X_Out, Ref_obj X_Obj, string X_Prefix) {
@@ -159,84 +101,44 @@ namespace AL4_project {
                     if (-- AL4_system.global_activity_counter < 0) {
                         AL4_system.check_long_operation ();
                     }
-                #line 152 "AL4CSharpCompiler1/C_Generator.ac"
                     if (((C_Var)V_Field__1.Obj).F_Is_fixed) {
-                #line 153 "AL4CSharpCompiler1/C_Generator.ac"
                         if (((C_Var)V_Field__1.Obj).F_Size_value == 0) {
-                #line 154 "AL4CSharpCompiler1/C_Generator.ac"
                             ((C_Var)V_Field__1.Obj.write).F_Size_value = THIS.Do.M_calculate_size_value (((C_Var)V_Field__1.Obj).F_Size_n);
-                #line 155 "AL4CSharpCompiler1/C_Generator.ac"
                         }
-                #line 156 "AL4CSharpCompiler1/C_Generator.ac"
                         V_sp = C_Generator.M_array_type (((C_Var)V_Field__1.Obj).F_Type_);
-                #line 157 "AL4CSharpCompiler1/C_Generator.ac"
                         X_Out.Add (X_Prefix + ((C_Var)V_Field__1.Obj).Do.M_Final_name() + " = new FixA" + V_sp + C_Generator.M_clamp_array (V_Field__1) + "(" + AL4_system.Str (((C_Var)V_Field__1.Obj).F_Size_value) + ");");
-                #line 158 "AL4CSharpCompiler1/C_Generator.ac"
                     } else {
-                #line 159 "AL4CSharpCompiler1/C_Generator.ac"
                         if (((C_Var)V_Field__1.Obj).F_Is_array) {
-                #line 160 "AL4CSharpCompiler1/C_Generator.ac"
                             V_sp = C_Generator.M_array_type (((C_Var)V_Field__1.Obj).F_Type_);
-                #line 161 "AL4CSharpCompiler1/C_Generator.ac"
                             if ((AL4_system.ArrayContains (new byte[] { 5, 7 }, ((C_Type)((C_Var)V_Field__1.Obj).F_Type_.Obj).F_Kind)) && (((C_Var)V_Field__1.Obj).Do.M_Is_weak())) {
-                #line 162 "AL4CSharpCompiler1/C_Generator.ac"
                                 V_sp = V_sp + "Weak";
-                #line 163 "AL4CSharpCompiler1/C_Generator.ac"
                             } else if (AL4_system.ArrayContains (new byte[] { 5, 7 }, ((C_Type)((C_Var)V_Field__1.Obj).F_Type_.Obj).F_Kind)) {
-                #line 164 "AL4CSharpCompiler1/C_Generator.ac"
                                 V_sp = V_sp + "Hard";
-                #line 165 "AL4CSharpCompiler1/C_Generator.ac"
                             } else {
-                #line 166 "AL4CSharpCompiler1/C_Generator.ac"
                                 X_Out.Add (X_Prefix + ((C_Var)V_Field__1.Obj).Do.M_Final_name() + " = new DynA" + V_sp + "();");
-                #line 167 "AL4CSharpCompiler1/C_Generator.ac"
                                 continue;
-                #line 168 "AL4CSharpCompiler1/C_Generator.ac"
                             }
-                #line 169 "AL4CSharpCompiler1/C_Generator.ac"
                             X_Out.Add (X_Prefix + ((C_Var)V_Field__1.Obj).Do.M_Final_name() + " = new DynA" + V_sp + "(");
-                #line 170 "AL4CSharpCompiler1/C_Generator.ac"
                             if (((C_Type)((C_Var)V_Field__1.Obj).F_Type_.Obj).F_Kind == 7) {
-                #line 171 "AL4CSharpCompiler1/C_Generator.ac"
                                 X_Out.set_str(X_Out.Count - 1, X_Out.get_str(X_Out.Count - 1) + ((C_Type)((C_Type)((C_Var)V_Field__1.Obj).F_Type_.Obj).F_In_class_.Obj).F_Final_name + ".");
-                #line 172 "AL4CSharpCompiler1/C_Generator.ac"
                             }
-                #line 173 "AL4CSharpCompiler1/C_Generator.ac"
                             X_Out.set_str(X_Out.Count - 1, X_Out.get_str(X_Out.Count - 1) + ((C_Type)((C_Var)V_Field__1.Obj).F_Type_.Obj).F_Final_name + ".NoneObj_" + ((C_Type)((C_Var)V_Field__1.Obj).F_Type_.Obj).F_Final_name + ".hard_link");
-                #line 174 "AL4CSharpCompiler1/C_Generator.ac"
                             X_Out.set_str(X_Out.Count - 1, X_Out.get_str(X_Out.Count - 1) + ");");
-                #line 175 "AL4CSharpCompiler1/C_Generator.ac"
                         } else {
-                #line 176 "AL4CSharpCompiler1/C_Generator.ac"
                             if (((C_Type)((C_Var)V_Field__1.Obj).F_Type_.Obj).F_Kind == 3) {
-                #line 177 "AL4CSharpCompiler1/C_Generator.ac"
                                 X_Out.Add (X_Prefix + ((C_Var)V_Field__1.Obj).Do.M_Final_name() + " = " + '"' + '"' + ";");
-                #line 178 "AL4CSharpCompiler1/C_Generator.ac"
                             }
-                #line 179 "AL4CSharpCompiler1/C_Generator.ac"
                         }
-                #line 180 "AL4CSharpCompiler1/C_Generator.ac"
                     }
-                #line 181 "AL4CSharpCompiler1/C_Generator.ac"
                 }}
-            #line 182 "AL4CSharpCompiler1/C_Generator.ac"
             } catch (OutOfMemoryException V_exc) {
-                #line 183 "AL4CSharpCompiler1/C_Generator.ac"
                 AL4_system.Any_exception (V_exc);
-                #line 184 "AL4CSharpCompiler1/C_Generator.ac"
                 if (AL4_system.Recursion_counter > 1) {
-                #line 185 "AL4CSharpCompiler1/C_Generator.ac"
                     throw;
-                #line 186 "AL4CSharpCompiler1/C_Generator.ac"
                 }
-                #line 187 "AL4CSharpCompiler1/C_Generator.ac"
-            #line 188 "AL4CSharpCompiler1/C_Generator.ac"
             } finally {
-                #line 242 ""
                 V_Field__1.Ref_dec_hard ();
-            #line 188 "AL4CSharpCompiler1/C_Generator.ac"
             }
-        #line 190 "AL4CSharpCompiler1/C_Generator.ac"
         }
 
         public virtual void M_generate_ref (Ref_obj X_Class) {
@@ -249,24 +151,14 @@ namespace AL4_project {
                 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (8) + "public " + V_new + V_class_name + " Write" + "\r\n" + C_Generator.M_get_set_link ("write", V_class_name));
                 THIS.Do.M_generate_New (X_Class, ((C_Type)X_Class.Obj).F_Final_name);
                 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add ("\r\n" + C_Generator.M_sp (8) + "public static " + V_new + "Ref_obj New_owned(Ref_obj owner)" + "\r\n" + C_Generator.M_sp (8) + "{" + "\r\n" + C_Generator.M_sp (8) + "    Ref_obj Result = New();" + "\r\n" + C_Generator.M_sp (8) + "    Result.Obj.Owned_by(owner);" + "\r\n" + C_Generator.M_sp (8) + "    return Result;" + "\r\n" + C_Generator.M_sp (8) + "}" + "\r\n");
-            #line 316 "AL4CSharpCompiler1/C_Generator.ac"
             } catch (OutOfMemoryException V_exc) {
-                #line 317 "AL4CSharpCompiler1/C_Generator.ac"
                 AL4_system.Any_exception (V_exc);
-                #line 318 "AL4CSharpCompiler1/C_Generator.ac"
                 if (AL4_system.Recursion_counter > 1) {
-                #line 319 "AL4CSharpCompiler1/C_Generator.ac"
                     throw;
-                #line 320 "AL4CSharpCompiler1/C_Generator.ac"
                 }
-                #line 321 "AL4CSharpCompiler1/C_Generator.ac"
-            #line 322 "AL4CSharpCompiler1/C_Generator.ac"
             } finally {
-                #line 242 ""
                 THIS.hard_link.Ref_dec_hard ();
-            #line 322 "AL4CSharpCompiler1/C_Generator.ac"
             }
-        #line 324 "AL4CSharpCompiler1/C_Generator.ac"
         }
 
         public virtual void M_generate_New (Ref_obj X_Class, string X_N) {
@@ -281,46 +173,25 @@ namespace AL4_project {
                     ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (12) + "Do_init_fields(Result);");
                     V_has_fields = true;
                 }
-                #line 228 "AL4CSharpCompiler1/C_Generator.ac"
                 THIS.Do.M_gen_create_base (X_Class);
-                #line 229 "AL4CSharpCompiler1/C_Generator.ac"
                 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add ("\r\n" + C_Generator.M_sp (8) + "    return Result.hard_link;" + "\r\n" + C_Generator.M_sp (8) + "}" + "\r\n");
-                #line 231 "AL4CSharpCompiler1/C_Generator.ac"
                 if (V_has_fields) {
-                #line 232 "AL4CSharpCompiler1/C_Generator.ac"
                     ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (8) + "public static void Do_init_fields(" + X_N + " Result)");
-                    #line 233 "AL4CSharpCompiler1/C_Generator.ac"
                     ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (8) + "{");
-                    #line 234 "AL4CSharpCompiler1/C_Generator.ac"
                     V_init = THIS.Do.M_gen_init_fields (X_Class, false);
-                    #line 235 "AL4CSharpCompiler1/C_Generator.ac"
                     ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (V_init + "\r\n");
-                    #line 236 "AL4CSharpCompiler1/C_Generator.ac"
                     ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (8) + "}");
-                    #line 237 "AL4CSharpCompiler1/C_Generator.ac"
                     ((C_Generator)THIS.hard_link.Obj.write).F_o.Add ("");
-                #line 238 "AL4CSharpCompiler1/C_Generator.ac"
                 }
-                #line 239 "AL4CSharpCompiler1/C_Generator.ac"
                 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add (C_Generator.M_sp (8) + "public static " + V_class_name + "Ref_obj New_nofields()" + "\r\n" + C_Generator.M_sp (8) + "{" + "\r\n" + C_Generator.M_sp (8) + "    " + X_N + " Result = new " + X_N + "();" + "\r\n" + C_Generator.M_sp (8) + "    Result.hard_link = new Ref_obj(Result, 2);" + "\r\n" + C_Generator.M_sp (8) + "    Result.weak_link = new Ref_obj(Result, 1);" + "\r\n" + C_Generator.M_sp (8) + "    Result.Write = Result;" + "\r\n" + C_Generator.M_sp (8) + "    return Result.hard_link;" + "\r\n" + C_Generator.M_sp (8) + "}" + "\r\n");
-            #line 248 "AL4CSharpCompiler1/C_Generator.ac"
             } catch (OutOfMemoryException V_exc) {
-                #line 249 "AL4CSharpCompiler1/C_Generator.ac"
                 AL4_system.Any_exception (V_exc);
-                #line 250 "AL4CSharpCompiler1/C_Generator.ac"
                 if (AL4_system.Recursion_counter > 1) {
-                #line 251 "AL4CSharpCompiler1/C_Generator.ac"
                     throw;
-                #line 252 "AL4CSharpCompiler1/C_Generator.ac"
                 }
-                #line 253 "AL4CSharpCompiler1/C_Generator.ac"
-            #line 254 "AL4CSharpCompiler1/C_Generator.ac"
             } finally {
-                #line 242 ""
                 THIS.hard_link.Ref_dec_hard ();
-            #line 254 "AL4CSharpCompiler1/C_Generator.ac"
             }
-        #line 256 "AL4CSharpCompiler1/C_Generator.ac"
         }
 
         public virtual void M_gen_create_base (Ref_obj X_Class) {
@@ -375,56 +246,30 @@ namespace AL4_project {
                         AL4_system.check_long_operation ();
                     }
                     V_Str = ((C_Generator)THIS.hard_link.Obj).F_o.get_str(V_i);
-                #line 279 "AL4CSharpCompiler1/C_Generator.ac"
                     if (AL4_system.CompareSubstrWithStr (V_Str, 0, 1, "//") != 0) {
-                #line 280 "AL4CSharpCompiler1/C_Generator.ac"
                         V_p = AL4_system.Find_str (V_Str, ".write).");
-                #line 281 "AL4CSharpCompiler1/C_Generator.ac"
                         if (V_p > 0) {
-                #line 282 "AL4CSharpCompiler1/C_Generator.ac"
                             ((C_Generator)THIS.hard_link.Obj.write).F_o.set_str(V_i, C_Generator.M_sp (12) + "Result" + AL4_system.Substring (V_Str, V_p + 7, V_Str.Length - 1));
-                        #line 283 "AL4CSharpCompiler1/C_Generator.ac"
                         }
-                    #line 284 "AL4CSharpCompiler1/C_Generator.ac"
                     }
-                #line 285 "AL4CSharpCompiler1/C_Generator.ac"
                 }
-            #line 286 "AL4CSharpCompiler1/C_Generator.ac"
             } catch (OutOfMemoryException V_exc) {
-                #line 287 "AL4CSharpCompiler1/C_Generator.ac"
                 AL4_system.Any_exception (V_exc);
-                #line 288 "AL4CSharpCompiler1/C_Generator.ac"
                 if (AL4_system.Recursion_counter > 1) {
-                #line 289 "AL4CSharpCompiler1/C_Generator.ac"
                     throw;
-                #line 290 "AL4CSharpCompiler1/C_Generator.ac"
                 }
-                #line 291 "AL4CSharpCompiler1/C_Generator.ac"
             } catch (TooDeepRecursionException V_exc) {
-                #line 292 "AL4CSharpCompiler1/C_Generator.ac"
                 AL4_system.Any_exception (V_exc);
-                #line 293 "AL4CSharpCompiler1/C_Generator.ac"
                 if (AL4_system.Recursion_counter > 1) {
-                #line 294 "AL4CSharpCompiler1/C_Generator.ac"
                     throw;
-                #line 295 "AL4CSharpCompiler1/C_Generator.ac"
                 }
-                #line 296 "AL4CSharpCompiler1/C_Generator.ac"
-            #line 297 "AL4CSharpCompiler1/C_Generator.ac"
             } finally {
-                #line 242 ""
                 THIS.hard_link.Ref_dec_hard ();
-                #line 241 "AL4CSharpCompiler1/C_Generator.ac"
                 AL4_system.Recursion_counter -= 1;
-                #line 246 ""
                 V_Fun.Ref_dec_hard ();
-                #line 245 ""
                 V_Assign.Ref_dec_hard ();
-            #line 297 "AL4CSharpCompiler1/C_Generator.ac"
             }
-        #line 299 "AL4CSharpCompiler1/C_Generator.ac"
         }
     }
 
-    #line 900 ""
 }
