@@ -9,9 +9,6 @@ namespace AL4_project
 			int X_i = 0;
 			int X_j = 0;
 			int X_we_change = 0;
-			int X_func_count = 0;
-			X_func_count = ((C_Compiler)THIS.hard_link.Obj).F_All_classes.Count;
-			X_func_count = X_func_count + 1;
 			X_i = X_we_change;
 			for ( ; ; X_i++)
 			{

@@ -316,12 +316,8 @@ namespace AL4_project
                 THIS.Do.M_Wait("do");
                 _compound = "__while_" + AL4_system.Str(THIS.F_Line + 1);
                 String loopName = _compound;
-                if("true".Equals(ex1))
-                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent + 
+                ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent +
                     "FOR " + _compound + " IN [1 TO MAX_INT-1] :");
-                else
-                    ((C_Parser)THIS.write).F_r.set_str(THIS.F_Line, THIS.F_r.get_str(THIS.F_Line) + THIS.F_indent +
-                        "FOR " + _compound + " IN [1 TO MAX_INT-1] :");
                 ((C_Parser)THIS.write).F_for_nesting.Add((String)_compound);
                 THIS.Do.M_Fin();
                 _compound = THIS.F_indent;
