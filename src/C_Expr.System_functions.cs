@@ -101,7 +101,7 @@ namespace AL4_project
 							V_ok = V_ok && ((C_Type)((C_Expr)V_arg1.Obj).Do.M_Type_expr().Obj).F_Kind == 4;
 							break;
 						case "INDEX":
-							AL4.AL4_object.Object_assign_hard(ref V_sysfun, ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Count.Obj);
+							AL4.AL4_object.Object_assign_hard(ref V_sysfun, ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Index.Obj);
 							V_ok = V_ok && ((C_Var)((C_Expr)V_arg1.Obj).F_Var_arg.Obj).F_Is_loop == true;
 							break;
 						case "STR":

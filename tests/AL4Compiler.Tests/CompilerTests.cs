@@ -275,7 +275,7 @@ public class CompilerTests : IDisposable
         string dst = NewDir();
         string output = RunFrom(compiler, dst, new Dictionary<string, string> { ["AL4"] = Repository },
             "/@", Path.Combine(Repository, "AL4_runtime.opt"), Path.Combine(Programs, "Statement_forms.AL4"), "/dst", dst, "/r", "/okok");
-        Assert.Contains("2 1 ab -INF", output);
+        Assert.Contains("2:0 1:1 ab -INF", output);
     }
 
     [Fact]
