@@ -737,8 +737,9 @@ public class FixAObj: ArrayObjHard
         Count_items = To_idx - From_idx + 1;
        }
     }
+    public static List<DynAObjHard> Finalized_lists = new List<DynAObjHard>(); // released on the main thread by check_long_operation
     ~FixAObj()
-    { Dispose();
+    { if (!Is_range) lock (Finalized_lists) Finalized_lists.Add(BaseList); // not Dispose() here: the finalizer thread must not change reference counts
       BaseList = null;
     }
     public override Ref_obj get_obj(int index)

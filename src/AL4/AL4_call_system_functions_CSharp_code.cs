@@ -47,6 +47,12 @@ namespace AL4
         public static void check_long_operation()
         {
             global_activity_counter = 64 * 1024 - 1;
+            DynAObjHard[] finalized;
+            lock (FixAObj.Finalized_lists)
+            {   finalized = FixAObj.Finalized_lists.ToArray();
+                FixAObj.Finalized_lists.Clear();
+            }
+            foreach (DynAObjHard list in finalized) list.Dispose();
             for (int i = long_operation_handlers.Count - 1; i >= 0; i--)
                 long_operation_handlers[i].Handler();
         }
